@@ -1,0 +1,57 @@
+#pragma warning disable 1591
+
+namespace NormeZo.FilePicker.Droid
+{
+	[System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Android.Build.Tasks", "1.0.0.0")]
+	public partial class Resource
+	{
+		
+		static Resource()
+		{
+			global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+		}
+		
+		public Resource()
+		{
+		}
+		
+		public partial class Attribute
+		{
+			
+			static Attribute()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Attribute()
+			{
+			}
+		}
+		
+		public partial class String
+		{
+			
+			// aapt resource value: 0x7f050000
+			public static int ApplicationName = 2130771968;
+			
+			// aapt resource value: 0x7f050002
+			public static int app_name = 2130771970;
+			
+			// aapt resource value: 0x7f050001
+			public static int Hello = 2130771969;
+			
+			// aapt resource value: 0x7f050003
+			public static int hello = 2130771971;
+			
+			static String()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private String()
+			{
+			}
+		}
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,13 @@
+namespace NormeZo.UIComponents.Controls.Buttons.Internals
+{
+    /// <summary>
+    /// Decorations for a button; None means no decoration.
+    /// </summary>
+    public enum ButtonType
+    {
+        Arrow,
+        Download,
+        ExternalLink,
+        None
+    }
+}

@@ -1,0 +1,12 @@
+namespace NormeZo.UIComponents.Views
+{
+    /// <summary>
+    /// Where an overlay view is anchored on screen.
+    /// </summary>
+    public enum AbsoluteViewPosition
+    {
+        Top,
+        Bottom,
+        Center
+    }
+}

@@ -1,0 +1,11 @@
+namespace NormeZo.UIComponents.Views.ContentViews
+{
+    /// <summary>
+    /// Two-state toggle for an expandable view.
+    /// </summary>
+    public enum ExpandableContentViewState
+    {
+        Collapsed,
+        Expanded
+    }
+}

@@ -1,0 +1,12 @@
+namespace prinevio.Sources.Model.PinCode
+{
+	/// <summary>
+	/// Which PIN screen flow is running.
+	/// </summary>
+	public enum PinCodeFlow
+	{
+		Authentication,
+		Creation,
+		Modification
+	}
+}

@@ -1,0 +1,12 @@
+namespace prinevio.Sources.Model.Upload.Data
+{
+    /// <summary>
+    /// Nomenclature entry for a diffusion channel.
+    /// </summary>
+    public class UploadDiffusionChannel : UploadNomenclature
+    {
+        public UploadDiffusionChannel()
+        {
+        }
+    }
+}

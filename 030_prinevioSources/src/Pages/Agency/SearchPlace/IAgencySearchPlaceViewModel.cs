@@ -1,0 +1,7 @@
+namespace prinevio.Sources.Pages.Agency.SearchPlace
+{
+    public interface IAgencySearchPlaceViewModel : IPeViewModelBase
+    {
+        void Init(AgencyPagesInitParams initParams);
+    }
+}

@@ -1,0 +1,6 @@
+namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Components
+{
+    public partial class NeedToUpdateContactInfoView
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.CheckUserContactInfo
+{
+    public interface ICheckUserContactInfoPageTracker
+    {
+        void PageLaunched();
+        void GoBackClicked();
+        void ContinueClicked();
+        void UpdateUserContactInfoClicked();
+    }
+}

@@ -1,0 +1,7 @@
+namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.CommentAppointment
+{
+    public interface ICommentAppointmentViewModel : IPeViewModelBase
+    {
+        void Init();
+    }
+}

@@ -1,0 +1,23 @@
+using prinevio.Sources.Pages.Constants;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace prinevio.Sources.Pages.Compensation.BackToWorkSimulator.Result.Component
+{
+    [XamlFilePath("Sources/Pages/Compensation/BackToWorkSimulator/Result/Component/AllocationResultView.xaml")]
+    public partial class AllocationResultView : StackLayout
+    {
+        public AllocationResultView()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            // Forwards this view's own context to TaxDeductionsView, so the tax detail always
+            // shows the same result view model as the rest of the panel.
+            TaxDeductionsView.BindingContext = this.BindingContext;   
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using Xamarin.Forms;
+
+namespace prinevio.Sources.Pages.Compensation.CompensationSummary.Components
+{
+    public partial class CompensationStatusNoNeedContent
+    {
+        /// <summary>
+        /// The callback is passed as the propertyChanging argument, so it runs before the new value
+        /// is stored and must read newValue, not Title.
+        /// </summary>
+        public static readonly BindableProperty TitleProperty = BindableProperty.Create(
+            nameof(Title),
+            typeof(string),
+            typeof(CompensationStatusNoNeedContent),
+            null,
+            BindingMode.TwoWay,
+            null,
+            null,
+            TitlePropertyChanging);
+
+        public static readonly BindableProperty IconSourceProperty = BindableProperty.Create(
+            nameof(IconSource),
+            typeof(ImageSource),
+            typeof(CompensationStatusNoNeedContent),
+            null,
+            BindingMode.TwoWay,
+            null,
+            null,
+            IconSourcePropertyChanging);
+
+        public CompensationStatusNoNeedContent()
+        {
+            InitializeComponent();
+
+        }
+
+        public string Title
+        {
+            get => (string)GetValue(TitleProperty);
+            set => SetValue(TitleProperty, value);
+        }
+
+        public ImageSource IconSource
+        {
+            get => (ImageSource)GetValue(IconSourceProperty);
+            set => SetValue(IconSourceProperty, value);
+
+        }
+
+        private static void TitlePropertyChanging(BindableObject bindable, object oldValue, object newValue)
+        {
+            var content = (CompensationStatusNoNeedContent)bindable;
+            content.MyText.Text = (string)newValue;
+            // The label is measured with no width or height limit, so the height is for the text
+            // laid out without a width bound. That height is then fixed as the request.
+            SizeRequest size = content.MyText.Measure(double.PositiveInfinity, double.PositiveInfinity, MeasureFlags.None);
+            content.MyText.HeightRequest = size.Minimum.Height;
+        }
+
+        private static void IconSourcePropertyChanging(BindableObject bindable, object oldValue, object newValue)
+        {
+            var content = (CompensationStatusNoNeedContent)bindable;
+            // A null or non-ImageSource value is ignored, so the previous icon stays shown.
+            if (newValue is ImageSource source)
+            {
+                content.MyIcon.Source = source;
+            }
+        }
+    }
+
+}

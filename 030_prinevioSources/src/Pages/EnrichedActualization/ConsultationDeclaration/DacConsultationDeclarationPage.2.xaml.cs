@@ -1,0 +1,32 @@
+using prinevio.Sources.Helpers.Accessibility;
+using prinevio.Sources.Helpers.Platform;
+using prinevio.Sources.Model.EnrichedActualization.Declaration;
+using prinevio.Sources.Pages.Utils;
+using prinevio.Sources.Pages.Utils.Navigation;
+using prinevio.Sources.Services.Accessibility;
+using prinevio.Sources.Services.Logging;
+using NormeZo.DI.Autofac;
+using NormeZo.Forms.Extras.Navigations.NavigationService;
+using NormeZo.Forms.Extras.Pages;
+using NormeZo.LoggerFacade;
+using SeldeTo.Analytics;
+using SeldeTo.Core.Component.Config;
+using SeldeTo.Core.Component.Navigation;
+using prinevio.Sources.Requirements;
+using Xamarin.Forms;
+
+namespace prinevio.Sources.Pages.EnrichedActualization.ConsultationDeclaration
+{
+    /// <summary>
+    /// Analytics hooks for viewing a past declaration, including the outcome of the PDF download.
+    /// </summary>
+    public interface IDacConsultationDeclarationPageTracker
+    {
+        void PageLaunched(IEnrichedActualizationDeclaration declaration);
+        void GoBackClicked(IDacConsultationDeclarationViewModel vm);
+        void CloseClicked(IDacConsultationDeclarationViewModel vm);
+        void DownloadPdfButtonClicked(IDacConsultationDeclarationViewModel vm);
+        void PdfDownloaded(IDacConsultationDeclarationViewModel vm);
+        void HadErrorOnDownload(IDacConsultationDeclarationViewModel vm);
+    }
+}

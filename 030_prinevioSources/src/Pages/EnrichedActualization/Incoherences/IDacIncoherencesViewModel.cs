@@ -1,0 +1,19 @@
+using prinevio.Sources.Pages.EnrichedActualization.Incoherences.Components;
+using prinevio.Sources.Pages.Utils.Navigation;
+using prinevio.Sources.Services.Cache;
+using prinevio.Sources.Services.Navigation;
+using SeldeTo.Core.Component.Navigation;
+using System.Collections.Generic;
+using NormeZo.Forms.Extras.Navigations.NavigationService;
+using NormeZo.Utils.Collections;
+
+namespace prinevio.Sources.Pages.EnrichedActualization.Incoherences
+{
+    /// <summary>
+    /// Inconsistencies found in the declaration, one cell view model for each.
+    /// </summary>
+    public interface IDacIncoherencesViewModel : IPeViewModelBase, IPePageViewModel
+    {
+        List<IncoherenceCellViewModel> IncoherenceErrors { get; }
+    }
+}

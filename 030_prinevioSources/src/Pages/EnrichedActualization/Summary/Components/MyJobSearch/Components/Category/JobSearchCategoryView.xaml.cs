@@ -1,0 +1,20 @@
+using prinevio.Sources.Pages.Component;
+using NormeZo.UIComponents.Views.Layouts;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components.MyJobSearch.Components.Category
+{
+	[XamlFilePath("Sources/Pages/EnrichedActualization/Summary/Components/MyJobSearch/Components/Category/JobSearchCategoryView.xaml")]
+	public partial class JobSearchCategoryView : StackLayout
+	{
+		/// <summary>
+		/// The XAML binds Icon, Title, Color, HasCells and QuestionCells, so the binding context
+		/// must expose those names.
+		/// </summary>
+		public JobSearchCategoryView()
+		{
+			InitializeComponent();
+		}
+	}
+}

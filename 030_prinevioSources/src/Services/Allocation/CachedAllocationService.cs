@@ -1,0 +1,65 @@
+using System.Threading.Tasks;
+using GalaSoft.MvvmLight.Messaging;
+using prinevio.Sources.Messaging;
+using prinevio.Sources.Services.Allocation.Dto;
+using NormeZo.Cache;
+
+namespace prinevio.Sources.Services.Allocation
+{
+    /// <summary>
+    /// Wraps the benefit-claim service and caches its read calls for the user session.
+    /// </summary>
+    public class CachedAllocationService : SessionAwareCachedService, IAllocationService
+    {
+        private const string ELIGIBILITY_CACKE_KEY = "GetCompensationEligibility";
+        private const string ALLOCATION_CACKE_KEY = "GetAllocation";
+        private const string REVIEW_CONSENT_STATUS_CACKE_KEY = "GetCompensationReviewConsentStatus";
+
+        private readonly IAllocationService _allocationService;
+        
+        
+        public CachedAllocationService(IAllocationService allocationService, ICache cache, IMessenger messenger) : base(cache, messenger)
+        {
+            _allocationService = allocationService;
+        }
+        
+        /// <summary>
+        /// Clears all three cached reads when the session ends, so the next user never sees them.
+        /// </summary>
+        public override void OnSessionEnded(UserSessionDidEnd o)
+        {
+            InvalidateKeysWithPrefix(ALLOCATION_CACKE_KEY);
+            InvalidateKeysWithPrefix(ELIGIBILITY_CACKE_KEY);
+            InvalidateKeysWithPrefix(REVIEW_CONSENT_STATUS_CACKE_KEY);
+        }
+
+        /// <summary>
+        /// A failed fetch returns an empty DTO without throwing, and that empty result may be
+        /// cached like a real one.
+        /// </summary>
+        public Task<AllocationDto> GetAllocation() => ResolveAsyncCache(ALLOCATION_CACKE_KEY, () => _allocationService.GetAllocation());
+
+        public async Task<AllocationRequestEligibilityDto> GetEligibility()
+        {
+            var result = await ResolveAsyncCache(ELIGIBILITY_CACKE_KEY, () => _allocationService.GetEligibility());
+            return result;
+        }
+        
+        public async Task<AllocationRequestReviewConsentDto> GetConsentStatus()
+        {
+            var result = await ResolveAsyncCache(REVIEW_CONSENT_STATUS_CACKE_KEY, () => _allocationService.GetConsentStatus());
+            return result;
+        }
+
+        /// <summary>
+        /// Setting the origin changes the consent status, so that cache is invalidated, but only
+        /// after the call succeeds; a throw leaves it in place.
+        /// </summary>
+        public async Task<AllocationRequestSetConsentOriginDto> SetConsentOrigin()
+        {
+            var result = await _allocationService.SetConsentOrigin();
+            InvalidateKeysWithPrefix(REVIEW_CONSENT_STATUS_CACKE_KEY);
+            return result;
+        }
+    }
+}

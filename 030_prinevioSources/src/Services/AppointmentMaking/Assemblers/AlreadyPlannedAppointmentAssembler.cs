@@ -1,0 +1,26 @@
+using prinevio.Sources.Model.AppointmentMaking.Data;
+using prinevio.Sources.Services.AppointmentMaking.Dto;
+
+namespace prinevio.Sources.Services.AppointmentMaking.Assemblers
+{
+	public interface IAlreadyPlannedAppointmentAssembler
+	{
+		AlreadyPlannedAppointment To(AlreadyPlannedAppointmentDto source);
+	}
+
+	/// <summary>
+	/// Maps the server summary of planned appointments; a null DTO gives a null model.
+	/// </summary>
+	public class AlreadyPlannedAppointmentAssembler : IAlreadyPlannedAppointmentAssembler
+	{
+		public AlreadyPlannedAppointment To(AlreadyPlannedAppointmentDto source)
+		{
+			if (source == null)
+			{
+				return null;
+			}
+			var alreadyPlannedAppointment = new AlreadyPlannedAppointment(source.NextAppointmentDate, source.AppointmentsCount);
+			return alreadyPlannedAppointment;
+		}
+	}
+}

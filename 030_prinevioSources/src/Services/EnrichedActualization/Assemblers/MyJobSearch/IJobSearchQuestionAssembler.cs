@@ -1,0 +1,15 @@
+using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch;
+using prinevio.Sources.Services.EnrichedActualization.Dto.MyJobSearch;
+
+namespace prinevio.Sources.Services.EnrichedActualization.Assemblers.MyJobSearch
+{
+    /// <summary>
+    /// Converts between a job-search answer detail in the model and its question DTO, in both
+    /// directions.
+    /// </summary>
+    public interface IJobSearchQuestionAssembler
+    {
+        JobSearchQuestionDto From(IJobSearchAnswerDetail answerDetail);
+        IJobSearchAnswerDetail To(JobSearchQuestionDto dto);
+    }
+}

@@ -1,0 +1,16 @@
+using prinevio.Sources.Model.EnrichedActualization.Declaration;
+using prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituations;
+using prinevio.Sources.Services.EnrichedActualization.Dto.SpecialSituations;
+
+namespace prinevio.Sources.Services.EnrichedActualization.Assemblers.Statements.SpecialSituations
+{
+    /// <summary>
+    /// Follows the same contract as the other special-situation assemblers: an optional existing
+    /// DTO lets results be merged into one object.
+    /// </summary>
+    public interface ITrainingAndInternshipStatementAssembler
+    {
+        ITrainingAndInternshipStatement FromDto(SpecialSituationsDto dto, IEnrichedActualizationDeclaration declaration);
+        SpecialSituationsDto ToDto(ITrainingAndInternshipStatement statement, SpecialSituationsDto specialSituationsDto = null);
+    }
+}

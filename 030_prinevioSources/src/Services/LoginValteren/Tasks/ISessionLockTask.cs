@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace prinevio.Sources.Services.LoginValteren.Tasks
+{
+    public interface ISessionLockTask
+    {
+        Task<SessionLockResult> LockSession();
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using prinevio.Sources.Model.Mail;
+using prinevio.Sources.Services.Mail.Dto;
+
+namespace prinevio.Sources.Services.Mail.Assemblers
+{
+    public interface IMailSummaryAssembler
+    {
+        IList<MailSummary> To(MailSummaryListDto dto);
+    }
+}

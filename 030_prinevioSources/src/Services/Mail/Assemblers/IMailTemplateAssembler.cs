@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using prinevio.Sources.Model.Mail.Data;
+using prinevio.Sources.Services.Mail.Dto;
+
+namespace prinevio.Sources.Services.Mail.Assemblers
+{
+    public interface IMailTemplateAssembler
+    {
+        IList<MailTemplate> To(MailTemplateDto[] templateDtos);
+    }
+}

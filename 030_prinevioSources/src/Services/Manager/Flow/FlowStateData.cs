@@ -1,0 +1,12 @@
+namespace prinevio.Sources.Services.Manager.Flow
+{
+    /// <summary>
+    /// Has no data and no behaviour.
+    /// </summary>
+    public class FlowStateData
+    {
+        public FlowStateData()
+        {
+        }
+    }
+}

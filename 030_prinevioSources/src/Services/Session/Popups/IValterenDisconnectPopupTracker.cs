@@ -1,0 +1,8 @@
+namespace prinevio.Sources.Services.Session.Popups
+{
+    public interface IValterenDisconnectPopupTracker
+    {
+        void LockSessionClicked();
+        void LogoutClicked();
+    }
+}

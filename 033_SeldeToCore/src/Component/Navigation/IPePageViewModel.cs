@@ -1,0 +1,23 @@
+namespace SeldeTo.Core.Component.Navigation
+{
+    using SeldeTo.Core.Commands;
+
+    /// <summary>
+    /// Base page view model contract that the picker view model extends.
+    /// </summary>
+    public interface IPePageViewModel
+    {
+        #region properties
+
+        ExclusiveRelayCommand GoBackCommand { get; }
+
+        #endregion
+
+        #region Methods
+
+        void OnAppearing();
+        void OnDisappearing();
+        #endregion
+
+    }
+}

@@ -1,0 +1,9 @@
+using SeldeTo.Core.Services.Logging;
+
+namespace SeldeTo.Core.SeldeTo.Core.Services.Logging
+{
+    /// <summary>
+    /// Receives the new logging configuration each time it changes.
+    /// </summary>
+    public delegate void LogConfigChangedEventHandler(LogConfigData LogConfig);
+}

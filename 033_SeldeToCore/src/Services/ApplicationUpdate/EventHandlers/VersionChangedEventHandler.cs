@@ -1,0 +1,9 @@
+using NormeZo.Utils.Versions;
+
+namespace SeldeTo.Core.Services.ApplicationUpdate.EventHandlers
+{
+    /// <summary>
+    /// Carries both versions so listeners can compare them, e.g. after an upgrade.
+    /// </summary>
+    public delegate void VersionChangedEventHandler(Version oldVersion, Version newVersion);
+}

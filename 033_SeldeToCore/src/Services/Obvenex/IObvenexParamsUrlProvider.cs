@@ -1,0 +1,10 @@
+namespace SeldeTo.Core.Services.Obvenex
+{
+	public interface IObvenexParamsUrlProvider
+	{
+		/// <summary>
+		/// Address the remote parameters are loaded from.
+		/// </summary>
+		string ObvenexParamsUrl { get; }
+	}
+}

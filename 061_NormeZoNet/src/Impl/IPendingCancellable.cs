@@ -1,0 +1,15 @@
+using System;
+
+namespace NormeZo.Net.Impl
+{
+    /// <summary>
+    /// Interface IPendingCancellable
+    /// </summary>
+    public interface IPendingCancellable : IDisposable
+    {
+        /// <summary>
+        /// Cancels the pending.
+        /// </summary>
+        void CancelPending();
+    }
+}
