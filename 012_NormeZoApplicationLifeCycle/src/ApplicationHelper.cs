@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Xamarin.Forms;
 
 namespace NormeZo.Application.LifeCycle
 {
@@ -39,6 +40,22 @@ namespace NormeZo.Application.LifeCycle
 			
 			action.Invoke();
 			return _openTaskCompletionSource.Task;
+		}
+
+		/// <summary>
+		/// Completes on the next resume, e.g. after the settings were opened.
+		/// </summary>
+		public Task WaitForIncomingAppFocus()
+		{
+			return ExecuteOutsideAndWaitToResume(() => { });
+		}
+
+		/// <summary>
+		/// Completes once the action has run on the UI thread.
+		/// </summary>
+		public Task RunOnUiThread(Action action)
+		{
+			return Device.InvokeOnMainThreadAsync(action);
 		}
 
 		/// <summary>

@@ -6,5 +6,7 @@ namespace NormeZo.DI
   public interface IDependencyResolver
   {
     T Resolve<T>();
+
+    bool IsRegistered<T>();
   }
 }

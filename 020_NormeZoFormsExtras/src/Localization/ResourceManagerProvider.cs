@@ -15,7 +15,7 @@ namespace NormeZo.Forms.Extras.Localization
         /// Until SetDefault is called, lookups go to the Empty resource set. Missing keys then fall
         /// back to the key text in TranslateExtension.
         /// </summary>
-        public static NamedResourceManager Default { get; private set; } = new NamedResourceManager("default", typeof(global::NormeZo.Forms.Extras.NormeZo.Forms.Extras.Localization.Empty));
+        public static NamedResourceManager Default { get; private set; } = new NamedResourceManager("default", typeof(Empty));
     }
 
     public class NamedResourceManager : ResourceManager

@@ -13,7 +13,7 @@ namespace NormeZo.Utils.Collections
         /// <typeparam name="T">Container type.</typeparam>
         /// <param name="enumerable">IEnumerable object.</param>
         /// <returns><c>true</c>, if the input array is null, or empty; otherwise, <c>false</c>.</returns>
-        public static bool IsNullOrEmpty<T>(IEnumerable<T> enumerable)
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> enumerable)
         {
             // Any enumerates at most one element, so lazy sequences are not fully walked. A lazy
             // sequence may still be enumerated again later.

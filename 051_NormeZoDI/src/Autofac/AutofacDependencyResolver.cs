@@ -18,5 +18,10 @@ namespace NormeZo.DI.Autofac
     {
       return _container.Resolve<T>();
     }
+
+    public bool IsRegistered<T>()
+    {
+      return _container.IsRegistered<T>();
+    }
   }
 }

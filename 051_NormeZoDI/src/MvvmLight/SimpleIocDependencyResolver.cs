@@ -16,5 +16,10 @@ namespace NormeZo.DI.MvvmLight
     {
       return GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<T>();
     }
+
+    public bool IsRegistered<T>()
+    {
+      return GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.IsRegistered<T>();
+    }
   }
 }

@@ -6,7 +6,7 @@ using NormeZo.Localization.Services.Resources;
 
 namespace NormeZo.Localization.AutofacModule
 {
-    public class LocalizationModule : Module
+    public class LocalizationModule : Autofac.Module
     {     
 
         public string Locale { get; set; } = DefaultLocalize.DEFAULT_LOCALE;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xamarin.Forms;
 using NormeZo.Forms.Extras.Navigations.Configurations;
 using NormeZo.Utils.Extensions.Collections;

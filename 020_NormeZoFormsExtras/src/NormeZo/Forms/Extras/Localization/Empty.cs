@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Resources;
 
-namespace NormeZo.Forms.Extras.NormeZo.Forms.Extras.Localization
+namespace NormeZo.Forms.Extras.Localization
 {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.

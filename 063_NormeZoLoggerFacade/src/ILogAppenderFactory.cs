@@ -1,0 +1,7 @@
+namespace NormeZo.LoggerFacade
+{
+	public interface ILogAppenderFactory
+	{
+		ILogAppender Create(string name);
+	}
+}

@@ -1,0 +1,7 @@
+namespace NormeZo.Time.Timer
+{
+	public interface ITimerFactory
+	{
+		ITimer Create();
+	}
+}

@@ -1,0 +1,4 @@
+using Xunit;
+
+// Xamarin.Forms keeps its platform state per process: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
