@@ -95,6 +95,14 @@ namespace NormeZo.VersionManager
 			return Register<T>(storageKey, converter, false);
 		}
 
+		/// <summary>
+		/// For the lowest version, which has no older model to convert from.
+		/// </summary>
+		public JsonModelVersionManagerBuilder Register<T>(string storageKey) where T : IVersionedModel
+		{
+			return Register<T>(storageKey, null);
+		}
+
 
 		/// <summary>
 		/// The builder passes its own dictionaries by reference, so registering after Build also

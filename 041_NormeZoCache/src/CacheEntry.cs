@@ -39,7 +39,7 @@ namespace NormeZo.Cache
             // A zero or negative TTL means the entry never expires; otherwise it is valid while
             // strictly younger than TTL, e.g. created at 10s with TTL 5s is valid at 14s, expired
             // at 15s.
-            return TTL.Ticks <= 0 || age < TTL;
+            return TTL.BclCompatibleTicks <= 0 || age < TTL;
         }
 
         public Duration GetAge(Instant now)

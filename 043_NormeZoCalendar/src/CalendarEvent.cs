@@ -8,11 +8,12 @@ namespace NormeZo.Calendar
         /// All values are fixed at construction; reminders may be null when none are given, so
         /// callers must null-check Reminders.
         /// </summary>
-        public CalendarEvent (string id, string title, string description, DateTime startDate, DateTime endDate, bool allDay = false, CalendarEventReminder[] reminders = null)
+        public CalendarEvent (string id, string title, string description, string location, DateTime startDate, DateTime endDate, bool allDay = false, CalendarEventReminder[] reminders = null)
         {
             Id = id;
             Title = title;
             Description = description;
+            Location = location;
             StartDate = startDate;
             EndDate = endDate;
             AllDay = allDay;
@@ -24,6 +25,8 @@ namespace NormeZo.Calendar
         public string Title { get; }
 
         public string Description { get; }
+
+        public string Location { get; }
 
         public DateTime StartDate { get; }
 

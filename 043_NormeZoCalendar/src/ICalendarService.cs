@@ -19,17 +19,17 @@ namespace NormeZo.Calendar
         Task<DeviceCalendar> GetDefaultDeviceCalendar ();
 
         /// <summary>
-        /// The returned event carries the identifier that EditEvent, GetEventById and the reminder
+        /// The returned event carries the identifier that EditCalendarEvent, GetCalendarEventById and the reminder
         /// calls expect.
         /// </summary>
-        Task<CalendarEvent> AddEvent (string calendarId, string title, string description, DateTime startDate, DateTime endDate, bool allDay = false);
+        Task<CalendarEvent> AddCalendarEvent (string calendarId, string title, string description, DateTime startDate, DateTime endDate, string location = null, bool allDay = false);
 
         /// <summary>
         /// Each null argument leaves that field unchanged, so only the supplied values are edited.
         /// </summary>
-        Task<CalendarEvent> EditEvent (string eventId, string title = null, string description = null, DateTime? startDate = null, DateTime? endDate = null, bool? allDay = null);
+        Task<CalendarEvent> EditCalendarEvent (string eventId, string title = null, string description = null, DateTime? startDate = null, DateTime? endDate = null, string location = null, bool? allDay = null);
 
-        Task RemoveEventWithId (string eventId);
+        Task RemoveCalendarEvent (string eventId);
 
         /// <summary>
         /// Add a reminder for an event
@@ -55,13 +55,13 @@ namespace NormeZo.Calendar
         /// <summary>
         /// Returns the event matching the given ID
         /// </summary>
-        Task<CalendarEvent> GetEventById (string eventId);
+        Task<CalendarEvent> GetCalendarEventById (string eventId);
 
         /// <summary>
         /// Lists the events from start to end date
         /// Start and end date are not inclusive
         /// </summary>
         /// <param name="calendarId">When null, only default calendars is queried</param>
-        Task<IList<CalendarEvent>> ListEvents (DateTime startDate, DateTime endDate, string calendarId = null);
+        Task<IList<CalendarEvent>> ListCalendarEvents (DateTime startDate, DateTime endDate, string calendarId = null);
     }
 }

@@ -1,13 +1,6 @@
 using System;
 
-using Android.App;
-using Android.Content;
-using Android.OS;
-using Android.Runtime;
-using Android.Views;
-using Android.Widget;
 
-using Plugin.CurrentActivity;
 using NormeZo.LoggerFacade;
 
 namespace NormeZo.IO

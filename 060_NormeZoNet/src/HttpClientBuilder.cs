@@ -28,14 +28,14 @@ namespace NormeZo.Net
 		private HttpMessageHandler _handler;
 		private ISslPinningCheckService _sslPinningCheckService;
 
-		public HttpClientBuilder EnableGZIP(bool value)
+		public HttpClientBuilder EnableGZIP(bool value = true)
 		{
 			_enableGZIP = value;
 			return this;
 		}
 
 
-		public HttpClientBuilder CloseConnection(bool value)
+		public HttpClientBuilder CloseConnection(bool value = true)
 		{
 			_closeConnection = value;
 			return this;

@@ -62,7 +62,7 @@ namespace NormeZo.Net
             return this;
         }
 
-        public HttpServiceBuilder EnableLogs(bool value)
+        public HttpServiceBuilder EnableLogs(bool value = true)
         {
             _logsEnabled = value;
             return this;

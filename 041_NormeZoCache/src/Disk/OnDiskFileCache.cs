@@ -133,6 +133,23 @@ namespace NormeZo.Cache.Disk
             throw new ArgumentException("Should provide data as a byte array");
         }
 
+        /// <summary>
+        /// A file is valid for the cache's own Ttl from its last write; a ttl per entry is not
+        /// kept on disk.
+        /// </summary>
+        public void Store(string key, object data, Duration ttl)
+        {
+            Store(key, data);
+        }
+
+        /// <summary>
+        /// Only the handler's file names are on disk, not the keys, so keys can't be matched.
+        /// </summary>
+        public void RemoveAll(Func<string, bool> predicate)
+        {
+            throw new NotSupportedException("Keys are not kept by the on-disk cache");
+        }
+
         private void InitTempStorage()
         {
             // When the temp storage is already initialized, Init is skipped and the sweep still
