@@ -37,7 +37,7 @@ namespace NormeZo.AppCenter
             _key = key; 
 
             // Only the Crashes service is started, so Analytics is not running.
-            AppCenter.Start(key, typeof(Crashes));
+            Microsoft.AppCenter.AppCenter.Start(key, typeof(Crashes));
 
             Analytics.SetEnabledAsync(false);
 

@@ -46,6 +46,21 @@ namespace NormeZo.CrossDevice.Composers
             }
         }
 
+        private List<MailAttachment> _attachments = new List<MailAttachment>();
+
+        /// <summary>
+        /// A copy as well; use WithAttachment to add a file.
+        /// </summary>
+        public List<MailAttachment> Attachments
+        {
+            get
+            {
+                var newList = new List<MailAttachment>();
+                newList.AddRange(_attachments);
+                return newList;
+            }
+        }
+
         public PreparedMail WithSubject(string subject)
         {
             Subject = subject;
@@ -118,6 +133,13 @@ namespace NormeZo.CrossDevice.Composers
         public PreparedMail WithBCCRecipient(string recipient)
         {
             _bccRecipients.Add(recipient);
+
+            return this;
+        }
+
+        public PreparedMail WithAttachment(MailAttachment attachment)
+        {
+            _attachments.Add(attachment);
 
             return this;
         }

@@ -14,5 +14,6 @@ namespace NormeZo.CrossDevice.Info
         string GetDeviceManufacturer();
         string GetDeviceLanguage();
         string GetUniqueIdentifier();
+        bool GetHasAnimationEnabled();
     }
 }

@@ -5,7 +5,7 @@ namespace NormeZo.CrossDevice.Maps
         /// <summary>
         /// Overloads center the map on a text address or on coordinates.
         /// </summary>
-        void OpentMapCenteredOn(string address);
-        void OpentMapCenteredOn(double latitude, double longitude);
+        void OpenMapCenteredOn(string address);
+        void OpenMapCenteredOn(double latitude, double longitude);
     }
 }

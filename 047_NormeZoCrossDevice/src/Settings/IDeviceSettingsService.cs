@@ -18,5 +18,9 @@ namespace NormeZo.CrossDevice.Settings
         bool CanOpenSystemLocationSettings();
 
         void OpenSystemLocationSettings();
+
+        bool IsNotificationEnabled();
+
+        void OpenNotificationSettings();
     }
 }

@@ -1,3 +1,5 @@
+using NormeZo.CrossDevice.Core;
+
 namespace NormeZo.CrossDevice.StatusBar
 {
     public interface IStatusBarService
@@ -11,5 +13,7 @@ namespace NormeZo.CrossDevice.StatusBar
         /// Undoes SetStatusBarBackgroundColor, returning the bar to its platform default.
         /// </summary>
         void ResetToDefault();
+
+        void SetStatusBarStyle(StatusBarStyle statusBarStyle);
     }
 }

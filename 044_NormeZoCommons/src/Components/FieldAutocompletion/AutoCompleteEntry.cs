@@ -548,7 +548,7 @@ namespace NormeZo.Commons.Components.FieldAutocompletion
 		protected override void OnPropertyChanged(string propertyName = null)
 		{
 			// When the field moves vertically, the list is repositioned with it.
-			if (propertyName == Layout.YProperty.PropertyName)
+			if (propertyName == Xamarin.Forms.Layout.YProperty.PropertyName)
 				LayoutSuggestionsView();
 			
 			base.OnPropertyChanged(propertyName);

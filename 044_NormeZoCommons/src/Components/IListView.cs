@@ -1,0 +1,9 @@
+namespace NormeZo.Commons.Components
+{
+    /// <summary>
+    /// Marks a view that lists rows.
+    /// </summary>
+    public interface IListView
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace NormeZo.Commons.Components.ZaltevanListView
+{
+    public interface IZaltevanListViewDataSection
+    {
+        string Title { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace NormeZo.Commons.Components.ZaltevanNativeListView
+{
+    public interface IZaltevanNativeListViewDataSection
+    {
+        string Title { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace NormeZo.Commons.Services.Impl
+{
+    public class ImageLoaderCacheService : IImageLoaderCacheService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace NormeZo.CrossDevice.Camera
+{
+    public interface ICameraInformationsService
+    {
+        bool IsCameraRearHasFlashAvailable { get; }
+    }
+}

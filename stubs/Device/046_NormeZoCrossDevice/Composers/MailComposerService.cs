@@ -1,0 +1,30 @@
+// Stand-in phone class for 046's Android MailComposerService (Composers/MailComposerService.cs): the
+// same class, name and namespace. Where Android opens the mail app chooser, the stand-in phone's mail
+// app gets the mail: it is shown as an ExternalApps line (recipients, subject, body, attachments).
+using System.Collections.Generic;
+using System.Linq;
+using StandIns;
+
+namespace NormeZo.CrossDevice.Composers
+{
+    public class MailComposerService : IMailComposerService
+    {
+        public void Compose(PreparedMail mail)
+        {
+            var attachments = mail.Attachments.Select(a => $"{a.FileName} ({a.Stream.Length} bytes)");
+            ExternalApps.Start("mail", $"to={mail.Recipient} cc={string.Join(",", mail.CCRecipient)} bcc={string.Join(",", mail.BCCRecipient)}"
+                + $" subject={mail.Subject} attachments=[{string.Join(", ", attachments)}] body={mail.Body}");
+        }
+
+        public void ComposeMail(string emailAdressTo, string subject, string body, bool isHTMLBody, List<string> ccRecipients, List<string> bccRecipients)
+        {
+            var mail = new PreparedMail()
+                .WithRecipient(emailAdressTo)
+                .WithSubject(subject)
+                .WithCCRecipients(ccRecipients)
+                .WithBCCRecipients(bccRecipients);
+
+            Compose(isHTMLBody ? mail.WithHtmlBody(body) : mail.WithTextBody(body));
+        }
+    }
+}
