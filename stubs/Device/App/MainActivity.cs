@@ -1,0 +1,136 @@
+// Stand-in phone class for 031's MainActivity (Activities/MainActivity.cs): the app's start on the
+// stand-in phone, in MainActivity's order with the platform work done on this machine - the Forms
+// platform in place of Forms.Init, the neutral initialisers, the storage key, AppInit, new App(), the
+// native life cycle told of each step, back to the page then App.OnBackPressed(), a link to
+// ILinksService, a local notification to its receiver. Renderer set-ups (FormsMaps, FormsExtras,
+// AnimationViewRenderer, CachedImageRenderer, the carousel renderer pool) and the status bar colours
+// have nothing to do here: no view is drawn natively.
+using System.IO;
+using Autofac;
+using prinevio.Configuration.Sources.Constants;
+using prinevio.Sources.Bootstrap;
+using prinevio.Sources.Constants;
+using prinevio.Sources.Pages.Component.PopupPages;
+using SeldeTo.Connect;
+using SeldeTo.Core;
+using SeldeTo.Core.Services.Messages;
+using NormeZo.CrossDevice.Links;
+using NormeZo.Dialogs.Toast;
+using NormeZo.LocalNotifications.Services;
+using NormeZo.SecureStorage;
+using NormeZo.UIComponents.Views.DynamicViews.Internal;
+using StandIns;
+using Xamarin.Forms;
+using App = prinevio.Sources.Pages.App;
+
+namespace StandIn.Phone
+{
+	public static partial class Program
+	{
+		static partial void CreateActivity(ref FormsActivity activity) => activity = new MainActivity();
+	}
+
+	public class MainActivity : FormsActivity
+	{
+		protected internal override void OnCreate()
+		{
+			base.OnCreate();
+
+			FormsPlatform.Init();
+
+			SecureStorageService.AesEncryptionKey = EnvironmentConstants.STORAGE_CRYPTO_KEY;
+
+			PeCoreInitializer.Init();
+			// UIComponentInitializer's work: the platform side of the dynamic views (snackbars, sheets).
+			DependencyService.Register<INativeDynamicViewManager, NativeDynamicViewManager>();
+			DependencyService.Register<INativeSnackbarManager, NativeSnackbarManager>();
+			ToastService.Shown += ShowToast;
+
+			new SeldeToConnectInitializer().Init();
+
+			AppInit.Instance.Init();
+
+			// The file picker's temporary folder, under the app's files.
+			Directory.CreateDirectory(DataFolder.File(Path.Combine("temp", "file_picker")));
+
+			DependencyService.Register<IPopupPlatform, PopupPlatform>();
+
+			LoadApplication(new App());
+
+			App.NativeAndroidLifeCycle.NotifyOnCreate();
+
+			// A link takes priority; a notification is handled only when the intent is not a link.
+			if (!ManageLinks(Intent) && Intent.NotificationId != null)
+				NativeLocalNotifications.Tap(Intent.NotificationId.Value, startsApp: true);
+		}
+
+		protected internal override void OnDestroy()
+		{
+			App.NativeAndroidLifeCycle.NotifyOnDestroy();
+			base.OnDestroy();
+			ToastService.Shown -= ShowToast;
+			// Process.KillProcess: nothing of the app outlives the activity.
+			Phone.Close();
+		}
+
+		protected internal override void OnNewIntent(Intent intent)
+		{
+			base.OnNewIntent(intent);
+			if (intent == null)
+				return;
+			if (!ManageLinks(intent) && intent.NotificationId != null)
+				NativeLocalNotifications.Tap(intent.NotificationId.Value);
+		}
+
+		/// <summary>
+		/// Only a link whose host is one of AppConstants.LINK_HOSTS is the app's.
+		/// </summary>
+		bool ManageLinks(Intent intent)
+		{
+			if (intent?.Data?.Host != null && AppConstants.LINK_HOSTS.Contains(intent.Data.Host))
+			{
+				App.IocContainer.Resolve<ILinksService>().NotifyLinkRequest(intent.Data);
+				return true;
+			}
+			return false;
+		}
+
+		protected internal override void OnBackPressed()
+		{
+			base.OnBackPressed();
+			App.OnBackPressed();
+		}
+
+		protected internal override void OnPause()
+		{
+			base.OnPause();
+			App.NativeAndroidLifeCycle.NotifyOnPause();
+		}
+
+		protected internal override void OnRestart()
+		{
+			base.OnRestart();
+			App.NativeAndroidLifeCycle.NotifyOnRestart();
+		}
+
+		protected internal override void OnResume()
+		{
+			base.OnResume();
+			App.NativeAndroidLifeCycle.NotifyOnResume();
+		}
+
+		protected internal override void OnStop()
+		{
+			base.OnStop();
+			App.NativeAndroidLifeCycle.NotifyOnStop();
+		}
+
+		protected internal override void OnStart()
+		{
+			base.OnStart();
+			App.NativeAndroidLifeCycle.NotifyOnStart();
+		}
+
+		void ShowToast(object sender, string message) => Phone.Event("toast: " + message);
+	}
+}
