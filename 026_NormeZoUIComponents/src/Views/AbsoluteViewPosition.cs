@@ -7,6 +7,7 @@ namespace NormeZo.UIComponents.Views
     {
         Top,
         Bottom,
-        Center
+        Center,
+        Default
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
 using NormeZo.UIComponents.Controls.InputFields.Internals;
-using NormeZo.UIComponents.Utils.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NormeZo.UIComponents.Effects;

@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using NormeZo.UIComponents.Controls.InputFields.Internals;
-using NormeZo.UIComponents.Utils.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -16,6 +16,8 @@ namespace NormeZo.UIComponents.Utils.Accessibility
         Link = 2,
         Selected = 4,
         NotEnabled = 8,
-        Header = 16
+        Header = 16,
+        IsImagedButton = 32,
+        StaticText = 64
     };
 }

@@ -221,7 +221,7 @@ namespace NormeZo.UIComponents.Views.BackdropViews
 
         private void UpdateFrontViewPosition()
         {
-            AbortAnimation(this, ANIMATION_SCROLL_FRONT_CONTENT_WITH_INERTIA_NAME);
+            this.AbortAnimation(ANIMATION_SCROLL_FRONT_CONTENT_WITH_INERTIA_NAME);
             // Parks the sheet one full height down, just off-screen. If there is no front content
             // yet, the method returns below and the sheet stays hidden there. BackdropShadow is
             // also hidden at this position.
@@ -474,7 +474,7 @@ namespace NormeZo.UIComponents.Views.BackdropViews
         {
             // A running inertia scroll is stopped so the new pan starts from where the content
             // currently is.
-            AbortAnimation(this, ANIMATION_SCROLL_FRONT_CONTENT_WITH_INERTIA_NAME);
+            this.AbortAnimation(ANIMATION_SCROLL_FRONT_CONTENT_WITH_INERTIA_NAME);
             _totalMinPanGesture = 0;
             _lastDeltaScrollY = 0;
             _startFrontViewTranslationY = FrontViewContainer.TranslationY;

@@ -13,6 +13,11 @@ namespace NormeZo.UIComponents.Views.ContentViews
         TopRight = 2,
         BottomRight = 4,
         BottomLeft = 8,
-        All = 0xF
+        Top = TopLeft | TopRight,
+        Right = TopRight | BottomRight,
+        Bottom = BottomLeft | BottomRight,
+        Left = TopLeft | BottomLeft,
+        All = 0xF,
+        Full = All
     }
 }

@@ -33,12 +33,12 @@ namespace NormeZo.UIComponents.Views.DynamicViews
 		}
 
 		/// <summary>
-		/// Waiting and Dismissed both count as hidden; WaitingToDisplay and WillBeDisplayed do not,
-		/// so layout callbacks leave those views alone.
+		/// WaitingToDisplay and Dismissed both count as hidden; WillBeDisplayed and later states do
+		/// not, so layout callbacks leave those views alone.
 		/// </summary>
 		public static bool IsHidden (this IDynamicView v)
 		{
-			return v.State == DynamicViewState.Waiting || v.State == DynamicViewState.Dismissed;
+			return v.State == DynamicViewState.WaitingToDisplay || v.State == DynamicViewState.Dismissed;
 		}
 	}
 }

@@ -4,7 +4,6 @@ using System.Windows.Input;
 
 using Xamarin.Forms;
 
-using NormeZo.UIComponents.Common;
 using NormeZo.UIComponents.Views.ContentViews;
 using NormeZo.UIComponents.Views.Popups.Internal;
 

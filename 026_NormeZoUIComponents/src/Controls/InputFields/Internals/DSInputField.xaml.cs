@@ -63,25 +63,6 @@ namespace NormeZo.UIComponents.Controls.InputFields.Internals
 
         #region [ Variables ]
 
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        protected Grid FieldGrid;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        UIComponents.Views.ContentViews.UIContentView FieldLayout;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        protected AbsoluteLayout FieldAbsoluteLayout;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        protected StackLayout InputLayout;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        protected UIComponents.Views.Labels.UILabel FieldNameLabel;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        protected UIComponents.Views.ContentViews.ClickableContentView RightButtonLayout;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        UIComponents.Views.Images.SvgImage RightButton;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        BoxView Border;
-        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
-        protected UIComponents.Views.Labels.UILabel MessageLabel;
-
         protected DSFieldNamePosition _fieldNamePosition = DSFieldNamePosition.Bottom;
 
         #endregion

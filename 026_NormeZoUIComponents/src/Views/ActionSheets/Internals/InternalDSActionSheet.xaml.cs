@@ -82,7 +82,7 @@ namespace NormeZo.UIComponents.Views.ActionSheets.Internals
 
         private void ChangeShadowVisibility(bool visibility)
         {
-            ShadowView.ChangeVisibility(visibility);
+            ShadowView.ChangeVisibility(visibility, true);
         }
 
         void HandleOnPanUpdated(object sender, Xamarin.Forms.PanUpdatedEventArgs e)
