@@ -1,4 +1,4 @@
-using NormeZo.Dialogs.Abstractions;
+using Autofac;
 using NormeZo.Dialogs.Loading;
 using NormeZo.Dialogs.Toast;
 using NormeZo.UIComponents.Views.DynamicViews;

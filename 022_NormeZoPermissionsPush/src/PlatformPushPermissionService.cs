@@ -52,8 +52,8 @@ namespace NormeZo.Permissions.Push
             _pushRegistrationDelegate();
             return
                 Task.FromResult(CrossDeviceService.DeviceSettings.IsNotificationEnabled()
-                        ? PushRegistrationResult.RequestGranted
-                        : PushRegistrationResult.RequestRejected);
+                        ? PushRegistrationResult.Success
+                        : PushRegistrationResult.Failed);
         }
 
         private void CheckHasPushTokenDelegateRegistration()

@@ -183,7 +183,7 @@ namespace SeldeTo.Core.Permissions
             await _dialogManager.ShowMessageAsync(_localizationResxProvider.GetString("GPSAuthorizationRequiredMessage"),
                                                   _localizationResxProvider.GetString("GPSAuthorizationRequiredTitle"),
                                                   _localizationResxProvider.GetString("PopupPermissionExplainPopupButton"),
-                                                  timeout: 1000);
+                                                  priority: 1000);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace SeldeTo.Core.Permissions
 
             string explainButton = _localizationResxProvider.GetString("PopupPermissionExplainPopupButton");
 
-            await _dialogManager.ShowMessageAsync(explainMessage, explainTitle, explainButton, timeout: 1000);
+            await _dialogManager.ShowMessageAsync(explainMessage, explainTitle, explainButton, priority: 1000);
             return true;
         }
 
@@ -242,7 +242,7 @@ namespace SeldeTo.Core.Permissions
                                                                               notAllowedTitle,
                                                                               okButton,
                                                                               cancelButton,
-                                                                              timeout: 1000);
+                                                                              priority: 1000);
 
             // The dialog result is true only for the OK button; the cancel button and, presumably,
             // the timeout leave settings closed.

@@ -85,8 +85,8 @@ namespace NormeZo.Dialogs
         {
             // Completes when the subclass calls the close handler. TrySetResult ignores any later
             // calls.
-            var tcs = new TaskCompletionSource();
-            ShowMessage(config, () => tcs.TrySetResult());
+            var tcs = new TaskCompletionSource<object>();
+            ShowMessage(config, () => tcs.TrySetResult(null));
             return tcs.Task;
         }
 

@@ -186,12 +186,12 @@ namespace NormeZo.Dialogs
             {
                 Logger.Information("DialogManager->ShowMessageAsync(config,priority) : title={0} priority={1}", config.Title, priority);
                 _loadingIndicatorManager.Disable();
-                var tcs = new TaskCompletionSource();
+                var tcs = new TaskCompletionSource<object>();
                 _currentDialog = _dialogService.ShowMessage(config, () =>
                 {
                     // The task is completed before the indicator is re-enabled, so continuations
                     // that run synchronously see the indicator still disabled.
-                    tcs.TrySetResult();
+                    tcs.TrySetResult(null);
                     _loadingIndicatorManager.Enable();
                     _currentDialog = null;
                 });

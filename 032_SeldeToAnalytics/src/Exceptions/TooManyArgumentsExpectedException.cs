@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace SeldeTo.Analytics.Exceptions
 {
@@ -18,12 +19,18 @@ namespace SeldeTo.Analytics.Exceptions
     public class TooManyArgumentsExpectedException : Exception
     {
         /// <summary>
-        /// TooManyArgumentsExpectedException has only a serialization constructor. These properties
-        /// are set by no code that is shown here.
+        /// The expected types and the arguments given, so the failing call can be inspected.
         /// </summary>
         public Type[] SearchType { get; private set; }
 
         public object[] TargetArguments { get; private set; }
+
+        public TooManyArgumentsExpectedException(Type[] searchedTypes, List<object> targetArguments) : base(
+            string.Format("{0} arguments expected, {1} given", searchedTypes.Length, targetArguments.Count))
+        {
+            SearchType = searchedTypes;
+            TargetArguments = targetArguments.ToArray();
+        }
 
         protected TooManyArgumentsExpectedException(
             System.Runtime.Serialization.SerializationInfo info,

@@ -7,7 +7,7 @@ namespace SeldeTo.Analytics.Utils
         /// <summary>
         /// Copies the array into a new list in the same order; a null array throws.
         /// </summary>
-        public static List<T> AsList<T>(T[] args)
+        public static List<T> AsList<T>(this T[] args)
         {
             var list = new List<T>();
             foreach (var value in args)

@@ -5,6 +5,6 @@ namespace NormeZo.Dialogs.Loading
         /// <summary>
         /// Compared by numeric value, so a higher number wins when titles compete.
         /// </summary>
-        LOW = 0, NORMAL = 1, HIGH = 2
+        LOW = 0, NORMAL = 1, HIGH = 2, BusinessHigh = 3
     }
 }

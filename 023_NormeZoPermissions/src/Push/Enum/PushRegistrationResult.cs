@@ -3,11 +3,12 @@ using System;
 namespace NormeZo.Permissions.Push.Enum
 {
     /// <summary>
-    /// Only two outcomes exist; a caller gets no reason for a failure.
+    /// Success, or a failure: Failed when the user declines the settings, Denied when left off there.
     /// </summary>
     public enum PushRegistrationResult
     {
-        Succeed,
-        Failed
+        Success,
+        Failed,
+        Denied
     }
 }

@@ -1,0 +1,12 @@
+namespace NormeZo.Geolocation.Services.Geocoding
+{
+    public class GeocoderService : IGeocoderService
+    {
+        private readonly IGeocoderPlatformService _geocoderPlatformService;
+
+        public GeocoderService(IGeocoderPlatformService geocoderPlatformService)
+        {
+            _geocoderPlatformService = geocoderPlatformService;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace NormeZo.Geolocation.Services.Geolocating.PositionProvider
+{
+    public class DefaultPositionProvider : IPositionProvider
+    {
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using NormeZo.Dialogs;
+using NormeZo.Dialogs.Loading;
+using Xunit;
+
+namespace prinevio.Tests.Dialogs
+{
+	public class DialogsTests
+	{
+		[Fact]
+		public void TheLoadingIndicatorStaysUntilEveryRequestIsHidden()
+		{
+			var indicator = new RecordingIndicator();
+			var manager = new LoadingIndicatorManager(indicator);
+
+			manager.RequestShowLoading("Loading");
+			manager.RequestShowLoading("Loading");
+			manager.RequestHideLoading();
+			Assert.Equal("Loading", indicator.Shown);
+
+			manager.RequestHideLoading();
+			Assert.Null(indicator.Shown);
+		}
+
+		[Fact]
+		public void ALowerPriorityRequestKeepsTheTitleOnScreen()
+		{
+			var indicator = new RecordingIndicator();
+			var manager = new LoadingIndicatorManager(indicator);
+
+			manager.RequestShowLoading("Saving", LoadingPriority.HIGH);
+			manager.RequestShowLoading("Sync");
+
+			Assert.Equal("Saving", indicator.Shown);
+		}
+
+		[Fact]
+		public void ADialogHidesTheLoadingIndicatorUntilItCloses()
+		{
+			var indicator = new RecordingIndicator();
+			var loading = new LoadingIndicatorManager(indicator);
+			var dialogs = new PendingDialogs();
+			var manager = new DialogManager(dialogs, loading);
+			loading.RequestShowLoading("Loading");
+
+			var closed = manager.ShowMessageAsync(new DialogConfig("Title", "Message").WithOkButton("Ok"));
+			Assert.Null(indicator.Shown);
+			Assert.False(closed.IsCompleted);
+
+			dialogs.Close();
+			Assert.True(closed.IsCompleted);
+			Assert.Equal("Loading", indicator.Shown);
+		}
+
+		class RecordingIndicator : ILoadingIndicator
+		{
+			public string Shown { get; private set; }
+
+			public void Show(string title) => Shown = title;
+
+			public void Hide() => Shown = null;
+		}
+
+		/// <summary>
+		/// Keeps the dialog open until the test closes it.
+		/// </summary>
+		class PendingDialogs : AbstractDialogService
+		{
+			Action _onClosed;
+
+			public override IDialog ShowMessage(DialogConfig config, Action completeHandler = null)
+			{
+				_onClosed = completeHandler;
+				return null;
+			}
+
+			public void Close() => _onClosed();
+		}
+	}
+}
