@@ -1,4 +1,5 @@
 using Autofac;
+using SeldeTo.GED.Abstractions;
 using SeldeTo.GED.Services;
 using NormeZo.CrossDevice;
 using PCLStorage;

@@ -1,5 +1,7 @@
 using System.Threading.Tasks;
 using Plugin.Media.Abstractions;
+using SeldeTo.GED.Abstractions;
+using SeldeTo.GED.Models;
 using SeldeTo.GED.Services;
 
 namespace SeldeTo.GED.Extras.Extensions

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using NormeZo.Commons.Components;
 using NormeZo.CrossDevice;
 using NormeZo.CrossDevice.Core;
-using NormeZo.Forms.Extras.Controls.PathGeometry;
 using NormeZo.Utils.Converters;
 
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using NormeZo.DI;
 using NormeZo.Commons;
 using NormeZo.Commons.Components;
 
-using SeldeTo.DocumentScanner.Components.Predicates;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using SeldeTo.DocumentScanner.Components;
-using SeldeTo.DocumentScanner.Resources.Values;
 using SeldeTo.DocumentScanner.Services;
 using SeldeTo.DocumentScanner.Services.Internal;
 using NormeZo.Application.LifeCycle;
@@ -79,7 +78,7 @@ namespace SeldeTo.DocumentScanner.Pages
 
             _tracker?.StartTakingPictures();
 
-            NavigationPage.SetHasNavigationBar(this, false);
+            Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
 
             InitializeComponent();
             

@@ -66,7 +66,7 @@ namespace SeldeTo.DocumentScanner.Pages
 
             _tracker?.StartPreviewPicture();
 
-            NavigationPage.SetHasNavigationBar(this, false);
+            Xamarin.Forms.NavigationPage.SetHasNavigationBar(this, false);
             InitializeComponent();
             FilePreview.Style = cameraScannerPreviewStyle;
             FilePreview.File = _originalFile;
@@ -97,7 +97,7 @@ namespace SeldeTo.DocumentScanner.Pages
             {
                 switch (mode)
                 {
-                    case ImageProcessingMode.Processed:
+                    case ImageProcessingMode.Auto:
                         FilePreview.File = _processedFile;
                         break;
                     default:
@@ -156,7 +156,7 @@ namespace SeldeTo.DocumentScanner.Pages
                 if (_isProcessed) return;
                 _isProcessed = true;
 
-                _loadingIndicatorManager.RequestShowLoading(_processingLoadingLabel, LoadingPriority.High);
+                _loadingIndicatorManager.RequestShowLoading(_processingLoadingLabel, LoadingPriority.HIGH);
                 await Task.Run(async () =>
                 {
                     // Processing is limited by the time-constrained executor with a value of 1000;

@@ -3,14 +3,12 @@ using System.Threading;
 using System.Threading.Tasks;
 using PCLStorage;
 using SeldeTo.DocumentScanner.Pages;
-using SeldeTo.DocumentScanner.Resources.Values;
 using NormeZo.CrossDevice;
 using NormeZo.CrossDevice.Core;
 using NormeZo.CrossDevice.Internals;
 using NormeZo.Forms.Extras.Navigations;
 using Xamarin.Forms;
 using NormeZo.LoggerFacade;
-using NormeZo.UIComponents.Core;
 using NormeZo.UIComponents.Views.Popups;
 using Color = Xamarin.Forms.Color;
 

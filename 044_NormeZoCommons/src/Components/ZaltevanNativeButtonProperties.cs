@@ -23,6 +23,9 @@ namespace NormeZo.Commons.Components
         public static readonly BindableProperty AccessibilityNameProperty =
             BindableProperty.Create(nameof(AccessibilityName), typeof(string), typeof(ZaltevanNativeButtonProperties), null);
 
+        public static readonly BindableProperty IsInAccessibleTreeProperty =
+            BindableProperty.Create(nameof(IsInAccessibleTree), typeof(bool), typeof(ZaltevanNativeButtonProperties), true);
+
         public static readonly BindableProperty FontFamilyProperty =
             BindableProperty.Create(nameof(FontFamily), typeof(string), typeof(ZaltevanNativeButtonProperties), null);
 
@@ -111,6 +114,12 @@ namespace NormeZo.Commons.Components
         {
             get => (string)GetValue(AccessibilityNameProperty);
             set => SetValue(AccessibilityNameProperty, value);
+        }
+
+        public bool IsInAccessibleTree
+        {
+            get => (bool)GetValue(IsInAccessibleTreeProperty);
+            set => SetValue(IsInAccessibleTreeProperty, value);
         }
 
         public string FontFamily

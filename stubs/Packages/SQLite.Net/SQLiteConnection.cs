@@ -22,10 +22,10 @@ namespace SQLite.Net
 			return base.Query<T>(query, args);
 		}
 
-		public new SQLite.TableQuery<T> Table<T>() where T : new()
+		public new TableQuery<T> Table<T>() where T : new()
 		{
 			Mappings.Register(this, typeof(T));
-			return base.Table<T>();
+			return new TableQuery<T>(base.Table<T>());
 		}
 
 		public new T Find<T>(object pk) where T : new()

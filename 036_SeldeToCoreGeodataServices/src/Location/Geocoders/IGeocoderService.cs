@@ -1,0 +1,9 @@
+namespace SeldeTo.Core.Geodata.Services.Location.Geocoders
+{
+  /// <summary>
+  /// Address lookups over the platform geocoder. The app looks up no address through it.
+  /// </summary>
+  public interface IGeocoderService
+  {
+  }
+}
