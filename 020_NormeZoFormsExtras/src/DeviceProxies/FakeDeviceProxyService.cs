@@ -125,5 +125,19 @@ namespace NormeZo.Forms.Extras.DeviceProxies
             EnsureInvokeOnMainThreadAsyncArgs.Add(action);
             return action();
         }
+
+        public TargetPlatform OS { get; set; } = TargetPlatform.iOS;
+
+        public List<Uri> OpenedUris { get; } = new List<Uri>();
+
+        public void OnPlatform(Action iOS = null, Action Android = null)
+        {
+            (RuntimePlatform == Device.Android ? Android : iOS)?.Invoke();
+        }
+
+        public void OpenUri(Uri uri)
+        {
+            OpenedUris.Add(uri);
+        }
     }
 }

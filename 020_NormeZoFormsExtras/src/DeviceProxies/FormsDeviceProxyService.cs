@@ -151,6 +151,24 @@ namespace NormeZo.Forms.Extras.DeviceProxies
             return BeginInvokeOnMainThreadAsync(action);
         }
 
+        public TargetPlatform OS
+        {
+            get
+            {
+                return Device.OS;
+            }
+        }
+
+        public virtual void OnPlatform(Action iOS = null, Action Android = null)
+        {
+            Device.OnPlatform(iOS, Android);
+        }
+
+        public virtual void OpenUri(Uri uri)
+        {
+            Device.OpenUri(uri);
+        }
+
         public virtual double GetNamedSize(NamedSize size, Type targetElementType)
         {
             return Device.GetNamedSize(size, targetElementType);

@@ -38,5 +38,14 @@ namespace NormeZo.Forms.Extras.DeviceProxies
         Task EnsureInvokeOnMainThreadAsync(Action action);
 
         Task EnsureInvokeOnMainThreadAsync(Func<Task> action);
+
+        TargetPlatform OS { get; }
+
+        /// <summary>
+        /// Runs the action of the current platform, if one is given.
+        /// </summary>
+        void OnPlatform(Action iOS = null, Action Android = null);
+
+        void OpenUri(Uri uri);
     }
 }

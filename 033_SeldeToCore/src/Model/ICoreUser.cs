@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Threading.Tasks;
 using SeldeTo.Core.Enum;
-using SeldeTo.Core.Helpers;
 
 namespace SeldeTo.Core.Model {
     /// <summary>

@@ -1,12 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using SeldeTo.Core.ActionsManager;
-using SeldeTo.Core.Api;
-using SeldeTo.Core.Api.Parameters;
-using SeldeTo.Core.Businesses.Injobs;
-using SeldeTo.Core.Referentials;
-using SeldeTo.Core.Referentials.Caches;
-using SeldeTo.Core.Referentials.RetryPopupConfigs;
 
 namespace SeldeTo.Core.ReferentialsLoaders {
 		/// <seealso cref="IReferentialsLoader{T}"/>

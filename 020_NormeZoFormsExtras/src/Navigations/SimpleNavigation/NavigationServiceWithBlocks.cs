@@ -12,7 +12,7 @@ namespace NormeZo.Forms.Extras.Navigations.SimpleNavigation
     /// BeginNoHistoryBlock and EndNoHistoryBlock are stripped from the history on the next
     /// navigation.
     /// </summary>
-    public class NavigationServiceWithBlocks : INavigationServiceWithBlocks
+    public class NavigationServiceWithBlocks : INavigationServiceWithBlocks, IFormsNavigationAware
     {
         private readonly INavigationService _navService;
         private readonly IFormsNavigationAware _formsNavigation;

@@ -9,7 +9,7 @@ namespace SeldeTo.Core.Component.Navigation
     {
         #region properties
 
-        ExclusiveRelayCommand GoBackCommand { get; }
+        System.Windows.Input.ICommand GoBackCommand { get; }
 
         #endregion
 

@@ -1,4 +1,3 @@
-using SeldeTo.Core.Accessibility;
 using SeldeTo.Core.Component.Autocompletion;
 using SeldeTo.Core.Component.Navigation.Page;
 using SeldeTo.Core.Component.Picker.ListView;

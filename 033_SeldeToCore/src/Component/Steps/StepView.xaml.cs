@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using SeldeTo.Core.Util;
 using Xamarin.Forms;
 using NormeZo.UIComponents.Extensions;
 using NormeZo.UIComponents.Views.ContentViews;

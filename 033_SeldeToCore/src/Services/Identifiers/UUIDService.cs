@@ -1,5 +1,5 @@
 using System;
-using NormeZo.Extensions.Randoms;
+using NormeZo.Utils.Extensions.Randoms;
 using Plugin.Settings.Abstractions;
 
 namespace SeldeTo.Core.Services.Identifiers

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using Autofac;
-using SeldeTo.Core.SeldeTo.Core.Services.Logging;
+using SeldeTo.Core.Services.Logging;
 using NormeZo.LoggerFacade;
 using NormeZo.Logging;
 using Plugin.Settings.Abstractions;

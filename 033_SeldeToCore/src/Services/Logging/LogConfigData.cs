@@ -48,7 +48,7 @@ namespace SeldeTo.Core.Services.Logging
         {
             // Numbers that are not defined levels, such as 99, stay undefined instead of casting
             // to an unknown level.
-            if (minLogLevel != -1 && Enum.IsDefined(typeof(LogLevel), minLogLevel))
+            if (minLogLevel != -1 && System.Enum.IsDefined(typeof(LogLevel), minLogLevel))
             {
                 MinLogLevel = (LogLevel)minLogLevel;
             }

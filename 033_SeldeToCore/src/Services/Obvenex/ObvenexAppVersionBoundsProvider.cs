@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using SeldeTo.Core.Services.Version;
 using Serilog;
-using NormeZo.Commons.Services;
+using NormeZo.Forms.Extras.DeviceProxies;
 
 namespace SeldeTo.Core.Services.Obvenex
 {

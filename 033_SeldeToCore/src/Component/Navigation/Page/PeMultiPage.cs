@@ -29,7 +29,7 @@ namespace SeldeTo.Core.Component.Navigation.Page
 
         public PeMultiPage(Xamarin.Forms.Page firstPage)
         {
-            _basePage = new PeBasePage<Xamarin.Forms.Page, IPePageViewModel>(this);
+            _basePage = new PeBasePage<Xamarin.Forms.Page, IPePageViewModel>(this, _context);
 
             CurrentPageChanged += HandleOnCurrentPageChanged;
             PagesChanged += HandleOnPagesChanged;
@@ -61,6 +61,15 @@ namespace SeldeTo.Core.Component.Navigation.Page
         }
 
         protected override bool OnBackButtonPressed()
+        {
+            return OnAndroidBackButtonPressed();
+        }
+
+        /// <summary>
+        /// Runs the view model's GoBackCommand; containers override it to hand the press to their
+        /// current page.
+        /// </summary>
+        public virtual bool OnAndroidBackButtonPressed()
         {
             return _basePage.OnBackButtonPressed();
         }

@@ -245,7 +245,7 @@ namespace SeldeTo.Core.Services.Navigation.Impl
 				// login flow left them.
 				await GoToLogin(async (loginState)=>
 				{
-					if (loginState == LoginNavigationStateEnum.SUCCEDED)
+					if (loginState == LoginNavigationStateEnum.SUCCESS)
 					{
 						await navigateToDelegate(pageKey, animated, parameters);
 					}

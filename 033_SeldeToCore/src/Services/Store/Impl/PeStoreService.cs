@@ -1,4 +1,4 @@
-using NormeZo.Commons.Services;
+using NormeZo.Forms.Extras.DeviceProxies;
 
 namespace SeldeTo.Core.Services.Store.Impl
 {

@@ -16,7 +16,7 @@ namespace SeldeTo.Core.Services.View.Impl
         private Action<object> _onSelectCallback;
 
         public object ItemPicked { get; set; }
-        public IPePickerPageStyleConfig DefaultStyleConfig { get; set; }
+        public PePickerPageStyleConfig DefaultStyleConfig { get; set; }
 
         public bool IsShowing { get; set; }
 
@@ -33,7 +33,7 @@ namespace SeldeTo.Core.Services.View.Impl
             return Task.FromResult(ItemPicked);
         }
 
-        public Task<object> ShowPicker(IList itemSource, string title, Func<object, string> stringConverterDelegate = null, IPickerDataIndexer dataIndexer = null, Action<object> onSelectCallback = null, object selectedItem = null, IPePickerPageStyleConfig styleConfig = null, AutocompleteConfiguration autocompleteConfig = null, PickerDataDisplayStyle dataDisplayStyle = PickerDataDisplayStyle.None, bool isModalPage = true)
+        public Task<object> ShowPicker(IList itemSource, string title, Func<object, string> stringConverterDelegate = null, IPickerDataIndexer dataIndexer = null, Action<object> onSelectCallback = null, object selectedItem = null, PePickerPageStyleConfig styleConfig = null, AutocompleteConfiguration autocompleteConfig = null, PickerDataDisplayStyle dataDisplayStyle = PickerDataDisplayStyle.None, bool isModalPage = true)
         {
             // Unlike the other overload, this one always replaces the callback, with null if none
             // is given.

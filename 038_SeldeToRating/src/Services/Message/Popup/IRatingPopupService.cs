@@ -11,5 +11,10 @@ namespace SeldeTo.Rating.Services.Message.Popup
         event Action OnPopupResponseComment;
 
         event Action OnPopupResponseNo;
+
+        /// <summary>
+        /// The popup was closed without an answer.
+        /// </summary>
+        event Action OnPopupClosed;
     }
 }

@@ -1,6 +1,9 @@
 using System;
 using System.Text;
+using SeldeTo.Rating.Services.Message.Popup.Actions.Comment;
+using SeldeTo.Rating.Services.Message.Popup.Actions.Rate;
 using SeldeTo.Rating.Services.Message.Popup.Configuration;
+using SeldeTo.Rating.Services.Message.Popup.Display;
 using Serilog;
 using NormeZo.CrossDevice;
 using NormeZo.CrossDevice.Composers;
@@ -21,6 +24,9 @@ namespace SeldeTo.Rating.Services.Message.Popup
         private readonly IApplicationInformationsService _applicationInformationService;
         private readonly IDeviceService _deviceService;
         private readonly ILogger _logger = Log.ForContext<RatingPopupService>();
+        private readonly IRatingPopupDisplayService _displayService;
+        private readonly IRateAction _rateAction;
+        private readonly ICommentAction _commentAction;
 
         public RatingPopupService(IRatingPopupConfiguration ratingPopupConfiguration, 
             IDialogManager dialogManager, 
@@ -37,11 +43,23 @@ namespace SeldeTo.Rating.Services.Message.Popup
             _deviceService = deviceService;
         }
 
+        /// <summary>
+        /// The popup is shown by the display service and its answers handed to the rate and comment
+        /// actions.
+        /// </summary>
+        public RatingPopupService(IRatingPopupDisplayService displayService, IRateAction rateAction, ICommentAction commentAction)
+        {
+            _displayService = displayService;
+            _rateAction = rateAction;
+            _commentAction = commentAction;
+        }
+
         public event Action OnMessageShown;
         public event Action OnPopupResponseYes;
         public event Action OnPopupResponseComment;
         public event Action OnPopupResponseNo;
         public event Action OnRatingDone;
+        public event Action OnPopupClosed;
 
         public void DisplayMessage()
         {
@@ -49,6 +67,12 @@ namespace SeldeTo.Rating.Services.Message.Popup
             if (CanDisplayMessage())
             {
                 OnMessageShown?.Invoke();
+
+                if (_displayService != null)
+                {
+                    _displayService.Show(new RatingPopupDelegate(HandleRate, HandleComment, HandleNotNow, HandlePopupClosed));
+                    return;
+                }
 
                 // Each button is bound to its own handler: comment sends mail, cancel declines, ok
                 // opens the store.
@@ -110,6 +134,28 @@ namespace SeldeTo.Rating.Services.Message.Popup
         private void HandleNotNow()
         {
             OnPopupResponseNo?.Invoke();
+        }
+
+        private void HandleRate()
+        {
+            _rateAction.StoreUrl = ApplicationStoreUrl;
+            _rateAction.Invoke();
+
+            OnPopupResponseYes?.Invoke();
+            OnRatingDone?.Invoke();
+        }
+
+        private void HandleComment()
+        {
+            _commentAction.Invoke();
+
+            OnPopupResponseComment?.Invoke();
+            OnRatingDone?.Invoke();
+        }
+
+        private void HandlePopupClosed()
+        {
+            OnPopupClosed?.Invoke();
         }
 
         private string DeviceModel

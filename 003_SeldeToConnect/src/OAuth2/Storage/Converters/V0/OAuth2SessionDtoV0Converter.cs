@@ -1,3 +1,4 @@
+using NormeZo.VersionManager.Model;
 using NormeZo.VersionManager.ModelConverter;
 
 namespace SeldeTo.Connect.OAuth2.Storage.Converters.V0
@@ -7,5 +8,12 @@ namespace SeldeTo.Connect.OAuth2.Storage.Converters.V0
     /// </summary>
     public partial class OAuth2SessionDtoV0Converter : IModelConverter
     {
+        /// <summary>
+        /// V0 is the first stored model: nothing older exists, so what is given is passed on as it is.
+        /// </summary>
+        public IVersionedModel UpgradeFromPreviousVersion(IVersionedModel versionedObject)
+        {
+            return versionedObject;
+        }
     }
 }

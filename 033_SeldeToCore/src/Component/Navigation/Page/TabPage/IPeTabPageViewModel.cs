@@ -1,8 +1,5 @@
-using SeldeTo.Core.Component.Navigation.Page.TabPage.Behaviors;
 using SeldeTo.Core.Component.Navigation.Page.TabPage.Enum;
 using NormeZo.Commons.Components;
-using NormeZo.Extensions.Annotations;
-using NormeZo.Time.Time;
 using System.ComponentModel;
 
 namespace SeldeTo.Core.Component.Navigation.Page.TabPage {

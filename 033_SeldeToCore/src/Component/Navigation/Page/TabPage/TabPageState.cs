@@ -5,6 +5,7 @@ namespace SeldeTo.Core.Component.Navigation.Page.TabPage {
     public enum TabPageState {
         AppearFirst,
         Appear,
+        Select,
         Disappear
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using SeldeTo.Core.Util;
 using NormeZo.Utils;
 using Xamarin.Forms;
 

@@ -1,6 +1,6 @@
 using SeldeTo.Core.Services.Logging;
 
-namespace SeldeTo.Core.SeldeTo.Core.Services.Logging
+namespace SeldeTo.Core.Services.Logging
 {
     /// <summary>
     /// Receives the new logging configuration each time it changes.

@@ -7,7 +7,6 @@ using SeldeTo.Core.Services.Version.Enum;
 using Serilog;
 using NormeZo.DI;
 using NormeZo.Dialogs;
-using NormeZo.Net.Abstractions;
 using NormeZo.Localization;
 using NormeZo.Commons;
 

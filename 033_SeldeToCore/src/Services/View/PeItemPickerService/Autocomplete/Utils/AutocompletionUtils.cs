@@ -1,6 +1,6 @@
 using SeldeTo.Core.Services.View.PeItemPickerService.Autocomplete.Constants;
 using System;
-using NormeZo.Extensions.Strings;
+using NormeZo.Normalization;
 
 namespace SeldeTo.Core.Services.View.PeItemPickerService.Autocomplete.Utils
 {
