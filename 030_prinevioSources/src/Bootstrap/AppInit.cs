@@ -78,7 +78,7 @@ namespace prinevio.Sources.Bootstrap
 			Log.Configuration = loggerConfiguration;
 
 			// The second argument is true when logging is disabled.
-			LogConfigurator.Configure(EnvironmentConstants.LOG_MINIMUM_LEVEL, !EnvironmentConstants.LOG_ENABLED);
+			LogConfigurator.Configure(EnvironmentConstants.LOG_MINIMUM_LEVEL.ToLogLevel(LogLevel.Off).ToLogEventLevel(), !EnvironmentConstants.LOG_ENABLED);
 
 			// Console debug output is discarded; logging goes to the configured sinks instead.
 			XamConsoleDebugSink.WriteLineDelegate = x => { };
@@ -123,7 +123,7 @@ namespace prinevio.Sources.Bootstrap
 			var builder = new ContainerBuilder();
 			builder.RegisterModule<AccountModule>()
 				.RegisterModule<AgencyModule>()
-				.RegisterModule<AnalyticsModule>()
+				.RegisterModule<Modules.AnalyticsModule>()
 				.RegisterModule<AnalyticsAtInternetModule>()
 				.RegisterModule<AnalyticsConfigurerModule>()
 				.RegisterModule<AnalyticsTrackersModule>()

@@ -411,7 +411,7 @@ namespace prinevio.Sources.Bootstrap
             //
             // Upload
             //
-            RegisterPage(nameof(UploadListPage), typeof(UploadListPage), Features.UPLOAD, true);
+            RegisterPage(nameof(Pages.Upload.List.UploadListPage), typeof(Pages.Upload.List.UploadListPage), Features.UPLOAD, true);
             // Confirmation, context loading and progress are registered with noHistory, so the
             // user is not taken back to them from later upload pages.
             RegisterPage(nameof(UploadConfirmationPage), typeof(UploadConfirmationPage), Features.UPLOAD, true, false, true);
@@ -754,8 +754,8 @@ namespace prinevio.Sources.Bootstrap
             // handle expiry in their own way run before the general end-of-session ones.
             sessionManager.SessionExpired += () =>
             {
-                messenger.Send(new UserSessionDidExpire(this));
-                messenger.Send(new UserSessionDidEnd(this));
+                messenger.Send(new UserSessionDidExpire(this, null));
+                messenger.Send(new UserSessionDidEnd(this, null));
             };
 
             // A null user is taken as a logout, so only the end-of-session message is sent. A
@@ -764,7 +764,7 @@ namespace prinevio.Sources.Bootstrap
             {
                 if (user == null)
                 {
-                    messenger.Send(new UserSessionDidEnd(this));
+                    messenger.Send(new UserSessionDidEnd(this, null));
                 }
             };
         }

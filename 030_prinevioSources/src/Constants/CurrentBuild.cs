@@ -1,4 +1,5 @@
 using System;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Constants
 {

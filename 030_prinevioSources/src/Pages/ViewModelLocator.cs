@@ -1,6 +1,7 @@
 using System;
+using Autofac;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Pages.Agencies.Detail;
 using prinevio.Sources.Pages.Agencies.Map;

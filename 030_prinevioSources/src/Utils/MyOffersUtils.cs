@@ -3,10 +3,11 @@ using prinevio.Sources.Constants;
 using Serilog;
 using NormeZo.CrossDevice;
 using Xamarin.Forms;
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 
 using System.Threading.Tasks;
 using SeldeTo.Core.Services.Obvenex;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Utils
 {

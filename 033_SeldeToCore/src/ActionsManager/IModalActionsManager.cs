@@ -61,6 +61,17 @@ namespace SeldeTo.Core.ActionsManager
         /// </summary>
         /// <returns><c>true</c>, if modal view enabled was ised, <c>false</c> otherwise.</returns>
         bool IsModalViewEnabled();
+
+        /// <summary>
+        /// Shows a help message whose only button, labelled with buttonText, opens the
+        /// application's settings on the device.
+        /// </summary>
+        Task DisplayHelpScreenWithNativeSettingsButton(string message, string buttonText);
+
+        /// <summary>
+        /// Shows a help message whose only button leads back to the main menu.
+        /// </summary>
+        Task DisplayHelpScreenWithMainMenuButton(string message);
     }
 
     /// <summary>

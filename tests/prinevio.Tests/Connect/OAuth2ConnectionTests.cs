@@ -118,6 +118,8 @@ namespace prinevio.Tests.Connect
 			public void EnableModalView() { }
 			public void DisableModalView() { }
 			public bool IsModalViewEnabled() => false;
+			public Task DisplayHelpScreenWithNativeSettingsButton(string message, string buttonText) => Task.CompletedTask;
+			public Task DisplayHelpScreenWithMainMenuButton(string message) => Task.CompletedTask;
 		}
 
 		readonly string _dataFolder = Path.Combine(Path.GetTempPath(), "prinevio-data-" + Guid.NewGuid().ToString("N"));

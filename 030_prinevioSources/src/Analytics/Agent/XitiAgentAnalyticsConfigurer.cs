@@ -1,5 +1,4 @@
 using SeldeTo.Analytics.Providers.AtInternet;
-using static SeldeTo.Analytics.Providers.AtInternet.Screens;
 using static SeldeTo.Analytics.Providers.AtInternet.Tags;
 
 namespace prinevio.Sources.Analytics.Agent {
@@ -8,7 +7,7 @@ namespace prinevio.Sources.Analytics.Agent {
     /// here.
     /// </summary>
     public class XitiAgentAnalyticsConfigurer {
-        internal static readonly string SCREEN = Name("Mon_conseiller", "Contacter_mon_conseiller");
+        internal static readonly string SCREEN = Screens.Name("Mon_conseiller", "Contacter_mon_conseiller");
 
         internal static readonly ActionTag CLICK_ON_BACK = Name("Mon_conseiller", "Back").Navigation();
         internal static readonly ActionTag CLICK_ON_MAKE_APPOINTMENT = Name("Mon_conseiller", "Prendre_un_RDV").Navigation();

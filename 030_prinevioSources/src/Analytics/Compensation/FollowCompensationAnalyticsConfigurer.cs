@@ -275,7 +275,7 @@ namespace prinevio.Sources.Analytics.Compensation
             var expended = NOT_EXPENDED;
             switch (vm.MenuItemStatus.Type)
             {
-                case CompensationMenuItemStatusType.ALLOCATIONS_REQUEST:
+                case CompensationMenuItemStatusType.ALLOCATION_REQUEST:
                     expended = ALREADY_EXPENDED;
                     break;
                 default:

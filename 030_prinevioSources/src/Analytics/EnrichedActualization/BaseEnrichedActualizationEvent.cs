@@ -3,7 +3,6 @@ using System.Collections.Immutable;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Event;
 using prinevio.Sources.Model.EnrichedActualization.Declaration;
-using prinevio.Sources.Model.Enum.StatusUpdate;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Model.User.Enum;
 using prinevio.Sources.Pages;
@@ -88,7 +87,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization
                 case AnswerState.NO:
                     return false;
 
-                case AnswerState.NONE:
+                case AnswerState.NOT_ANSWERED:
                 default:
                     return null;
             }

@@ -1,9 +1,6 @@
 using Autofac;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
-using prinevio.Sources.Analytics.CustomDimension;
 using prinevio.Sources.Analytics.Event;
-using prinevio.Sources.Core.DI;
-using prinevio.Sources.Model.Authentication;
 using prinevio.Sources.Model.EnrichedActualization.Declaration;
 using prinevio.Sources.Pages;
 using prinevio.Sources.Services;

@@ -360,7 +360,7 @@ namespace prinevio.Sources.Analytics.Home
             SetValue(STATUS_TILE_MAIL_COUNT, vm.MailContext.NotReadMailCount, vm.MailContext.IsLoading || !vm.MailContext.UnreadMailCountAvailable || !vm.MailContext.IsServiceOpen || !vm.IsLoggedIn, -1);
 
             SetValue(STATUS_TILE_COMPENSATION, GetCompensationItemState(vm.CompensationContext), vm.CompensationContext.IsLoading, vm.CompensationContext.IsServiceAvailable, vm.CompensationContext.IsServiceOpen);
-            SetValue(STATUS_TILE_COMPENSATION_TYPE, vm.CompensationContext.MenuItemStatus.Type == HomeCompensationMenuItemType.DAL ? "DAL" : "Indemnisation", vm.CompensationContext.IsLoading || !vm.CompensationContext.IsServiceAvailable || !vm.CompensationContext.IsServiceOpen || !vm.IsLoggedIn);
+            SetValue(STATUS_TILE_COMPENSATION_TYPE, vm.CompensationContext.MenuItemStatus.Type == CompensationMenuItemStatusType.ALLOCATION_REQUEST ? "DAL" : "Indemnisation", vm.CompensationContext.IsLoading || !vm.CompensationContext.IsServiceAvailable || !vm.CompensationContext.IsServiceOpen || !vm.IsLoggedIn);
             SetValue(SUBSTATUS_TILE_COMPENSATION_DAL, GetAllocationRequestState(vm.CompensationContext), vm.CompensationContext.IsAllocationRequestLoading, vm.CompensationContext.IsAllocationRequestServiceAvailable, vm.CompensationContext.IsAllocationRequestServiceOpen);
             SetValue(SUBSTATUS_TILE_COMPENSATION_BIS, GetCompensationState(vm.CompensationContext), vm.CompensationContext.IsCompensationLoading, vm.CompensationContext.IsCompensationServiceAvailable, vm.CompensationContext.IsCompensationServiceOpen);
 

@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Home;
 
 namespace prinevio.Sources.Analytics.Home
@@ -11,9 +11,9 @@ namespace prinevio.Sources.Analytics.Home
     public const string ECRAN_ACCUEIL_DECONNECTE = "Accueil déconnecté";
     public const string ECRAN_ACCUEIL_CONNECTE = "Accueil connecté";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsHomeAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsHomeAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

@@ -3,7 +3,6 @@ using Autofac;
 using SeldeTo.Analytics.Navigation;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.ComposerMail;
-using prinevio.Sources.DI;
 using prinevio.Sources.Pages.Auth.Utils;
 using prinevio.Sources.Pages.Informations;
 using prinevio.Sources.Services.Auth;

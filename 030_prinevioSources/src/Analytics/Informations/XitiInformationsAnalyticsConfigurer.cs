@@ -2,9 +2,7 @@ using Autofac;
 using SeldeTo.Analytics;
 using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Analytics.ComposerMail;
-using prinevio.Sources.DI;
 using prinevio.Sources.Pages.Informations;
-using prinevio.Sources.Services.Interfaces;
 
 
 namespace prinevio.Sources.Analytics.Informations

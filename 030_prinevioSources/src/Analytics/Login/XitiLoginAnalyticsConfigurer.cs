@@ -1,4 +1,4 @@
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Pages.Login;
 
 
@@ -59,15 +59,15 @@ namespace prinevio.Sources.Analytics.Login
         {
             // The key is "LoginPageTracker.pageLaunched", built with nameof so a rename of the
             // tracker member changes the key along with it.
-            _facade.RegisterScreen<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.pageLaunched), HandlePageLaunched);
-            _facade.RegisterScreen<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.authentificationErrorLoaded), HandleAuthentificationErrorLoaded);
-            _facade.RegisterEvent<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.closeButtonClicked), HandleCloseButtonClicked);
-            _facade.RegisterEvent<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.errorMessageClicked), HandleErrorMessageClicked);
-            _facade.RegisterEvent<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.helpButtonClicked), HandleHelpButtonClicked);
-            _facade.RegisterScreen<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.technicalErrorLoaded), HandleTechnicalErrorLoaded);
-            _facade.RegisterEvent<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.webSiteButtonClicked), HandleWebSiteButtonClicked);
-            _facade.RegisterEvent<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.identifiantSaved), HandleIdentifiantSaved);
-            _facade.RegisterEvent<LoginViewModel>(nameof(LoginPageTracker) + "." + nameof(LoginPageTracker.identifiantDeleted), HandleIdentifiantDeleted);
+            _facade.RegisterScreen<LoginViewModel>(LoginPageTracker.PageLaunchedKey, HandlePageLaunched);
+            _facade.RegisterScreen<LoginViewModel>(LoginPageTracker.AuthentificationErrorLoadedKey, HandleAuthentificationErrorLoaded);
+            _facade.RegisterEvent<LoginViewModel>(LoginPageTracker.CloseButtonClickedKey, HandleCloseButtonClicked);
+            _facade.RegisterEvent<LoginViewModel>(LoginPageTracker.ErrorMessageClickedKey, HandleErrorMessageClicked);
+            _facade.RegisterEvent<LoginViewModel>(LoginPageTracker.HelpButtonClickedKey, HandleHelpButtonClicked);
+            _facade.RegisterScreen<LoginViewModel>(LoginPageTracker.TechnicalErrorLoadedKey, HandleTechnicalErrorLoaded);
+            _facade.RegisterEvent<LoginViewModel>(LoginPageTracker.WebSiteButtonClickedKey, HandleWebSiteButtonClicked);
+            _facade.RegisterEvent<LoginViewModel>(LoginPageTracker.IdentifiantSavedKey, HandleIdentifiantSaved);
+            _facade.RegisterEvent<LoginViewModel>(LoginPageTracker.IdentifiantDeletedKey, HandleIdentifiantDeleted);
 
         }
 

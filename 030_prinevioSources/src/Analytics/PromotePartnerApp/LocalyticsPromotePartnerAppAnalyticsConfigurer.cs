@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.PromotePartnerApp;
 
 namespace prinevio.Sources.Analytics.PromotePartnerApp
@@ -12,9 +12,9 @@ namespace prinevio.Sources.Analytics.PromotePartnerApp
 
     public const string PROMOTE_PARTNER_PE_MES_OFFRES = "Auto promo Mes offres";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsPromotePartnerAppAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsPromotePartnerAppAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

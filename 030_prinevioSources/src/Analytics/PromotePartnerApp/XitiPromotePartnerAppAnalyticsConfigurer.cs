@@ -1,4 +1,4 @@
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Pages.PromotePartnerApp;
 
 namespace prinevio.Sources.Analytics.PromotePartnerApp
@@ -54,11 +54,11 @@ namespace prinevio.Sources.Analytics.PromotePartnerApp
 
         void Initialize()
         {
-            _facade.RegisterScreen<PromotePartnerAppViewModel>(nameof(PromotePartnerAppPageTracker) + "." + nameof(PromotePartnerAppPageTracker.pageLaunched), HandlePageLaunched);
-            _facade.RegisterEvent<PromotePartnerAppViewModel>(nameof(PromotePartnerAppPageTracker) + "." + nameof(PromotePartnerAppPageTracker.partnerAppDowloaded), HandlePartnerAppDowloaded);
-            _facade.RegisterEvent<PromotePartnerAppViewModel>(nameof(PromotePartnerAppPageTracker) + "." + nameof(PromotePartnerAppPageTracker.partnerAppOpened), HandlePartnerAppOpened);
-            _facade.RegisterEvent<PromotePartnerAppViewModel>(nameof(PromotePartnerAppPageTracker) + "." + nameof(PromotePartnerAppPageTracker.closeButtonClicked), HandleCloseButtonClicked);
-            _facade.RegisterEvent<PromotePartnerAppViewModel>(nameof(PromotePartnerAppPageTracker) + "." + nameof(PromotePartnerAppPageTracker.skipButtonClicked), HandleSkipButtonClicked);
+            _facade.RegisterScreen<PromotePartnerAppViewModel>(PromotePartnerAppPageTracker.PageLaunchedKey, HandlePageLaunched);
+            _facade.RegisterEvent<PromotePartnerAppViewModel>(PromotePartnerAppPageTracker.PartnerAppDowloadedKey, HandlePartnerAppDowloaded);
+            _facade.RegisterEvent<PromotePartnerAppViewModel>(PromotePartnerAppPageTracker.PartnerAppOpenedKey, HandlePartnerAppOpened);
+            _facade.RegisterEvent<PromotePartnerAppViewModel>(PromotePartnerAppPageTracker.CloseButtonClickedKey, HandleCloseButtonClicked);
+            _facade.RegisterEvent<PromotePartnerAppViewModel>(PromotePartnerAppPageTracker.SkipButtonClickedKey, HandleSkipButtonClicked);
         }
 
 
@@ -70,7 +70,7 @@ namespace prinevio.Sources.Analytics.PromotePartnerApp
             {
                 _facade.TagPage(PROMOTE_PARTNER_PE_EVENEMENT);
             }
-            else if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_MES_OFFRES)
+            else if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_OFFERS)
             {
                 _facade.TagPage(PROMOTE_PARTNER_PE_MES_OFFRES);
             }
@@ -81,7 +81,7 @@ namespace prinevio.Sources.Analytics.PromotePartnerApp
         /// </summary>
         public void HandlePartnerAppDowloaded(PromotePartnerAppViewModel vm)
         {
-            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_MES_OFFRES)
+            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_OFFERS)
             {
                 _facade.TagAction(CLIC_PROMOTE_PARTNER_MES_OFFRES_DOWNLOAD);
             }
@@ -92,7 +92,7 @@ namespace prinevio.Sources.Analytics.PromotePartnerApp
         }
         public void HandlePartnerAppOpened(PromotePartnerAppViewModel vm)
         {
-            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_MES_OFFRES)
+            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_OFFERS)
             {
                 _facade.TagAction(CLIC_PROMOTE_PARTNER_MES_OFFRES_OPEN);
             }
@@ -103,7 +103,7 @@ namespace prinevio.Sources.Analytics.PromotePartnerApp
         }
         public void HandleCloseButtonClicked(PromotePartnerAppViewModel vm)
         {
-            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_MES_OFFRES)
+            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_OFFERS)
             {
                 _facade.TagAction(CLIC_PROMOTE_PARTNER_MES_OFFRES_CLOSE);
             }
@@ -118,7 +118,7 @@ namespace prinevio.Sources.Analytics.PromotePartnerApp
         /// </summary>
         public void HandleSkipButtonClicked(PromotePartnerAppViewModel vm)
         {
-            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_MES_OFFRES)
+            if(vm.CurrentAppPartner == AppPartners.PROMOTE_PE_OFFERS)
             {
                 _facade.TagAction(CLIC_PROMOTE_PARTNER_MES_OFFRES_LATER);
             }

@@ -60,6 +60,7 @@ using prinevio.Sources.Analytics.StatusChange.Declaration.Detail.ReturnToWork;
 using prinevio.Sources.Analytics.StatusChange.Declaration.Detail.SinglePeriod;
 using prinevio.Sources.Analytics.StatusChange.Declaration.Summary;
 using prinevio.Sources.Analytics.StatusChange.List;
+using prinevio.Sources.Analytics.StatusUpdate;
 using prinevio.Sources.Analytics.StatusUpdate.Attachment;
 using prinevio.Sources.Analytics.StatusUpdate.Calendar.List;
 using prinevio.Sources.Analytics.StatusUpdate.Calendar.ManageMyCalendar;

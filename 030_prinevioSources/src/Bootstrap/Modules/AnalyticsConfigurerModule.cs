@@ -7,6 +7,7 @@ using prinevio.Sources.Analytics.Attestations.List;
 using prinevio.Sources.Analytics.Attestations.Simple;
 using prinevio.Sources.Analytics.Attestations.WithHoldingTax;
 using prinevio.Sources.Analytics.Attestations.WithPeriod;
+using prinevio.Sources.Analytics.Attestations.Open;
 using prinevio.Sources.Analytics.Auth.PinCode;
 using prinevio.Sources.Analytics.Compensation;
 using prinevio.Sources.Analytics.Compensation.Debts;

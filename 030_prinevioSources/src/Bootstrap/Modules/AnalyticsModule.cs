@@ -1,12 +1,14 @@
-using seldeto.analytics.autofac;
-using seldeto.analytics.providers.atinternet;
+using Autofac;
+using SeldeTo.Analytics.Autofac;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Constants;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Bootstrap.Modules
 {
     /// <summary>
     /// The namespace holds two classes named AnalyticsModule: this one, and the library module in
-    /// seldeto.analytics.autofac. Because of that clash, the library one is always written with
+    /// SeldeTo.Analytics.Autofac. Because of that clash, the library one is always written with
     /// its full name. Using the bare name inside this class would mean this class itself, and Load
     /// would then register its own module again.
     /// </summary>
@@ -30,7 +32,7 @@ namespace prinevio.Sources.Bootstrap.Modules
             // The shared analytics module is registered before the provider modules. The code here
             // does not depend on the order of these calls, because Autofac resolves dependencies
             // only once the container is built, not as registrations are added.
-            builder.RegisterModule(new seldeto.analytics.autofac.AnalyticsModule());
+            builder.RegisterModule(new SeldeTo.Analytics.Autofac.AnalyticsModule());
 
             // In production builds SilentError is true, so provider errors are held back instead
             // of surfacing. Other builds let them show. Logging stays on in every build, because
@@ -60,27 +62,19 @@ namespace prinevio.Sources.Bootstrap.Modules
             builder.RegisterType<ATInternetAnalyticsService>().As<IAtInternetAnalyticsService>().SingleInstance();
 
             //Events analytics
-            RegisterConfigurer<Sources.Analytics.Agencies.Search.List.LocalyticsAgenciesListAnalyticsConfigurer>(builder);
             // The Localytics configurers, in this order, mirror the Xiti list below screen for
             // screen. When a screen is added or removed, update both lists, or one provider will
             // have events for that screen and the other will not.
-            RegisterConfigurer<Sources.Analytics.Agencies.Detail.LocalyticsAgencyDetailAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Agent.LocalyticsAgentAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Attestations.Confirmation.LocalyticsAttestationsConfirmationAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Attestations.List.LocalyticsAttestationsListAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Attestations.Simple.LocalyticsAttestationsSimpleAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Attestations.WithPeriod.LocalyticsAttestationsWithPeriodAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Compensation.LocalyticsCompensationAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Compensation.Debts.LocalyticsCompensationDebtsAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Compensation.Payments.LocalyticsCompensationPaymentsAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Home.LocalyticsHomeAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Informations.LocalyticsInformationsAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Login.LocalyticsLoginAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Mail.Filter.LocalyticsMailFilterAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Mail.List.LocalyticsMailListAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Onboarding.OnboardingNewInstall.LocalyticsOnboardingAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Onboarding.OnboardingUpdate.LocalyticsPeOnboardingUpdateAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.PromotePartnerApp.LocalyticsPromotePartnerAppAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.StatusChange.Declaration.Detail.Absence.Declaration.LocalyticsStatusChangeAbsenceDeclarationAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.StatusChange.Declaration.Detail.Absence.Introduction.LocalyticsStatusChangeAbsenceIntroductionAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.StatusChange.Declaration.Confirmation.LocalyticsStatusChangeConfirmationAnalyticsConfigurer>(builder);
@@ -113,8 +107,6 @@ namespace prinevio.Sources.Bootstrap.Modules
             RegisterConfigurer<Sources.Analytics.Upload.Progress.LocalyticsUploadProgressAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Upload.SelectionList.LocalyticsUploadSelectionListAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Upload.List.Sent.LocalyticsUploadSentListAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Agencies.Search.List.XitiAgenciesListAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Agencies.Detail.XitiAgencyDetailAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Agent.XitiAgentAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Attestations.Confirmation.XitiAttestationsConfirmationAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Attestations.List.XitiAttestationsListAnalyticsConfigurer>(builder);
@@ -125,12 +117,8 @@ namespace prinevio.Sources.Bootstrap.Modules
             RegisterConfigurer<Sources.Analytics.Compensation.Payments.XitiCompensationPaymentsAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Home.XitiHomeAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Informations.XitiInformationsAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Login.XitiLoginAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Mail.Filter.XitiMailFilterAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Mail.List.XitiMailListAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Onboarding.OnboardingNewInstall.XitiOnboardingAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.Onboarding.OnboardingUpdate.XitiPeOnboardingUpdateAnalyticsConfigurer>(builder);
-            RegisterConfigurer<Sources.Analytics.PromotePartnerApp.XitiPromotePartnerAppAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.StatusChange.Declaration.Detail.Absence.Declaration.XitiStatusChangeAbsenceDeclarationAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.StatusChange.Declaration.Detail.Absence.Introduction.XitiStatusChangeAbsenceIntroductionAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.StatusChange.Declaration.Confirmation.XitiStatusChangeConfirmationAnalyticsConfigurer>(builder);
@@ -156,7 +144,7 @@ namespace prinevio.Sources.Bootstrap.Modules
             // This registration has no Localytics counterpart, unlike most Xiti lines. Because of
             // AutoActivate it is still created at startup. Keep it in step with the StatusUpdate
             // base tracker registered among the page trackers.
-            RegisterConfigurer<Sources.Analytics.StatusUpdate.Calendar.ManageMyCalendar.XitiStatusUpdateBaseAnalyticsConfigurer>(builder);
+            RegisterConfigurer<Sources.Analytics.StatusUpdate.XitiStatusUpdateBaseAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Upload.List.Archived.XitiUploadArchivedListAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Upload.Confirmation.XitiUploadConfirmationAnalyticsConfigurer>(builder);
             RegisterConfigurer<Sources.Analytics.Upload.ContextSelection.XitiUploadContextSelectionAnalyticsConfigurer>(builder);
@@ -173,30 +161,21 @@ namespace prinevio.Sources.Bootstrap.Modules
             RegisterConfigurer<Sources.Analytics.Upload.List.Sent.XitiUploadSentListAnalyticsConfigurer>(builder);
 
             //Pages analytics
-            builder.RegisterType<Pages.Agencies.Search.List.AgenciesListPageTracker>().AsSelf().SingleInstance();
-            builder.RegisterType<Pages.Agencies.Detail.AgencyDetailPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Agent.AgentPageTracker>().AsSelf().SingleInstance();
             // The component trackers here and in the Home and Upload groups are registered with
             // the same single-instance lifetime as the full-page trackers. They are therefore
             // shared in the same way.
-            builder.RegisterType<Pages.Agent.Components.AgentSubjectActionPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Attestations.Confirmation.AttestationsConfirmationPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Attestations.List.AttestationsListPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Attestations.Simple.AttestationsSimplePageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Attestations.WithPeriod.AttestationsWithPeriodPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Compensation.Debts.CompensationDebtsPageTracker>().AsSelf().SingleInstance();
-            builder.RegisterType<Pages.Compensation.CompensationPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Compensation.Payments.CompensationPaymentsPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Home.HomePageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Home.InformationsAndLoginHeader.HomeInformationsAndLoginHeaderPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Home.MenuItems.StatusUpdate.HomeStatusUpdateMenuItemPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Informations.InformationsPageTracker>().AsSelf().SingleInstance();
-            builder.RegisterType<Pages.Login.LoginPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.Mail.Filter.MailFilterPageTracker>().AsSelf().SingleInstance();
-            builder.RegisterType<Pages.Mail.List.MailListPageTracker>().AsSelf().SingleInstance();
-            builder.RegisterType<Pages.Onboarding.OnboardingNewInstall.OnboardingPageTracker>().AsSelf().SingleInstance();
-            builder.RegisterType<Pages.Onboarding.OnboardingUpdate.PeOnboardingUpdatePageTracker>().AsSelf().SingleInstance();
-            builder.RegisterType<Pages.PromotePartnerApp.PromotePartnerAppPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.StatusChange.Declaration.Detail.Absence.Declaration.StatusChangeAbsenceDeclarationPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.StatusChange.Declaration.Detail.Absence.Introduction.StatusChangeAbsenceIntroductionPageTracker>().AsSelf().SingleInstance();
             builder.RegisterType<Pages.StatusChange.Declaration.Confirmation.StatusChangeConfirmationPageTracker>().AsSelf().SingleInstance();

@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using SeldeTo.Analytics;
 using SeldeTo.Core.Model;
-using SeldeTo.Core.SeldeTo.Core.Model;
 using SeldeTo.Core.Services.FeaturesPages;
 using SeldeTo.Core.Services.Logging;
 using SeldeTo.Core.Services.Version;
@@ -16,7 +15,6 @@ using Serilog.Events;
 using System;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
-using SeldeTo.Core.SeldeTo.Core.Model.Definition;
 using SeldeTo.Core.Services.LifeCycleState;
 using SeldeTo.Core.Services.LifeCycleState.Triggers;
 using prinevio.Sources.Model;
@@ -44,7 +42,6 @@ using prinevio.Sources.Services.Encrypter;
 using prinevio.Sources.Services.Links;
 using prinevio.Sources.Services.Manager.ApplicationLifeCycle.States;
 using prinevio.Sources.Services.Manager.Flow;
-using prinevio.Sources.Services.Manager.Flow.FlowState;
 using prinevio.Sources.Services.Manager.LifeCycle;
 using prinevio.Sources.Services.Manager.LifeCycle.Triggers;
 using prinevio.Sources.Services.Manager.LifeCycle.States;
@@ -81,11 +78,9 @@ using Plugin.Settings.Abstractions;
 using NormeZo.Application;
 using NormeZo.Cache;
 using NormeZo.Commons.Autofac;
-using NormeZo.Configuration;
 using NormeZo.CrossDevice.Abstraction;
 using NormeZo.CrossDevice.Autofac;
 using NormeZo.Dialogs.Autofac;
-using NormeZo.FilePicker;
 using NormeZo.Localization;
 using NormeZo.LoggerFacade.Serilog;
 using NormeZo.Net;
@@ -93,9 +88,7 @@ using Xamarin.Forms;
 using prinevio.Sources.Services.Agent;
 using prinevio.Sources.Services.Agent.Assemblers;
 using prinevio.Sources.Services.FileBeneficiary;
-using prinevio.Sources.Services.Links.OpenUrlInAppLink;
 using prinevio.Sources.Services.Situations;
-using prinevio.Sources.Services.StatusBars.StatusBarConverter;
 
 namespace prinevio.Sources.Bootstrap.Modules
 {
@@ -265,11 +258,6 @@ namespace prinevio.Sources.Bootstrap.Modules
                 .SingleInstance();
 
             builder
-                .RegisterType<UploadImageProcessingService>()
-                .As<IUploadImageProcessingService>()
-                .SingleInstance();
-
-            builder
                 .RegisterType<EncrypterService>()
                 .As<IEncrypterService>()
                 .SingleInstance();
@@ -369,10 +357,10 @@ namespace prinevio.Sources.Bootstrap.Modules
                     // use the scanner.
                     h.Context.Resolve<IDocumentScannerService>().Configure(
                         StylesConstants.DOCUMENT_SCANNER_STYLE,
-                        nameof(Pages.DocumentScanner.DocumentScannerPhotoPage),
+                        "DocumentScannerPhotoPage",
                         () => new DocumentScannerHelpPopup(),
                         StylesConstants.DOCUMENT_SCANNER_PREVIEW_STYLE,
-                        nameof(Pages.DocumentScanner.DocumentScannerPreviewPhotoPage),
+                        "DocumentScannerPreviewPhotoPage",
                         AppResources.DocumentScannerProcessingLoadingText);
                 })
                 .SingleInstance();

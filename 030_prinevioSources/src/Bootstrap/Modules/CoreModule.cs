@@ -6,6 +6,8 @@ using SeldeTo.Core.Services.Http;
 using SeldeTo.Core.Services.Identifiers;
 using SeldeTo.Core.Services.LifeCycle.Pages;
 using SeldeTo.Core.Services.Net;
+using SeldeTo.Core.Services.Navigation;
+using SeldeTo.Core.Services.Navigation.Impl;
 using SeldeTo.Core.Services.Platform;
 using SeldeTo.Core.Services.Store;
 using SeldeTo.Core.Services.Store.Impl;
@@ -78,6 +80,13 @@ namespace prinevio.Sources.Bootstrap.Modules
 
             builder.RegisterType<PePageItemPickerService>()
                 .As<IPeItemPickerService>()
+                .SingleInstance();
+
+            // The picker service pushes its page through this navigation service (App initialises
+            // it with the Forms navigation), registered beside it as in SeldeTo.Core's module.
+            builder.RegisterType<PeNavigationService>()
+                .As<IPeNavigationService>()
+                .As<IPeNavigationRegistry>()
                 .SingleInstance();
             
             builder.RegisterType<UUIDService>()

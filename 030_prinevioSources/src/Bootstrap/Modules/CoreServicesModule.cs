@@ -24,6 +24,7 @@ using SeldeTo.Rating.Services.Message;
 using SeldeTo.Rating.Services.Message.Popup;
 using NormeZo.Cache;
 using NormeZo.Net.ConnectionInfo;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Bootstrap.Modules
 {

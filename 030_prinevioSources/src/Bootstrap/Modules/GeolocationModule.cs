@@ -16,7 +16,7 @@ namespace prinevio.Sources.Bootstrap.Modules
         {
             builder.RegisterModule(new CrossGeolocationModule
             {
-                Config = CrossGeolocationModuleConfiguration.Geolocation,
+                Config = CrossGeolocationModuleConfiguration.Geolocator,
                 ExceptionHandlingConfig = new GeolocationExceptionHandlingConfiguration()
             });
 

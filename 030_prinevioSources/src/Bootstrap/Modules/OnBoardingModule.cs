@@ -2,6 +2,7 @@ using Autofac;
 using prinevio.Sources.Analytics.OnBoarding.NewInstall;
 using prinevio.Sources.Pages.OnBoarding.NewInstall;
 using prinevio.Sources.Pages.OnBoarding.Update;
+using prinevio.Sources.Pages.Onboarding;
 using NormeZo.Forms.Extras.Navigations.Configurations;
 using SeldeTo.Core.Components.Onboarding.Services;
 

@@ -7,6 +7,7 @@ using prinevio.Sources.Services.Database.Models;
 
 namespace prinevio.Sources.Model.Agencies
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     /// <summary>
     /// Agencies model: nearby or searched offices plus the user's favorite, with a lifecycle driven
     /// by IUpdatableModel.

@@ -15,7 +15,7 @@ namespace prinevio.Sources.Model.AllocationRequest
     /// <summary>
     /// Updatable model for the user's benefit claim, refreshed through the state manager.
     /// </summary>
-    public class UserAllocationRequest : PeUpdatableModelBase<ModelStatus>, IAllocationRequest
+    public class UserAllocationRequest : PeUpdatableModelBase<ModelStatus>, IUpdatableModelController<ModelStatus>, IAllocationRequest
     {
         private static ILogger Logger = Log.ForContext<UserAllocationRequest>();
         

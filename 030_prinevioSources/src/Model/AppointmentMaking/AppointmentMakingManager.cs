@@ -38,7 +38,7 @@ namespace prinevio.Sources.Model.AppointmentMaking
         /// <summary>
         /// Reads AppointmentRequest, so InitAppointmentMaking must have run first or this throws.
         /// </summary>
-        public bool IsUserNeedingDeafHelp => AppointmentRequest.DeafHelpAssistance != DeafHelpAssistance.NotNeeded;
+        public bool IsUserNeedingDeafHelp => AppointmentRequest.DeafHelpAssistance != DeafHelpAssistance.None;
 
         public List<Planning> Plannings { get; private set; }
         public Planning Planning { get; set; }
@@ -312,7 +312,7 @@ namespace prinevio.Sources.Model.AppointmentMaking
 
             // The snackbar, backdrop flag and forced reload run only after a successful
             // cancellation.
-            await _snackbarService.DisplaySnackbar(AppResources.AppointmentCancelledSnackbarMessage, SnackbarViewAnimation.SwipeUp);
+            await _snackbarService.DisplaySnackbar(AppResources.AppointmentCancelledSnackbarMessage, SnackbarViewAnimation.Translate);
             NeedRefreshBackdrop = true;
             StartRefreshIncomingAppointments();
             return true;
@@ -322,7 +322,7 @@ namespace prinevio.Sources.Model.AppointmentMaking
             var success = await _calendarService.AddToCalendar(AppointmentRequest);
             if (success)
             {
-                await _snackbarService.DisplaySnackbar(AppResources.AppointmentAddedToCalendarSnackbarMessage, SnackbarViewAnimation.SwipeUp);
+                await _snackbarService.DisplaySnackbar(AppResources.AppointmentAddedToCalendarSnackbarMessage, SnackbarViewAnimation.Translate);
                 return true;
             }
 
@@ -335,7 +335,7 @@ namespace prinevio.Sources.Model.AppointmentMaking
             var success = await _calendarService.AddToCalendar(appointment);
             if (success)
             {
-                await _snackbarService.DisplaySnackbar(AppResources.AppointmentAddedToCalendarSnackbarMessage, SnackbarViewAnimation.SwipeUp);
+                await _snackbarService.DisplaySnackbar(AppResources.AppointmentAddedToCalendarSnackbarMessage, SnackbarViewAnimation.Translate);
                 return true;
             }
 

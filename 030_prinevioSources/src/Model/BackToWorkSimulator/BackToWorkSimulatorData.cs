@@ -1,4 +1,3 @@
-using prinevio.Sources.Model.BackToWorkSimulator.Degressive;
 using System;
 using NormeZo.Utils.Extensions.Objects;
 

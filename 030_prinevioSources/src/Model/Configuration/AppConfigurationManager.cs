@@ -1,12 +1,9 @@
 using prinevio.Configuration.Sources.Constants;
-using prinevio.Configuration.Sources.Exceptions;
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using SeldeTo.Configuration;
 using prinevio.Sources.Services.Configuration;
 using SeldeTo.Core.Services.Version;
-using prinevio.Sources.Helper;
 using NormeZo.LoggerFacade;
 using SeldeTo.Core.Services.Logging;
 
@@ -17,7 +14,7 @@ namespace prinevio.Sources.Model.Configuration
 	/// ConfigurationChanged only when the value really changes, so reassigning the same value never
 	/// notifies.
 	/// </summary>
-	public class AppConfigurationManager : PeUpdatableModelBase<ConfigurationStatus>, IAppConfigurationManager
+	public class AppConfigurationManager : PeUpdatableModelBase<ConfigurationStatus>, IAppConfigurationManager, ISettableConfiguration
 	{
 		#region need static definition https://softwareengineering.stackexchange.com/questions/312197/benefits-of-structured-logging-vs-basic-logging
 
@@ -66,7 +63,7 @@ namespace prinevio.Sources.Model.Configuration
 		{
 			// True when never loaded or marked dirty, but false while a load runs, so callers do
 			// not start a second one.
-			return (Status == ConfigurationStatus.UNKNOWN || IsDirty) && !IsUpdatePending;
+			return (Status == ConfigurationStatus.NOT_INITIALIZED || IsDirty) && !IsUpdatePending;
 		}
 
 		/// <summary>

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using prinevio.Sources.Helper;
 using SeldeTo.Core.Model;
 using SeldeTo.Core.Services.Version;
 

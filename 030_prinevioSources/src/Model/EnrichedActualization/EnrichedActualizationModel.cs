@@ -92,7 +92,7 @@ namespace prinevio.Sources.Model.EnrichedActualization
 
         public async Task SaveMaintainRegistration(IMaintainRegistrationStatement statement)
         {
-            InternalLoadDeclaration(await _enrichedActualizationService.SaveMaintainRegistration(statement));
+            InternalLoadDeclaration(await _enrichedActualizationService.SaveMaintainRegistration(statement, false));
 
             await OnDeclarationUpdateSucceed(true);
         }
@@ -147,7 +147,7 @@ namespace prinevio.Sources.Model.EnrichedActualization
         {
             return _snackbarService.DisplaySnackbar(
                 AppResources.EnrichedActualizationDraftSaveSnackbarMessage,
-                SnackbarViewAnimation.Bottom);
+                SnackbarViewAnimation.Translate);
         }
 
         public IEnrichedActualizationDeclaration CurrentDeclaration

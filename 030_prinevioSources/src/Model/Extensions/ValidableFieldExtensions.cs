@@ -279,6 +279,15 @@ namespace prinevio.Sources.Model.Extensions
         }
 
         /// <summary>
+        /// Same check, called with named arguments (min:, max:, errorMessage:); always clears the
+        /// field's errors first.
+        /// </summary>
+        public static bool ValidateText([NotNull] this IValidableField<string> field, int min, int max, string errorMessage)
+        {
+            return field.ValidateText(min, max, errorMessage, true);
+        }
+
+        /// <summary>
         /// Valide si le texte n'est pas vide.
         /// </summary>
         /// <param name="messageFormat">message à afficher</param>
@@ -370,6 +379,15 @@ namespace prinevio.Sources.Model.Extensions
         }
 
         /// <summary>
+        /// Same check, called with named arguments (min:, max:, errorMessage:); always clears the
+        /// field's errors first.
+        /// </summary>
+        public static bool ValidateMinMax<T>([NotNull] this IValidableField<IList<T>> field, int min, int max, string errorMessage)
+        {
+            return field.ValidateMinMax(min, max, errorMessage, true);
+        }
+
+        /// <summary>
         /// Valide les fichiers pour vérifier la taille cumulée des fichiers.
         /// </summary>
         public static bool ValidateMaxFileSize([NotNull] this IValidableField<IList<IUploadableFile>> field, double max, string messageFormat, bool clear = true)
@@ -398,6 +416,15 @@ namespace prinevio.Sources.Model.Extensions
             }
 
             return field.IsValid;
+        }
+
+        /// <summary>
+        /// Same check, called with named arguments (maxMb:, errorMessage:); always clears the
+        /// field's errors first.
+        /// </summary>
+        public static bool ValidateMaxFileSize([NotNull] this IValidableField<IList<IUploadableFile>> field, double maxMb, string errorMessage)
+        {
+            return field.ValidateMaxFileSize(maxMb, errorMessage, true);
         }
     }
 }

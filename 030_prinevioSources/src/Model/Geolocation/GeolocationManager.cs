@@ -4,7 +4,6 @@ using Plugin.Permissions.Abstractions;
 using SeldeTo.Core.ActionsManager;
 using NormeZo.Application.LifeCycle;
 using NormeZo.CrossDevice.Settings;
-using NormeZo.DI.Abstractions;
 using NormeZo.Geolocation.Services.Geolocating;
 using NormeZo.Geolocation.Services.Handlers;
 using NormeZo.LoggerFacade;
@@ -93,10 +92,10 @@ namespace prinevio.Sources.Model.Geolocation
                 // The strategy holds its last value across loops, so this check also runs after a
                 // later success; retry is already false by then.
                 if (strategy == GeolocationExceptionHandlingStrategy.UserActionNeeded
-                    && !await _fluentPermissionsService.CheckPermissionStatus(Permission.LocationWhenInUse))
+                    && await _fluentPermissionsService.CheckPermissionStatus(Permission.LocationWhenInUse) != Plugin.Permissions.Abstractions.PermissionStatus.Granted)
                 {
                     // Read before switching to the UI thread, then captured by the closure.
-                    var canOpenSettings = _deviceSettingsService.CanOpenSettings;
+                    var canOpenSettings = _deviceSettingsService.CanOpenApplicationSettings();
 
                     // Shows a help screen and stops retrying: with a button to native settings
                     // where the platform allows it, otherwise with a main menu button.

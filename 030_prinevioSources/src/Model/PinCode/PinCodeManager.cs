@@ -67,7 +67,7 @@ namespace prinevio.Sources.Model.PinCode
         /// </summary>
         private void HandleOnLoginSucceeded()
         {
-            if (_localAuthManager.GetLocalAuthMode() != Services.Auth.LocalAuthMode.PINCODE)
+            if (_localAuthManager.GetLocalAuthMode() != Services.Auth.LocalAuthMode.PIN_CODE)
             {
                 _pinCodeStorage.Delete();
             }
@@ -105,7 +105,7 @@ namespace prinevio.Sources.Model.PinCode
                     codeModifiedTcs.TrySetResult(PinCodeManagerResultStatus.Canceled);
                 }
             }
-            await _authFilter.Filter(null, AskPinCodeNewPinCodeCreatePageAction);
+            await _authFilter.Filter(null, AskPinCodeNewPinCodeCreatePageAction, false);
             var result = await codeModifiedTcs.Task;
             return result;
         }

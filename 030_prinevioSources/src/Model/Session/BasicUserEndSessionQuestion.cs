@@ -23,9 +23,9 @@ namespace prinevio.Sources.Model.Session
             var result = await _dialogManager.ShowMessageAsync(
                 message: AppResources.PopupLogOutMessage,
                 title: AppResources.PopupLogOutTitle,
-                buttonOkLabel: AppResources.PopupLogOutButtonOkLabel,
-                buttonCancelLabel: AppResources.PopupLogOutButtonCancelLabel,
-                timeoutMs: 1000
+                okButtonText: AppResources.PopupLogOutButtonOkLabel,
+                cancelButtonText: AppResources.PopupLogOutButtonCancelLabel,
+                priority: 1000
             );
             return result;
         }

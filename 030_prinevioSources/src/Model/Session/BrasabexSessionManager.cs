@@ -86,7 +86,7 @@ namespace prinevio.Sources.Model.Session
             await _user.Refresh();
 
             var authResult = _user.AuthResult;
-            if (authResult != null && authResult.AuthStatus == LoginResultStatus.SUCCESS)
+            if (authResult != null && authResult.AuthStatus == Services.StatusUpdate.Brasabex.Enum.BrasabexLoginState.LOGIN_OK)
             {
                 // The clock starts only on success, so a failed login leaves IsStarted unchanged.
                 _sessionStartDate = CurrentClock.UtcNow;

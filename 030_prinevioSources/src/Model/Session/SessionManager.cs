@@ -182,7 +182,7 @@ namespace prinevio.Sources.Model.Session
             try
             {
                 var result = await CurrentSessionManager.Connect(endConnectionHandler);
-                if (result == ConnectionResult.Success)
+                if (result == ConnectionResult.SUCCEED)
                 {
                     _tracker.ConnectionSucceded();
                     LoginSucceeded();

@@ -153,7 +153,7 @@ namespace prinevio.Sources.Model.Session
             {
                 // Any other choice, such as the user backing out, ends as canceled without
                 // connecting.
-                return ConnectionResult.CANCELED;
+                return ConnectionResult.CANCELLED;
             }
         }
 
@@ -166,13 +166,13 @@ namespace prinevio.Sources.Model.Session
                 // Authenticated but without a valid user, for example when the profile failed to
                 // load, reports AUTHENTICATED rather than CONNECTED.
                 endResult = IsSessionValid()
-                    ? ConnectionResult.CONNECTED
-                    : ConnectionResult.AUTHENTICATED;
+                    ? ConnectionResult.SUCCEED
+                    : ConnectionResult.FAILED;
             }
             catch (Exception)
             {
                 // Restore failures are not rethrown; the handler still runs with AUTHENTICATED.
-                endResult = ConnectionResult.AUTHENTICATED;
+                endResult = ConnectionResult.FAILED;
             }
             if (endConnectionHandler != null)
             {
@@ -203,7 +203,7 @@ namespace prinevio.Sources.Model.Session
                     tcs.SetResult(userChoice);
                     return Task.FromResult(0);
                 });
-                return _navigationService.NavigateTo("AccountChoicePage", animate: true, useAbsoluteNavigation: false, parameters: exitAction);
+                return _navigationService.NavigateTo("AccountChoicePage", animated: true, replaceCurrentPage: false, parameters: exitAction);
             });
 
             return tcs.Task;
@@ -425,7 +425,7 @@ namespace prinevio.Sources.Model.Session
                 // DISCONNECT keeps the account locked for later, LOGOUT clears it; any other
                 // result does neither.
                 case ValterenDisconnectPopupResult.DISCONNECT: await LockSession(); break;
-                case ValterenDisconnectPopupResult.LOGOUT: await Logout(); break;
+                case ValterenDisconnectPopupResult.ERASE: await Logout(); break;
             }
             return result != ValterenDisconnectPopupResult.CANCEL;
         }

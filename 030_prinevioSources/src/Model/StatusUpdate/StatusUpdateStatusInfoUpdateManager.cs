@@ -59,7 +59,7 @@ namespace prinevio.Sources.Model.StatusUpdate
         private void OnStatusUpdateDoneUpdateStatus(StatusUpdateDoneUpdateStatusMessage message)
         {
             // Ignored when nobody is logged in or the save was not successful.
-            if (_sessionManager.CurrentUser != null && message.Response.Status == UpdateStatusResponse.SUCCESS)
+            if (_sessionManager.CurrentUser != null && message.Response.Status == Data.StatusUpdateSaveState.OK)
             {
                 // An unknown state would overwrite valid data, so in that case only the max status
                 // change date is updated.

@@ -24,7 +24,7 @@ namespace prinevio.Sources.Model.Upload
     /// <summary>
     /// Holds one upload conversion at a time, the sent and archived lists, and the new-status flag.
     /// </summary>
-    public class UploadModel : PeUpdatableModelBase<ModelStatus>, IUploadModel
+    public class UploadModel : PeUpdatableModelBase<ModelStatus>, IUpdatableModelController<ModelStatus>, IUploadModel
     {
         private static readonly ILogger Logger = Log.ForContext<UploadModel>();
 

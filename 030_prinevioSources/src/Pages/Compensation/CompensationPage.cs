@@ -4,7 +4,6 @@ using SeldeTo.Core.Commands;
 using SeldeTo.Core.Component.Navigation.Page;
 using prinevio.Sources.Pages.Compensation.Components;
 using prinevio.Sources.Pages.Home.MenuItems.Compensation;
-using NormeZo.Extensions.Helpers;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.Compensation

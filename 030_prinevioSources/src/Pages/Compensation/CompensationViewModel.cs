@@ -5,8 +5,6 @@ using SeldeTo.Core.Services.Navigation.Enum;
 using SeldeTo.Core.Session;
 using prinevio.Sources.Constants;
 using prinevio.Sources.Domains.AllocationRequest;
-using prinevio.Sources.Domains.Compensation;
-using prinevio.Sources.Domains.PaymentsAndDebts;
 using prinevio.Sources.Model;
 using prinevio.Sources.Model.AllocationRequest;
 using prinevio.Sources.Model.Compensation;
@@ -24,6 +22,7 @@ using NormeZo.Dialogs;
 using NormeZo.Localization;
 using NormeZo.Localization.Services.Resources;
 using Xamarin.Forms;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Pages.Compensation
 {

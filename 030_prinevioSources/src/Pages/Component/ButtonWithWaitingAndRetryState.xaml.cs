@@ -249,7 +249,7 @@ namespace prinevio.Sources.Pages.Component {
                     // field of Xamarin.Forms.Animation, so a framework upgrade that renames it
                     // breaks the loop.
                     foreach (var item in Anim.Cast<Xamarin.Forms.Animation>()) {
-                        item.SetPrivateField("_finishedTriggered", false);
+                        ReflectionHelpers.SetPrivateField(item, "_finishedTriggered", false);
                     }
                 }
                 , () => CurrentLoadingState == LoadingState.LOADING);

@@ -5,7 +5,6 @@ namespace prinevio.Sources.Pages.Component
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using NormeZo.Utils.Commands;
-    using Commons.Sources.Utils.Xaml;
 
 
     public partial class DSDateSelector : DSDateField
@@ -66,6 +65,15 @@ namespace prinevio.Sources.Pages.Component
             {
                 Unfocus();
                 IsDateDefined = false;
+            }, "default"));
+
+        /// <summary>
+        /// Focusing opens the date picker.
+        /// </summary>
+        public ExclusiveCommand FocusCommand
+            => _focusCommand ?? (_focusCommand = new ExclusiveCommand(() =>
+            {
+                Focus();
             }, "default"));
 
         #endregion

@@ -5,7 +5,6 @@ namespace prinevio.Sources.Pages.Component
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using static prinevio.Sources.Pages.Constants.StylesConstants;
-    using Commons.Sources.Utils.Xaml;
 
     public partial class DoubleButtonsBar : Grid
     {

@@ -52,6 +52,14 @@ namespace prinevio.Sources.Pages.Constants
         public static double OnePixel => PixelUtils.OnePixel;
 
         /// <summary>
+        /// Multiples of OnePixel, read through like it; the 20 one sizes a UILabel's float LineHeight.
+        /// </summary>
+        public static double OnePixelMult5 => 5 * OnePixel;
+        public static double OnePixelMult11 => 11 * OnePixel;
+        public static double OnePixelMult15 => 15 * OnePixel;
+        public static float OnePixelMult20 => (float)(20 * OnePixel);
+
+        /// <summary>
         /// A const value is copied into each caller at compile time. After changing any const in
         /// this class, rebuild every assembly that uses it, or those assemblies keep the old value.
         /// static readonly fields are read at run time instead.
@@ -146,6 +154,11 @@ namespace prinevio.Sources.Pages.Constants
         /// </summary>
         public static readonly Color STATUS_BAR_COLOR = DeviceInformationsServiceExtensions.IsIosPlatform(CrossDeviceService.DeviceInfo) ? PRIMARY_BLUE_COLOR : Color.FromHex("#1B80B9");
         public static readonly Color STATUS_BAR_LIGHT_COLOR = PRIMARY_WHITE_COLOR;
+        /// <summary>
+        /// The status bar under an open action sheet, whose overlay is half-transparent black
+        /// (#80000000): STATUS_BAR_COLOR at half brightness.
+        /// </summary>
+        public static readonly Color STATUS_BAR_DARK_COLOR = Color.FromRgb(STATUS_BAR_COLOR.R / 2, STATUS_BAR_COLOR.G / 2, STATUS_BAR_COLOR.B / 2);
 
         public static readonly Color CYAN_COLOR_1 = Color.FromHex("#DEF3FF");
 
@@ -824,6 +837,8 @@ namespace prinevio.Sources.Pages.Constants
 
         public const double COMPENSATION_PAGE_DEBTS_ID_FONT_SIZE = 13;
         public const double COMPENSATION_PAGE_DEBTS_DATE_FONT_SIZE = 13;
+        public const double COMPENSATION_PAGE_DEBTS_ACTION_FONT_SIZE = 13;
+        public static readonly Color COMPENSATION_PAGE_DEBTS_ACTION_TEXT_COLOR = PRIMARY_BLUE_COLOR;
         public const double COMPENSATION_PAGE_DEBTS_AMOUNT_FONT_SIZE = 18;
 
         public static readonly Color COMPENSATION_INFORMATION_MESSAGE_COLOR = Color.FromHex("#9B9B9B");

@@ -246,13 +246,13 @@ namespace prinevio.Sources.Pages.Informations
         public ExclusiveCommand GoToReportAnIssueCommand => _goToReportAnIssueCommand ?? (_goToReportAnIssueCommand = new ExclusiveCommand(async () =>
         {
             _tracker.ReportAnIssueClicked(this);
-            await NavigationService.NavigateTo(nameof(Pages.ReportAnIssuePage));
+            await NavigationService.NavigateTo(nameof(ReportAnIssue.ReportAnIssuePage));
         }));
 
         public ExclusiveCommand GoToCguCommand => _goToCguCommand ?? (_goToCguCommand = new ExclusiveCommand(async () =>
         {
             _tracker.CguClicked(this);
-            await NavigationService.NavigateTo(nameof(Pages.CguPage));
+            await NavigationService.NavigateTo(nameof(Cgu.CguPage));
         }));
 
         public ExclusiveCommand ChangeAuthModeCommand => _changeAuthModeCommand ?? (_changeAuthModeCommand = new ExclusiveCommand(async () =>
@@ -298,7 +298,7 @@ namespace prinevio.Sources.Pages.Informations
                 _loadingIndicatorManager.Enable();
                 await NavigationService.Login(
                     new RedirectAfterLogin(
-                        onSuccessLogin: async cr => await NavigationService.GoBackToRoot(true)));
+                        async cr => { if (cr == ConnectionResult.SUCCEED) await NavigationService.GoBackToRoot(true); }));
             }
         }));
 
@@ -378,7 +378,7 @@ namespace prinevio.Sources.Pages.Informations
             AppResources.InformationPageFingerprintCurrentlyUsedLabel,
             AppResources.InformationPagePinCodeCurrentlyUsedLabel);
 
-        public bool IsPinCodeProtectedSession => _authModeManager.GetLocalAuthMode() == LocalAuthMode.Pin && _appConfiguration.IsValterenOpen;
+        public bool IsPinCodeProtectedSession => _authModeManager.GetLocalAuthMode() == LocalAuthMode.PIN_CODE && _appConfiguration.IsValterenOpen;
 
         public bool HasActionViews => _authModeChangePopupService.IsShowing;
 

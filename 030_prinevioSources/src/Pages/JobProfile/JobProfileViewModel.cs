@@ -1,4 +1,3 @@
-using SeldeTo.Analytics.Constants;
 using System.Windows.Input;
 using prinevio.Sources.Model.JobProfile.Data;
 using prinevio.Sources.Model.Session;
@@ -50,10 +49,10 @@ namespace prinevio.Sources.Pages.JobProfile
             // switches both.
             ImageSource = HasJobProfileSections ? "job_profile_guy" : "job_profile_empty_guy";
             HeaderLabel = HasJobProfileSections ? AppResources.JobProfileNotEmptyHeaderLabel : AppResources.JobProfileEmptyHeaderLabel;
-            HeaderLabelAccessible = HeaderLabel.FormatAccessibleUrl();
+            HeaderLabelAccessible = AccessibleStringExtension.FormatAccessibleUrl(HeaderLabel);
             // The not-empty message is assigned whether or not sections exist.
             JobProfileNotEmptyMessage = AppResources.JobProfileNotEmptyMessage;
-            JobProfileNotEmptyMessageAccessible = JobProfileNotEmptyMessage.FormatAccessibleUrl();
+            JobProfileNotEmptyMessageAccessible = AccessibleStringExtension.FormatAccessibleUrl(JobProfileNotEmptyMessage);
         }
 
         public override void OnAppearing()

@@ -20,6 +20,7 @@ using prinevio.Sources.Services.Login;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
+using prinevio.Configuration.Sources.Constants;
 using MyResource = prinevio.Sources.Res.AppResources;
 
 namespace prinevio.Sources.Pages.Login

@@ -1,6 +1,5 @@
 using prinevio.Sources.Pages.Constants;
 using SeldeTo.Core.Component;
-using SeldeTo.Core.Component.NavigationComponent;
 using SeldeTo.Core.Component.Picker.Styles;
 using NormeZo.Commons.Components.ZaltevanNativeListView;
 using Xamarin.Forms;

@@ -6,7 +6,6 @@ using NormeZo.UIComponents.Views.Popups;
 
 namespace prinevio.Sources.Pages.Popups
 {
-	[XamlFilePath("Sources/Pages/Popups/DocumentScannerHelpPopup.xaml")]
 	public partial class DocumentScannerHelpPopup : AbstractCustomPopup
 	{
 		private ICommand _validCommand = null;

@@ -2,7 +2,6 @@ using System;
 using Autofac;
 using GalaSoft.MvvmLight.Helpers;
 using SeldeTo.Core.Component.Navigation.Page;
-using SeldeTo.Core.Helpers;
 using prinevio.Sources.Pages.PromotePartnerApp.ContentView;
 using Plugin.Settings.Abstractions;
 using NormeZo.DI;

@@ -1,6 +1,6 @@
 #region
 
-using seldeto.analytics;
+using SeldeTo.Analytics;
 
 #endregion
 

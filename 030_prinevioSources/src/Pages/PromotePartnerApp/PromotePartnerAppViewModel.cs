@@ -7,7 +7,6 @@ using SeldeTo.Core.Services.Navigation;
 using SeldeTo.Core.Services.Obvenex;
 using SeldeTo.Core.Services.Obvenex.Dto;
 using SeldeTo.Core.Session;
-using SeldeTo.Core.Validation;
 using prinevio.Sources.Constants;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Res;
@@ -15,6 +14,7 @@ using Serilog;
 using NormeZo.CrossDevice;
 using NormeZo.Localization;
 using NormeZo.Commons.Services;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Pages.PromotePartnerApp
 {

@@ -56,6 +56,12 @@ namespace prinevio.Sources.Pages.Upload
             }
         }
 
+        /// <summary>
+        /// Whether the user may step back and forth in the flow (back button and progress bar);
+        /// screens that forbid it override this.
+        /// </summary>
+        public virtual bool AreBackAndForthAllowed => true;
+
         public virtual void OnChildAppearing()
         {
             

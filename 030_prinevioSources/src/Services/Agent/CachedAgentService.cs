@@ -2,8 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using NodaTime;
-using prinevio.Caching;
-using prinevio.Sources.Decorator;
 using prinevio.Sources.Messaging;
 using NormeZo.Cache;
 

@@ -1,7 +1,6 @@
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
-using prinevio.Sources.Decorator;
 using prinevio.Sources.Exceptions;
 using prinevio.Sources.Model.Agent;
 using prinevio.Sources.Services.Agent.Assemblers;

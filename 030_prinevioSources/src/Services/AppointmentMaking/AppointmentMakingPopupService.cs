@@ -25,7 +25,7 @@ namespace prinevio.Sources.Services.AppointmentMaking
         public Task ShowDownloadPdfErrorPopup()
         {
             var configuration = new PopupConfiguration(
-                image: "illustration_error_popup_woman.png",
+                imageSource: "illustration_error_popup_woman.png",
                 title: PopupUnavailablePdfTitle,
                 message: PopupUnavailablePdfMessage,
                 PopupUnavailablePdfButtonLabel
@@ -41,7 +41,7 @@ namespace prinevio.Sources.Services.AppointmentMaking
         public Task ShowCancelFailedErrorPopup()
         {
             var configuration = new PopupConfiguration(
-                image: "illustration_error_popup_man.png",
+                imageSource: "illustration_error_popup_man.png",
                 title: AppointmentDetailsCancelFailedErrorTitle,
                 message: AppointmentDetailsCancelFailedErrorMessage,
                 Ok

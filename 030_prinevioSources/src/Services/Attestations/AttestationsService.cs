@@ -149,7 +149,7 @@ namespace prinevio.Sources.Services.Attestations
                 }
             }
 
-            return await _errorPopupManager.ShowRetryErrorPopup(ex, true);
+            return await _errorPopupManager.ShowErrorPopup(ex, true);
         }
 
         /// <summary>

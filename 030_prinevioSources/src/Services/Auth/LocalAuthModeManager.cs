@@ -114,7 +114,7 @@ namespace prinevio.Sources.Services.Auth
                             // TaskCanceledException, so awaiting SelectMode throws.
                             selectModeTcs.TrySetException(new TaskCanceledException("Auth mode selection canceled by user."));
                         }
-                        else if (status == PageExitResultStatus.Succeeded)
+                        else if (status == PageExitResultStatus.Ok)
                         {
                             // canGoBack is true only when biometrics are eligible, since only then
                             // is there a mode page to return to.
@@ -129,7 +129,7 @@ namespace prinevio.Sources.Services.Auth
 
                 await _navigationService.NavigateTo(
                     viewName,
-                    singleEntryHistory: true, isModal:false, exitAction, eligibilityMode);
+                    animated: true, replaceCurrentPage: true, exitAction, eligibilityMode);
             });
 
             // Waits until the page exit callback completes the source; if the page never exits,
@@ -167,7 +167,7 @@ namespace prinevio.Sources.Services.Auth
                         {
                             _selectModeTcs.TrySetException(new TaskCanceledException("Auth mode selection canceled by user."));
                         }
-                        else if (status == PageExitResultStatus.Succeeded)
+                        else if (status == PageExitResultStatus.Ok)
                         {
                             // A new mode is applied only after the user passes the current unlock
                             // challenge.
@@ -187,7 +187,7 @@ namespace prinevio.Sources.Services.Auth
                                 {
                                     _selectModeTcs.TrySetException(new TaskCanceledException("Authentication challenge failed. Mode selection aborted."));
                                 }
-                            }, canGoBack: false);
+                            }, disconnectOnCancel: false);
                         }
                     }
             );

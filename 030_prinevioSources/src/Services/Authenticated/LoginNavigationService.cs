@@ -2,14 +2,11 @@ using System;
 using System.Threading.Tasks;
 using SeldeTo.Connect.Services;
 using prinevio.Sources.Model.Session;
-using prinevio.Sources.Pages.Commons.Error;
-using prinevio.Sources.Pages.Component.Base;
-using prinevio.Sources.Pages.LoginScreen;
-using prinevio.Sources.Pages.Registration;
 using prinevio.Sources.Services.Pages.Filters;
 using NormeZo.Forms.Extras.Navigations;
 using NormeZo.LoggerFacade;
 using Xamarin.Forms;
+using NavigationEventArgs = NormeZo.Forms.Extras.Navigations.NavigationEventArgs;
 
 namespace prinevio.Sources.Services.Authenticated
 {
@@ -278,7 +275,7 @@ namespace prinevio.Sources.Services.Authenticated
                     await EndConnectionHandler(redirectAfterLogin, connectionResult);
                 });
             else
-                return EndConnectionHandler(redirectAfterLogin, ConnectionResult.Success);
+                return EndConnectionHandler(redirectAfterLogin, ConnectionResult.SUCCEED);
         }
 
         /// <summary>
@@ -294,9 +291,9 @@ namespace prinevio.Sources.Services.Authenticated
 
             // A reported success without a valid session is downgraded to an exception, so
             // redirects never see success without a usable session.
-            if (!_sessionManager.IsSessionValid() && connectionResult == ConnectionResult.Success)
+            if (!_sessionManager.IsSessionValid() && connectionResult == ConnectionResult.SUCCEED)
             {
-                connectionResult = ConnectionResult.Exception;
+                connectionResult = ConnectionResult.FAILED;
             }
 
             return redirectAfterLogin(connectionResult);

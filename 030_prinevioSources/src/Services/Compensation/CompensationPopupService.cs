@@ -59,8 +59,8 @@ namespace prinevio.Sources.Services.Compensation
             // Button2 can only come from the not-concerned popup, so any other result, including a
             // dismissal, maps to Close.
             return result == PopupResult.Button2
-                ? WithholdingTaxHelpResult.GoToAttestations
-                : WithholdingTaxHelpResult.Close;
+                ? WithholdingTaxHelpResult.GoToAttestationRequested
+                : WithholdingTaxHelpResult.Closed;
         }
 
         /// <summary>

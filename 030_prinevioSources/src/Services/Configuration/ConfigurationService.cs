@@ -4,7 +4,7 @@ using prinevio.Sources.Model.Configuration;
 
 namespace prinevio.Sources.Services.Configuration
 {
-    public class ConfigurationService : IConfigurationService
+    public class ConfigurationService : IConfigurationService, IConfigurationProvider
     {
         public IDictionary<string, IConfigurationProvider> Providers { get; }
 

@@ -41,7 +41,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
 
             try
             {
-                var headers = _platformConfigurationService.MakePamHeaders(isAuthorized: true, "application/pdf");
+                var headers = _platformConfigurationService.MakePamHeaders(withMedia: true, "application/pdf");
                 var response = await _basicHttpService.Get<byte[]>(absoluteUrl, headers);
 
                 if (response.IsSuccess)

@@ -356,7 +356,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
             {
                 var response = await _httpService.Get<EnrichedActualizationDeclarationDto>(
                         _platformConfigurationService.EnrichedActualizationGetDeclarationUrl,
-                        controlHttpRequest: _platformConfigurationService.MakePamHeaders(true, "application/json"),
+                        headers: _platformConfigurationService.MakePamHeaders(true, "application/json"),
                         onHttpError: _onHttpError);
                 if (response.IsSuccess)
                 {
@@ -391,7 +391,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
             {
                 var response = await _httpService.Get<MyJobSearchReferentialDto>(
                        _platformConfigurationService.DacGetMyJobSearchReferentialUrl,
-                       controlHttpRequest: _platformConfigurationService.MakePamHeaders(true, "application/json"),
+                       headers: _platformConfigurationService.MakePamHeaders(true, "application/json"),
                        onHttpError: _onHttpError);
 
                 if (response.IsSuccess)

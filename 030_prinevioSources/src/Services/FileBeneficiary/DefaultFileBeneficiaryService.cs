@@ -11,6 +11,7 @@ using prinevio.Sources.Services.Platform;
 using Serilog;
 using NormeZo.Net;
 using NormeZo.Net.Exceptions;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Services.FileBeneficiary
 {

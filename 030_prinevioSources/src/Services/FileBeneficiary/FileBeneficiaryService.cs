@@ -27,7 +27,7 @@ namespace prinevio.Sources.Services.FileBeneficiary
         /// </summary>
         public async Task<FileBeneficiaryDto> GetFileBeneficiary()
         {
-            var headers = _platformConfigurationService.MakeHeaders(isAuthorized: true, "application/json");
+            var headers = _platformConfigurationService.MakeHeaders(withMedia: true, "application/json");
             // HTTP errors go to the injected default error handler; the request cannot be
             // cancelled.
             var response = await _httpService.Get<FileBeneficiaryDto>(_platformConfigurationService.FileBeneficiaryUrl, headers, default(CancellationToken), _defaultOnHttpError);

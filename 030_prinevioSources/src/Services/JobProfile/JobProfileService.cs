@@ -32,7 +32,7 @@ namespace prinevio.Sources.Services.JobProfile
           try
             {
                 IHttpResponse<JobProfileDto> response = await _httpService.Get<JobProfileDto>(_platformConfigurationService.GetJobProfileUrl,
-                    requestHeaders: _platformConfigurationService.MakePamHeaders());
+                    headers: _platformConfigurationService.MakePamHeaders());
 
                 if (response.IsSuccess)
                 {

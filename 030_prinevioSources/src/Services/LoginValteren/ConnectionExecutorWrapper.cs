@@ -6,7 +6,6 @@ using prinevio.Sources.Constants;
 using NormeZo.Forms.Extras.Navigations;
 using prinevio.Sources.Services.Navigation;
 using prinevio.Sources.Res;
-using prinevio.Sources.Services.ConsoleLog;
 using prinevio.Sources.Extensions;
 
 namespace prinevio.Sources.Services.LoginValteren

@@ -11,7 +11,6 @@ using prinevio.Sources.Exceptions;
 using prinevio.Sources.Extensions;
 using prinevio.Sources.Messaging;
 using NormeZo.Cache;
-using NormeZo.FollowAnalytics.Abstraction.Services;
 using prinevio.Sources.Model.Mail;
 using prinevio.Sources.Model.Mail.Data;
 using prinevio.Sources.Model.Mail.Filter;
@@ -95,7 +94,7 @@ namespace prinevio.Sources.Services.Mail
             return ResolveAsyncCache(
                 CACHE_KEY_UNREAD_MAIL_COUNT,
                 () => _baseService.UnreadMailCount(withUserInteraction),
-                validityDuration: Duration.FromSeconds(1));
+                ttl: Duration.FromSeconds(1));
         }
 
         #endregion

@@ -178,7 +178,7 @@ namespace prinevio.Sources.Services.Mail
                 var url = new Uri(_configService.MailCountUrl).AddQueryString(parameters).AbsoluteUri;
                 var response = await _httpService.Get<MailCountDto>(url,
                         headers: _configService.MakeHeaders(true, "application/json"),
-                        onError: errorHandler);
+                        onHttpError: errorHandler);
 
                 if (response.IsSuccess)
                 {

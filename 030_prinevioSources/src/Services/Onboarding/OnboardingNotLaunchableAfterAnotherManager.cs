@@ -1,9 +1,6 @@
 using SeldeTo.Core.Component;
 using SeldeTo.Core.Component.Enum;
-using SeldeTo.Core.Services.Database;
 using SeldeTo.Core.Services.Onboarding.Manager;
-using prinevio.Sources.Services.Analytics;
-using prinevio.Sources.Controller;
 using NormeZo.Commons.ViewModel;
 
 namespace prinevio.Sources.Services.Onboarding

@@ -23,6 +23,10 @@ namespace prinevio.Sources.Services.Pages
 
         public bool IsCurrentPageRunning { get; private set; } = false;
 
+        public string CurrentPageKey => _currentPage != null ? _navigationService.GetPageKey(_currentPage) : null;
+
+        public string PreviousPageKey => _previousPage != null ? _navigationService.GetPageKey(_previousPage) : null;
+
         private Page _currentPage;
         private Page _previousPage;
         private Instant _pageEnterTime;
@@ -85,7 +89,7 @@ namespace prinevio.Sources.Services.Pages
             }
             // The timer restarts on every enter, so returning to a page measures only the latest
             // visit.
-            _pageEnterTime = _clock.Now;
+            _pageEnterTime = _clock.GetCurrentInstant();
         }
 
         private void OnPageExit(Page p)
@@ -97,7 +101,7 @@ namespace prinevio.Sources.Services.Pages
         {
             // Before any page enter, _pageEnterTime is its default value, so the result is
             // measured from that instant rather than from a real page.
-            return _clock.Now.Minus(_pageEnterTime);
+            return _clock.GetCurrentInstant().Minus(_pageEnterTime);
         }
 
         public Duration GetLastTimeElapsedForPage<TPage>()

@@ -3,7 +3,6 @@ using SeldeTo.Core.Model;
 using Serilog;
 using NormeZo.Cache;
 using NodaTime;
-using prinevio.Sources.Model.Clients;
 using prinevio.Sources.Services.PersonalSpace.Dto;
 
 namespace prinevio.Sources.Services.PersonalSpace

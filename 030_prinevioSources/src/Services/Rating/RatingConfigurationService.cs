@@ -4,7 +4,7 @@ using SeldeTo.Core.Services.LifeCycle;
 using SeldeTo.Rating.Services;
 using SeldeTo.Rating.Services.Message.Popup;
 using SeldeTo.Rating.Triggers;
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Constants;
 using prinevio.Sources.Messaging;
 using prinevio.Sources.Model.Config;

@@ -144,7 +144,7 @@ namespace prinevio.Sources.Services.Snackbars
                     if (userInfo != null)
                     {
                         var messageToDisplay = string.Format(AppResources.HomeSnackbarNewUserConnection, userInfo.FirstName, userInfo.Name);
-                        await _snackbarService.DisplaySnackbar(messageToDisplay, SnackbarViewAnimation.OpenClose);
+                        await _snackbarService.DisplaySnackbar(messageToDisplay, SnackbarViewAnimation.Translate);
                     }
                 }
 
@@ -162,7 +162,7 @@ namespace prinevio.Sources.Services.Snackbars
                     ? AppResources.HomeSnackbarPinCodeWasModified
                     : AppResources.HomeSnackbarPinCodeWasDefined;
 
-            return _snackbarService.DisplaySnackbar(messageToDisplay, SnackbarViewAnimation.OpenClose);
+            return _snackbarService.DisplaySnackbar(messageToDisplay, SnackbarViewAnimation.Translate);
         }
     }
 }

@@ -103,7 +103,7 @@ namespace prinevio.Sources.Services.StatusChange
             // When retry is allowed, the popup's answer decides whether the HTTP call is retried.
             if (withRetry)
             {
-                return await _errorPopupManager.ShowRetryErrorPopup(ex, true);
+                return await _errorPopupManager.ShowErrorPopup(ex, true);
             }
             // Rethrowing with "throw ex" resets the stack trace to this method.
             throw ex;

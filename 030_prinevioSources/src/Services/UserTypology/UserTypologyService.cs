@@ -27,7 +27,7 @@ namespace prinevio.Sources.Services.UserTypology
         public async Task<UserTypologyResponseDto> GetUserTypology()
         {
             // MakeHeaders(true) builds the request headers for the typology endpoint.
-            var typologyResponse = await _httpService.Get<UserTypologyResponseDto>(_platformConfigurationService.UserTypologyUrl, _platformConfigurationService.MakeHeaders(true), onError: _defaultOnHttpError);
+            var typologyResponse = await _httpService.Get<UserTypologyResponseDto>(_platformConfigurationService.UserTypologyUrl, _platformConfigurationService.MakeHeaders(true), onHttpError: _defaultOnHttpError);
 
             if (typologyResponse.IsSuccess)
             {

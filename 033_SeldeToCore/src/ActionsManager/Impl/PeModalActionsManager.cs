@@ -1,6 +1,9 @@
 using System;
 using System.Threading.Tasks;
+using NormeZo.CrossDevice.Settings;
+using NormeZo.Dialogs;
 using NormeZo.Dialogs.Loading;
+using NormeZo.Forms.Extras.Navigations;
 
 namespace SeldeTo.Core.ActionsManager.Impl
 {
@@ -11,10 +14,17 @@ namespace SeldeTo.Core.ActionsManager.Impl
     public class PeModalActionsManager : IModalActionsManager
     {
         private readonly ILoadingIndicatorManager _loadingIndicatorManager;
+        private readonly IDialogManager _dialogManager;
+        private readonly IDeviceSettingsService _deviceSettingsService;
+        private readonly INavigationService _navigationService;
 
-        public PeModalActionsManager(ILoadingIndicatorManager loadingIndicatorManager)
+        public PeModalActionsManager(ILoadingIndicatorManager loadingIndicatorManager, IDialogManager dialogManager,
+                                     IDeviceSettingsService deviceSettingsService, INavigationService navigationService)
         {
             _loadingIndicatorManager = loadingIndicatorManager;
+            _dialogManager = dialogManager;
+            _deviceSettingsService = deviceSettingsService;
+            _navigationService = navigationService;
         }
 
         public async Task<T> ExecuteModalAction<T>(Func<Task<T>> action, string loadingTitle)
@@ -67,6 +77,18 @@ namespace SeldeTo.Core.ActionsManager.Impl
         public bool IsModalViewEnabled()
         {
             return _loadingIndicatorManager.IsEnabled();
+        }
+
+        public async Task DisplayHelpScreenWithNativeSettingsButton(string message, string buttonText)
+        {
+            await _dialogManager.ShowMessageAsync(message, null, buttonText);
+            _deviceSettingsService.OpenApplicationSettings();
+        }
+
+        public async Task DisplayHelpScreenWithMainMenuButton(string message)
+        {
+            await _dialogManager.ShowMessageAsync(message);
+            await _navigationService.GoBackToRoot();
         }
     }
 }

@@ -1,7 +1,8 @@
 namespace NormeZo.Commons.Components.Enum
 {
     /// <summary>
-    /// When an entry shows its clear button. Never is another name of NEVER.
+    /// When an entry shows its clear button. Never and WhileEditing are other names
+    /// of NEVER and WHILE_EDITING.
     /// </summary>
     public enum ClearButtonMode
     {
@@ -11,5 +12,6 @@ namespace NormeZo.Commons.Components.Enum
         UNLESS_EDITING,
 
         Never = NEVER,
+        WhileEditing = WHILE_EDITING,
     }
 }

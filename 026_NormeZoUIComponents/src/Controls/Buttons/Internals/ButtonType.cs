@@ -8,6 +8,11 @@ namespace NormeZo.UIComponents.Controls.Buttons.Internals
         Arrow,
         Download,
         ExternalLink,
-        None
+        None,
+        // The variants the app's pages name; they draw no decoration of their own.
+        Default,
+        Primary,
+        Fourth,
+        Icon
     }
 }

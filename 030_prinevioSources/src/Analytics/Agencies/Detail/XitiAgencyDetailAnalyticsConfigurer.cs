@@ -1,6 +1,6 @@
 #region
 
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Res;
 using prinevio.Sources.Pages.Agencies.Detail;
 

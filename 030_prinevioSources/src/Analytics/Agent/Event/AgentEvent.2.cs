@@ -1,20 +1,13 @@
 using Autofac;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Agency;
-using prinevio.Sources.Analytics.Authentication.SignIn.Event;
 using prinevio.Sources.Analytics.Constants;
-using prinevio.Sources.Analytics.CustomDimension;
 using prinevio.Sources.Analytics.EnrichedActualization;
 using prinevio.Sources.Analytics.Event;
-using prinevio.Sources.Consts;
-using prinevio.Sources.Core.DI;
-using prinevio.Sources.Core.Extensions;
 using prinevio.Sources.Extensions;
 using prinevio.Sources.Model;
 using prinevio.Sources.Model.AppointmentMaking.Enum;
-using prinevio.Sources.Model.Expert;
 using prinevio.Sources.Pages.Agent;
-using prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.AgencyDetails;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Analytics.Agent.Event

@@ -1,5 +1,4 @@
 using SeldeTo.Analytics.Providers.AtInternet;
-using static SeldeTo.Analytics.Providers.AtInternet.Screens;
 using static SeldeTo.Analytics.Providers.AtInternet.Tags;
 
 namespace prinevio.Sources.Analytics.Agent.Mail {
@@ -8,7 +7,7 @@ namespace prinevio.Sources.Analytics.Agent.Mail {
     /// because they open the mail composer.
     /// </summary>
     public class XitiAgentMailAnalyticsConfigurer {
-        internal static readonly string SCREEN = Name("Mon_conseiller", "Envoyer_mail_conseiller");
+        internal static readonly string SCREEN = Screens.Name("Mon_conseiller", "Envoyer_mail_conseiller");
 
         internal static readonly ActionTag CLICK_ON_BACK = Name("Mon_conseiller", "Envoyer_mail", "Back").Navigation();
         internal static readonly ActionTag CLICK_ON_COMPENSATION_SUBJECT = Name("Mon_conseiller", "Envoyer_mail", "Mail_conseiller_indemnisation").Exit();

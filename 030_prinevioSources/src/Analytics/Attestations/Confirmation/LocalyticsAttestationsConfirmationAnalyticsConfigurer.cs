@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Attestations.Confirmation;
 
 namespace prinevio.Sources.Analytics.Attestations.Confirmation
@@ -11,9 +11,9 @@ namespace prinevio.Sources.Analytics.Attestations.Confirmation
   {
     public const string ATTESTATIONS_CONFIRM_COURRIER = "Confirmation attestation courrier";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsAttestationsConfirmationAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsAttestationsConfirmationAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

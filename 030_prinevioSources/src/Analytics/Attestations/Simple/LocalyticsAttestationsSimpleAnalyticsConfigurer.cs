@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Attestations.Simple;
 
 namespace prinevio.Sources.Analytics.Attestations.Simple
@@ -11,9 +11,9 @@ namespace prinevio.Sources.Analytics.Attestations.Simple
   {
     public const string ATTESTATIONS_CHOIX_FORMAT = "Choix format attestation";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsAttestationsSimpleAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsAttestationsSimpleAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

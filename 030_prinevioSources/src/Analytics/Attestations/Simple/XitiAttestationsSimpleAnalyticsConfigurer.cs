@@ -2,7 +2,6 @@ using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Model.Attestations.Enum;
 using prinevio.Sources.Pages.Attestations;
 using prinevio.Sources.Pages.Attestations.Simple;
-using static SeldeTo.Analytics.Providers.AtInternet.Screens;
 using static SeldeTo.Analytics.Providers.AtInternet.Tags;
 
 namespace prinevio.Sources.Analytics.Attestations.Simple {
@@ -11,7 +10,7 @@ namespace prinevio.Sources.Analytics.Attestations.Simple {
     /// action tag per certificate type and delivery channel.
     /// </summary>
     public class XitiAttestationsSimpleAnalyticsConfigurer {
-        internal static readonly string ATTESTATIONS_CHOIX_FORMAT = Name("Attestations", "Choix_format_attestation");
+        internal static readonly string ATTESTATIONS_CHOIX_FORMAT = Screens.Name("Attestations", "Choix_format_attestation");
         /// <summary>
         /// PDF buttons are tagged as downloads, while the "Courrier" (post) buttons below are
         /// tagged as navigation.

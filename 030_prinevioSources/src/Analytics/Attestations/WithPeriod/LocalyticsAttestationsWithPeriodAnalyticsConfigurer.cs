@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Model.Attestations.Enum;
 using prinevio.Sources.Pages.Attestations.WithPeriod;
 
@@ -12,9 +12,9 @@ namespace prinevio.Sources.Analytics.Attestations.WithPeriod
     public const string ATTESTATIONS_CHOIX_PERIODE_PAIEMENT = "Choix attestation paiement";
     public const string ATTESTATIONS_CHOIX_PERIODE_INDEMNISEES = "Choix attestation périodes indemnisées";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsAttestationsWithPeriodAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsAttestationsWithPeriodAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

@@ -34,10 +34,10 @@ namespace prinevio.Sources.Analytics.Auth.AuthModeSelection
 
         private void Initialize()
         {
-            _facade.RegisterScreen<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.PAGE_LAUNCHED, HandlePageLaunched);
-            _facade.RegisterEvent<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.CANCEL_BUTTON_CLICKED, HandlePinCodeCreationCancelled);
-            _facade.RegisterEvent<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.USE_PINCODE_BUTTON_CLICKED, HandlePinCodeSelected);
-            _facade.RegisterEvent<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.USE_FINGERPRINT_BUTTON_CLICKED, HandleFingerprintSelected);
+            _facade.RegisterScreen<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.PageLaunchedKey, HandlePageLaunched);
+            _facade.RegisterEvent<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.CancelButtonClickedKey, HandlePinCodeCreationCancelled);
+            _facade.RegisterEvent<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.UsePincodeButtonClickedKey, HandlePinCodeSelected);
+            _facade.RegisterEvent<AuthModeSelectionViewModelBase>(AuthModeSelectionPageTracker.UseFingerprintButtonClickedKey, HandleFingerprintSelected);
         }
 
         private void HandlePageLaunched(AuthModeSelectionViewModelBase vm)

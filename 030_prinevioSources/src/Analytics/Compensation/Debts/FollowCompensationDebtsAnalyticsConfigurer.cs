@@ -26,8 +26,8 @@ namespace prinevio.Sources.Analytics.Compensation.Debts
         public override void Initialize()
         {
             base.Initialize();
-            RegisterScreen(CompensationDebtsPageTracker.PAGE_LAUNCHED, HandlePageLaunched);
-            RegisterEvent(CompensationDebtsPageTracker.GO_BACK_BUTTON_CLICKED, HandleGoBack);
+            RegisterScreen(CompensationDebtsPageTracker.PageLaunchedKey, HandlePageLaunched);
+            RegisterEvent(CompensationDebtsPageTracker.GoBackButtonClickedKey, HandleGoBack);
             Reset();
         }
 

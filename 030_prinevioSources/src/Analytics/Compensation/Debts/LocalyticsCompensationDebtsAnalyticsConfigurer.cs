@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Compensation.Debts;
 
 namespace prinevio.Sources.Analytics.Compensation.Debts
@@ -10,9 +10,9 @@ namespace prinevio.Sources.Analytics.Compensation.Debts
   {
     public const string INDEMNISATION_DEBTS = "Trop-perçus";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsCompensationDebtsAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsCompensationDebtsAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

@@ -24,7 +24,7 @@ namespace prinevio.Sources.Analytics.Compensation.Debts
 
         private void Initialize()
         {
-            _facade.RegisterScreen<CompensationDebtsViewModel>(CompensationDebtsPageTracker.PAGE_LAUNCHED, HandlePageLaunched);
+            _facade.RegisterScreen<CompensationDebtsViewModel>(CompensationDebtsPageTracker.PageLaunchedKey, HandlePageLaunched);
         }
 
         public void HandlePageLaunched(CompensationDebtsViewModel vm)

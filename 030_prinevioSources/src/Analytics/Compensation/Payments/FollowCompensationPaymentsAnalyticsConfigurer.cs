@@ -29,10 +29,10 @@ namespace prinevio.Sources.Analytics.Compensation.Payments
         public override void Initialize()
         {
             base.Initialize();
-            RegisterScreen(CompensationPaymentsPageTracker.PAGE_LAUNCHED, HandlePageLaunched);
-            RegisterEvent(CompensationPaymentsPageTracker.GO_BACK_BUTTON_CLICKED, HandleGoBack);
-            RegisterEvent(CompensationPaymentsPageTracker.REPORT_AN_ISSUE_CLICKED, HandleReportAnIssue);
-            RegisterEvent(CompensationPaymentsPageTracker.TAX_RATE_HELP_BUTTON_CLICKED, HandleHelpButtonClicked);
+            RegisterScreen(CompensationPaymentsPageTracker.PageLaunchedKey, HandlePageLaunched);
+            RegisterEvent(CompensationPaymentsPageTracker.GoBackButtonClickedKey, HandleGoBack);
+            RegisterEvent(CompensationPaymentsPageTracker.ReportAnIssueClickedKey, HandleReportAnIssue);
+            RegisterEvent(CompensationPaymentsPageTracker.TaxRateHelpButtonClickedKey, HandleHelpButtonClicked);
             RegisterEvent("CompensationPaymentsPageTracker.popupNavigateToAttestation", HandleNavigatedToAttestationsPageFromHelpPopup);
             Reset();
         }

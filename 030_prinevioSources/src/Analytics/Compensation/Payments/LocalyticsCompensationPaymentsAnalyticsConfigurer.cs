@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Compensation.Payments;
 
 namespace prinevio.Sources.Analytics.Compensation.Payments
@@ -10,9 +10,9 @@ namespace prinevio.Sources.Analytics.Compensation.Payments
   {
     public const string INDEMNISATION_PAYMENTS = "Historique de paiement";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsCompensationPaymentsAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsCompensationPaymentsAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

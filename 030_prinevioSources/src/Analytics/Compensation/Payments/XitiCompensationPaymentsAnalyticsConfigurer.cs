@@ -41,9 +41,9 @@ namespace prinevio.Sources.Analytics.Compensation.Payments
 
         private void Initialize()
         {
-            _facade.RegisterScreen<CompensationPaymentsViewModel>(CompensationPaymentsPageTracker.PAGE_LAUNCHED, HandlePageLaunched);
-            _facade.RegisterEvent<CompensationPaymentsViewModel>(CompensationPaymentsPageTracker.TAX_RATE_HELP_BUTTON_CLICKED, HandleHelpButtonClicked);
-            _facade.RegisterEvent<CompensationPaymentsViewModel>(CompensationPaymentsPageTracker.TAX_RATE_HELP_POPUP_CLOSED, HandleHelpPopupclosed);
+            _facade.RegisterScreen<CompensationPaymentsViewModel>(CompensationPaymentsPageTracker.PageLaunchedKey, HandlePageLaunched);
+            _facade.RegisterEvent<CompensationPaymentsViewModel>(CompensationPaymentsPageTracker.TaxRateHelpButtonClickedKey, HandleHelpButtonClicked);
+            _facade.RegisterEvent<CompensationPaymentsViewModel>(CompensationPaymentsPageTracker.TaxRateHelpPopupClosedKey, HandleHelpPopupclosed);
             _facade.RegisterEvent<CompensationPaymentsViewModel>("CompensationPaymentsPageTracker.popupNavigateToAttestation", HandleNavigatedToAttestationsPage);
         }
 

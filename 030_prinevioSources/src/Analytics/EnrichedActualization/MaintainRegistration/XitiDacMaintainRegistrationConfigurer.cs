@@ -99,7 +99,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration
                 BlockingErrorPopupResult result)
         {
             // Any result other than Ok, including values added later, is tagged as a dismissal.
-            var tag = result == BlockingErrorPopupResult.Ok
+            var tag = result == BlockingErrorPopupResult.OK
                 ? OK_CLOSE_BLOCKING_ERROR_POPUP
                 : DISMISS_BLOCKING_ERROR_POPUP;
             _atInternet.TagAction(tag);

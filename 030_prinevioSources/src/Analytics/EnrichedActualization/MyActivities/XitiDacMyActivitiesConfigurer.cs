@@ -62,7 +62,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyActivities
         internal void OnBlockingErrorPopupClosed(IDacMyActivitiesViewModel vm, BlockingErrorPopupResult result)
         {
             // Any result other than Ok, such as a dismissal, is tagged as closing the popup.
-            _atInternet.TagAction(result == BlockingErrorPopupResult.Ok ? OK_CLOSE_BLOCKING_ERROR_POPUP : DISMISS_BLOCKING_ERROR_POPUP);
+            _atInternet.TagAction(result == BlockingErrorPopupResult.OK ? OK_CLOSE_BLOCKING_ERROR_POPUP : DISMISS_BLOCKING_ERROR_POPUP);
         }
     }
 }

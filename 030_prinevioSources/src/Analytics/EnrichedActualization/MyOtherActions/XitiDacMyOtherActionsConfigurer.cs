@@ -44,7 +44,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyOtherActions
         {
             switch (result)
             {
-                case BlockingErrorPopupResult.Ok:
+                case BlockingErrorPopupResult.OK:
                     _atInternet.TagAction(OK_CLOSE_BLOCKING_ERROR_POPUP, -1);
                     break;
                 default:

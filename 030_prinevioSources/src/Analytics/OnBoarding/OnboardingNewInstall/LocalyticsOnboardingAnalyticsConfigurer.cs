@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Onboarding.OnboardingNewInstall;
 
 namespace prinevio.Sources.Analytics.Onboarding.OnboardingNewInstall
@@ -11,9 +11,9 @@ namespace prinevio.Sources.Analytics.Onboarding.OnboardingNewInstall
   {
     public const string ONBOARDING_PAGE = "Onboarding téléchargement";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsOnboardingAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsOnboardingAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

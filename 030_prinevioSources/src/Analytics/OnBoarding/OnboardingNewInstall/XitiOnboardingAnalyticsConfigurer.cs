@@ -1,4 +1,4 @@
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Pages.Onboarding.OnboardingNewInstall;
 
 namespace prinevio.Sources.Analytics.Onboarding.OnboardingNewInstall
@@ -36,9 +36,9 @@ namespace prinevio.Sources.Analytics.Onboarding.OnboardingNewInstall
 
         void Initialize()
         {
-            _facade.RegisterScreen<OnboardingPageViewModel>(nameof(OnboardingPageTracker) + "." + nameof(OnboardingPageTracker.pageLaunched), HandlePageLaunched);
-            _facade.RegisterEvent<OnboardingPageViewModel>(nameof(OnboardingPageTracker) + "." + nameof(OnboardingPageTracker.endButtonClicked), HandleEndButtonClicked);
-            _facade.RegisterEvent<OnboardingPageViewModel>(nameof(OnboardingPageTracker) + "." + nameof(OnboardingPageTracker.skipButtonClicked), HandleSkipButtonClicked);
+            _facade.RegisterScreen<OnboardingPageViewModel>(OnboardingPageTracker.PageLaunchedKey, HandlePageLaunched);
+            _facade.RegisterEvent<OnboardingPageViewModel>(OnboardingPageTracker.EndButtonClickedKey, HandleEndButtonClicked);
+            _facade.RegisterEvent<OnboardingPageViewModel>(OnboardingPageTracker.SkipButtonClickedKey, HandleSkipButtonClicked);
         }
 
         public void HandlePageLaunched(OnboardingPageViewModel vm)

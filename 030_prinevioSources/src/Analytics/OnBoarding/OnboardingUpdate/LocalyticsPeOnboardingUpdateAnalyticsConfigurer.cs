@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Onboarding.OnboardingUpdate;
 
 namespace prinevio.Sources.Analytics.Onboarding.OnboardingUpdate
@@ -11,9 +11,9 @@ namespace prinevio.Sources.Analytics.Onboarding.OnboardingUpdate
   {
     public const string ONBOARDING_MAJ_PAGE = "Onboarding montée de version";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsPeOnboardingUpdateAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsPeOnboardingUpdateAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

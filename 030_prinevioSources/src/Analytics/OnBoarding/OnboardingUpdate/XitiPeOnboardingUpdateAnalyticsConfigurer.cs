@@ -1,4 +1,4 @@
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Pages.Onboarding.OnboardingUpdate;
 
 namespace prinevio.Sources.Analytics.Onboarding.OnboardingUpdate
@@ -32,9 +32,9 @@ namespace prinevio.Sources.Analytics.Onboarding.OnboardingUpdate
 
         void Initialize()
         {
-            _facade.RegisterScreen<PeOnboardingUpdatePageViewModel>(nameof(PeOnboardingUpdatePageTracker) + "." + nameof(PeOnboardingUpdatePageTracker.pageLaunched), HandlePageLaunched);
-            _facade.RegisterEvent<PeOnboardingUpdatePageViewModel>(nameof(PeOnboardingUpdatePageTracker) + "." + nameof(PeOnboardingUpdatePageTracker.endButtonClicked), HandleEndButtonClicked);
-            _facade.RegisterEvent<PeOnboardingUpdatePageViewModel>(nameof(PeOnboardingUpdatePageTracker) + "." + nameof(PeOnboardingUpdatePageTracker.skipButtonClicked), HandleSkipButtonClicked);
+            _facade.RegisterScreen<PeOnboardingUpdatePageViewModel>(PeOnboardingUpdatePageTracker.PageLaunchedKey, HandlePageLaunched);
+            _facade.RegisterEvent<PeOnboardingUpdatePageViewModel>(PeOnboardingUpdatePageTracker.EndButtonClickedKey, HandleEndButtonClicked);
+            _facade.RegisterEvent<PeOnboardingUpdatePageViewModel>(PeOnboardingUpdatePageTracker.SkipButtonClickedKey, HandleSkipButtonClicked);
         }
 
 

@@ -1,4 +1,4 @@
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Pages.StatusUpdate.Confirmation;
 
 namespace prinevio.Sources.Analytics.StatusUpdate.Confirmation
@@ -37,13 +37,13 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Confirmation
 
     public static ActionTag CLIC_BOUTON_CONFIRMATION_WEB_SITE = Tags.Name("Actu_avec_evenement::Bouton_redirection_web").Click();
 
-    private readonly seldeto.analytics.providers.atinternet.IAtInternetFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.AtInternet.IAtInternetFacade _facade;
 
     /// <summary>
     /// Registration happens inside the constructor, so creating an instance is enough to start
     /// tracking, and creating two registers every handler twice.
     /// </summary>
-    public XitiStatusUpdateConfirmationAnalyticsConfigurer (seldeto.analytics.providers.atinternet.IAtInternetFacade facade)
+    public XitiStatusUpdateConfirmationAnalyticsConfigurer (SeldeTo.Analytics.Providers.AtInternet.IAtInternetFacade facade)
     {
       _facade = facade;
       Initialize();

@@ -156,7 +156,7 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Consultation
         private string GetHasOpenedSummary(StatusUpdateConsultationViewModel vm)
         {
             // While loading there is no summary to open, so "N/A" replaces Oui/Non.
-            if (vm.StatusUpdateState == StatusUpdateState.LOADING)
+            if (vm.StatusUpdateState == StatusUpdateState.UNKNOW)
             {
                 return "N/A";
             }

@@ -123,7 +123,7 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Questions
             _exitEvent["Pré-remplissage"] = GetPrefilledState(vm);
 
             // When Worked has no answer, the change flag compares WorkedPeriodically instead.
-            if(vm.WorkedAnswer != AnswerState.NONE)
+            if(vm.WorkedAnswer != AnswerState.NOT_ANSWERED)
             {
                 _exitEvent["A modifié travaillé"] = IsModifiedStatusStatementToAnalyticsValue(vm.CurrentDeclaration.SavedUserStatusDeclaration?.Worked, vm.CurrentDeclaration.Worked);
             }
@@ -244,7 +244,7 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Questions
             {
                 return "Oui";
             }
-            if (statement.Answer == AnswerState.NONE)
+            if (statement.Answer == AnswerState.NOT_ANSWERED)
             {
                 return "N/A";
             }

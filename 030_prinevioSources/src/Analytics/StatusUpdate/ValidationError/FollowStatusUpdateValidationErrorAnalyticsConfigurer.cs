@@ -1,6 +1,5 @@
 using SeldeTo.Analytics.Navigation;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
-using prinevio.Sources.Mapping;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Pages.StatusUpdate;
 using prinevio.Sources.Pages.StatusUpdate.ValidationError;

@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.StatusUpdate.ValidationError;
 
 namespace prinevio.Sources.Analytics.StatusUpdate.ValidationError

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.EnrichedActualization;
 using prinevio.Sources.Analytics.Event;
-using prinevio.Sources.Commons;
 using prinevio.Sources.Model.EnrichedActualization.Declaration;
 using prinevio.Sources.Pages.Suggestions;
 

@@ -1,6 +1,5 @@
 using SeldeTo.Analytics.Navigation;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
-using prinevio.Sources.Analytics.Conversion.Event;
 using prinevio.Sources.Pages.Upload.Confirmation;
 
 namespace prinevio.Sources.Analytics.Upload.Confirmation

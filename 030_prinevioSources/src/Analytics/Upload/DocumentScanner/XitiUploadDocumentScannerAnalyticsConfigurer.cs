@@ -73,7 +73,7 @@ namespace prinevio.Sources.Analytics.Upload.DocumentScanner
         private void HandleProcessingModeChanged(ImageProcessingMode mode)
         {
             // Any mode other than Process counts as turning enhancement off.
-            if (mode == ImageProcessingMode.Process)
+            if (mode == ImageProcessingMode.Auto)
                 _facade.TagAction(CLIC_PREVIEW_AUTO_PROCESSING);
             else
                 _facade.TagAction(CLIC_PREVIEW_RESTORE);

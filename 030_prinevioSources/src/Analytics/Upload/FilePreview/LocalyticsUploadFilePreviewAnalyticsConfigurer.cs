@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Upload.FilePreview;
 
 namespace prinevio.Sources.Analytics.Upload.FilePreview

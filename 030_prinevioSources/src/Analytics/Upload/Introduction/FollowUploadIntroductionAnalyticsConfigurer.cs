@@ -25,7 +25,7 @@ namespace prinevio.Sources.Analytics.Upload.Introduction
                 UploadIntroductionPageTracker.PageLaunchedKey, HandlePageLaunched
             );
             FollowAnalytics.RegisterEvent<UploadIntroductionViewModel>(
-                UploadIntroductionPageTracker.GoBackButtonKey, HandleGoBack
+                UploadIntroductionPageTracker.GoBackKey, HandleGoBack
             );
             FollowAnalytics.RegisterEvent<UploadIntroductionViewModel>(
                 UploadIntroductionPageTracker.NextButtonClickedKey, HandleNextButtonClicked

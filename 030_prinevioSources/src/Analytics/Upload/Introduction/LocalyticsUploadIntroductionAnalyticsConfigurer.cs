@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Upload.Introduction;
 
 namespace prinevio.Sources.Analytics.Upload.Introduction

@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Upload.Progress;
 
 namespace prinevio.Sources.Analytics.Upload.Progress

@@ -11,13 +11,10 @@ using prinevio.Sources.Model.Onboarding;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Services.Agency;
 using prinevio.Sources.Services.Agent;
-using prinevio.Sources.Services.StorageStrategies;
 using NormeZo.LoggerFacade;
 using NormeZo.Tasks.Executors;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using INetworkConnectivity = NormeZo.Net.Connectivity.INetworkConnectivity;
-using MakePhoneCallTask = NormeZo.Tasks.Essentials.MakePhoneCallTask;
 
 namespace prinevio.Sources.Model.Agency.Model
 {

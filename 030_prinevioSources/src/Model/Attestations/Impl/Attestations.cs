@@ -1,4 +1,3 @@
-using SeldeTo.Core.Errors;
 using SeldeTo.Core.Model;
 using prinevio.Sources.Model.Attestations.Enum;
 using prinevio.Sources.Res;

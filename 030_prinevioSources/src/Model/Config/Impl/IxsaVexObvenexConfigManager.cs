@@ -4,7 +4,7 @@ using SeldeTo.Core.Model;
 using SeldeTo.Core.Services.Obvenex;
 using prinevio.Sources.Services.Config.Obvenex.Dto;
 using SeldeTo.Core.Services.Obvenex.Dto;
-using NormeZo.Extensions.Strings;
+using NormeZo.Utils.Extensions.Strings;
 
 namespace prinevio.Sources.Model.Config.Impl
 {

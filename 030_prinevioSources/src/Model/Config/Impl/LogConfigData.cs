@@ -1,7 +1,8 @@
 using System;
 using prinevio.Sources.Constants;
-using prinevio.Sources.Extensions;
+using NormeZo.Utils.Extensions.Objects;
 using Serilog.Events;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Model.Config.Impl
 {
@@ -18,7 +19,7 @@ namespace prinevio.Sources.Model.Config.Impl
             // Both constructors below chain here, so these defaults hold unless a valid value
             // overrides them.
             LogSendMaxLines = EnvironmentConstants.LOG_CRYPTO_MAXLINES;
-            LogLevel = EnvironmentConstants.LOG_MINIMUM_LEVEL;
+            LogLevel = (LogEventLevel)System.Enum.Parse(typeof(LogEventLevel), EnvironmentConstants.LOG_MINIMUM_LEVEL, true);
         }
 
         public LogConfigData(string logLevelName, int maxLines) : this()
@@ -26,7 +27,7 @@ namespace prinevio.Sources.Model.Config.Impl
             LogEventLevel level;
             // Case-insensitive, so "warning" and "Warning" both parse; an unknown name keeps the
             // default level.
-            if (Enum.TryParse(logLevelName, true, out level))
+            if (System.Enum.TryParse(logLevelName, true, out level))
             {
                 LogLevel = level;
             }

@@ -1,8 +1,6 @@
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyActivities.ActivityPeriod;
-using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.Periods;
 using prinevio.Sources.Model.EnrichedActualization.Data.User;
 using prinevio.Sources.Model.EnrichedActualization.Statements.MyOtherActions;
-using prinevio.Sources.Model.EnrichedActualization.Validators;
 using prinevio.Sources.Model.Upload.Data;
 using prinevio.Sources.Model.User.Enum;
 using prinevio.Sources.Services.EnrichedActualization.Assemblers.Activities;

@@ -36,12 +36,12 @@ namespace prinevio.Sources.Model.EnrichedActualization.Steps
 
             switch (declarationDto.CurrentStep)
             {
-                case EnrichedActualizationStepDto.MY_OTHER_ACTIONS:
-                case EnrichedActualizationStepDto.MY_JOB_SEARCH:
+                case EnrichedActualizationStepDto.OTHER_ACTIONS:
+                case EnrichedActualizationStepDto.JOB_SEARCH:
                     StepStatus = QuestionStatement.HasData() ? EnrichedActualizationStepStatus.VALIDATE : EnrichedActualizationStepStatus.NORMAL;
                     break;
-                case EnrichedActualizationStepDto.JOB_SEARCH_ACTIONS:
-                case EnrichedActualizationStepDto.UPLOAD_DOCUMENTS:
+                case EnrichedActualizationStepDto.SPECIAL_SITUATIONS:
+                case EnrichedActualizationStepDto.MAINTAIN_REGISTRATION:
                     StepStatus = EnrichedActualizationStepStatus.VALIDATE;
                     break;
                 default:

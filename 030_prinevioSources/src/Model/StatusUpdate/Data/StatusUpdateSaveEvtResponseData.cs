@@ -59,36 +59,36 @@ namespace prinevio.Sources.Model.StatusUpdate.Data
 
                 // Any status not listed is mapped to ERR_INTERNAL, so an unknown server value is
                 // treated as a failure.
-                switch (dto.Status)
+                switch ((StatusUpdateSaveStateDto)dto.Status)
                 {
-                    case StatusUpdateResponseStatusDto.ERR_AUTH:
+                    case StatusUpdateSaveStateDto.ERR_AUTH:
                         data.Status = StatusUpdateSaveState.ERR_AUTH;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_DATA_INCOHERENCE:
+                    case StatusUpdateSaveStateDto.ERR_DATA_INCOHERENCE:
                         data.Status = StatusUpdateSaveState.ERR_DATA_INCOHERENCE;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_DATA_VALIDATION:
+                    case StatusUpdateSaveStateDto.ERR_DATA_VALIDATION:
                         data.Status = StatusUpdateSaveState.ERR_DATA_VALIDATION;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_INTERNAL:
+                    case StatusUpdateSaveStateDto.ERR_INTERNAL:
                         data.Status = StatusUpdateSaveState.ERR_INTERNAL;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_SERVICE_CLOSED:
+                    case StatusUpdateSaveStateDto.ERR_SERVICE_CLOSED:
                         data.Status = StatusUpdateSaveState.ERR_SERVICE_CLOSED;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_UPDATE_ALREADY_DONE:
+                    case StatusUpdateSaveStateDto.ERR_UPDATE_ALREADY_DONE:
                         data.Status = StatusUpdateSaveState.ERR_UPDATE_ALREADY_DONE;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_MIGRATED_ACCOUNT:
+                    case StatusUpdateSaveStateDto.ERR_MIGRATED_ACCOUNT:
                         data.Status = StatusUpdateSaveState.ERR_MIGRATED_ACCOUNT;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_TOO_MANY_ATTEMPT:
+                    case StatusUpdateSaveStateDto.ERR_TOO_MANY_ATTEMPT:
                         data.Status = StatusUpdateSaveState.ERR_TOO_MANY_ATTEMPT;
                         break;
-                    case StatusUpdateResponseStatusDto.ERR_STATUS_UPDATE_IMPOSSIBLE:
+                    case StatusUpdateSaveStateDto.ERR_STATUS_UPDATE_IMPOSSIBLE:
                         data.Status = StatusUpdateSaveState.ERR_STATUS_UPDATE_IMPOSSIBLE;
                         break;
-                    case StatusUpdateResponseStatusDto.OK:
+                    case StatusUpdateSaveStateDto.OK:
                         data.Status = StatusUpdateSaveState.OK;
                         break;
                     default:

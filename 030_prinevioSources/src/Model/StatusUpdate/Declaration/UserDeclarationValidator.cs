@@ -80,14 +80,14 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration
         {
             foreach (IStatusStatement statusStatementOkToDisplay in MandatoryStatements())
             {
-                if (statusStatementOkToDisplay.Answer == AnswerState.NONE)
+                if (statusStatementOkToDisplay.Answer == AnswerState.NOT_ANSWERED)
                 {
                     return false;
                 }
             }
 
 
-            if (_declaration.Training.Answer == AnswerState.NO && _declaration.LookingForAJob.Answer == AnswerState.NONE)
+            if (_declaration.Training.Answer == AnswerState.NO && _declaration.LookingForAJob.Answer == AnswerState.NOT_ANSWERED)
             {
                 return false;
             }

@@ -3,7 +3,6 @@ using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Statements;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Model.StatusUpdate.Utils;
-using prinevio.Sources.Utils.Time;
 
 namespace prinevio.Sources.Model.StatusUpdate.Declaration
 {
@@ -246,9 +245,9 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration
             return internshipStart != System.DateTime.MinValue;
         }
 
-        private Statements.AnswerState ConvertBooleanToAnswerState(bool isPeriodFilled)
+        private AnswerState ConvertBooleanToAnswerState(bool isPeriodFilled)
         {
-            return isPeriodFilled ? Statements.AnswerState.YES : Statements.AnswerState.NO;
+            return isPeriodFilled ? AnswerState.YES : AnswerState.NO;
         }
     }
 }

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using NormeZo.Utils.Extensions.Strings;
-using prinevio.Sources.Helpers.IoC;
 using prinevio.Sources.Model.Extensions;
 using prinevio.Sources.Model.Form;
 using prinevio.Sources.Model.Form.Fields;

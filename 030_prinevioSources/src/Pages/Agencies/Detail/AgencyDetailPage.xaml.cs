@@ -12,6 +12,8 @@ using Xamarin.Forms.Maps;
 
 namespace prinevio.Sources.Pages.Agencies.Detail
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
+    using Map = Xamarin.Forms.Maps.Map;
     public partial class AgencyDetailPage : PeContentPage
     {
         const double MAP_RADIUS = 2.0;

@@ -14,10 +14,8 @@ namespace prinevio.Sources.Pages.Agencies.Detail
     using prinevio.Sources.Pages.Agencies.Detail.Model;
     using prinevio.Sources.Pages.Agencies.Utils;
     using prinevio.Sources.Res;
-    using prinevio.Sources.Services.Tracking.Trackers.Agencies;
 
     using SeldeTo.Core.Permissions;
-    using SeldeTo.Tracking;
 
     using NormeZo.CrossDevice.Maps;
     using NormeZo.Dialogs;
@@ -159,7 +157,7 @@ namespace prinevio.Sources.Pages.Agencies.Detail
                                 if (!string.IsNullOrWhiteSpace(addr))
                                 {
                                     this._tracker.ItineraryButtonClicked(this);
-                                    this._mapService.OpentMapCenteredOn(addr);
+                                    this._mapService.OpenMapCenteredOn(addr);
                                 }
                             }
                             catch (Exception)

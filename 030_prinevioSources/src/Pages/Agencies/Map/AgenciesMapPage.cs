@@ -15,6 +15,7 @@ using Position = Xamarin.Forms.Maps.Position;
 
 namespace prinevio.Sources.Pages.Agencies.Map
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public partial class AgenciesMapPage : PeContentPage
     {
         /// <summary>

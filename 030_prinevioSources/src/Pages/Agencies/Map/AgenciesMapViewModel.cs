@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Services.Database.Models;
 using SeldeTo.Core.Commands;
-using SeldeTo.Core.Component.Layout;
 using SeldeTo.Core.Session;
 using SeldeTo.Core.Services.Navigation;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.Agencies.Map
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     /// <summary>
     /// Holds the agencies shown by AgenciesMapPage and the commands for closing the page and
     /// opening an agency's detail.

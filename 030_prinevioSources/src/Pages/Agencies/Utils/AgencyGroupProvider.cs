@@ -3,6 +3,7 @@ using prinevio.Sources.Utils;
 
 namespace prinevio.Sources.Pages.Agencies.Utils
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public class AgencyGroupProvider : IGroupProvider<Agency>
     {
         public AgencyGroupProvider()

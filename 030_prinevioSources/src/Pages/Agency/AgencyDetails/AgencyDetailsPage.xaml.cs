@@ -53,7 +53,7 @@ namespace prinevio.Sources.Pages.Agency.AgencyDetails
 		{
 			// The drag icon only toggles Middle and Closed; from any other state, Open included,
 			// it goes to Middle.
-			DSBackdropState newState = _currentBackdropViewState == DSBackdropState.Middle ? DSBackdropState.Closed : DSBackdropState.Middle;
+			DSBackdropState newState = _currentBackdropViewState == DSBackdropState.Middle ? DSBackdropState.Minimized : DSBackdropState.Middle;
 			await BackdropView.ChangeBackDropStateWithAnimation(newState);
 		}
 
@@ -96,9 +96,9 @@ namespace prinevio.Sources.Pages.Agency.AgencyDetails
 
 			// In Open the header gets its opaque background and a border instead of a shadow; in
 			// other states it fades clear over the map.
-			HeaderContainer.IsShadowVisible = _currentBackdropViewState != DSBackdropState.Open;
-			HeaderContainer.BorderWidth = _currentBackdropViewState == DSBackdropState.Open ? 1 : 0;
-			HeaderContainerFade.FadeTo(_currentBackdropViewState == DSBackdropState.Open ? 1 : 0, HEADER_FADE_TO_LENGTH);
+			HeaderContainer.IsShadowVisible = _currentBackdropViewState != DSBackdropState.Full;
+			HeaderContainer.BorderWidth = _currentBackdropViewState == DSBackdropState.Full ? 1 : 0;
+			HeaderContainerFade.FadeTo(_currentBackdropViewState == DSBackdropState.Full ? 1 : 0, HEADER_FADE_TO_LENGTH);
 			// The front content is hidden in Middle and shown in Open and Closed.
 			BackdropFrontView.FadeTo(_currentBackdropViewState == DSBackdropState.Middle ? 0 : 1, FRONT_VIEW_FADE_TO_LENGTH);
 		}

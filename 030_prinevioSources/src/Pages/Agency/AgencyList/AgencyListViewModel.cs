@@ -189,7 +189,7 @@ namespace prinevio.Sources.Pages.Agency.AgencyList
         {
             // Uses the current PageTitle, so UpdateViewModels must come after the title is set or
             // the near section names the wrong place.
-            return string.Format(AppResources.AgencyListNearAgencySectionTitle, Utils.StringUtils.PrefixOfInFrench(PageTitle));
+            return string.Format(AppResources.AgencyListNearAgencySectionTitle, Sources.Utils.StringUtils.PrefixOfInFrench(PageTitle));
         }
 
         /// <summary>

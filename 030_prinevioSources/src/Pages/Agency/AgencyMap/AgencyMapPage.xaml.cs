@@ -16,7 +16,6 @@ using Position = Xamarin.Forms.Maps.Position;
 
 namespace prinevio.Sources.Pages.Agency.AgencyMap
 {
-    [XamlFilePath("Sources/Pages/Agency/AgencyMap/AgencyMapPage.xaml")]
     public partial class AgencyMapPage : PeContentPage
     {
         /// <summary>
@@ -77,7 +76,7 @@ namespace prinevio.Sources.Pages.Agency.AgencyMap
         {
             // Toggles between Open and Middle only; from Closed or Middle the icon opens the panel
             // fully.
-            DSBackdropState state = _currentBackdropViewState == DSBackdropState.Open ? DSBackdropState.Middle : DSBackdropState.Open;
+            DSBackdropState state = _currentBackdropViewState == DSBackdropState.Full ? DSBackdropState.Middle : DSBackdropState.Full;
             await BackdropView.ChangeBackDropStateWithAnimation(state);
         }
 
@@ -86,12 +85,12 @@ namespace prinevio.Sources.Pages.Agency.AgencyMap
             _currentBackdropViewState = state;
             // With the panel closed the header gets a border and an opaque background instead of a
             // shadow; otherwise it floats over the map.
-            HeaderContainer.IsShadowVisible = _currentBackdropViewState != DSBackdropState.Closed;
-            HeaderContainer.BorderWidth = _currentBackdropViewState == DSBackdropState.Closed ? 1 : 0;
-            HeaderContainerFade.FadeTo(_currentBackdropViewState == DSBackdropState.Closed ? 1 : 0, HEADER_FADE_TO_LENGTH);
+            HeaderContainer.IsShadowVisible = _currentBackdropViewState != DSBackdropState.Minimized;
+            HeaderContainer.BorderWidth = _currentBackdropViewState == DSBackdropState.Minimized ? 1 : 0;
+            HeaderContainerFade.FadeTo(_currentBackdropViewState == DSBackdropState.Minimized ? 1 : 0, HEADER_FADE_TO_LENGTH);
             // The front content is faded out while fully open and shown in the Middle and Closed
             // states.
-            BackdropFrontView.FadeTo(_currentBackdropViewState == DSBackdropState.Open ? 0 : 1, FRONT_VIEW_FADE_TO_LENGTH);
+            BackdropFrontView.FadeTo(_currentBackdropViewState == DSBackdropState.Full ? 0 : 1, FRONT_VIEW_FADE_TO_LENGTH);
         }
 
         private void BackdropViewOnFrontContentScrolled(object sender, bool e)

@@ -1,5 +1,4 @@
 using SeldeTo.Core.Localization;
-using prinevio.Sources.Core.Utils;
 using prinevio.Sources.Model.Agency.Data;
 using prinevio.Sources.Model.Agency.Enum;
 using prinevio.Sources.Pages.Agency.Utils;

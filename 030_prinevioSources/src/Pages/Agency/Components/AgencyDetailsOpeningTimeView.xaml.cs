@@ -12,7 +12,6 @@ using NormeZo.UIComponents.DesignSystem.Styles;
 using NormeZo.UIComponents.Views.Images;
 using NormeZo.UIComponents.Views.Labels;
 using NormeZo.Utils.Extensions.Collections;
-using NormeZo.Utils.Extensions.TimeSpans;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.Agency.Components

@@ -147,7 +147,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking
             // contact info is reported as ToEnhance.
             if (_appointmentMakingManager.IsEligibleToAppointmentMaking)
             {
-                eligibility = _appointmentMakingManager.IsUserContactInfoValid() ? EligibilityToAppointmentMaking.Yes : EligibilityToAppointmentMaking.ToEnhance;
+                eligibility = _appointmentMakingManager.IsUserContactInfoValid() ? EligibilityToAppointmentMaking.Yes : EligibilityToAppointmentMaking.UnknownUserContactInfo;
             }
             _tracker.UpdateIsEligibleToAppointmentMaking(eligibility);
             UpdateAppointmentMakingState();
@@ -166,7 +166,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking
         {
             if (_agentIsLoaded)
             {
-                _tracker.UpdateIsEligibleToAppointmentMaking(_appointmentMakingManager.IsUserContactInfoValid() ? EligibilityToAppointmentMaking.Yes : EligibilityToAppointmentMaking.ToEnhance);
+                _tracker.UpdateIsEligibleToAppointmentMaking(_appointmentMakingManager.IsUserContactInfoValid() ? EligibilityToAppointmentMaking.Yes : EligibilityToAppointmentMaking.UnknownUserContactInfo);
             }
             UpdateAppointmentMakingState();
         }

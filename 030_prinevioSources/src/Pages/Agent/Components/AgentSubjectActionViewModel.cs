@@ -39,8 +39,8 @@ namespace prinevio.Sources.Pages.Agent.Components
 
         #region constructors
 
-        public AgentSubjectActionViewModel(ISessionManager<IPeUser> session,
-            IPeLoginNavigationService<IPeUser> navigationService,
+        public AgentSubjectActionViewModel(Model.Session.ISessionManager session,
+            Services.Authenticated.ILoginNavigationService navigationService,
             AgentSubjectActionPageTracker tracker,
             IMailComposerService mailComposerService)
             : base(session, navigationService)
@@ -135,10 +135,10 @@ namespace prinevio.Sources.Pages.Agent.Components
             if (Session.IsSessionValid() && Session.CurrentUser != null)
             {
                 var user = Session.CurrentUser;
-                if (user.Credentials != null && user.UserInfo != null)
+                if (user.UserInfo != null)
                 {
                     return String.Format(format,
-                        user.Credentials.UserId,
+                        user.UserInfo.Rsin,
                         user.UserInfo.Name,
                         user.UserInfo.FirstName,
                         GenderLabel);
@@ -158,9 +158,9 @@ namespace prinevio.Sources.Pages.Agent.Components
             {
                 switch (Session.CurrentUser.UserInfo.Civility)
                 {
-                    case Services.StatusUpdate.Enum.GenderEnum.MALE:
+                    case Model.User.Enum.Gender.MALE:
                         return Res.AppResources.CivilityMaleShortLabel + " ";
-                    case Services.StatusUpdate.Enum.GenderEnum.FEMALE:
+                    case Model.User.Enum.Gender.FEMALE:
                         return Res.AppResources.CivilityFemaleShortLabel + " ";
                     default:
                         return "";

@@ -43,7 +43,7 @@ namespace prinevio.Sources.Pages.Agent.Components
     private async void OnBackdropViewDragIconClicked()
     {
       // Any state other than Expanded, including the initial one, toggles to Expanded.
-      var newExpectedState = _currentBackdropViewState == Expanded ? Minified : Expanded;
+      var newExpectedState = _currentBackdropViewState == Full ? Minimized : Full;
       await ChangeBackDropStateWithAnimation(newExpectedState);
     }
 

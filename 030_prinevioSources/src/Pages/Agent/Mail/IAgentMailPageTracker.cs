@@ -1,7 +1,5 @@
 using GalaSoft.MvvmLight.Command;
-using prinevio.Sources.Pages.Component.Navigation;
 using prinevio.Sources.Services.Navigation;
-using prinevio.Sources.Services.Navigation.DeepLinking;
 using SeldeTo.Core.Component.Navigation;
 using NormeZo.Localization;
 using Xamarin.Essentials;

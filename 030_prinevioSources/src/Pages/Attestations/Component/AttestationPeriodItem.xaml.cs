@@ -30,7 +30,7 @@ namespace prinevio.Sources.Pages.Attestations.Component
             propertyName: "Title",
             returnType: typeof(string),
             declaringType: typeof(AttestationPeriodItem),
-            bindingMode: BindingMode.OneWay,
+            defaultBindingMode: BindingMode.OneWay,
             defaultValue: default(string),
             propertyChanging: (bindable, oldValue, newValue) =>
             {
@@ -46,7 +46,7 @@ namespace prinevio.Sources.Pages.Attestations.Component
             returnType: typeof(bool),
             declaringType: typeof(AttestationPeriodItem),
             defaultValue: false,
-            bindingMode: BindingMode.OneWay,
+            defaultBindingMode: BindingMode.OneWay,
             propertyChanging: HandleHighlightPropertyChanged);
 
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(
@@ -54,7 +54,7 @@ namespace prinevio.Sources.Pages.Attestations.Component
             returnType: typeof(ICommand),
             declaringType: typeof(AttestationPeriodItem),
             defaultValue: default(ICommand),
-            bindingMode: BindingMode.OneWay,
+            defaultBindingMode: BindingMode.OneWay,
             propertyChanging: (bindable, oldValue, newValue) =>
             {
                 ((AttestationPeriodItem)bindable)._touchUpCommand = (ICommand)newValue;
@@ -65,7 +65,7 @@ namespace prinevio.Sources.Pages.Attestations.Component
             returnType: typeof(object),
 			declaringType:typeof(AttestationPeriodItem), 
 			defaultValue:default(object), 
-			bindingMode: BindingMode.OneWay,
+			defaultBindingMode: BindingMode.OneWay,
 			propertyChanging: (bindable, oldValue, newValue) => 
 			{
 				((AttestationPeriodItem)bindable)._touchUpCommandParameter = newValue;

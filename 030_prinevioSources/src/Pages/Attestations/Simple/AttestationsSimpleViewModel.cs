@@ -6,7 +6,6 @@ using prinevio.Sources.Model.Session;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Attestations;
 using prinevio.Sources.Services.Authenticated;
-using prinevio.Sources.Services.Facades;
 using prinevio.Sources.Services.Pages;
 using prinevio.Sources.Services.Pdf;
 using System;

@@ -1,10 +1,5 @@
 using GalaSoft.MvvmLight.Command;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.BackButtonHandling;
-using prinevio.Sources.Pages.Utils.Validation;
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
-using prinevio.Sources.Services.Accessibility;
 using prinevio.Sources.Services.Auth;
 using System.Threading.Tasks;
 using NormeZo.Logging;

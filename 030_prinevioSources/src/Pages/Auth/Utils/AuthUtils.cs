@@ -5,11 +5,11 @@ namespace prinevio.Sources.Pages.Auth.Utils
 {
 	public static class AuthUtils
 	{
-		public static string TextByMode(LocalAuthMode mode, string textForFaceId, string textForTouchId, string textForAndroidFingerprint, string textForPincode)
+		public static string TextByMode(LocalAuthMode mode, string textForFaceId, string textForTouchId, string textForAndroidFingerprint, string textForPincode = null)
 		{
 			switch (mode)
 			{
-				case LocalAuthMode.Pincode:
+				case LocalAuthMode.PIN_CODE:
 					return textForPincode;
 
 				// Order matters: every non-PIN mode on Android gets the fingerprint text before

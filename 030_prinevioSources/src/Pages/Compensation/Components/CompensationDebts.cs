@@ -55,7 +55,7 @@ namespace prinevio.Sources.Pages.Compensation.Components
 
 			// The manager reads IsLoading through the delegate, so it always sees the current
 			// value rather than a copy taken here.
-			_debtsLoadingManager = new ViewLoadingManager(LoadingIndicatorView, (View)MainView, () => IsLoading, true);
+			_debtsLoadingManager = new ViewLoadingManager(LoadingIndicatorView, (View)MainView, () => IsLoading);
         }
 
         /// <summary>

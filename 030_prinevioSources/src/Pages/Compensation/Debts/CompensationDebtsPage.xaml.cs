@@ -1,4 +1,3 @@
-using prinevio.Sources.Pages.Compensation.Payments.Components.Converters;
 using prinevio.Sources.Pages.Constants;
 using SeldeTo.Core.Component.Navigation.Page;
 using SeldeTo.Core.Localization;

@@ -111,7 +111,7 @@ namespace prinevio.Sources.Pages.Compensation.Detail
                     CompensationMenuItemStatusType type = Vm.MenuItemStatus.Type;
                     switch (type)
                     {
-                        case CompensationMenuItemStatusType.NOT_COMPENSATED:
+                        case CompensationMenuItemStatusType.ALLOCATION_REQUEST:
                             // A 1 ms duration applies the state almost instantly. The expanded
                             // flag is passed explicitly rather than toggled, so the outcome does
                             // not depend on the current state. Only NOT_COMPENSATED opens the
@@ -132,7 +132,7 @@ namespace prinevio.Sources.Pages.Compensation.Detail
         private void SetRadiusPositionOnPaymentHistoricItem()
         {
             // When there is no summary view model, the default BorderRadiusPosition is kept.
-            BorderRadiusPosition position = new BorderRadiusPosition();
+            BorderRadiusPosition position = new BorderRadiusPosition(true);
             var summaryVm = Vm?.CompensationSummaryVm;
             if (summaryVm != null)
             {

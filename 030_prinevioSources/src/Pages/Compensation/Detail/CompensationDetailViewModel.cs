@@ -16,7 +16,6 @@ using System.ComponentModel;
 using SeldeTo.Core.Model;
 using prinevio.Sources.Res;
 using prinevio.Sources.Model.Extensions;
-using prinevio.Sources.Pages.Component.LoadingDone;
 using prinevio.Sources.Pages.Home.MenuItems.Compensation;
 using prinevio.Sources.Pages.Compensation.Detail.AllocationRequest;
 using prinevio.Sources.Pages.Compensation.Detail.CompensationSummary;
@@ -309,7 +308,7 @@ namespace prinevio.Sources.Pages.Compensation.Detail
                                         // failed login returns to the compensation page.
                                         if (IsUserFromMayotte)
                                         {
-                                            if (result == ConnectionResult.Ok)
+                                            if (result == ConnectionResult.SUCCEED)
                                             {
                                                 await NavigationService.NavigateTo("CompensationPaymentsPage");
                                                 await NavigationService.RemovePreviousPagesTo("HomePage");
@@ -324,7 +323,7 @@ namespace prinevio.Sources.Pages.Compensation.Detail
                                             // Other users stay on this page. Data is reloaded only
                                             // on success and only if Init has already created the
                                             // loading context.
-                                            if (result == ConnectionResult.Ok && LoadingContext != null)
+                                            if (result == ConnectionResult.SUCCEED && LoadingContext != null)
                                             {
                                                 await LoadingContext.UpdateData();
                                             }

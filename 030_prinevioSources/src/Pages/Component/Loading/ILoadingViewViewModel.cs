@@ -1,9 +1,8 @@
-using prinevio.Sources.Pages.Component.Navigation;
 using prinevio.Sources.Services.Navigation;
 using SeldeTo.Core.Component.Navigation;
 using System.ComponentModel;
 using System.Threading.Tasks;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.Utils.Commands;
 
 namespace prinevio.Sources.Pages.Component.Loading

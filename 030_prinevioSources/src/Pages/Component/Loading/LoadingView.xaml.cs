@@ -154,11 +154,11 @@ namespace prinevio.Sources.Pages.Component.Loading
                     LoadingContentView.CancelAnimations();
                     ErrorContentView.CancelAnimations();
 
-                    LoadedContentView.FadeAnimated(loadingState == LoadingState.LOADED, isAnimated, _fadeDuration, null);
+                    PageUtils.FadeAnimated(LoadedContentView, loadingState == LoadingState.LOADED, isAnimated, _fadeDuration, null);
                     // Only the waiting animation is toggled after its fade, because it should play
                     // only once the loading panel's visibility has settled.
-                    LoadingContentView.FadeAnimated(loadingState == LoadingState.LOADING, isAnimated, _fadeDuration, isVisible => ToggleLoadingAnimation());
-                    ErrorContentView.FadeAnimated(loadingState == LoadingState.ERROR, isAnimated, _fadeDuration, null);
+                    PageUtils.FadeAnimated(LoadingContentView, loadingState == LoadingState.LOADING, isAnimated, _fadeDuration, isVisible => ToggleLoadingAnimation());
+                    PageUtils.FadeAnimated(ErrorContentView, loadingState == LoadingState.ERROR, isAnimated, _fadeDuration, null);
                 });
             }
         }

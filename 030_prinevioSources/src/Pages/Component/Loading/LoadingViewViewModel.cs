@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using prinevio.Sources.Model.Session;
-using prinevio.Sources.Pages.CustomView.Lottie;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using NormeZo.LoggerFacade;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using SeldeTo.Core.Component.Navigation.Page;
 using prinevio.Sources.Pages.Component.Blur;
@@ -59,6 +61,28 @@ namespace prinevio.Sources.Pages.Component.PopupPages
         }
 
         private Page PreviousPage { get; set; }
+
+        public List<Page> SubPages => Children.ToList();
+
+        public Task NavigateToSubPage(Page page)
+        {
+            GoToPage(page);
+            return Task.CompletedTask;
+        }
+
+        public void RemoveSubPage(Page page)
+        {
+            RemovePageFromNatif(page);
+        }
+
+        /// <summary>
+        /// Removes the top sub-page; the last remaining one becomes current and is returned.
+        /// </summary>
+        public Task<Page> GoBackToPreviousSubPage()
+        {
+            RemovePageFromNatif(Children.LastOrDefault());
+            return Task.FromResult(CurrentPage);
+        }
 
         protected override void OnAppearing()
         {

@@ -278,7 +278,7 @@ namespace prinevio.Sources.Pages.Component.Timeline
                 IconWidthRequest = 17,
                 IconPadding = new Thickness(12, 0, 0, 0),
                 IconAlignment = NormeZo.Commons.Components.ZaltevanNativeButtons.IconAlignment.Right,
-                TextAlignment = LayoutAlignment.End,
+                TextAlignment = TextAlignment.End,
                 Padding = new Thickness(0, 0, 12, 0),
                 Command = new NormeZo.Utils.Commands.ExclusiveCommand(() =>
                 {

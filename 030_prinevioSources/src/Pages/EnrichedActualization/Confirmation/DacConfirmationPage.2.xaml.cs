@@ -1,16 +1,9 @@
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.Accessibility;
 using lx = prinevio.Sources.Services.Logging;
 using NormeZo.LoggerFacade;
-using SeldeTo.Core.Component.Config;
 using SeldeTo.Core.Component.Navigation;
-using NormeZo.Forms.Extras.Pages;
 using Xamarin.Forms;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
-using prinevio.Sources.Requirements;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.Commons.Resources;
 using NormeZo.DI.Autofac;
 using SeldeTo.Analytics;

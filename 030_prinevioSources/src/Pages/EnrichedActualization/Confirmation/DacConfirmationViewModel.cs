@@ -224,7 +224,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Confirmation
 					// otherwise.
 					int suspendedValue = Declaration.User.IsAFemale() ? 0 : 1;
 
-					registrationDecision = string.Format(AppResources.EnrichedActualizationConfirmationSuspendedRegistrationMessage, AppResources.EnrichedActualizationConfirmationSuspendedRegistrationAdjective.Format(suspendedValue), Declaration.SuspensionDate);
+					registrationDecision = string.Format(AppResources.EnrichedActualizationConfirmationSuspendedRegistrationMessage, ParameterizedStringFormater.Format(AppResources.EnrichedActualizationConfirmationSuspendedRegistrationAdjective, suspendedValue), Declaration.SuspensionDate);
 				}
 			}
 
@@ -243,7 +243,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Confirmation
 
 				int suspendedValue = Declaration.User.IsAFemale() ? 0 : 1;
 
-				return string.Format(registrationDecision, AppResources.EnrichedActualizationConfirmationSuspendedRegistrationAdjective.Format(suspendedValue), Declaration.SuspensionDate).FormatAccessible();
+				return string.Format(registrationDecision, ParameterizedStringFormater.Format(AppResources.EnrichedActualizationConfirmationSuspendedRegistrationAdjective, suspendedValue), Declaration.SuspensionDate).FormatAccessible();
 			}
 
 			return FormatRegistrationDecisionText().FormatAccessible();

@@ -1,18 +1,11 @@
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
 using prinevio.Sources.Model.EnrichedActualization.Declaration;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.Accessibility;
 using prinevio.Sources.Services.Logging;
 using NormeZo.DI.Autofac;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
-using NormeZo.Forms.Extras.Pages;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.LoggerFacade;
 using SeldeTo.Analytics;
-using SeldeTo.Core.Component.Config;
 using SeldeTo.Core.Component.Navigation;
-using prinevio.Sources.Requirements;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.ConsultationDeclaration

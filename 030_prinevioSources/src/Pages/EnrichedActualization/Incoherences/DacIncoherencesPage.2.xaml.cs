@@ -1,25 +1,13 @@
 using GalaSoft.MvvmLight.Command;
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
 using prinevio.Sources.Pages.EnrichedActualization.Incoherences.Components;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.Accessibility;
-using prinevio.Sources.Services.Calendar;
-using prinevio.Sources.Services.EnrichedActualization.Abstraction;
-using prinevio.Sources.Services.StatusUpdate.Session;
 using NormeZo.Cache;
 using NormeZo.Commons.Resources;
 using NormeZo.DI.Autofac;
-using NormeZo.Forms.Element.ListView;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
-using NormeZo.Forms.Extras.Pages;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.LoggerFacade;
 using SeldeTo.Analytics;
-using SeldeTo.Core.Component.Config;
 using SeldeTo.Core.Component.Navigation;
-using prinevio.Sources.Pages.Component.BottomButton;
-using prinevio.Sources.Requirements;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.Incoherences

@@ -1,10 +1,8 @@
 using prinevio.Sources.Pages.EnrichedActualization.Incoherences.Components;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.Cache;
 using prinevio.Sources.Services.Navigation;
 using SeldeTo.Core.Component.Navigation;
 using System.Collections.Generic;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.Utils.Collections;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.Incoherences

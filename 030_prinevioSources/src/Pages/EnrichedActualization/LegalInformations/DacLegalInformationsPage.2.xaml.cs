@@ -1,20 +1,11 @@
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
 using prinevio.Sources.Model.EnrichedActualization.Declaration;
 using prinevio.Sources.Pages.EnrichedActualization.Constants;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Requirements;
-using prinevio.Sources.Services.Accessibility;
-using prinevio.Sources.Services.EnrichedActualization.Abstraction;
-using prinevio.Sources.Services.User;
 using NormeZo.LoggerFacade;
 using SeldeTo.Analytics;
-using SeldeTo.Core.Component.Config;
 using SeldeTo.Core.Component.Navigation;
-using NormeZo.Forms.Extras.Pages;
 using Xamarin.Forms;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
+using NormeZo.Forms.Extras.Navigations;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.LegalInformations
 {

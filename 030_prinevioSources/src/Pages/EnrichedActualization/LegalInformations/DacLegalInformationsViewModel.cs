@@ -52,7 +52,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.LegalInformations
 			// Month name comes from the current culture; the title is only French when that
 			// culture is French.
 			var date = string.Format("{0:MMMM yyyy}", Declaration.DeclarationPeriodStartDate);
-			var message = date.PrefixOfInFrench();
+			var message = StringUtils.PrefixOfInFrench(date);
 			return string.Format(AppResources.DacLegalInformationsActualizationDate, message);
 		}
 
@@ -96,7 +96,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.LegalInformations
 					_tracker.GoToNextPage(Declaration.IsDacLight);
 					// Takes the user on to the declaration steps page after the tracking event is
 					// sent.
-					return NavigationService.NavigateTo(nameof(EnrichedActualizationStepsPage), true);
+					return NavigationService.NavigateTo("EnrichedActualizationStepsPage", true);
 				}, "default"));
 			}
 		}

@@ -1,20 +1,11 @@
 using GalaSoft.MvvmLight.Command;
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
-using prinevio.Sources.Pages.Component.RadioBlock;
 using prinevio.Sources.Pages.EnrichedActualization.Constants;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.Accessibility;
 using prinevio.Sources.Services.EnrichedActualization.Popups;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
-using NormeZo.Forms.Extras.Pages;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.LoggerFacade;
 using SeldeTo.Analytics;
-using SeldeTo.Core.Component.Config;
 using SeldeTo.Core.Component.Navigation;
-using NormeZo.Utils.Maybe;
-using prinevio.Sources.Requirements;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MaintainRegistration
 {

@@ -1,6 +1,5 @@
 using prinevio.Sources.Model.EnrichedActualization.Statements.MaintainRegistration;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
-using prinevio.Sources.Pages.Utils.Navigation;
 using SeldeTo.Core.Component.Navigation;
 using System;
 using System.ComponentModel;

@@ -1,22 +1,12 @@
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
 using prinevio.Sources.Pages.EnrichedActualization.MyActivities.Components.Period;
-using prinevio.Sources.Pages.EnrichedActualization.Tabs;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.Accessibility;
-using prinevio.Sources.Services.EnrichedActualization.Abstraction;
 using prinevio.Sources.Services.EnrichedActualization.Popups;
 using NormeZo.DI.Autofac;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
-using NormeZo.Forms.Extras.Pages;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.LoggerFacade;
 using NormeZo.Utils.Collections;
 using SeldeTo.Analytics;
-using SeldeTo.Core.Component.Config;
 using SeldeTo.Core.Component.Navigation;
-using prinevio.Sources.Pages.Component.BottomButton;
-using prinevio.Sources.Requirements;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities

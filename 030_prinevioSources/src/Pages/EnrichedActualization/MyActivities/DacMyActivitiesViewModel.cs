@@ -16,9 +16,7 @@ using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Services.EnrichedActualization.Exceptions;
 using prinevio.Sources.Services.EnrichedActualization.Popups;
-using prinevio.Sources.Services.EnrichedActualization.Tracker.Context;
 using prinevio.Sources.Utils.Accessibility;
-using prinevio.Sources.Utils.ViewModels;
 using SeldeTo.Analytics;
 using SeldeTo.Core;
 using SeldeTo.Core.ActionsManager;
@@ -30,7 +28,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using NormeZo.LoggerFacade;
-using NormeZo.UIComponents.Collections;
 using NormeZo.Utils.Collections;
 using NormeZo.Utils.Commands;
 
@@ -355,7 +352,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities
         /// </summary>
         private Task ValidateAndSave()
         {
-            if (Answer == AnswerState.UNKNOWN)
+            if (Answer == AnswerState.NOT_ANSWERED)
             {
                 return _popupService.ShowRequiredFieldsErrorPopup();
             }
@@ -439,7 +436,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities
         private Task AddPeriod()
         {
             // Blocks adding once the statement's activity count reaches the user's maximum.
-            if (Question.ActivitiesCount() >= Declaration.User.MaxAllowedActivities())
+            if (MyActivitiesUtils.ActivitiesCount(Question) >= MyActivitiesUtils.MaxAllowedActivities(Declaration.User))
             {
                 return _popupService.ShowMaxPeriodCountReachedPopup();
             }

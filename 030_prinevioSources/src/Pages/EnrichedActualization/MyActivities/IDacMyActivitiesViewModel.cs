@@ -3,7 +3,6 @@ using prinevio.Sources.Model.EnrichedActualization.Declaration;
 using prinevio.Sources.Model.EnrichedActualization.Statements.MyActivities;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Pages.EnrichedActualization.MyActivities.Components.Period;
-using prinevio.Sources.Pages.Utils.Navigation;
 using SeldeTo.Core.Component.Navigation;
 using System;
 using System.Windows.Input;

@@ -207,7 +207,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyOtherActions {
         /// shown per attempt, and Save runs only when both checks pass.
         /// </summary>
         private Task ValidateAndSave() {
-            if (Declaration.ShowMyOtherActionsQuestion && Answer == AnswerState.Undefined) {
+            if (Declaration.ShowMyOtherActionsQuestion && Answer == AnswerState.NOT_ANSWERED) {
                 return _popupService.ShowRequiredFieldsErrorPopup();
             }
 

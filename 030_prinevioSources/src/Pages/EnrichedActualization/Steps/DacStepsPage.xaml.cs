@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.Steps
 {
-    [XamlFilePath("Sources/Pages/EnrichedActualization/Steps/DacStepsPage.xaml")]
     public partial class DacStepsPage : PeContentPage, IPageWithNavigationBarWithSubtitle
     {
         /// <summary>

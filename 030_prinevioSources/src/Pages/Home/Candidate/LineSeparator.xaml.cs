@@ -1,5 +1,4 @@
 using NormeZo.CrossDevice.LifeCycle;
-using NormeZo.Localization.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static prinevio.Sources.Pages.Constants.UIConstants;

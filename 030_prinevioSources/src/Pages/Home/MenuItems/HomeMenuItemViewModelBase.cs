@@ -51,14 +51,14 @@ namespace prinevio.Sources.Pages.Home.MenuItems
             await DialogManager.ShowMessageAsync(
                 message: Sources.Res.AppResources.HomeServiceDisabledPopupMessage,                             
                 title: Sources.Res.AppResources.HomeServiceDisabledPopupTitle, 
-                acceptButtonText: Sources.Res.AppResources.HomeServiceDisabledPopupButton);
+                okButtonText: Sources.Res.AppResources.HomeServiceDisabledPopupButton);
         }));
 
         public ICommand ServiceUnavailableCommand => _serviceUnavailableCommand ?? (_serviceUnavailableCommand = new ExclusiveCommand(async () => {
             await DialogManager.ShowMessageAsync(
                 message: Sources.Res.AppResources.HomeServiceUnavailablePopupMessage,                             
                 title: Sources.Res.AppResources.HomeServiceUnavailablePopupTitle, 
-                acceptButtonText: Sources.Res.AppResources.HomeServiceUnavailablePopupButton);
+                okButtonText: Sources.Res.AppResources.HomeServiceUnavailablePopupButton);
         }));
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems
         public ICommand FeatureDisabledCommand => _featureDisabledCommand ?? (_featureDisabledCommand = new ExclusiveCommand(async () => {
             SendNotManagedItemForUserClicked();
 
-            await NavigationService.NavigateToModal(page: "RemovedUsersPage");
+            await NavigationService.NavigateToModal(pageKey: "RemovedUsersPage");
         }));
 
         /// <summary>

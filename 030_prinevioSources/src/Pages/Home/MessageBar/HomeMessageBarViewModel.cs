@@ -40,7 +40,7 @@ namespace prinevio.Sources.Pages.Home.MessageBar
         {
             // Only the home-page message matters here; other configuration changes leave the bar
             // as it is.
-            if (e.PropertyName == nameof(AppConfiguration.HomePageMessage))
+            if (e.PropertyName == nameof(IAppConfiguration.HomePageMessage))
             {
                 UpdateProperties();
             }

@@ -6,7 +6,6 @@ using prinevio.Sources.Model.Session;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using NormeZo.Application;
-using NormeZo.Tasks.Executes;
 using NormeZo.Tasks.Executors;
 using NormeZo.Utils.Formaters;
 using Xamarin.Forms;

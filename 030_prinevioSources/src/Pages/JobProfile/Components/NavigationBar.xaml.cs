@@ -18,7 +18,7 @@ namespace prinevio.Sources.Pages.JobProfile.Components
                 returnType: typeof(ICommand),
                 declaringType: typeof(NavigationBar),
                 defaultBindingMode: BindingMode.TwoWay,
-                propertyChanged: (bindable, oldValue, newValue) => (((bindable as NavigationBar).MyNavigationBar as SeldeTo.Core.Component.InternalNavigationBarCustomTitleContent).RightButtonCommand = newValue as ICommand)
+                propertyChanged: (bindable, oldValue, newValue) => ((bindable as NavigationBar).MyNavigationBar as SeldeTo.Core.Component.InternalNavigationBarCustomTitleContent).RightButtonCommand = newValue as ICommand
                 );
 
         public ICommand RightButtonCommand

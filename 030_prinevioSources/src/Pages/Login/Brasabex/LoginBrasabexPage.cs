@@ -258,7 +258,7 @@ namespace prinevio.Sources.Pages.Login.Brasabex
             }
             catch (Exception e)
             {
-                if (await _popupErrorManager.ShowRetryErrorPopup(e, true))
+                if (await _popupErrorManager.ShowErrorPopup(e, true))
                 {
                     await LoginForStatusUpdate(login, password, postcode);
                 }

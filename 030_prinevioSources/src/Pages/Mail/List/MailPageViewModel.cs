@@ -25,7 +25,7 @@ using Res = prinevio.Sources.Res;
 
 namespace prinevio.Sources.Pages.Mail.List
 {
-    public class MailPageViewModel : PePageViewModel, IMailPageViewModel, IDisposable
+    public class MailPageViewModel : PePageViewModel<ILoginNavigationService>, IMailPageViewModel, IDisposable
     {
         /// <summary>
         /// Passed as the loading view's minimal duration; zero leaves any minimal display time to
@@ -217,12 +217,12 @@ namespace prinevio.Sources.Pages.Mail.List
             if (args.SuccessfullyRefreshed)
             {
                 // PageState must be set before the filter icon update, which depends on it.
-                PageState = (_mailManager.Mails.Count == 0) ? MailPageState.EmptyList : MailPageState.MailList;
+                PageState = (_mailManager.Mails.Count == 0) ? MailPageState.Empty : MailPageState.MailList;
                 if (PageState == MailPageState.MailList)
                 {
                     BuildMailItems(_mailManager.Mails, _mailManager.HasMoreMail);
                 }
-                else if (PageState == MailPageState.EmptyList)
+                else if (PageState == MailPageState.Empty)
                 {
                     // AppResources.Culture must be updated somewhere. ResxLocalizationManager does not seem to
                     // update it.

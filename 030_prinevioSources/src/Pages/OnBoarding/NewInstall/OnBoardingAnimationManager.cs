@@ -26,7 +26,7 @@ namespace prinevio.Sources.Pages.OnBoarding.NewInstall
             {
                 // Each view starts 0.1 later and runs for half the total, so view 0 spans 0 to 0.5
                 // and view 2 spans 0.2 to 0.7. From the sixth view on, the end passes 1.
-                animation.Add(index * 0.1, 0.5 + index * 0.1, SlideAndFadeInAnimation(view, Utils.Animations.Entry.Bottom, 50));
+                animation.Add(index * 0.1, 0.5 + index * 0.1, SlideAndFadeInAnimation(view, Sources.Utils.Animations.Entry.Bottom, 50));
                 index++;
             }
             // A 16 ms step is about 60 frames per second; the whole staggered entrance lasts 1500

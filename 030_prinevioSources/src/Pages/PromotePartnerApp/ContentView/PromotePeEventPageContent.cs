@@ -1,4 +1,3 @@
-using prinevio.Sources.Model.PartnerApp;
 using Xamarin.Forms;
 using prinevio.Sources.Pages.Constants;
 using prinevio.Sources.Res;

@@ -1,5 +1,3 @@
-using prinevio.Sources.Pages.StatusChange.List.ViewModel;
-using prinevio.Sources.Model.Map;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Model.StatusChange.Data;
 using prinevio.Sources.Res;

@@ -8,10 +8,8 @@ using prinevio.Sources.Model.Session;
 using prinevio.Sources.Model.StatusUpdate;
 using prinevio.Sources.Model.StatusUpdate.Data;
 using prinevio.Sources.Pages.StatusUpdate.Calendar.Model;
-using prinevio.Sources.Pages.StatusUpdate.Navigation;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Services.StatusUpdate.Calendar;
-using prinevio.Sources.ViewModel;
 using NormeZo.Application.LifeCycle;
 using Xamarin.Forms;
 

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.StatusUpdate.Components
 {
-    [XamlFilePath("Sources/Pages/StatusUpdate/Components/InformationBlockView.xaml")]
     public partial class InformationBlockView : UIContentView
     {
         /// <summary>

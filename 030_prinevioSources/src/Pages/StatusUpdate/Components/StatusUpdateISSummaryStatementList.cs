@@ -20,7 +20,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
         /// ExpandableView.
         /// </summary>
         public bool ExpandableViewIsExpanded //needed to propagate the accessibility
-        { get => this.ExpandableView.IsExpanded(); }
+        { get => this.ExpandableView.IsExpanded; }
 
         public StatusUpdateISSummaryStatementList()
         {

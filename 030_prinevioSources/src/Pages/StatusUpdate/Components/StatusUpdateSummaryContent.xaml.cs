@@ -8,8 +8,6 @@ using Xamarin.Forms;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
 using prinevio.Sources.Model.Session;
-using prinevio.Sources.Model.StatusUpdate.Period;
-using prinevio.Sources.Services.StatusUpdate.Summary;
 using prinevio.Sources.Utils;
 using NormeZo.Utils.Commands;
 using NormeZo.Utils.Formaters;
@@ -169,7 +167,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 			// When the caller forces this statement, an undeclared answer is shown as still
 			// looking for a job. An explicit NO is never overridden.
 			if (_currentDeclaration.LookingForAJob.Answer == AnswerState.YES
-			    || _forceLookingForAJob && _currentDeclaration.LookingForAJob.Answer == AnswerState.NOT_DECLARED)
+			    || _forceLookingForAJob && _currentDeclaration.LookingForAJob.Answer == AnswerState.NOT_ANSWERED)
 			{
 				return Res.AppResources.StatusUpdateSummaryLookingForAJobYesStatementLabel;
 			}
@@ -365,13 +363,13 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 
 		public bool IsAFemale => Session.CurrentUser.UserInfo.IsAFemale();
 
-		public bool IsVisibleInternshipPeriodStatement => _currentDeclaration.InternshipPeriod.Answer != AnswerState.NOT_DECLARED;
+		public bool IsVisibleInternshipPeriodStatement => _currentDeclaration.InternshipPeriod.Answer != AnswerState.NOT_ANSWERED;
 
 		/// <summary>
 		/// Forcing keeps the row visible even when the member never answered, so that the forced
 		/// YES label can appear.
 		/// </summary>
-		public bool IsVisibleLookingForAJobStatement => _forceLookingForAJob || _currentDeclaration.LookingForAJob.Answer != AnswerState.NOT_DECLARED;
+		public bool IsVisibleLookingForAJobStatement => _forceLookingForAJob || _currentDeclaration.LookingForAJob.Answer != AnswerState.NOT_ANSWERED;
 
 		public StatusUpdateSummaryContent()
 		{
@@ -438,7 +436,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 				// Collapsing drives the arrow with completionRate unchanged, so it turns from 0 to
 				// 180 degrees. Expanding passes 1 - completionRate, so it turns back from 180 to
 				// 0. The finish handler then pins the arrow to exactly 0 or 180.
-				if (PeriodList.ExpandableView.IsExpanded())
+				if (PeriodList.ExpandableView.IsExpanded)
 				{
 					PeriodList.ExpandableView.AnimatedCollapse(new PeAnimation(completionRate => HandleOnPeriodListAnimationCompleting(completionRate)),
 															   HandleOnExpandableViewAnimationFinished);
@@ -457,7 +455,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 				// This runs right after the animation starts, so the view reports "expanding"
 				// rather than "expanded". The label is therefore chosen from the state the view is
 				// heading to, not the state it is leaving.
-				string showWorkPeriodText = PeriodList.ExpandableView.IsExpanding() ? Res.AppResources.StatusUpdateSummaryHideWorkPeriodText : Res.AppResources.StatusUpdateSummaryShowWorkPeriodText;
+				string showWorkPeriodText = !PeriodList.ExpandableView.IsExpanded ? Res.AppResources.StatusUpdateSummaryHideWorkPeriodText : Res.AppResources.StatusUpdateSummaryShowWorkPeriodText;
 				// The count comes from the declaration's own event list, not from
 				// WorkedPeriodicallyDeclaration, so it still counts periods when the filtered list
 				// is empty.
@@ -494,7 +492,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 			// it 180 degrees to match the 0/180 convention used by the animation handlers. This
 			// adds to the current rotation, so it assumes the arrow starts at 0 and InitWorkPeriod
 			// runs only once.
-			if (PeriodList.ExpandableView.IsCollapsed())
+			if (!PeriodList.ExpandableView.IsExpanded)
 			{
 				ShowPeriodArrow.Rotation += 180;
 			}
@@ -502,7 +500,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 			ShowPeriodText.Text = string.Format(labelId, _currentDeclaration.WorkedPeriodically.DeclarationEvent.Count.ToString());
 			UpdateShowPeriodAccessibilityText();
 
-			Separator.IsVisible = PeriodList.ExpandableView.IsExpanded();
+			Separator.IsVisible = PeriodList.ExpandableView.IsExpanded;
 		}
 
 		private void UpdateShowPeriodAccessibilityText()
@@ -522,9 +520,9 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 		/// </summary>
 		private void HandleOnExpandableViewAnimationFinished()
 		{
-			Separator.IsVisible = PeriodList.ExpandableView.IsExpanded();
-			ShowPeriodArrow.Rotation = PeriodList.ExpandableView.IsExpanded() ? 0 : 180;
-			PeriodVisibilityChanged.Invoke(this, new StatusUpdatePeriodVisibilityEventArgs(PeriodList.ExpandableView.IsExpanded()));
+			Separator.IsVisible = PeriodList.ExpandableView.IsExpanded;
+			ShowPeriodArrow.Rotation = PeriodList.ExpandableView.IsExpanded ? 0 : 180;
+			PeriodVisibilityChanged.Invoke(this, new StatusUpdatePeriodVisibilityEventArgs(PeriodList.ExpandableView.IsExpanded));
 		}
 	}
 }

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.StatusUpdate.Components
 {
-    [XamlFilePath("Sources/Pages/StatusUpdate/Components/StatusUpdateSummaryStatement.xaml")]
     public partial class StatusUpdateSummaryStatement
     {
 

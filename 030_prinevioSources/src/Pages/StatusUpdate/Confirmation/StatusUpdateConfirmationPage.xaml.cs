@@ -1,9 +1,6 @@
 using Autofac;
 using SeldeTo.Core.Component.Navigation.Page;
-using SeldeTo.Extensions;
-using prinevio.Commons;
-using prinevio.Sources.Pages.ListUniteStatus;
-using prinevio.Sources.Services.StatusUpdate.Dto;
+using prinevio.Sources.Services.StatusUpdate.Commons.Dto;
 using NormeZo.DI;
 using Xamarin.Forms;
 
@@ -74,7 +71,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
 		{
 			// Returns home and clears the stack, then returns true so the default back navigation
 			// does not also run.
-			Vm.NavigationService.GoToHomePageAndResetNavigation(true);
+			Vm.NavigationService.GoBackToRoot(true);
 			return true;
 		}
     }

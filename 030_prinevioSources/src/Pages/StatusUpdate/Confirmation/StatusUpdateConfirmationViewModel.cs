@@ -16,13 +16,18 @@ using prinevio.Sources.Model.Config;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Pdf;
-using prinevio.Sources.Services.StatusUpdate.Dto;
+using prinevio.Sources.Services.StatusUpdate.Commons.Dto;
+using prinevio.Sources.Model.StatusUpdate;
+using prinevio.Sources.Model.StatusUpdate.Data;
+using prinevio.Sources.Model.Session;
+using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Services.Upload;
 using prinevio.Sources.Utils;
 using Serilog;
 using NormeZo.Dialogs;
 using NormeZo.Dialogs.Loading;
 using Xamarin.Forms;
+using prinevio.Configuration.Sources.Constants;
 
 
 namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
@@ -46,8 +51,8 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
         private ExclusiveRelayCommand _webSiteCommand;
         private ExclusiveRelayCommand _openSummaryPdfCommand;
 
-        public StatusUpdateConfirmationViewModel(ISessionManager<IPeUser> session, IPeLoginNavigationService<IPeUser> navigationService, IDialogManager dialogManager, IConfigProvider configManager, StatusUpdateConfirmationPageTracker tracker, IPdfGeneratorService pdfGen, IModalActionsManager modalActionsManager, IMessenger messenger, IUploadFlowManager uploadFlowManager, ILoadingIndicatorManager loadingIndicatorManager, StatusUpdateBasePageTracker baseTracker)
-            : base(session, navigationService, dialogManager, baseTracker, configManager, modalActionsManager)
+        public StatusUpdateConfirmationViewModel(ISessionManager session, ILoginNavigationService navigationService, IDialogManager dialogManager, IUserStatusDeclarationModel userStatusDeclarationManager, IConfigProvider configManager, StatusUpdateConfirmationPageTracker tracker, IPdfGeneratorService pdfGen, IModalActionsManager modalActionsManager, IMessenger messenger, IUploadFlowManager uploadFlowManager, ILoadingIndicatorManager loadingIndicatorManager, StatusUpdateBasePageTracker baseTracker)
+            : base(session, navigationService, dialogManager, userStatusDeclarationManager, baseTracker, modalActionsManager)
         {
             _configManager = configManager;
             _tracker = tracker;
@@ -86,6 +91,8 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
         /// <summary>
         /// The flow with events has one more step, so the confirmation is step 4 instead of 3.
         /// </summary>
+        public bool IsWithEvents => _configManager.IsStatusUpdateWithEvents;
+
         public override int CurrentStep{ get { return this.IsWithEvents ? 4 : 3;}}
 
         public override string Title
@@ -128,7 +135,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
                     // and at least one supports list has text; in every other case the flow ends
                     // at once.
                     var showRequestDocumentsPopup = _configManager.IsUploadOpen &&
-                                                    _configManager.Status == ConfigStatus.AllClosed && IsVisibleJustificatorySupports;
+                                                    _configManager.Status == ConfigStatus.OK && IsVisibleJustificatorySupports;
 
                     if (showRequestDocumentsPopup)
                     {
@@ -205,7 +212,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
 
                                    try
                                    {
-                                       await this._pdfGenService.GenerateAndOpenSummary(this.Session.CurrentUser, this.StatusUpdateConfirmation);
+                                       await this._pdfGenService.GenerateAndOpenSummary(this.Session.CurrentUser, StatusUpdateConfirmationData.FromDto(this.StatusUpdateConfirmation));
                                         this._loadingIndicatorManager.RequestHideLoading();
                                     }
                                    catch (IOException exc)

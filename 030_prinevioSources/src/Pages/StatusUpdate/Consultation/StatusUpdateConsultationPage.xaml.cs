@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.StatusUpdate.Consultation
 {
-    [XamlFilePath("Sources/Pages/StatusUpdate/Consultation/StatusUpdateConsultationPage.xaml")]
     public partial class StatusUpdateConsultationPage : PeContentPage
     {
         /// <summary>
@@ -247,7 +246,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Consultation
             StatusContent.SetValue(AutomationProperties.IsInAccessibleTreeProperty, true);
             // The status and period labels are kept out of the accessible tree, so this container
             // gives screen readers both as a single element.
-            StatusContent.SetValue(AutomationProperties.NameProperty, Utils.Accessibility.AccessibleStringExtension.Join(StatusText.Text, MonthText.Text));
+            StatusContent.SetValue(AutomationProperties.NameProperty, Sources.Utils.Accessibility.AccessibleStringExtension.Join(StatusText.Text, MonthText.Text));
         }
 
         #endregion

@@ -3,10 +3,8 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using System.ComponentModel;
 using NormeZo.Dialogs;
-using NormeZo.Dialogs.Configuration;
 using prinevio.Sources.Model.Session;
 using NormeZo.LoggerFacade;
-using prinevio.Sources.Pages.Configuration;
 using NormeZo.Utils.Extensions.Strings;
 using prinevio.Sources.Services.Configuration;
 using prinevio.Sources.Res;
@@ -14,32 +12,20 @@ using prinevio.Sources.Model.User;
 using GalaSoft.MvvmLight.Command;
 using NormeZo.Utils.Commands;
 using prinevio.Sources.Model.User.Enum;
-using prinevio.Sources.Services.Charts.PieGraph;
-using SeldeTo.Cache;
-using prinevio.Sources.Pages.Component.Status;
-using prinevio.Sources.Services.Analytics.Page;
-using prinevio.Sources.Pages.Component.UpdateInProgress;
-using prinevio.Sources.Pages.Component.Header;
-using prinevio.Sources.Services.Analytics;
 using SeldeTo.Analytics;
-using prinevio.Sources.Services.ContactUs;
 using SeldeTo.Connect;
 using NormeZo.Localization;
 using prinevio.Sources.Pages.Popups.Configuration;
-using prinevio.Sources.Pages.Stepper;
 using prinevio.Sources.Services.StatusUpdate.Commons;
 using NormeZo.Utils.Extensions;
-using prinevio.Sources.Controls;
 using Autofac;
 using prinevio.Sources.Model.StatusUpdate;
 using prinevio.Sources.Pages.Component.Loading;
 using NormeZo.Dialogs.Loading;
 using prinevio.Sources.Services.StatusUpdate.Commons.Exceptions;
 using File = System.IO.File;
-using prinevio.Sources.Pdf.Peremail;
 using prinevio.Sources.Services.Pdf;
 using System.IO;
-using prinevio.Sources.Model.Languages;
 using prinevio.Sources.Model.StatusUpdate.Data;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using SeldeTo.Core.ActionsManager;
@@ -47,7 +33,6 @@ using prinevio.Sources.Services.Popups;
 using prinevio.Sources.Services.Authenticated;
 using NodaTime.Extensions;
 using NodaTime.TimeZones;
-using prinevio.Sources.Services.Time.DateTime;
 using prinevio.Sources.Services.Navigation;
 
 namespace prinevio.Sources.Pages.StatusUpdate.Consultation
@@ -386,7 +371,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Consultation
                 {
                     // Only IOException is caught; any other failure from PDF generation leaves the
                     // loading indicator shown.
-                    _loadingIndicatorManager.RequestShowLoading(AppResources.Loading, LoadingPriority.MEDIUM);
+                    _loadingIndicatorManager.RequestShowLoading(AppResources.Loading, LoadingPriority.NORMAL);
                     try
                     {
                         await _pdfGenService.GenerateAndOpenSummary(User, UserStatusDeclarationManager.CurrentDeclarationConfirmation?.Data);

@@ -4,7 +4,6 @@ using prinevio.Sources.Model.Session;
 using prinevio.Sources.Model.StatusUpdate;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
-using prinevio.Sources.Pages.StatusUpdate.Detail.Componant.Help;
 using prinevio.Sources.Pages.StatusUpdate.Utils;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
@@ -239,7 +238,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Detail
             }
             // If the source event was never committed, the answer goes back to Unknown. Once it
             // has been committed, the existing answer is kept.
-            QuestionSource.Answer = QuestionSource.DeclarationEvent.IsModified ? QuestionSource.Answer : AnswerState.Unknown;
+            QuestionSource.Answer = QuestionSource.DeclarationEvent.IsModified ? QuestionSource.Answer : AnswerState.NOT_ANSWERED;
         }
         
         protected void ClearPage()

@@ -6,7 +6,6 @@ using NormeZo.DI;
 
 namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation
 {
-    [XamlFilePath("Sources/Pages/StatusUpdate/LegalInformation/StatusUpdateLegalInformationPage.xaml")]
     public partial class StatusUpdateLegalInformationPage : PeContentPage
     {
         /// <summary>

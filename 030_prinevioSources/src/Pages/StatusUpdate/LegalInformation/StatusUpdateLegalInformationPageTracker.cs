@@ -1,5 +1,4 @@
 using SeldeTo.Analytics;
-using prinevio.Sources.Model.StatusUpdate.FlowTracker;
 using prinevio.Sources.Pages.StatusUpdate.LegalInformation;
 
 namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation

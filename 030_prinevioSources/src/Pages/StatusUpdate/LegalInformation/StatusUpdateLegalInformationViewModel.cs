@@ -62,6 +62,11 @@ namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation
         /// </summary>
         public override int CurrentStep => 1;
 
+        /// <summary>
+        /// This flow is the one with events (its validator provider keeps only the events validator).
+        /// </summary>
+        public bool IsWithEvents => true;
+
         public override string Title => AppResources.StatusUpdateLegalInformationHeader;
 
         public virtual void SendEvent()

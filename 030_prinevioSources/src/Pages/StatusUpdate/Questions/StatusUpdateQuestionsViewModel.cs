@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight.Command;
 using Newtonsoft.Json;
 using SeldeTo.Core.ActionsManager;
-using SeldeTo.Core.Authenticated;
 using NormeZo.Utils.Formaters;
 using prinevio.Sources.Model.Form;
 using prinevio.Sources.Model.Session;
@@ -97,7 +96,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Questions
             {
                 {CurrentDeclaration.Training, new StatusUpdateQuestionsStatementProperties(
                         (question, callBack) => TriggerTrainingQuestion(callBack, true),
-                        (question, callBack) => TriggerTrainingQuestion(callBack, false)) },
+                        (question, callBack) => TriggerTrainingQuestion(callBack, false), null, null) },
 
                 { CurrentDeclaration.WorkedPeriodically, new StatusUpdateQuestionsStatementProperties(
                         TriggerDetailOrWarning,
@@ -195,6 +194,11 @@ namespace prinevio.Sources.Pages.StatusUpdate.Questions
         /// This page's position in the status update step indicator.
         /// </summary>
         public override int CurrentStep => 2;
+
+        /// <summary>
+        /// This flow is the one with events (its validator provider keeps only the events validator).
+        /// </summary>
+        public bool IsWithEvents => true;
 
         public override String Title => AppResources.StatusUpdateTitle;
 

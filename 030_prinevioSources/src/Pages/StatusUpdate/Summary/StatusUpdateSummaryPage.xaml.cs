@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.StatusUpdate.Summary
 {
-    [XamlFilePath("Sources/Pages/StatusUpdate/Summary/StatusUpdateSummaryPage.xaml")]
     public partial class StatusUpdateSummaryPage
     {
         public StatusUpdateSummaryPage() : base(DependencyResolver.Current.Resolve<StatusUpdateSummaryViewModel>())

@@ -5,7 +5,6 @@ using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Model.Session;
 using NormeZo.Utils.Commands;
-using prinevio.Sources.Pages.StatusUpdate.Contract;
 using prinevio.Sources.Model.StatusUpdate;
 using SeldeTo.Core.ActionsManager;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
@@ -118,8 +117,8 @@ namespace prinevio.Sources.Pages.StatusUpdate.Summary
         /// <summary>
         /// Shown only once the statement has an answer, whether yes or no.
         /// </summary>
-        public bool IsVisibleLookingForAJobStatement => ((IStatusStatement)UserStatusDeclarationManager.CurrentDeclaration.LookingForAJob).Answer != AnswerState.NONE;
-        public bool IsVisibleInternshipPeriodStatement => ((IStatusStatement)UserStatusDeclarationManager.CurrentDeclaration.InternshipPeriod).Answer != AnswerState.NONE;
+        public bool IsVisibleLookingForAJobStatement => ((IStatusStatement)UserStatusDeclarationManager.CurrentDeclaration.LookingForAJob).Answer != AnswerState.NOT_ANSWERED;
+        public bool IsVisibleInternshipPeriodStatement => ((IStatusStatement)UserStatusDeclarationManager.CurrentDeclaration.InternshipPeriod).Answer != AnswerState.NOT_ANSWERED;
 
         /// <summary>
         /// Joins the fixed subtitle and the expiry date line into one text for screen readers.

@@ -1,6 +1,5 @@
 using prinevio.Sources.Pages.Constants;
 using prinevio.Sources.Pages.StatusUpdate.ValidationError.Component;
-using SeldeTo.Connect.Manager.Abstractions;
 using SeldeTo.Core.Component.Navigation.Page;
 using SeldeTo.Core.Localization;
 using System.Collections.Immutable;

@@ -1,5 +1,4 @@
 using SeldeTo.Analytics;
-using prinevio.Sources.Services.Tracking;
 
 namespace prinevio.Sources.Pages.Upload.Confirmation
 {

@@ -7,7 +7,6 @@ using SeldeTo.Analytics;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using NormeZo.Utils.Commands;
-using prinevio.Sources.Services.Tracking;
 using prinevio.Sources.Services.StatusUpdate.Commons;
 
 using IAttachmentDialogService = prinevio.Sources.Services.EnrichedActualization.ActionSheets.IUploadAttachmentDialogService;

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 using SeldeTo.Core.Component.Navigation.Page;
 using NormeZo.DI;
 using prinevio.Sources.Pages.Constants;
-using NormeZo.FilePicker.Abstractions;
 using prinevio.Sources.Model.Session;
 using NormeZo.CrossDevice;
 using prinevio.Sources.Res;

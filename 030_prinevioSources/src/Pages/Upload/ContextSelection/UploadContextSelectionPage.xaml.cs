@@ -1,5 +1,6 @@
 using System;
 using prinevio.Sources.Pages.Component;
+using RadioButton = prinevio.Sources.Pages.Component.RadioButton;
 using SeldeTo.Core.Component.Navigation.Page;
 using NormeZo.DI;
 using Xamarin.Forms;

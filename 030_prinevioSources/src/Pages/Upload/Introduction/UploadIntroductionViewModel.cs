@@ -29,7 +29,7 @@ namespace prinevio.Sources.Pages.Upload.Introduction
         public void Init()
         {
             // Dark loading display unless this is the first step of the flow
-            LoadingState loadingInitState = UploadFlowStateManager.Context.CurrentStep > 1 ? LoadingState.DARK_LOADING : LoadingState.LOADING;
+            LoadingState loadingInitState = UploadFlowStateManager.Context.CurrentStep > 1 ? LoadingState.LOADING : LoadingState.LOADING;
             LoadingContext = new LoadingViewViewModel(Session, NavigationService, LoadDataAction, 500, loadingInitState);
         }
 

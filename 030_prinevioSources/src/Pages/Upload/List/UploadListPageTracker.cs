@@ -2,7 +2,6 @@ using prinevio.Sources.Model.Upload.Data;
 using prinevio.Sources.Pages.Upload.List.Archived;
 using prinevio.Sources.Pages.Upload.List.Sent;
 using prinevio.Sources.Res;
-using prinevio.Sources.Trackers;
 using SeldeTo.Analytics;
 using System.Collections.Generic;
 

@@ -19,7 +19,7 @@ namespace prinevio.Sources.Pages.Upload.List
     {
         protected abstract void SendEvent();
 
-        public UploadListViewModelBase(ISessionManager<IPeUser> session, IPeLoginNavigationService<IPeUser> navigationService, IUploadModel uploadModel) : base(session, navigationService)
+        public UploadListViewModelBase(Model.Session.ISessionManager session, Services.Authenticated.ILoginNavigationService navigationService, IUploadModel uploadModel) : base(session, navigationService)
         {
             UploadModel = uploadModel;
         }

@@ -23,6 +23,8 @@ namespace prinevio.Sources.Pages.Upload.List
 {
     public abstract class UploadListViewModelBase<T> : PeViewModelBase where T : IPaginableModel<UploadSummary>
     {
+        private readonly ILogger Logger;
+        private readonly UploadListGroupProvider _groupProvider;
         private ILoadingViewViewModel _loadingVm;
         private TimelineListViewData _uploadtimelineData;
 

@@ -1,4 +1,3 @@
-using prinevio.Sources.Trackers;
 using SeldeTo.Analytics;
 using prinevio.Sources.Res;
 

@@ -27,7 +27,7 @@ namespace prinevio.Sources.Services.Agency.Assemblers
             return new AgenciesNearPlaceSearchResult(
                 agencies: _agencyAssembler.FromDto(source.Agencies),
                 nearAgencies: _agencyAssembler.FromDto(source.NearAgencies),
-                place: place
+                searchedPlace: place
             );
         }
 
@@ -44,7 +44,7 @@ namespace prinevio.Sources.Services.Agency.Assemblers
 
             return new AgenciesNearPositionSearchResult(
                 agencies: _agencyAssembler.FromDto(dto.Agencies),
-                placeName: searchedLocationAddress
+                searchedPlaceName: searchedLocationAddress
             );
         }
     }

@@ -50,7 +50,7 @@ namespace prinevio.Sources.Services.Agency.Assemblers
                 type: _agencyTypeAssembler.FromDto(dto.Type),
                 name: dto.Name,
                 safirCode: dto.SafirCode,
-                address: addressLines,
+                addressLines: addressLines,
                 distance: dto.MainAddress?.Distance,
                 latitude: dto.MainAddress?.Latitude,
                 longitude: dto.MainAddress?.Longitude,
@@ -70,7 +70,7 @@ namespace prinevio.Sources.Services.Agency.Assemblers
 
             var openingTimeByDays = new List<OpeningTimeByDay>();
             EnumerableExtensions.ForEach(
-                enumerable: dtos,
+                source: dtos,
                 action: dto =>
                 {
                     // Any day number outside 1–6 maps to Sunday, so the check below drops it along

@@ -1,4 +1,3 @@
-using prinevio.Sources.Common.Assembler;
 using prinevio.Sources.Model.Agent;
 using prinevio.Sources.Services.Agent.Dto;
 

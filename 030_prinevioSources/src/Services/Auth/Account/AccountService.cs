@@ -1,4 +1,3 @@
-using SeldeTo.Connect.OAuth2.Session;
 using prinevio.Sources.Model.Session.AccountStorage;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Services.Auth.Account.Storage;

@@ -1,4 +1,3 @@
-using SeldeTo.Connect.Model;
 using NormeZo.Net.OAuth2;
 using prinevio.Sources.Model.User;
 

@@ -10,7 +10,6 @@ using NormeZo.Application.LifeCycle;
 using NormeZo.CrossDevice;
 using NormeZo.LoggerFacade;
 using NormeZo.Time.NodaTime;
-using static prinevio.Sources.Services.Auth.Filters.LocalAuthenticationResult;
 
 namespace prinevio.Sources.Services.Auth.Filters
 {

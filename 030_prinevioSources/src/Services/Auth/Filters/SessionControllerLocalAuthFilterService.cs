@@ -9,7 +9,6 @@ using NormeZo.CrossDevice;
 using NormeZo.LoggerFacade;
 using NormeZo.Time.NodaTime;
 using NormeZo.Utils.Converters;
-using static prinevio.Sources.Services.Auth.Filters.LocalAuthenticationResult;
 
 namespace prinevio.Sources.Services.Auth.Filters
 {

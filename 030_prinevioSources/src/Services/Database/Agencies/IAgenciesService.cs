@@ -5,6 +5,7 @@ using prinevio.Sources.Services.Database.Models;
 
 namespace prinevio.Sources.Services.Database.Agencies
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public interface IAgenciesService
     {
         /// <summary>

@@ -1,10 +1,8 @@
 using System;
-using NormeZo.Database.Database;
 using SQLite.Net;
 using NormeZo.Database.SQLite;
 using System.Threading.Tasks;
 using SeldeTo.Core.Geodata;
-using prinevio.Constants;
 
 namespace prinevio.Sources.Services.Database.Connection
 {

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using SQLite.Net.Attributes;
 using SeldeTo.Core.Geodata;
 
-using NormeZo.Extensions.Strings;
+using NormeZo.Utils.Extensions.Strings;
+using NormeZo.Normalization;
 using SeldeTo.Core.Geodata.Extensions;
 
 namespace prinevio.Sources.Services.Database.Models

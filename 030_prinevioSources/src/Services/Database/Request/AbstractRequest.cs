@@ -1,4 +1,3 @@
-using NormeZo.Database.Database;
 using SQLite.Net;
 
 namespace prinevio.Sources.Services.Database.Request

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using prinevio.Sources.Pages.EnrichedActualization.Components;
 using NormeZo.LoggerFacade;
+using NormeZo.UIComponents.Views;
 using NormeZo.UIComponents.Views.DynamicViews;
 
 namespace prinevio.Sources.Services.EnrichedActualization.ActionSheets
@@ -27,7 +28,7 @@ namespace prinevio.Sources.Services.EnrichedActualization.ActionSheets
             }
 
             var actionSheet = CreateActionSheet(title, choices, onSelectionCallback);
-            _currentDynamicView = _dvAnimatorManager.CreateWithTranslate(actionSheet, AbsoluteViewPosition.BOTTOM_RIGHT);
+            _currentDynamicView = _dvAnimatorManager.CreateWithTranslate(actionSheet, AbsoluteViewPosition.Bottom);
             return _currentDynamicView.Show(true, false, null, HandleOnClickOutsideDynamicView, null);
         }
 

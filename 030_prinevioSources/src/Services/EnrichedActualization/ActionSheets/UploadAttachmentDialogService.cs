@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using prinevio.Sources.Model.EnrichedActualization.Data;
 using prinevio.Sources.Pages.EnrichedActualization.Confirmation.Attachment.Components.Upload;
 using NormeZo.LoggerFacade;
+using NormeZo.UIComponents.Views;
 using NormeZo.UIComponents.Views.DynamicViews;
 
 namespace prinevio.Sources.Services.EnrichedActualization.ActionSheets
@@ -29,7 +30,7 @@ namespace prinevio.Sources.Services.EnrichedActualization.ActionSheets
             }
 
             var actionSheet = CreateActionSheet(onSelectionCallback);
-            _currentDynamicView = _dvAnimatorManager.CreateWithTranslate(actionSheet, AbsoluteViewPosition.BOTTOM_RIGHT);
+            _currentDynamicView = _dvAnimatorManager.CreateWithTranslate(actionSheet, AbsoluteViewPosition.Bottom);
             return _currentDynamicView.Show(true, false, null, HandleOnClickOutsideDynamicView, null);
         }
 

@@ -36,10 +36,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public Task ShowRequiredFieldsErrorPopup(string title, string message)
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_woman.png",
+				imageSource: "illustration_error_popup_woman.png",
 				title: title,
 				message: message,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationRequiredFieldPopupButton
 				});
@@ -63,10 +63,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		private Task ShowIncompleteAnswerPopup(string message)
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_woman.png",
+				imageSource: "illustration_error_popup_woman.png",
 				title: AppResources.EnrichedActualizationIncompleteAnswerPopupTitle,
 				message: message,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationIncompleteAnswerPopupButton
 				});
@@ -77,10 +77,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public Task ShowErrorGettingPdfPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_woman.png",
+				imageSource: "illustration_error_popup_woman.png",
 				title: AppResources.DacConfirmationPdfNotDownloadedTitle,
 				message: AppResources.DacConfirmationPdfNotDownloadedMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.DacConfirmationPdfNotDownloadedButton
 				})
@@ -92,10 +92,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<FinishLaterPopupResult> ShowFinishLaterPopup(DateTime periodEndDate)
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "enriched_actualization_popup_finish_later.png",
+				imageSource: "enriched_actualization_popup_finish_later.png",
 				title: AppResources.EnrichedActualizationFinishLaterPopupTitle,
 				message: string.Format(AppResources.EnrichedActualizationFinishLaterPopupMessage, periodEndDate),
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationFinishLaterPopupExitButton,
 					AppResources.EnrichedActualizationFinishLaterPopupSaveAndExitButton
@@ -120,10 +120,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<RetryPopupResult> ShowSaveErrorPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_man.png",
+				imageSource: "illustration_error_popup_man.png",
 				title: AppResources.EnrichedActualizationSaveErrorPopupTitle,
 				message: AppResources.EnrichedActualizationSaveErrorPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationSaveErrorPopupExitButton,
 					AppResources.EnrichedActualizationSaveErrorPopupRetryButton
@@ -146,10 +146,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<BlockingErrorPopupResult> ShowBlockingErrorPopup(string errorMessage)
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_man.png",
+				imageSource: "illustration_error_popup_man.png",
 				title: AppResources.EnrichedActualizationBlockingErrorPopupTitle,
 				message: errorMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationBlockingErrorPopupOkButton
 				})
@@ -168,10 +168,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public Task ShowMaxPeriodCountReachedPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_woman.png",
+				imageSource: "illustration_error_popup_woman.png",
 				title: AppResources.EnrichedActualizationMyActivitiesPeriodMaxPeriodPopupTitle,
 				message: AppResources.EnrichedActualizationMyActivitiesPeriodMaxPeriodPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationMyActivitiesPeriodMaxPeriodPopupOkButton
 				});
@@ -182,10 +182,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<bool> ShowQuestionClearConfirmationPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_confirmation_popup_man",
+				imageSource: "illustration_confirmation_popup_man",
 				title: AppResources.EnrichedActualizationQuestionClearPopupTitle,
 				message: AppResources.EnrichedActualizationQuestionClearPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationQuestionClearPopupCancelButton,
 					AppResources.EnrichedActualizationQuestionClearPopupConfirmButton
@@ -200,10 +200,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<bool> ShowQuestionContestConfirmationPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "dac_preloaded_contest_popup_image",
+				imageSource: "dac_preloaded_contest_popup_image",
 				title: AppResources.EnrichedActualizationQuestionContestConfirmationPopupTitle,
 				message: AppResources.EnrichedActualizationQuestionContestConfirmationPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationQuestionContestConfirmationPopupCancelButton,
 					AppResources.EnrichedActualizationQuestionContestConfirmationPopupConfirmButton
@@ -217,10 +217,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<bool> ShowDetailDeletionConfirmationPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_confirmation_popup_man",
+				imageSource: "illustration_confirmation_popup_man",
 				title: AppResources.EnrichedActualizationDetailDeletePopupTitle,
 				message: AppResources.EnrichedActualizationDetailDeletePopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationDetailDeletePopupCancelButton,
 					AppResources.EnrichedActualizationDetailDeletePopupConfirmButton
@@ -234,10 +234,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<bool> ShowDetailStopProcessPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_woman.png",
+				imageSource: "illustration_error_popup_woman.png",
 				title: AppResources.EnrichedActualizationDetailStopProcessPopupTitle,
 				message: AppResources.EnrichedActualizationDetailStopProcessPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.EnrichedActualizationDetailStopProcessPopupCancelButton,
 					AppResources.EnrichedActualizationDetailStopProcessPopupOkButton
@@ -265,10 +265,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 				: AppResources.DacPreloadedActivityKnownByPEContestPopupMessage;
 
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "dac_preloaded_contest_popup_image",
+				imageSource: "dac_preloaded_contest_popup_image",
 				title: AppResources.DacPreloadedActivityContestPopupTitle,
 				message: message,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.DacPreloadedActivityContestPopupMainButtonLabel,
 					AppResources.DacPreloadedActivityContestPopupSecondaryButtonLabel
@@ -286,10 +286,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<bool> ShowAttributeContestationConfirmationPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "dac_preloaded_contest_popup_image",
+				imageSource: "dac_preloaded_contest_popup_image",
 				title: AppResources.DacPreloadedAttributeContestationPopupTitle,
 				message: AppResources.DacPreloadedAttributeContestationPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.Cancel,
 					AppResources.DacPreloadedAttributeContestationPopupContestButton
@@ -302,10 +302,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public async Task<bool> ShowMyJobSearchHelpPopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "help_illustration_2",
+				imageSource: "help_illustration_2",
 				title: AppResources.DacMyJobSearchHelpPopupTitle,
 				message: AppResources.DacMyJobSearchHelpPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.Ok
 				})
@@ -324,10 +324,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 			string mainActionLabel)
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "dac_preloaded_contest_popup_image",
+				imageSource: "dac_preloaded_contest_popup_image",
 				title: title,
 				message: message,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.Cancel,
 					mainActionLabel
@@ -345,10 +345,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Popups
 		public Task ShowCannotUncontestMaternityLeavePopup()
 		{
 			var popupConfiguration = new PopupConfiguration(
-				imageUrl: "illustration_error_popup_woman.png",
+				imageSource: "illustration_error_popup_woman.png",
 				title: AppResources.DacSpecialSituationsLeaveCannotUncontestPopupTitle,
 				message: AppResources.DacSpecialSituationsLeaveCannotUncontestPopupMessage,
-				buttonsLabels: new[]
+				buttonLabels: new[]
 				{
 					AppResources.Ok
 				})

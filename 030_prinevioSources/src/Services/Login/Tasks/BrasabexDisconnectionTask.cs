@@ -14,7 +14,7 @@ namespace prinevio.Sources.Services.Login.Tasks
 
         public Task<DisconnectionResult> Disconnect()
         {
-            return Task.FromResult(DisconnectionResult.Success);
+            return Task.FromResult(DisconnectionResult.SUCCEED);
         }
     }
 }

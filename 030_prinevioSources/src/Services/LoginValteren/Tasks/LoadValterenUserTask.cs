@@ -57,7 +57,7 @@ namespace prinevio.Sources.Services.LoginValteren.Tasks
             var result = await _timeConstrainedTaskExecutor.Execute(async () =>
              {
                  var userRefreshResult = await _valterenSessionManager.LoadUserData();
-                 var connectionResult = userRefreshResult == UserRefreshResult.OK ? ConnectionResult.Successful : ConnectionResult.ConnectionFailed;
+                 var connectionResult = userRefreshResult == UserRefreshResult.OK ? ConnectionResult.SUCCEED : ConnectionResult.FAILED;
                  Logger.Info("LoadValterenUserTask->LoadUser ConnectionResult={0}", connectionResult);
                  return connectionResult;
              }, TASK_MIN_DURATION);

@@ -21,7 +21,7 @@ namespace prinevio.Sources.Services.LoginValteren.Tasks
         {
             var result = await _connectionTask.Connect();
 
-            if (result == ConnectionResult.Successful)
+            if (result == ConnectionResult.SUCCEED)
             {
                 try
                 {
@@ -34,7 +34,7 @@ namespace prinevio.Sources.Services.LoginValteren.Tasks
                 catch (System.Exception e)
                 {
                     Logger.Debug("login canceled", e);
-                    return ConnectionResult.ConnectionCanceled;
+                    return ConnectionResult.CANCELLED;
                 }
             }
 

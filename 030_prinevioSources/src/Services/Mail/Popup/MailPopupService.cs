@@ -21,7 +21,7 @@ namespace prinevio.Sources.Services.Mail.Popup
         public Task ShowUnavailableErrorPopup()
         {
             var popupConfiguration = new PopupConfiguration(
-                image: "illustration_error_popup_woman.png",
+                imageSource: "illustration_error_popup_woman.png",
                 title: AppResources.MailGetMailTechnicalErrorPopupTitle,
                 message: AppResources.MailGetMailTechnicalErrorPopupMessage,
                 new[] {AppResources.Ok});

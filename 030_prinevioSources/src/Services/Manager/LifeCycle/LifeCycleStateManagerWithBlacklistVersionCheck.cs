@@ -140,7 +140,7 @@ namespace prinevio.Sources.Services.Manager.LifeCycle
 
                 // OUT_DATED may come from missing remote configuration. The check is re-run once
                 // the configuration status changes.
-                if (result == VersionCheckStatus.OUT_DATED)
+                if (result == VersionCheckStatus.ERROR)
                 {
                     _savedCheckOnlyMinVersion = checkOnlyMinVersion;
                     // Removing the handler before adding it keeps a single subscription when
@@ -148,7 +148,7 @@ namespace prinevio.Sources.Services.Manager.LifeCycle
                     _configurationManager.ConfigStatusChanged -= HandleOnConfigConfigStatusChanged;
                     _configurationManager.ConfigStatusChanged += HandleOnConfigConfigStatusChanged;
                 }
-                else if (result == VersionCheckStatus.BLACKLISTED)
+                else if (result == VersionCheckStatus.UPDATE_REQUIRED)
                 {
                     // Always returns false after this call, even if entering the state fails, so
                     // callers skip the normal flow.

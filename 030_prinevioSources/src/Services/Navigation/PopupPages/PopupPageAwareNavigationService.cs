@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using prinevio.Sources.Pages.Component.PopupPages;
 using NormeZo.Forms.Extras.Navigations;
 using Xamarin.Forms;
+using NavigationEventArgs = NormeZo.Forms.Extras.Navigations.NavigationEventArgs;
 
 namespace prinevio.Sources.Services.Navigation.PopupPages
 {

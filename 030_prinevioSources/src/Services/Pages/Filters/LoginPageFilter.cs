@@ -70,7 +70,7 @@ namespace prinevio.Sources.Services.Pages.Filters
                     await nav.Login(new RedirectAfterLogin(async result =>
                     {
                         // Si la connexion a réussi, on relance le filtrage pour prendre en compte les contraintes de rôles
-                        if (result == ConnectionResult.Success)
+                        if (result == ConnectionResult.SUCCEED)
                         {
                             // Runs the filter again after login, since the new user's type may
                             // still deny the page.

@@ -4,7 +4,8 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using NormeZo.Dialogs;
-using NormeZo.Extensions.Strings;
+using NormeZo.Utils.Extensions.Strings;
+using NormeZo.Normalization;
 using Nito.AsyncEx;
 
 namespace prinevio.Sources.Services.Pdf.Impl

@@ -170,12 +170,12 @@ namespace prinevio.Sources.Services.Popups.Rating
         
         public void TriggerSessionRestoreDone()
         {
-            _ratingService.NotifyTriggerPulled(_onAppStartTrigger, OnPull.IncreaseTriggerAndShowRatingWhenAbleTo);
+            _ratingService.NotifyTriggerPulled(_onAppStartTrigger, OnPull.DISPLAY_RATING);
         }
 
         public void TriggerActualizationCompletedDone()
         {
-            _ratingService.NotifyTriggerPulled(_onActualizationCompletedDone, OnPull.IncreaseTriggerAndShowRatingWhenAbleTo);
+            _ratingService.NotifyTriggerPulled(_onActualizationCompletedDone, OnPull.DISPLAY_RATING);
         }
 
         public void Dispose()

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Net.Http;
-using SeldeTo.Core.Net.Abstractions;
 using prinevio.Sources.Model.StatusChange.Declaration.Events;
-using prinevio.Sources.Services.Exceptions;
 
 namespace prinevio.Sources.Services.StatusChange.Impl
 {

@@ -74,7 +74,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Brasabex
                 .ToDictionary(k => k.Key, v => v.Value);
 
             var result = await _httpService.Post<StatusUpdateSaveEvtResponseDto>(
-                _platformConfigurationService.BrasabexStatusUpdateEvtSetUrl, parameters, onError: _onHttpError);
+                _platformConfigurationService.BrasabexStatusUpdateEvtSetUrl, parameters, onHttpError: _onHttpError);
 
             if (result.IsSuccess)
                 return result.Data;
@@ -93,7 +93,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Brasabex
             parameters.Add("service", serviceCode);
 
             var result = await _httpService.Post<StatusUpdateInfoDsmDto>(
-                _platformConfigurationService.BrasabexStatusUpdateInfoDsmUrl, parameters, onError: withUserInteraction ? _onHttpError : null);
+                _platformConfigurationService.BrasabexStatusUpdateInfoDsmUrl, parameters, onHttpError: withUserInteraction ? _onHttpError : null);
 
             var errorCode = 1;
             if (result.IsSuccess)

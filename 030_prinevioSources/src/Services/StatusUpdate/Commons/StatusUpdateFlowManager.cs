@@ -101,7 +101,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Commons
         {
             // Only the READY state starts a new declaration; every other state opens the read-only
             // consultation.
-            if (_session.CurrentUser.StatusInfo.StatusUpdateState == StatusUpdateState.READY)
+            if (_session.CurrentUser.StatusInfo.StatusUpdateState == StatusUpdateState.OPEN)
             {
                 _userStatusDeclarationModel.NewDeclaration();
                 await BeginEdit();

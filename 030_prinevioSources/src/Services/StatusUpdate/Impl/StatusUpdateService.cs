@@ -8,7 +8,6 @@ using NormeZo.Cache;
 using NormeZo.Net;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
-using NormeZo.Extensions.Dates;
 using prinevio.Sources.Services.Platform;
 using prinevio.Sources.Services.StatusUpdate.Utils;
 

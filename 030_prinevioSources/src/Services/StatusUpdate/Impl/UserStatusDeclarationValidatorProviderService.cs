@@ -5,7 +5,7 @@ using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Impl;
 using prinevio.Sources.Model.User;
 using SeldeTo.Core.Session;
-using NormeZo.Extensions.Objects;
+using NormeZo.Utils.Extensions.Objects;
 
 namespace prinevio.Sources.Services.StatusUpdate.Impl
 {

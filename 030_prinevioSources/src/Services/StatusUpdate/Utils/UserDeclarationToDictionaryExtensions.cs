@@ -3,7 +3,7 @@ using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
 using prinevio.Sources.Model.StatusUpdate.Utils;
 using System.Collections.Generic;
 using System;
-using NormeZo.Extensions.Strings;
+using NormeZo.Utils.Extensions.Strings;
 
 namespace prinevio.Sources.Services.StatusUpdate.Utils
 {

@@ -26,6 +26,11 @@ namespace SeldeTo.Core.Component.Navigation.Page
         /// </summary>
         public bool CanSwipeToGoBack { get; set; } = true;
 
+        /// <summary>
+        /// Read by the platform to let the page take several touches at once (a map's pinch).
+        /// </summary>
+        public bool EnableMultitouch { get; set; }
+
         public void SetContext(IPePageViewModel context)
         {
             _basePage = new PeBasePage<PeContentPage, IPePageViewModel>(this, context);

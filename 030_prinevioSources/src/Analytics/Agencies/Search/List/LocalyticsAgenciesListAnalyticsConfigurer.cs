@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Agencies.Search.List;
 using System.Collections.Generic;
 
@@ -12,9 +12,9 @@ namespace prinevio.Sources.Analytics.Agencies.Search.List
   {
     public const string AGENCES_LISTE = "Liste agences";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsAgenciesListAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsAgenciesListAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

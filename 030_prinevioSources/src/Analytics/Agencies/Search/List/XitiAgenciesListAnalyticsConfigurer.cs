@@ -1,7 +1,7 @@
 #region
 
 using System.Collections.Generic;
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Res;
 using prinevio.Sources.Analytics.Agencies.Detail;
 using prinevio.Sources.Pages.Agencies.Search.List;

@@ -1,6 +1,4 @@
-using prinevio.Sources.Analytics.CustomDimension;
 using prinevio.Sources.Analytics.Event;
-using prinevio.Sources.Analytics.Generic.Error.Event;
 
 namespace prinevio.Sources.Analytics.Agency.AgencyList.Event
 {

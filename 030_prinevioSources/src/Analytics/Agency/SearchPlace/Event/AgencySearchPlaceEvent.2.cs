@@ -1,4 +1,3 @@
-using prinevio.Sources.Analytics.CustomDimension;
 using prinevio.Sources.Analytics.Event;
 
 namespace prinevio.Sources.Analytics.Agency.SearchPlace.Event

@@ -26,9 +26,9 @@ namespace prinevio.Sources.Analytics.Compensation.BackToWorkSimulator.Declaratio
 
         protected override void RegisterTracker()
         {
-            FollowAnalytics.RegisterScreen<IBackToWorkSimulatorDeclarationViewModel>(BackToWorkSimulatorDeclarationPageTracker.PAGE_LAUNCHED, OnPageLaunched);
-            FollowAnalytics.RegisterEvent(BackToWorkSimulatorDeclarationPageTracker.GO_BACK, OnBackClicked);
-            FollowAnalytics.RegisterEvent(BackToWorkSimulatorDeclarationPageTracker.SIMULATE_BUTTON_CLICKED, OnSimulateClicked);
+            FollowAnalytics.RegisterScreen<IBackToWorkSimulatorDeclarationViewModel>(BackToWorkSimulatorDeclarationPageTracker.PageLaunchedKey, OnPageLaunched);
+            FollowAnalytics.RegisterEvent(BackToWorkSimulatorDeclarationPageTracker.GoBackClickedKey, OnBackClicked);
+            FollowAnalytics.RegisterEvent(BackToWorkSimulatorDeclarationPageTracker.SimulateButtonClickedKey, OnSimulateClicked);
         }
 
         internal void OnPageLaunched(IBackToWorkSimulatorDeclarationViewModel vm)

@@ -23,7 +23,7 @@ namespace prinevio.Sources.Analytics.Compensation.BackToWorkSimulator.Declaratio
 
         private void Initialize()
         {
-            _atInternet.RegisterScreen<IBackToWorkSimulatorDeclarationViewModel>(BackToWorkSimulatorDeclarationPageTracker.PAGE_LAUNCHED, HandlePageLaunched);
+            _atInternet.RegisterScreen<IBackToWorkSimulatorDeclarationViewModel>(BackToWorkSimulatorDeclarationPageTracker.PageLaunchedKey, HandlePageLaunched);
         }
 
         public void HandlePageLaunched(IBackToWorkSimulatorDeclarationViewModel vm)

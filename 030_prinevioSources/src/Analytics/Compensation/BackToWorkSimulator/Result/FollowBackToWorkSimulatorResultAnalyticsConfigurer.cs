@@ -33,9 +33,9 @@ namespace prinevio.Sources.Analytics.Compensation.BackToWorkSimulator.Result
         {
             // The launch payload is whether the allocation is degressive, so the event is
             // initialised with it on every launch.
-            FollowAnalytics.RegisterScreen<bool>(BackToWorkSimulatorResultPageTracker.PAGE_LAUNCHED, OnPageLaunched);
-            FollowAnalytics.RegisterEvent(BackToWorkSimulatorResultPageTracker.GO_BACK, OnBackClicked);
-            FollowAnalytics.RegisterEvent(BackToWorkSimulatorResultPageTracker.END_BUTTON_CLICKED, OnEndButtonClicked);
+            FollowAnalytics.RegisterScreen<bool>(BackToWorkSimulatorResultPageTracker.PageLaunchedKey, OnPageLaunched);
+            FollowAnalytics.RegisterEvent(BackToWorkSimulatorResultPageTracker.GoBackClickedKey, OnBackClicked);
+            FollowAnalytics.RegisterEvent(BackToWorkSimulatorResultPageTracker.EndButtonClickedKey, OnEndButtonClicked);
             // Allocation can change after launch, so it is updated separately from initialisation.
             FollowAnalytics.RegisterEvent<bool>("BackToWorkSimulatorResultPageTracker.updateHasAllocation", OnUpdateHasAllocation);
             FollowAnalytics.RegisterEvent("BackToWorkSimulatorResultPageTracker.simulationHadError", OnSimulationHadError);

@@ -27,7 +27,7 @@ namespace prinevio.Sources.Analytics.Compensation.BackToWorkSimulator.Result
 
         private void Initialize()
         {
-            _atInternet.RegisterScreen(BackToWorkSimulatorResultPageTracker.PAGE_LAUNCHED, SCREEN);
+            _atInternet.RegisterScreen(BackToWorkSimulatorResultPageTracker.PageLaunchedKey, SCREEN);
         }
     }
 }

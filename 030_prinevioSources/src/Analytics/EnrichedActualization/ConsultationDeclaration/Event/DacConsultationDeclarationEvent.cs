@@ -31,10 +31,10 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.ConsultationDeclarati
 
         private readonly IValueWrapper<DacType> _userDacType;
 
-        public DacConsultationDeclarationEvent() : base(EVENT_NAME, EXIT_ACTION_MAPPING.FromMapping())
+        public DacConsultationDeclarationEvent() : base(EVENT_NAME, ValueWrapper.FromMapping(EXIT_ACTION_MAPPING))
         {
-            IDictionary<DacType, string> dacTypeMapping = EnrichedActualisationEventConstants.DAC_TYPE_MAPPING;
-            _userDacType = dacTypeMapping.FromMapping();
+            IDictionary<DacType, string> dacTypeMapping = (IDictionary<DacType, string>)EnrichedActualisationEventConstants.DAC_TYPE_MAPPING;
+            _userDacType = ValueWrapper.FromMapping(dacTypeMapping);
         }
 
         public void InitializeEvent(IEnrichedActualizationDeclaration declaration)
@@ -44,7 +44,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.ConsultationDeclarati
             _pdfDownloaded = !string.IsNullOrEmpty(declaration.ProofOfDeclarationUrl) ? false : (bool?)null;
             // Resetting here keeps an error from an earlier visit out of the next event.
             _hadError = false;
-            _userDacType.Value = declaration.IsDacLight ? DacType.DAC_LIGHT : DacType.DAC_NORMAL;
+            _userDacType.Value = declaration.IsDacLight ? DacType.Light : DacType.Full;
         }
 
         public void MarkPdfDownloaded()

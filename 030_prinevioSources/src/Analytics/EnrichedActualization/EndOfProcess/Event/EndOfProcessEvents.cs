@@ -1,12 +1,9 @@
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Constants;
-using prinevio.Sources.Analytics.CustomDimension;
 using prinevio.Sources.Analytics.Event;
-using prinevio.Sources.Analytics.Generic.BinaryState;
 using prinevio.Sources.Extensions;
 using NormeZo.CrossDevice;
 using AnalyticsConstants = prinevio.Sources.Analytics.Constants.FollowAnalyticsConstants;
-using FileExtensions = NormeZo.CrossDevice.FileExtensions;
 
 namespace prinevio.Sources.Analytics.EnrichedActualization.EndOfProcess.Event
 {

@@ -6,6 +6,7 @@ using prinevio.Sources.Model.EnrichedActualization;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail;
 using prinevio.Sources.Model.EnrichedActualization.Statements;
 using prinevio.Sources.Model.EnrichedActualization.Statements.MaintainRegistration;
+using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Pages.EnrichedActualization.MaintainRegistration;
 
 namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration.Event
@@ -80,7 +81,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration.
 
             // True when an answer was already chosen or its detail already changed before the user
             // arrived on the page.
-            _hasUserPreFilledMaintainRegistration = _savedStatement.Answer != AnswerEnumeration.NotSet || _savedStatement.AnswerDetail.IsModified ;
+            _hasUserPreFilledMaintainRegistration = _savedStatement.Answer != AnswerState.NOT_ANSWERED || _savedStatement.AnswerDetail.IsModified ;
         }
 
         public void UpdateEvent(IDacMaintainRegistrationViewModel viewModel,
@@ -97,9 +98,9 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration.
         public override FollowAnalyticsEvent AsEvent()
         {
             var analyticsEvent = base.AsEvent();
-            analyticsEvent.SetNullableBoolean(IS_SUCCESSFUL_ATTRIBUTE, IsSuccessful);
+            analyticsEvent.SetNullableBoolean(IS_SUCCESSFUL_ATTRIBUTE, IsSuccessful, "N/A");
             analyticsEvent.SetBoolean(HAS_BEEN_ON_ERROR_ATTRIBUTE, HasBeenOnError);
-            analyticsEvent.SetNullableBoolean(HAS_MAINTAIN_REGISTRATION_ATTRIBUTE, _hasMaintainRegistration);
+            analyticsEvent.SetNullableBoolean(HAS_MAINTAIN_REGISTRATION_ATTRIBUTE, _hasMaintainRegistration, "N/A");
             // Blank or whitespace-only reasons are sent as "N/A" so the attribute is never empty.
             analyticsEvent.SetString(REASON_ATTRIBUTE, string.IsNullOrWhiteSpace(_reason) ? "N/A" : _reason);
             analyticsEvent.SetBoolean(IS_MODIFIED_ATTRIBUTE, _isModified);
@@ -113,7 +114,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration.
         /// </summary>
         private bool IsModified(IEnrichedActualizationStatement statement, IEnrichedActualizationStatement savedStatement)
         {
-            return savedStatement != null && savedStatement.Answer != AnswerEnumeration.NotSet && !savedStatement.Equals(statement);
+            return savedStatement != null && savedStatement.Answer != AnswerState.NOT_ANSWERED && !savedStatement.Equals(statement);
         }
     }
 
@@ -143,7 +144,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration.
 
 
 			// No baseline answer means there is nothing to compare, and the set stays empty.
-			if (viewModel?.Question != null && savedStatement != null && savedStatement.Answer != AnswerEnumeration.NotSet)
+			if (viewModel?.Question != null && savedStatement != null && savedStatement.Answer != AnswerState.NOT_ANSWERED)
 			{
 				if (!Equals(viewModel.Question.Answer, savedStatement.Answer))
 				{

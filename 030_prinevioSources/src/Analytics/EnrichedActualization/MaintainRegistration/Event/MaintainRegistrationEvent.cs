@@ -1,10 +1,6 @@
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Event;
-using prinevio.Sources.Analytics.Generic.Error.Event;
 using prinevio.Sources.Model.EnrichedActualization;
-using prinevio.Sources.Model.EnrichedActualization.Declaration.Fields.Availability;
-using prinevio.Sources.Model.EnrichedActualization.Declaration.Fields.SearchJob;
-using prinevio.Sources.Model.EnrichedActualization.Form.Spec;
 using prinevio.Sources.Pages.EnrichedActualization.MaintainRegistration;
 using AnalyticsConstants = prinevio.Sources.Analytics.Constants.FollowAnalyticsConstants;
 

@@ -1,9 +1,6 @@
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Event;
-using prinevio.Sources.Analytics.Generic.Error.Event;
 using prinevio.Sources.Model.EnrichedActualization;
-using prinevio.Sources.Model.EnrichedActualization.Declaration.Fields.Activities;
-using prinevio.Sources.Model.EnrichedActualization.Form.Spec;
 using prinevio.Sources.Pages;
 using prinevio.Sources.Pages.EnrichedActualization.MyActivities;
 using prinevio.Sources.Services;

@@ -4,6 +4,7 @@ using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Event;
 using prinevio.Sources.Model.EnrichedActualization;
 using prinevio.Sources.Model.EnrichedActualization.Statements.MyActivities;
+using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Pages;
 using prinevio.Sources.Pages.EnrichedActualization.MyActivities;
 
@@ -96,7 +97,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyActivities.Event
             _initialActivitiesCount = myActivitiesStatement.AnswerDetail.Count;
             // The user counts as having pre-filled data if a yes/no answer was saved or any
             // activity already existed, even if the answer is still Empty.
-            _hasUserPreFilledActivities = myActivitiesStatement.Answer != AnswerDomain.Empty || _initialActivitiesCount > 0;
+            _hasUserPreFilledActivities = myActivitiesStatement.Answer != AnswerState.NOT_ANSWERED || _initialActivitiesCount > 0;
 
             _hasPreloadedActivities = myActivitiesStatement.SecondaryAnswerDetail.Any();
         }
@@ -108,7 +109,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyActivities.Event
             // This is null when nothing was saved before, since there is nothing to compare.
             // Otherwise it is true when the on-screen answer differs from the saved one.
             _hasModifiedHasWorked = enrichedActualizationModel.CurrentDeclaration.MyActivities.QuestionStatement.Answer ==
-                                    AnswerDomain.Empty
+                                    AnswerState.NOT_ANSWERED
                 ? null
                 : enrichedActualizationModel.CurrentDeclaration.MyActivities.QuestionStatement.Answer !=
                   viewModel.Answer;
@@ -130,8 +131,8 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyActivities.Event
         {
             FollowAnalyticsEvent followEvent = base.AsEvent();
 
-            followEvent.SetNullableBoolean(HAS_WORKED_ATTRIBUTE, _hasWorked);
-            followEvent.SetNullableBoolean(HAS_MODIFIED_HAS_WORKED_ATTRIBUTE, _hasModifiedHasWorked);
+            followEvent.SetNullableBoolean(HAS_WORKED_ATTRIBUTE, _hasWorked, "N/A");
+            followEvent.SetNullableBoolean(HAS_MODIFIED_HAS_WORKED_ATTRIBUTE, _hasModifiedHasWorked, "N/A");
             // The total is the preloaded (Secondary) count plus the user-entered count. For
             // example, 2 preloaded and 3 entered sends 5.
             followEvent.SetInt(ACTIVITIES_COUNT_ATTRIBUTE, _preFilledActivitiesPeCount + _nonPreFilledActivitiesPeCount);
@@ -156,7 +157,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyActivities.Event
             }
 
             followEvent.SetBoolean(HELP_CONSULTED_ATTRIBUTE, _helpConsulted);
-            followEvent.SetNullableBoolean(IS_SUCCESSFUL_ATTRIBUTE, IsSuccessful);
+            followEvent.SetNullableBoolean(IS_SUCCESSFUL_ATTRIBUTE, IsSuccessful, "N/A");
             followEvent.SetBoolean(HAS_BEEN_ON_ERROR_ATTRIBUTE, HasBeenOnError);
 
             return followEvent;

@@ -87,7 +87,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyJobSearch.Categorie
         {
             // Any result other than Ok, including values added to the enum later, is reported as a
             // dismissal.
-            ActionTag tag = result == BlockingErrorPopupResult.Ok ? OK_CLOSE_BLOCKING_ERROR_POPUP : DISMISS_BLOCKING_ERROR_POPUP;
+            ActionTag tag = result == BlockingErrorPopupResult.OK ? OK_CLOSE_BLOCKING_ERROR_POPUP : DISMISS_BLOCKING_ERROR_POPUP;
             _atInternet.TagAction(tag);
         }
     }

@@ -182,7 +182,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyJobSearch.Event
         public override FollowAnalyticsEvent AsEvent()
         {
             var followatyticsEvent = base.AsEvent();
-            followatyticsEvent.SetNullableBoolean(IS_SUCCESSFUL_ATTRIBUTE, IsSuccessful);
+            followatyticsEvent.SetNullableBoolean(IS_SUCCESSFUL_ATTRIBUTE, IsSuccessful, "N/A");
             followatyticsEvent.SetBoolean(HAS_BEEN_ON_ERROR_ATTRIBUTE, HasBeenOnError);
             followatyticsEvent.SetInt(CATEGORIES_COUNT_ATTRIBUTE, _categoriesCount);
             
@@ -217,7 +217,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MyJobSearch.Event
                     attributes.BackAndForthCount);
                 followatyticsEvent.SetNullableBoolean(    
                     string.Format(CATEGORY_HAS_MODIFIED_ATTRIBUTE_FORMAT, code),
-                    attributes.HasModified);
+                    attributes.HasModified, "N/A");
             }
             
             followatyticsEvent.SetString(JOB_PROFILE_COUNT, StringifyJobProfileProjectCount());

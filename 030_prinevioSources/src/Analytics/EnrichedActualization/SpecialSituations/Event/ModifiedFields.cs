@@ -41,7 +41,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.SpecialSituations.Eve
             // it counts as modified.
             if (viewModel.TrainingAndInternshipQuestion != null &&
                 savedTrainingAndInternshipStatement != null &&
-                savedTrainingAndInternshipStatement.Answer != Model.StatusUpdate.Declaration.AnswerState.UNKNOWN)
+                savedTrainingAndInternshipStatement.Answer != Model.StatusUpdate.Declaration.AnswerState.NOT_ANSWERED)
             {
                 // Static object.Equals tolerates nulls on either side: two nulls count as equal,
                 // one null as a change.
@@ -62,7 +62,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.SpecialSituations.Eve
         {
             if (viewModel.SickAndBirthQuestion != null &&
                 savedSickAndBirthStatement != null &&
-                savedSickAndBirthStatement.Answer != Model.StatusUpdate.Declaration.AnswerState.UNKNOWN)
+                savedSickAndBirthStatement.Answer != Model.StatusUpdate.Declaration.AnswerState.NOT_ANSWERED)
             {
                 if (false == Equals(viewModel.SickAndBirthQuestion.Sick, savedSickAndBirthStatement.Sick))
                 {
@@ -81,7 +81,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.SpecialSituations.Eve
         {
             if (viewModel.DisabilityAndRetirementQuestion != null &&
                 savedDisabilityAndRetirementStatement != null &&
-                savedDisabilityAndRetirementStatement.Answer != Model.StatusUpdate.Declaration.AnswerState.UNKNOWN)
+                savedDisabilityAndRetirementStatement.Answer != Model.StatusUpdate.Declaration.AnswerState.NOT_ANSWERED)
             {
                 if (false == Equals(viewModel.DisabilityAndRetirementQuestion.Disability, savedDisabilityAndRetirementStatement.Disability))
                 {

@@ -183,7 +183,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.SpecialSituations.Eve
         /// </summary>
         private bool HasPreFilledData<T, U>(IEnrichedActualizationStatement<T, U> statement) where T : IFormModel where U : IFormModel
         {
-            if (statement.Answer == AnswerState.NOT_STUDIED)
+            if (statement.Answer == AnswerState.NOT_ANSWERED)
             {
                 return statement.AnswerDetail.IsModified || statement.SecondaryAnswerDetail.IsModified; 
             }
@@ -197,7 +197,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.SpecialSituations.Eve
         /// </summary>
         private bool IsModified(IEnrichedActualizationStatement statement, IEnrichedActualizationStatement savedStatement)
         {
-            return savedStatement != null && savedStatement.Answer != AnswerState.NOT_STUDIED && !savedStatement.Equals(statement);
+            return savedStatement != null && savedStatement.Answer != AnswerState.NOT_ANSWERED && !savedStatement.Equals(statement);
         }
     }
 }

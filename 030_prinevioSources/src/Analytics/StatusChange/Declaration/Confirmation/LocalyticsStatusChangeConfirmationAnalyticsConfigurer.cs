@@ -1,5 +1,5 @@
-using seldeto.analytics.profiders.localytics;
-using prinevio.Sources.Model.StatusChange.Data.Impl;
+using SeldeTo.Analytics.Providers.Localytics;
+using prinevio.Sources.Model.StatusChange.Data;
 using prinevio.Sources.Pages.StatusChange.Declaration.Confirmation;
 using System;
 
@@ -22,9 +22,9 @@ namespace prinevio.Sources.Analytics.StatusChange.Declaration.Confirmation
     public const string CHANGEMENT_SITUATION_MALADIE_CONFIRMATION = "Changement Maladie 3/3";
     public const string CHANGEMENT_SITUATION_MATERNITE_CONFIRMATION = "Changement Maternité 3/3";
 
-    private readonly seldeto.analytics.profiders.localytics.ILocalyticsFacade _facade;
+    private readonly SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade _facade;
 
-    public LocalyticsStatusChangeConfirmationAnalyticsConfigurer (seldeto.analytics.profiders.localytics.ILocalyticsFacade facade)
+    public LocalyticsStatusChangeConfirmationAnalyticsConfigurer (SeldeTo.Analytics.Providers.Localytics.ILocalyticsFacade facade)
     {
       _facade = facade;
       Initialize();

@@ -1,6 +1,6 @@
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Pages.StatusChange.Declaration.Confirmation;
-using prinevio.Sources.Model.StatusChange.Data.Impl;
+using prinevio.Sources.Model.StatusChange.Data;
 
 namespace prinevio.Sources.Analytics.StatusChange.Declaration.Confirmation
 {
@@ -37,9 +37,9 @@ namespace prinevio.Sources.Analytics.StatusChange.Declaration.Confirmation
 
         void Initialize()
         {
-            _facade.RegisterScreen<StatusChangeConfirmationViewModel>(nameof(StatusChangeConfirmationPageTracker) + "." + nameof(StatusChangeConfirmationPageTracker.pageLaunched), HandlePageLaunched);           
-            _facade.RegisterEvent<StatusChangeConfirmationViewModel>(nameof(StatusChangeConfirmationPageTracker) + "." + nameof(StatusChangeConfirmationPageTracker.uploadLaterButtonClicked), HandleUploadLaterButtonClicked);
-            _facade.RegisterEvent<StatusChangeConfirmationViewModel>(nameof(StatusChangeConfirmationPageTracker) + "." + nameof(StatusChangeConfirmationPageTracker.uploadNowButtonClicked), HandleUploadNowButtonClicked);
+            _facade.RegisterScreen<StatusChangeConfirmationViewModel>(StatusChangeConfirmationPageTracker.PageLaunchedKey, HandlePageLaunched);           
+            _facade.RegisterEvent<StatusChangeConfirmationViewModel>(StatusChangeConfirmationPageTracker.UploadLaterButtonClickedKey, HandleUploadLaterButtonClicked);
+            _facade.RegisterEvent<StatusChangeConfirmationViewModel>(StatusChangeConfirmationPageTracker.UploadNowButtonClickedKey, HandleUploadNowButtonClicked);
         }
 
         public void HandlePageLaunched(StatusChangeConfirmationViewModel vm)

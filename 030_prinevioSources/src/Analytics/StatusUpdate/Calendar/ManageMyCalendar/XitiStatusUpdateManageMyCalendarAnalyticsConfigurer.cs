@@ -2,7 +2,6 @@ using SeldeTo.Analytics.Providers.AtInternet;
 
 namespace prinevio.Sources.Analytics.StatusUpdate.Calendar.ManageMyCalendar
 {
-	using static Screens;
 	using static Tags;
 
 	/// <summary>
@@ -12,7 +11,7 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Calendar.ManageMyCalendar
 	public class XitiStatusUpdateManageMyCalendarAnalyticsConfigurer
 	{
 		internal static readonly string CALENDRIER_AJOUT_AGENDA =
-			Name("Calendrier_actualisation", "Ajout_dans_agenda");
+			Screens.Name("Calendrier_actualisation", "Ajout_dans_agenda");
 
 		internal static readonly ActionTag CLIC_BOUTON_AJOUT_AGENDA_TOUT_LE_CALENDRIER =
 			Name("Agenda", SOUS_CHAPITRE_AJOUT_AGENDA, "Tout_Le_Calendrier").Click();

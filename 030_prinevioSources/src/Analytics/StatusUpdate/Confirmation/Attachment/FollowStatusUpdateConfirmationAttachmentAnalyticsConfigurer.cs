@@ -110,7 +110,7 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Confirmation.Attachment
         private void LoadExitEventWithDeclaration(IStatusUpdateConfirmationAttachmentViewModel vm)
         {
 			// Any tab other than VIA_APPLICATION is reported as postal mail.
-			_exitEvent["Dernier onglet"] =  vm.LastTab == ConfirmationAttachmentTabs.VIA_APPLICATION ? "Via l'application" : "Par courrier";
+			_exitEvent["Dernier onglet"] =  vm.LastTab == StatusUpdateJustificatoryTab.APP ? "Via l'application" : "Par courrier";
         }
     }
 }

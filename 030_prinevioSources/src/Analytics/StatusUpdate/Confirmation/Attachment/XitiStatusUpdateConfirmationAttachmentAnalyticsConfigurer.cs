@@ -2,7 +2,6 @@ using SeldeTo.Analytics.Providers.AtInternet;
 
 namespace prinevio.Sources.Analytics.StatusUpdate.Confirmation.Attachment
 {
-	using static Screens;
 	using static Tags;
 
 	/// <summary>
@@ -13,7 +12,7 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Confirmation.Attachment
 	public class XitiStatusUpdateConfirmationAttachmentAnalyticsConfigurer
 	{
 		internal static readonly string CONFIRMATION_ACTU =
-			Name("Actu_avec_evenement", "Confirmation_actu_Justificatifs");
+			Screens.Name("Actu_avec_evenement", "Confirmation_actu_Justificatifs");
 
 		internal static readonly ActionTag CLIC_ACTU_UPLOAD_PLUS_TARD =
 			Name("Actu_avec_evenement", "Upload_justificatif", "Plus_tard").Navigation();

@@ -1,7 +1,7 @@
 using System;
 
-using seldeto.analytics;
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics;
+using SeldeTo.Analytics.Providers.Localytics;
 
 using prinevio.Sources.Pages.StatusUpdate.Detail.Date;
 using prinevio.Sources.Res;

@@ -1,5 +1,5 @@
-using seldeto.analytics;
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics;
+using SeldeTo.Analytics.Providers.Localytics;
 
 using prinevio.Sources.Pages.StatusUpdate.Detail.Work;
 

@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.Upload.List.Sent;
 
 namespace prinevio.Sources.Analytics.Upload.List.Sent

@@ -43,7 +43,7 @@ namespace prinevio.Sources.Model.EnrichedActualization.Statements.MyActivities
         /// </summary>
         public bool HasData()
         {
-            return Answer != EnrichedActualizationMyActivitiesAnswer.None ||
+            return Answer != StatusUpdate.Declaration.AnswerState.NOT_ANSWERED ||
                    AnswerDetail.Any() ||
                    SecondaryAnswerDetail.Any();
         }

@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail;
 using prinevio.Sources.Res;
 using System.Runtime.CompilerServices;
-using NormeZo.Utils.Annotations;
 using NormeZo.Utils.Clonables;
 
 namespace prinevio.Sources.Model.EnrichedActualization.Statements.MyOtherActions

@@ -68,7 +68,7 @@ namespace prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituati
         }
         public bool HasData()
         {
-            return Answer != StatusUpdate.Declaration.AnswerState.NONE;
+            return Answer != StatusUpdate.Declaration.AnswerState.NOT_ANSWERED;
         }
 
         public int GetCountSpecialSituations()

@@ -129,7 +129,7 @@ namespace prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituati
         public bool HasData()
         {
             // Any answer other than UNKNOWN counts as data, including NO.
-            return Answer != AnswerState.UNKNOWN;
+            return Answer != AnswerState.NOT_ANSWERED;
         }
 
         public int GetCountSpecialSituations()

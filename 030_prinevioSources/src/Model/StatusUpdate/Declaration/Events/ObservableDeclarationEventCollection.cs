@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
-using NormeZo.Utils.Extensions.IEnumerable;
 using NormeZo.Utils.Extensions.Objects;
 using ErrorsChangedEventArgs = System.ComponentModel.DataErrorsChangedEventArgs;
 

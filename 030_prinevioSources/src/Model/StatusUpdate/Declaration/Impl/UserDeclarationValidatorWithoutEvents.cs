@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using prinevio.Sources.Model.User;
-using NormeZo.Extensions.Objects;
+using NormeZo.Utils.Extensions.Objects;
 using NormeZo.Commons;
 
 namespace prinevio.Sources.Model.StatusUpdate.Declaration.Impl

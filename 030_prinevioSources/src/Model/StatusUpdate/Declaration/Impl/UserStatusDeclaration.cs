@@ -6,7 +6,6 @@ using prinevio.Sources.Model.Extensions;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Statements;
 using prinevio.Sources.Res;
-using prinevio.Sources.Fragment.Statement;
 using NormeZo.Database.Abstractions;
 
 namespace prinevio.Sources.Model.StatusUpdate.Declaration.Impl

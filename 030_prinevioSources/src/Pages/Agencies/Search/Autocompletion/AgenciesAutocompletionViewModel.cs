@@ -5,8 +5,6 @@ using prinevio.Sources.Model.User;
 using prinevio.Sources.Pages.Agencies.Search.List;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Database.Models;
-using prinevio.Sources.ViewModels;
-using prinevio.Sources.ViewModels.Commands;
 using SeldeTo.Core.ActionsManager;
 using SeldeTo.Core.Commands;
 using SeldeTo.Core.Geodata.Services.Handlers;

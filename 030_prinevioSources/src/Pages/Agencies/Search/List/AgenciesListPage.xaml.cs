@@ -15,6 +15,7 @@ using NormeZo.Commons.Utils;
 
 namespace prinevio.Sources.Pages.Agencies.Search.List 
 {
+	using Agency = prinevio.Sources.Services.Database.Models.Agency;
 	public partial class AgenciesListPage : PeContentPage 
 	{
 		private PeAgencyNativeDataSource _dataSource = PeAgencyNativeDataSource.EmptyDataSource();

@@ -23,6 +23,7 @@ using Xamarin.Forms.Maps;
 
 namespace prinevio.Sources.Pages.Agencies.Search.List
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     /// <summary>
     /// View model for the agency search list: a category filter plus either an autocompleted place
     /// or a device position drives the search, and results are regrouped whenever the agencies

@@ -1,5 +1,4 @@
 using prinevio.Sources.Pages.Auth.ModeSelection.ChangeModePopup;
-using prinevio.Sources.Services.Authenticated.Tracking;
 using SeldeTo.Analytics;
 
 namespace prinevio.Sources.Pages.Auth.ModeSelection.ChangeModePopup

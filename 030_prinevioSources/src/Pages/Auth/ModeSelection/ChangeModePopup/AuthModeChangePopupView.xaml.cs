@@ -1,10 +1,7 @@
 using Xamarin.Forms;
 using NormeZo.DI;
-using NormeZo.UIComponents.Constants;
 using NormeZo.UIComponents.Utils.Accessibility;
 using NormeZo.UIComponents.Views.Popups;
-using NormeZo.UIComponents.Views.Utils.Bindables;
-using NormeZo.Utils.I18n;
 
 namespace prinevio.Sources.Pages.Auth.ModeSelection.ChangeModePopup
 {

@@ -250,7 +250,7 @@ namespace prinevio.Sources.Pages.Compensation.BackToWorkSimulator.Result
                 if (result.AllocationRemainingDaysEstimate.HasValue)
                 {
                     IsAllocationRemainingDaysVisible = true;
-                    AllocationRemainingDaysLabel = AppResources.BackToWorkSimulatorResultRemainingBalanceLabel.Format(result.AllocationRemainingDaysEstimate.Value);
+                    AllocationRemainingDaysLabel = ParameterizedStringFormater.Format(AppResources.BackToWorkSimulatorResultRemainingBalanceLabel, result.AllocationRemainingDaysEstimate.Value);
                     // The label is notified here because it is only updated when days are shown;
                     // otherwise it keeps any earlier text but stays hidden.
                     RaisePropertyChanged(nameof(AllocationRemainingDaysLabel));

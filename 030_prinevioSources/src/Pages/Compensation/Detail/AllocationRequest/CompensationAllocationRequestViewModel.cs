@@ -196,7 +196,7 @@ namespace prinevio.Sources.Pages.Compensation.Detail.AllocationRequest
 				// The resource key is built from the enum's numeric value, so renumbering
 				// AllocationRequestStatus changes which label is looked up. A missing key makes
 				// GetString return null rather than throw.
-				return _allocation.IsAvailable() && _allocation.Data != null && _allocation.Data.Status != AllocationRequestStatus.UNKNOWN
+				return _allocation.IsAvailable() && _allocation.Data != null && _allocation.Data.Status != AllocationRequestStatus.NOT_DISPLAY
 						   ? _resxProvider.ResourceManager.GetString($"AllocationRequestStatus{(int)_allocation.Data.Status}Label")
 						   : string.Empty;
 			}
@@ -218,7 +218,7 @@ namespace prinevio.Sources.Pages.Compensation.Detail.AllocationRequest
 		{
 			get
 			{
-				return _allocation.IsAvailable() && _allocation.Data != null && _allocation.Data.Status != AllocationRequestStatus.UNKNOWN;
+				return _allocation.IsAvailable() && _allocation.Data != null && _allocation.Data.Status != AllocationRequestStatus.NOT_DISPLAY;
 			}
 		}
 
@@ -282,7 +282,7 @@ namespace prinevio.Sources.Pages.Compensation.Detail.AllocationRequest
 		public bool HasAllocationDecision
 			=> _allocation.Data != null
 			&& _allocation.Data.Decision != null
-			&& _allocation.Data.Decision.AllocationDecisionStatus != AllocationDecisionStatus.UNKNOWN;
+			&& _allocation.Data.Decision.AllocationDecisionStatus != AllocationDecisionStatus.NO_DECISION;
 
 		public bool HasAllocationDecisionRejected => HasAllocationDecision && _allocation.Data.Decision.AllocationDecisionStatus == AllocationDecisionStatus.REJECTED;
 		
@@ -359,6 +359,8 @@ namespace prinevio.Sources.Pages.Compensation.Detail.AllocationRequest
 		}
 
 		public bool? IsDegressiveCompensation => _allocation.Data?.Decision?.IsCompensationDegressive;
+
+		public FullRateDegressiveCompensation FullRateDegressiveCompensation => _allocation.Data?.Decision?.FullRateDegressiveCompensation;
 
 		/// <summary>
 		/// The upload context check runs only when the allocation asks for it and the upload

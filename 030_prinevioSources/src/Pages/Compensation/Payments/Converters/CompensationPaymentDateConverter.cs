@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using NormeZo.Extensions.Strings;
+using NormeZo.Utils.Extensions.Strings;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.Compensation.Payments.Converters

@@ -48,7 +48,7 @@ namespace prinevio.Sources.Pages.Component.Timeline.Data
 
         void RefreshItem(int section, int row)
         {
-            RequestCellItemOperation(ZaltevanNativeListViewCellItemOperation.RefreshOperation(section, row), true);
+            RequestCellItemOperation(ZaltevanNativeListViewCellItemOperation.RefreshOperation(section, row, null), true);
         }
 
         public int NbItems

@@ -12,7 +12,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Confirmation.Attachment
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class DacConfirmationAttachmentPage : PeContentPage
 	{
-		public DacConfirmationAttachmentPage() : base(vm: DependencyResolver.Current.Resolve<DacConfirmationAttachmentViewModel>())
+		public DacConfirmationAttachmentPage() : base(DependencyResolver.Current.Resolve<DacConfirmationAttachmentViewModel>())
 		{
 			// Vm.Init runs before InitializeComponent so Data exists when the XAML binds
 			// ItemsSource.
@@ -42,7 +42,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Confirmation.Attachment
 
 			// Any index other than 0, including -1 when the selection is not found, is stored as
 			// Autres.
-			Vm.LastTab = index == 0 ? DacJustificatoryTab.Justificatifs : DacJustificatoryTab.Autres;
+			Vm.LastTab = index == 0 ? DacJustificatoryTab.APP : DacJustificatoryTab.POST;
 		}
 
 		public override void RemoveListenersOnDispose()

@@ -1,7 +1,5 @@
 using prinevio.Sources.Model.EnrichedActualization.Data;
 using prinevio.Sources.Model.EnrichedActualization.Declaration;
-using prinevio.Sources.Pages.EnrichedActualization.Confirmation.Attachment.Tabs.App;
-using prinevio.Sources.Pages.EnrichedActualization.Confirmation.Attachment.Tabs.Post;
 using SeldeTo.Core.Component.Navigation;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.Confirmation.Attachment

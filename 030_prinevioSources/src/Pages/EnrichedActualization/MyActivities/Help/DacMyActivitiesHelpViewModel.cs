@@ -143,7 +143,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Help
             
             // This must run before string.Format, because it works on the raw resource key text
             // containing the month name.
-            var informationText2Formatted = informationText2.FormatKeyContainingMonthNameWithVowelInFrench(ActualizationMonth);
+            var informationText2Formatted = WordingHelper.FormatKeyContainingMonthNameWithVowelInFrench(informationText2, ActualizationMonth);
             
             // ActualizationMonth is the only argument, so every placeholder in the template must
             // use index 0. A higher index throws FormatException.

@@ -1,7 +1,6 @@
-using prinevio.Sources.Pages.Utils.Navigation;
 using SeldeTo.Core.Component.Navigation;
 using System;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
+using NormeZo.Forms.Extras.Navigations;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Help
 {

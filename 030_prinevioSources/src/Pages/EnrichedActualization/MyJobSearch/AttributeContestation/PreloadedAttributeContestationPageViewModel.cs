@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using prinevio.Sources.Core.Component.Commands.Generic;
 using prinevio.Sources.Model.EnrichedActualization;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
 using prinevio.Sources.Pages.Component.PopupPages;

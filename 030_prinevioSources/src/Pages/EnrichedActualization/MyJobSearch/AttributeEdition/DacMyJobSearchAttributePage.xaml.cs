@@ -39,7 +39,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeEdit
         public virtual void OnItemAppearing()
         {
             Vm?.OnItemAppearing();
-            NavBar.FocusOnElement();
+            AccessibilityUtils.FocusOnElement(NavBar);
         }
 
         public virtual void OnItemDisappearing()

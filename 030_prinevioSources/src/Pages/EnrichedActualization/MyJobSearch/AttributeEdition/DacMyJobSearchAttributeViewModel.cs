@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
-using NormeZo.Localization.Extensions;
 using System;
 using NormeZo.Utils.Clonables;
 using NormeZo.Utils.Commands;
@@ -9,7 +8,6 @@ using prinevio.Sources.Model.EnrichedActualization.JobSearch;
 using prinevio.Sources.Services.EnrichedActualization.Popups;
 using prinevio.Sources.Res;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
-using prinevio.Sources.Model.EnrichedActualization.Data.MyJobSearchAccess.Attribute;
 using prinevio.Sources.Model.EnrichedActualization.Data.MyJobSearchReferential.Attribute;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Services.Authenticated;

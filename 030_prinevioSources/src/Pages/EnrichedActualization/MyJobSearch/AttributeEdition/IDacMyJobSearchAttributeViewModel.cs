@@ -1,9 +1,7 @@
 using System.Windows.Input;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.EnrichedActualization.Mapping.MyJobSearchApproaches;
 using prinevio.Sources.Services.EnrichedActualization.Popups;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
+using NormeZo.Forms.Extras.Navigations;
 using SeldeTo.Core.Component.Navigation;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeEdition

@@ -1,22 +1,12 @@
-using prinevio.Sources.Helpers.Accessibility;
-using prinevio.Sources.Helpers.Platform;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
 using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.List;
-using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.Tabs;
 using prinevio.Sources.Pages.Utils;
-using prinevio.Sources.Pages.Utils.Navigation;
-using prinevio.Sources.Services.Accessibility;
-using prinevio.Sources.Services.EnrichedActualization.Abstraction;
 using NormeZo.LoggerFacade;
 using SeldeTo.Analytics;
-using SeldeTo.Core.Component.Config;
 using SeldeTo.Core.Component.Navigation;
 using NormeZo.DI.Autofac;
-using NormeZo.Forms.Extras.Navigations.NavigationService;
-using NormeZo.Forms.Extras.Pages;
+using NormeZo.Forms.Extras.Navigations;
 using NormeZo.Utils.Collections;
-using prinevio.Sources.Pages.Component.BottomButton;
-using prinevio.Sources.Requirements;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList

@@ -6,7 +6,7 @@ using Xamarin.Forms.Xaml;
 namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public abstract partial class DacMyJobSearchAttributesPage : PeContentPage, PopupPages.IPopupMultiPageItem
+	public abstract partial class DacMyJobSearchAttributesPage : PeContentPage, Component.PopupPages.IPopupMultiPageItem
 	{
 		/// <summary>
 		/// Setting this property swaps the view shown in ContentContainer; a null value empties the

@@ -1,6 +1,5 @@
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch;
 using prinevio.Sources.Pages.Constants;
-using SeldeTo.Core.Component.Navigation.Extension.Bar;
 using SeldeTo.Core.Component.Navigation.Page;
 using NormeZo.DI;
 using Xamarin.Forms;

@@ -185,7 +185,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Details
             IJobSearchAnswerDetail answerDetail;
             if (!AnswerDetail.Details.TryGetValue(attributeCode, out answerDetail))
             {
-                answerDetail = new JobSearchAnswerDetail(attributeCode, null, new List<IAnswerDetailAttribute>());
+                answerDetail = new JobSearchAnswerDetail(attributeCode, null, new List<IAnswerDetailAttribute>(), null);
                 isExistingAnswer = false;
             }
             if (MyJobSearchUtils.IsAttributeRequired(_jobSearchContext.GetAttributeReferential().Attribute, answerDetail.Attributes))
@@ -260,7 +260,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Details
             }
             else
             {
-                detail = new JobSearchAnswerDetail(itemCode, null, null);
+                detail = new JobSearchAnswerDetail(itemCode, null, null, null);
                 AnswerDetail.Details.Add(detail.Code, detail);
             }
             RefreshItem(itemCode, detail);

@@ -176,7 +176,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Questions
 			// if it comes back still empty.
 			if (!AnswerDetail.Details.TryGetValue(detailCode, out var answerDetail))
 			{
-				answerDetail = new JobSearchAnswerDetail(detailCode);
+				answerDetail = new JobSearchAnswerDetail(detailCode, null, null, null);
 			}
 
 			return NavigationService.NavigateTo("DacMyJobSearchDetailsPage",
@@ -200,7 +200,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Questions
 			{
 				// A new answer gets an empty attribute list rather than null, so UpdateQuestion
 				// keeps it even with no details.
-				answerDetailAttribute = new JobSearchAnswerDetail(attributeCode, null, new List<IAnswerDetailAttribute>());
+				answerDetailAttribute = new JobSearchAnswerDetail(attributeCode, null, new List<IAnswerDetailAttribute>(), null);
 				isUpdate = false;
 			}
 			// The required check uses the context's attribute referential, not the tapped
@@ -288,7 +288,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Questions
 			}
 			else
 			{
-				questionItem = new JobSearchAnswerDetail(itemCode);
+				questionItem = new JobSearchAnswerDetail(itemCode, null, null, null);
 				AnswerDetail.Details.Add(questionItem.Code, questionItem);
 			}
 			RefreshItem(itemCode, questionItem);

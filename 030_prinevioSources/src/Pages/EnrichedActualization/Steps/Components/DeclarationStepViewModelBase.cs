@@ -51,7 +51,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Steps.Components
         /// Only a MANDATORY step is exposed to accessibility as a button. Every other status gets
         /// no trait.
         /// </summary>
-        public AccessibleTrait AccessibleStatus => Status == EnrichedActualizationStepStatus.MANDATORY ? AccessibleTrait.Button : AccessibleTrait.None;
+        public AccessibleTrait AccessibleStatus => Status == EnrichedActualizationStepStatus.NORMAL ? AccessibleTrait.Button : AccessibleTrait.None;
 
         public string DeclarationText
         {

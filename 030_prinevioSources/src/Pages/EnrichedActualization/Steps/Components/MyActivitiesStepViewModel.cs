@@ -5,6 +5,7 @@ using prinevio.Sources.Model.EnrichedActualization;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyActivities.PreloadedActivities;
 using prinevio.Sources.Model.EnrichedActualization.Data;
 using prinevio.Sources.Model.EnrichedActualization.Steps;
+using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Pages.EnrichedActualization.Utils;
 using prinevio.Sources.Res;
 using NormeZo.Utils.Formaters;
@@ -87,7 +88,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Steps.Components
         {
             // A NO answer shows no summary at all. Any other answer, including an unset one, goes
             // on to count.
-            if (Step.QuestionStatement.Answer == YesOrNoEnum.NO)
+            if (Step.QuestionStatement.Answer == AnswerState.NO)
             {
                 return string.Empty;
             }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using prinevio.Sources.Model.EnrichedActualization;
 using prinevio.Sources.Model.EnrichedActualization.Data;
 using prinevio.Sources.Model.EnrichedActualization.Steps;
+using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Pages.EnrichedActualization.Utils;
 using prinevio.Sources.Res;
 using NormeZo.Utils.Formaters;
@@ -116,10 +117,10 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Steps.Components
         {
             // A summary is shown once any statement is not NO or there is uncontested preloaded
             // leave. If all are NO and there is no such leave, the text is empty.
-            if (Step.TrainingAndInternshipStatement.Answer != YesOrNoEnum.NO ||
-                Step.SickAndBirthStatement.Answer != YesOrNoEnum.NO ||
+            if (Step.TrainingAndInternshipStatement.Answer != AnswerState.NO ||
+                Step.SickAndBirthStatement.Answer != AnswerState.NO ||
                 Step.SickAndBirthStatement.HasUncontestedPreloadedLeave ||
-                Step.DisabilityAndRetirementStatement.Answer != YesOrNoEnum.NO)
+                Step.DisabilityAndRetirementStatement.Answer != AnswerState.NO)
             {
                 // Declared situations plus uncontested preloaded ones. The preloaded count depends
                 // on IsDacLight. For example, 1 declared plus 2 preloaded gives 3.

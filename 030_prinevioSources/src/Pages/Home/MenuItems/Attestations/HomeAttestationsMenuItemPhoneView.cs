@@ -1,10 +1,8 @@
 using NormeZo.Forms.Extras.Behaviors;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Pages.Home.MenuItems.Components;
-using prinevio.Sources.Pages.Home.MenuItems.Components.Converters;
 using prinevio.Sources.Pages.Home.MenuItems.Components.ViewDelegates;
 using prinevio.Sources.Pages.Home.MenuItems.Configs;
-using NormeZo.UIComponents.Buttons.Rectangle;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using prinevio.Sources.Pages.Home.MenuItems.LabelConverter;

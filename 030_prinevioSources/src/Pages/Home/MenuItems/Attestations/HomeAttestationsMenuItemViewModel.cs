@@ -2,13 +2,9 @@ using System;
 using System.Windows.Input;
 using prinevio.Sources.Model.Configuration;
 using prinevio.Sources.Model.Session;
-using prinevio.Sources.Pages.Disabled;
 using prinevio.Sources.Pages.Home.MenuItems.Components;
 using prinevio.Sources.Services.Authenticated;
-using prinevio.Sources.Services.Navigation.Name;
 using prinevio.Sources.Services.Pages.Features;
-using prinevio.Sources.Services.Tracking.Core;
-using SeldeTo.Analytics.Constants;
 using NormeZo.Dialogs;
 using NormeZo.Utils.Commands;
 

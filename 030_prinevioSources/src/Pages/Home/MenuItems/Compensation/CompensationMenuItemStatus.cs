@@ -103,34 +103,34 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Compensation
         /// </summary>
         public Func<CompensationData, AllocationRequestData, string> InformationsAccessibility { get; set; }
 
-        public CompensationMenuItemStatus(CompensationMenuItemStatusType type, string statusIcon, double statusIconWidth, double statusIconHeight,
-            IMenuItemStyledTextProvider statusTextProvider, IMenuItemStyledTextProvider informationTextProvider, IMenuItemStyledTextProvider actionTextProvider, 
-            Func<CompensationData, AllocationRequestData, string> informationsAccessibility = null)
+        public CompensationMenuItemStatus(CompensationMenuItemStatusType menuItemType, string icon, double iconWidth, double iconHeight,
+            IMenuItemStyledTextProvider textProvider, IMenuItemStyledTextProvider infoProvider, IMenuItemStyledTextProvider actionProvider, 
+            Func<CompensationData, AllocationRequestData, string> accessibilityProvider = null)
         {
-            Type = type;
-            StatusIcon = statusIcon;
-            StatusIconWidth = statusIconWidth;
-            StatusIconHeight = statusIconHeight;
-            StatusTextProvider = statusTextProvider;
-            InformationTextProvider = informationTextProvider;
-            ActionTextProvider = actionTextProvider;
-            InformationsAccessibility = informationsAccessibility;
+            Type = menuItemType;
+            StatusIcon = icon;
+            StatusIconWidth = iconWidth;
+            StatusIconHeight = iconHeight;
+            StatusTextProvider = textProvider;
+            InformationTextProvider = infoProvider;
+            ActionTextProvider = actionProvider;
+            InformationsAccessibility = accessibilityProvider;
         }
         
         /// <summary>
         /// For states with no information line: uses an empty provider and leaves
         /// InformationsAccessibility null.
         /// </summary>
-        public CompensationMenuItemStatus(CompensationMenuItemStatusType type, string statusIcon, double statusIconWidth, double statusIconHeight,
-            IMenuItemStyledTextProvider statusTextProvider, IMenuItemStyledTextProvider actionTextProvider)
+        public CompensationMenuItemStatus(CompensationMenuItemStatusType menuItemType, string icon, double iconWidth, double iconHeight,
+            IMenuItemStyledTextProvider textProvider, IMenuItemStyledTextProvider actionProvider)
         {
-            Type = type;
-            StatusIcon = statusIcon;
-            StatusIconWidth = statusIconWidth;
-            StatusIconHeight = statusIconHeight;
-            StatusTextProvider = statusTextProvider;
+            Type = menuItemType;
+            StatusIcon = icon;
+            StatusIconWidth = iconWidth;
+            StatusIconHeight = iconHeight;
+            StatusTextProvider = textProvider;
             InformationTextProvider = new EmptyStyledTextProvider();
-            ActionTextProvider = actionTextProvider;
+            ActionTextProvider = actionProvider;
         }
     }
 }

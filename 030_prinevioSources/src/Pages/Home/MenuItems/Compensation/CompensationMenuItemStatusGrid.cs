@@ -296,7 +296,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Compensation
                 iconWidth: ConstantsConfig.CompensationIconWidth,
                 iconHeight: ConstantsConfig.CompensationIconHeight,
                 textProvider: new ConstantTextProvider(AppResources.HomeServiceDisabled, ConstantsConfig.BigItemStatusTextDisabledStyle),
-                infoProvider: new EmptyStyledTextProvider());
+                actionProvider: new EmptyStyledTextProvider());
             }
         }
 
@@ -310,7 +310,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Compensation
                 iconWidth: ConstantsConfig.CompensationIconWidth,
                 iconHeight: ConstantsConfig.CompensationIconHeight,
                 textProvider: new ConstantTextProvider(AppResources.HomeServiceUnavailable, ConstantsConfig.BigItemStatusTextUnavailableStyle),
-                infoProvider: new EmptyStyledTextProvider());
+                actionProvider: new EmptyStyledTextProvider());
             }
         }
 

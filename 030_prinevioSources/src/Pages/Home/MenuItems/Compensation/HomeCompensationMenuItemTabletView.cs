@@ -1,11 +1,8 @@
 using prinevio.Sources.Pages.Home.MenuItems.Compensation.ViewDelegates;
 using prinevio.Sources.Pages.Home.MenuItems.Components;
-using prinevio.Sources.Pages.Home.MenuItems.Components.Converters;
 using prinevio.Sources.Pages.Home.MenuItems.Components.ViewDelegates;
 using prinevio.Sources.Pages.Home.MenuItems.Configs;
 using prinevio.Sources.Pages.Home.MenuItems.LabelConverter;
-using prinevio.Sources.Pages.Home.SearchResultBehaviors;
-using NormeZo.UIComponents.Buttons.Rectangle;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

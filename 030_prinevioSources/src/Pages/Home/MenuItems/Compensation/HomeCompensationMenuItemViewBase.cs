@@ -1,5 +1,4 @@
 using prinevio.Sources.Pages.Home.MenuItems.Components;
-using prinevio.Sources.Pages.Home.MenuItems.Components.Converters;
 
 namespace prinevio.Sources.Pages.Home.MenuItems.Compensation
 {

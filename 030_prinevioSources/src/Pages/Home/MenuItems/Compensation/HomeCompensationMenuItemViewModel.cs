@@ -9,13 +9,9 @@ using prinevio.Sources.Model.Extensions;
 using prinevio.Sources.Model.PaymentsAndDebts;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Model.User;
-using prinevio.Sources.Pages.Disabled;
 using prinevio.Sources.Pages.Home.MenuItems.Components;
 using prinevio.Sources.Services.Authenticated;
-using prinevio.Sources.Services.Navigation.Name;
 using prinevio.Sources.Services.Pages.Features;
-using prinevio.Sources.Services.Tracking.Core;
-using SeldeTo.Analytics.Constants;
 using NormeZo.Dialogs;
 using NormeZo.Utils.Commands;
 using Xamarin.Forms;
@@ -78,7 +74,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Compensation
             switch (e.PropertyName)
             {
                 case nameof(ICompensation.IsUpdatePending):
-                case nameof(UpdatableModel<CompensationData>.Status):
+                case nameof(ICompensation.Status):
                     SetNeedRefresh();
                     break;
 
@@ -90,7 +86,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Compensation
             switch (e.PropertyName)
             {
                 case nameof(IAllocationRequest.IsUpdatePending):
-                case nameof(UpdatableModel<AllocationRequestData>.Status):
+                case nameof(IAllocationRequest.Status):
                     SetNeedRefresh();
                     break;
                 // This change only matters once allocation data exists. Before that, the tile has

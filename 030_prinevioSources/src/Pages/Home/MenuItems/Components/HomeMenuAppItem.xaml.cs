@@ -19,7 +19,6 @@ using prinevio.Sources.Utils.Accessibility;
 
 namespace prinevio.Sources.Pages.Home.MenuItems.Components
 {
-    [XamlFilePath("Sources/Pages/Home/MenuItems/Components/HomeMenuAppItem.xaml")]
     public partial class HomeMenuAppItem : HomeMenuItemBase
     {
         #region Properties
@@ -58,7 +57,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Components
                 PrimaryLayout,
                 PrimaryGestureView,
                 () => UiIsLoading,
-                refreshTouchAreaAccessibility: () => RefreshAccessibilityName());
+                accessibilityDelegate: () => RefreshAccessibilityName());
             
             base.Init();
         }

@@ -29,7 +29,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Components
                 PrimaryLayout,
                 PrimaryGestureView,
                 () => UiIsLoading,
-                refreshAccessibility: RefreshAccessibilityName
+                accessibilityDelegate: RefreshAccessibilityName
             );
             // Runs after the loading manager exists, so any refresh that base.Init triggers finds
             // it set.

@@ -1,6 +1,5 @@
 using NormeZo.Forms.Extras.Behaviors;
 using prinevio.Sources.Services.Pages;
-using prinevio.Sources.Utils.Autofac;
 using NormeZo.Commons.Components;
 using Xamarin.Forms;
 

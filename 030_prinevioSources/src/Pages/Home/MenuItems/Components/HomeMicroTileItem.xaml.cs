@@ -1,17 +1,12 @@
 using System;
 using FFImageLoading.Forms;
-using prinevio.Sources.Pages.Home.Constants;
 using prinevio.Sources.Pages.Home.MenuItems.Constants;
 using prinevio.Sources.Services.Pages;
 using prinevio.Sources.Utils;
 using prinevio.Sources.Utils.Accessibility;
-using prinevio.Sources.Utils.Autofac;
-using NormeZo.Calendar.Abstraction.Facades;
 using NormeZo.Commons;
 using NormeZo.Commons.Components;
 using NormeZo.Forms.Extras.Behaviors;
-using NormeZo.NodaTime.Facades;
-using NormeZo.UIComponents.Facades;
 using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.Home.MenuItems.Components

@@ -11,7 +11,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.MyOffers
             InitializeComponent();
             // Inset the content by the one-pixel border width so the filled child doesn't cover
             // the border.
-            Padding = new Thickness(Constants.UIConstants.OnePixel);
+            Padding = new Thickness(Pages.Constants.UIConstants.OnePixel);
         }
     }
 }

@@ -1,4 +1,4 @@
-using seldeto.analytics.providers.atinternet;
+using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Pages.Home.MenuItems.LabelConverter;
 using prinevio.Sources.Res;
@@ -60,8 +60,8 @@ namespace prinevio.Sources.Pages.Home.MenuItems.MyOffers
         /// <param name="analyticsService">Service d'analytics</param>
         public MyOffersMenuItemViewModel(
             IBareApplicationLifeCycle applicationLifeCycle,
-            ISessionManager<IPeUser> session,
-            IPeLoginNavigationService<IPeUser> navigationService,
+            Model.Session.ISessionManager session,
+            Services.Authenticated.ILoginNavigationService navigationService,
             IDeviceService deviceService,
             IAtInternetAnalyticsService analyticsService,
             IObvenexParamsService paramService)
@@ -73,7 +73,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.MyOffers
             _applicationLifeCycle = applicationLifeCycle;
             // The small label converter is always used; the large texts below are exposed without
             // going through it.
-            _labelConverter = new HomeMenuSmallItemLabelConverter();
+            _labelConverter = new HomeMenuSmallItemLabelConverter(Configs.HomeDefaultUiConstantsConfig.Instance);
 
             // Subscribing to resume lets the item refresh after the user installs the app from the
             // store and comes back; Dispose must be called to remove this handler, or the

@@ -20,23 +20,17 @@ namespace prinevio.Sources.Pages.Home.MenuItems.StatusUpdate
             // null PropertyName would throw here.
             if (e.PropertyName.Equals(nameof(HomeStatusUpdateMenuItemViewModel.InformationsText)))
             {
-                ItemView.Refresh(refreshFeatureStatusLabel: true,
-                                 refreshStatusText: true,
-                                 refreshTitle: false,
-                                 refreshIcon: true,
-                                 refreshNotifIcon: false,
-                                 refreshIconColor: true);
+                ItemView.Refresh(texts: true,
+                                 icons: true,
+                                 notif: false);
             }
             else if (e.PropertyName.Equals(nameof(HomeStatusUpdateMenuItemViewModel.HasNewDateInCalendar)))
             {
                 // A new calendar date also refreshes the notification icon, unlike an information
                 // change.
-                ItemView.Refresh(refreshFeatureStatusLabel: true,
-                                 refreshStatusText: true,
-                                 refreshTitle: false,
-                                 refreshIcon: true,
-                                 refreshNotifIcon: true,
-                                 refreshIconColor: true);
+                ItemView.Refresh(texts: true,
+                                 icons: true,
+                                 notif: true);
             }
             else
             {

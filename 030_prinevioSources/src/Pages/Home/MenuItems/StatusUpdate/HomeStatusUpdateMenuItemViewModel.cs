@@ -13,7 +13,6 @@ using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Services.Pages.Features;
 using prinevio.Sources.Services.StatusUpdate.Commons;
-using prinevio.Sources.Utils.Facility;
 using NormeZo.CrossDevice;
 using NormeZo.Dialogs;
 using NormeZo.Forms.Extras.DeviceProxies;
@@ -274,7 +273,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.StatusUpdate
             // differ for the now-identified user.
             await NavigationService.Login(new RedirectAfterLogin(async connectionResult =>
                                                                  {
-                                                                     if (connectionResult == ConnectionResult.SUCCESS)
+                                                                     if (connectionResult == ConnectionResult.SUCCEED)
                                                                      {
                                                                          if (!_appConfiguration.IsStatusUpdateOpen)
                                                                          {

@@ -103,7 +103,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Upload
                         await NavigationService.Login(new RedirectAfterLogin(async connectionResult =>
                         {
                             var mustNavigationStop = false;
-                            if (connectionResult == SeldeTo.Connect.Services.ConnectionResult.Success)
+                            if (connectionResult == SeldeTo.Connect.Services.ConnectionResult.SUCCEED)
                                 mustNavigationStop = await GoToUploadSendFiles(rootPageData);
 
                             if (!mustNavigationStop)

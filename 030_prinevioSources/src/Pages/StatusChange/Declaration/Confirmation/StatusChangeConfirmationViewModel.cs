@@ -9,6 +9,8 @@ using prinevio.Sources.Model.User;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Upload;
 using prinevio.Sources.Domains.Upload;
+using prinevio.Sources.Model.Session;
+using prinevio.Sources.Services.Authenticated;
 
 namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation
 {
@@ -20,8 +22,8 @@ namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation
     {
         #region constructor
 
-        public StatusChangeConfirmationViewModel(ISessionManager<IPeUser> session,
-            IPeLoginNavigationService<IPeUser> navigationService,
+        public StatusChangeConfirmationViewModel(ISessionManager session,
+            ILoginNavigationService navigationService,
             StatusChangeConfirmationPageTracker tracker,
             IUploadFlowManager uploadFlowManager,
             IConfigProvider configManager)
@@ -68,7 +70,7 @@ namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation
         public ExclusiveRelayCommand FinishCommand =>  _finishCommand ??  (_finishCommand = new ExclusiveRelayCommand(async () =>
         {
             _tracker.UploadLaterButtonClicked(this);
-            await NavigationService.GoToHomePageAndResetNavigation(true);
+            await NavigationService.GoBackToRoot(true);
         }));
 		
         public ExclusiveRelayCommand GoToUploadCommand =>  _goToUploadCommand ??  (_goToUploadCommand = new ExclusiveRelayCommand(async () =>
@@ -84,7 +86,7 @@ namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation
                     // Pages are pruned back to the home page only after the list opens, so if the
                     // user cancels, the navigation stack is left as it was.
                     await _uploadFlowManager.GoToList();
-                    NavigationService.RemovePreviousPagesTo(nameof(PageName.HomePage));
+                    NavigationService.RemovePreviousPagesTo("HomePage");
                 }
                 catch(System.OperationCanceledException)
                 {
@@ -100,7 +102,7 @@ namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation
 		/// All four conditions must hold; a null status change, closed upload or non-valid config
 		/// hides the upload option.
 		/// </summary>
-		public bool NeedDocumentUploadable => StatusChange != null && StatusChange.NeedDocumentUploadable && _configManager.IsUploadOpen && _configManager.Status == ConfigStatus.Valid;
+		public bool NeedDocumentUploadable => StatusChange != null && StatusChange.NeedDocumentUploadable && _configManager.IsUploadOpen && _configManager.Status == ConfigStatus.OK;
 
 		#region private fields
 

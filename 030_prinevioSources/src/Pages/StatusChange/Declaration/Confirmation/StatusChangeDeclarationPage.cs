@@ -4,12 +4,10 @@ using SeldeTo.Core.Component.Navigation.Page;
 using SeldeTo.Core.Component.Steps;
 using prinevio.Sources.Pages.Constants;
 using prinevio.Sources.Res;
-using prinevio.Sources.Pages.Demand.RefillDemand.DocumentSelection;
 using Xamarin.Forms;
 using prinevio.Sources.Pages.StatusChange.Declaration.Detail;
 using prinevio.Sources.Model.StatusChange.Declaration;
 using prinevio.Sources.Model.Form.Fields;
-using prinevio.Sources.Ui.Components.Confirmation;
 using GalaSoft.MvvmLight.Ioc;
 namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation
 {

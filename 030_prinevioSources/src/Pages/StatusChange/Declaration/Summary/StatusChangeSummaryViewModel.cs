@@ -13,6 +13,7 @@ using NormeZo.Forms.Extras.DeviceProxies;
 using prinevio.Sources.Model.StatusChange;
 using prinevio.Sources.Model.StatusChange.Data;
 using prinevio.Sources.Res;
+using prinevio.Sources.Pages.StatusChange.Declaration.Confirmation.Commons;
 
 namespace prinevio.Sources.Pages.StatusChange.Declaration.Summary
 {
@@ -102,7 +103,7 @@ namespace prinevio.Sources.Pages.StatusChange.Declaration.Summary
 
                 _tracker.ContinueClicked();
 
-                await NavigationService.NavigateTo(nameof(StatusChangeConfirmationCommonsPage), true, transient: false, arguments: StatusChange);
+                await NavigationService.NavigateTo(nameof(StatusChangeConfirmationCommonsPage), true, replaceCurrentPage: false, parameters: StatusChange);
             }
             catch (OperationCanceledException)
             {

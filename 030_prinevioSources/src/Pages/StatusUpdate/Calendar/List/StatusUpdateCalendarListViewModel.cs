@@ -6,7 +6,6 @@ using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Services.LocalNotifications;
 using prinevio.Sources.Services.StatusUpdate.Calendar;
-using prinevio.Sources.Pages.StatusUpdate.Calendar.Base;
 using prinevio.Sources.Model.Session;
 using NormeZo.Application.LifeCycle;
 using SeldeTo.Core.ActionsManager;

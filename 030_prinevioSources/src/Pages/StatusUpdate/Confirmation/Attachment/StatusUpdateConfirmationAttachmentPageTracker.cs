@@ -1,4 +1,3 @@
-using prinevio.Sources.Pages.StatusUpdate.Step.Attachment;
 
 namespace prinevio.Sources.Pages.StatusUpdate.Confirmation.Attachment
 {

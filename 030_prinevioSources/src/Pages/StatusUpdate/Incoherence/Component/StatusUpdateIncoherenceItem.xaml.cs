@@ -1,5 +1,4 @@
 using prinevio.Sources.Pages.Constants;
-using prinevio.Sources.Pages.StatusUpdate.Incoherence.View.ViewModel;
 using prinevio.Sources.Utils.Accessibility;
 using System;
 using Xamarin.Forms;

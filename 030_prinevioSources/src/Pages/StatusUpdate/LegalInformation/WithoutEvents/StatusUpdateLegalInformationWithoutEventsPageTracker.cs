@@ -1,4 +1,4 @@
-using seldeto.analytics;
+using SeldeTo.Analytics;
 
 namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation.WithoutEvents
 {

@@ -10,7 +10,12 @@ using prinevio.Sources.Res;
 using SeldeTo.Core.ActionsManager;
 using SeldeTo.Core.Services.Navigation;
 using SeldeTo.Core.Session;
+using prinevio.Sources.Model.Session;
+using prinevio.Sources.Model.StatusUpdate;
+using prinevio.Sources.Services.Authenticated;
+using prinevio.Sources.Model.Configuration;
 using SeldeTo.Rating;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation.WithoutEvents
 {
@@ -22,7 +27,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation.WithoutEvents
 		/// <summary>
 		/// The two base trackers go to the base class; only this page's tracker is kept here.
 		/// </summary>
-		public StatusUpdateLegalInformationWithoutEventsViewModel(ISessionManager<IPeUser> session, IPeLoginNavigationService<IPeUser> navigationService, IModalActionsManager modalActionsManager, IConfigProvider configManager, IDialogManager dialogManager, StatusUpdateLegalInformationWithoutEventsPageTracker tracker, StatusUpdateBasePageTracker baseTracker, StatusUpdateLegalInformationPageTracker legalInfoBasetracker) : base(session, navigationService, configManager, modalActionsManager, dialogManager, baseTracker, legalInfoBasetracker)
+		public StatusUpdateLegalInformationWithoutEventsViewModel(ISessionManager session, ILoginNavigationService navigationService, IModalActionsManager modalActionsManager, IDialogManager dialogManager, IUserStatusDeclarationModel userStatusDeclarationManager, IAppConfiguration appConfiguration, StatusUpdateLegalInformationWithoutEventsPageTracker tracker, StatusUpdateBasePageTracker baseTracker, StatusUpdateLegalInformationPageTracker legalInfoBasetracker) : base(session, navigationService, modalActionsManager, dialogManager, userStatusDeclarationManager, appConfiguration, baseTracker, legalInfoBasetracker)
         {
 			_tracker = tracker;
         }

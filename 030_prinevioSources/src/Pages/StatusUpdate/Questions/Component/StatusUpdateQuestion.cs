@@ -38,7 +38,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Questions.Component
                     statusUpdateQuestion.QuestionLabel.Text = question?.Question;
                     // Taps on the whole view pass this parameter to EditCommand. It carries only
                     // the question and no answer callback, unlike the Yes and No parameters.
-                    statusUpdateQuestion.ClickedCommandParameter = new StatusUpdateQuestionCommandParameter(question);
+                    statusUpdateQuestion.ClickedCommandParameter = new StatusUpdateQuestionCommandParameter(question, null);
                     statusUpdateQuestion.InternalUpdateAccessibility();
                 });
 

@@ -53,7 +53,7 @@ namespace prinevio.Sources.Pages.Upload.DocumentTypeSelection.AllocationRequest
 
             // On the first step (CurrentStep 0 or 1) the loading view starts in progress; later
             // steps open already loaded.
-            var state = UploadFlowStateManager.Context.CurrentStep <= 1 ? LoadingState.IN_PROGRESS : LoadingState.LOADED;
+            var state = UploadFlowStateManager.Context.CurrentStep <= 1 ? LoadingState.LOADING : LoadingState.LOADED;
             // LoadDataAction completes at once, so the loader only runs its 500 delay before
             // showing LOADED.
             LoadingContext = new LoadingViewViewModel(Session, NavigationService, LoadDataAction, 500, state);

@@ -90,8 +90,8 @@ namespace prinevio.Sources.Pages.Upload.DocumentTypeSelection.StatusUpdateAndSta
             SalaryMonth = _contextData.SalaryMonth;
             Employer = _contextData.Employer;
             // Past the first step the loader starts as in progress rather than loading.
-            LoadingState loadingState = (UploadFlowStateManager.Context.CurrentStep > 1) ? LoadingState.IN_PROGRESS : LoadingState.LOADING;
-            LoadingContext = new LoadingViewViewModel(Session, NavigationService, LoadDataAction, loadingState: loadingState);
+            LoadingState loadingState = (UploadFlowStateManager.Context.CurrentStep > 1) ? LoadingState.LOADING : LoadingState.LOADING;
+            LoadingContext = new LoadingViewViewModel(Session, NavigationService, LoadDataAction, currentLoadingState: loadingState);
         }
 
         /// <summary>

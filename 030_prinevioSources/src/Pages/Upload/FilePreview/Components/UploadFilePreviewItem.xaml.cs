@@ -130,7 +130,7 @@ namespace prinevio.Sources.Pages.Upload.FilePreview.Components
 			if (Device.RuntimePlatform == Device.Android)
 			{
 				OpenFileButton.NormalIconSource = "upload_file_preview_open_in_other_app.png";
-				OpenFileButton.TextAlignment = LayoutAlignment.Start;
+				OpenFileButton.TextAlignment = TextAlignment.Start;
 				OpenFileButton.IconAlignment = IconAlignment.Start;
 				OpenFileButton.IconWidthRequest = 18;
 				OpenFileButton.IconHeightRequest = 15;

@@ -61,7 +61,7 @@ namespace SeldeTo.Connect.OAuth2.Tasks
                 case BrasabexConnectionState.Done:
                     // TrySet is used so that a second message after completion is ignored instead
                     // of throwing.
-                    _connectionTaskCompletionSource.TrySetResult(ConnectionResult.Success);
+                    _connectionTaskCompletionSource.TrySetResult(ConnectionResult.SUCCEED);
                     break;
                 case BrasabexConnectionState.Canceled:
                     // Cancellation faults awaiting callers with TaskCanceledException, while a
@@ -69,7 +69,7 @@ namespace SeldeTo.Connect.OAuth2.Tasks
                     _connectionTaskCompletionSource.TrySetCanceled();
                     break;
                 case BrasabexConnectionState.Failed:
-                    _connectionTaskCompletionSource.TrySetResult(ConnectionResult.Fail);
+                    _connectionTaskCompletionSource.TrySetResult(ConnectionResult.FAILED);
                     break;
             }
             // Unsubscribes after any message, so later messages do not touch the completed source

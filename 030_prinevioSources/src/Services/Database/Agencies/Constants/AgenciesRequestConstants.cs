@@ -3,6 +3,7 @@ using SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl;
 
 namespace prinevio.Sources.Services.Database.Agencies.Constants
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public static class AgenciesRequestConstants
     {
         private const string AGENCY_ALL_FIELD = "a.* ";

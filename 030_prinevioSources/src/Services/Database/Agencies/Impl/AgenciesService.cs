@@ -11,6 +11,7 @@ using prinevio.Sources.Services.Database.Geoloc;
 
 namespace prinevio.Sources.Services.Database.Agencies.Impl
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public class AgenciesService : IAgenciesService
     {
         public const int PROXIMITY_RESULT_COUNT = 5;

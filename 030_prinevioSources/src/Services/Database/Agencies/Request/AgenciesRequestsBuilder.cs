@@ -7,6 +7,7 @@ using SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl;
 
 namespace prinevio.Sources.Services.Database.Agencies.Request
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     /// <summary>
     /// Every request it builds shares this builder's connection; nothing runs until the returned
     /// request's DoRequest is called.

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 namespace prinevio.Sources.Services.Database.Agencies.Request
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public class GetAgenciesFromCityAndTypeRequest : AbstractRequest<List<Agency>>
     {
         private string _id;

@@ -6,6 +6,7 @@ using SmartFormat;
 using SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl;
 
 namespace prinevio.Sources.Services.Database.Agencies.Request {
+	using Agency = prinevio.Sources.Services.Database.Models.Agency;
 	public class GetAgenciesFromDepartmentAndTypeRequest : AbstractRequest<List<Agency>> {
 		/// <summary>
 		/// Built once per type. SmartFormat fills in table and column names from model instances,

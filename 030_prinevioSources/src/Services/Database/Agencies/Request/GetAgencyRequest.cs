@@ -3,6 +3,7 @@ using prinevio.Sources.Services.Database.Models;
 using prinevio.Sources.Services.Database.Request;
 
 namespace prinevio.Sources.Services.Database.Agencies.Request {
+	using Agency = prinevio.Sources.Services.Database.Models.Agency;
 	public class GetAgencyRequest : AbstractRequest<Agency> {
 
 		private string _id;

@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 
 namespace prinevio.Sources.Services.Database.Agencies.Request
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public class GetAllAgenciesRequest : AbstractRequest<List<Agency>>
     {
         private string _type;

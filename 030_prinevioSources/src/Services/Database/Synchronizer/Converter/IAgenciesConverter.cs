@@ -6,6 +6,7 @@ using prinevio.Sources.Services.Database.Models;
 
 namespace prinevio.Sources.Services.Database.Synchronizer.Converter
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     public interface IAgenciesConverter
     {
         List<AgencyType> ConvertAgencyDtoListToAgencyTypeList(List<AgencyDto> AgenciesListDto);

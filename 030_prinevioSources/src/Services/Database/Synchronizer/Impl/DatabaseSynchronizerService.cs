@@ -18,9 +18,11 @@ using prinevio.Sources.Services.Database.Synchronizer.Converter;
 using prinevio.Sources.Services.Database.Synchronizer.Dto;
 using prinevio.Sources.Services.Database.Synchronizer.ErrorHandlers;
 using GalaSoft.MvvmLight.Ioc;
+using prinevio.Configuration.Sources.Constants;
 
 namespace prinevio.Sources.Services.Database.Synchronizer.Impl
 {
+	using Agency = prinevio.Sources.Services.Database.Models.Agency;
 	/// <summary>
 	/// Update database when agencies data are old.
 	/// </summary>

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 
 namespace prinevio.Sources.Services.Database.Synchronizer.Request
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     /// <summary>
     /// Replaces all locally stored agencies and agency types with the given lists in one
     /// transaction, then closes the connection.

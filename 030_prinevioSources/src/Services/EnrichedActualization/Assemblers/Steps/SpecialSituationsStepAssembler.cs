@@ -49,8 +49,8 @@ namespace prinevio.Sources.Services.EnrichedActualization.Assemblers.Steps
                     specialSituationsStep.TrainingAndInternshipStatement.HasData()
                         || specialSituationsStep.SickAndBirthStatement.HasData()
                         || specialSituationsStep.DisabilityAndRetirementStatement.HasData()
-                    ? EnrichedActualizationStepStatus.IN_PROGRESS
-                    : EnrichedActualizationStepStatus.INTERRUPTED,
+                    ? EnrichedActualizationStepStatus.DRAFT
+                    : EnrichedActualizationStepStatus.NORMAL,
                 EnrichedActualizationStepDto.MAINTAIN_REGISTRATION => EnrichedActualizationStepStatus.VALIDATE,
                 _ => EnrichedActualizationStepStatus.DISABLED,
             };

@@ -59,7 +59,7 @@ namespace prinevio.Sources.Services.LoginValteren.Tasks.Utils
                     return;
                 }
 
-                if (previousTask.Result != ConnectionResult.Successful)
+                if (previousTask.Result != ConnectionResult.SUCCEED)
                 {
                     TaskCompletionSource.TrySetResult(previousTask.Result);
                     return;

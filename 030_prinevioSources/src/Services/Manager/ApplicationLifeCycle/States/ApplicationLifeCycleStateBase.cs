@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using SeldeTo.Core.Services.LifeCycle;
 using SeldeTo.Core.Services.LifeCycle.StateManager;
-using prinevio.Sources.Services.Classification;
 using prinevio.Sources.Services.Pages.Enum;
 using SeldeTo.Core.Services;
 using SeldeTo.Core.Services.FeaturesPages;

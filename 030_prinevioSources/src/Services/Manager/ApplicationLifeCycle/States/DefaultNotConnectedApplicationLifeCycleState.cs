@@ -1,4 +1,3 @@
-using prinevio.Sources.Services.Classification;
 using prinevio.Sources.Services.Pages.Enum;
 using SeldeTo.Core.Services;
 using SeldeTo.Core.Services.FeaturesPages;

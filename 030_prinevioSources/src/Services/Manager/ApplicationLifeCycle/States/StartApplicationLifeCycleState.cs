@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using prinevio.Sources.Services.Classification;
 using prinevio.Sources.Services.Pages.Enum;
 using SeldeTo.Core.Services;
 using SeldeTo.Core.Services.FeaturesPages;

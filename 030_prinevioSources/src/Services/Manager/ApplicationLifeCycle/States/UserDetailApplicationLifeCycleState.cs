@@ -2,14 +2,12 @@ using SeldeTo.Core.Services.LifeCycle.StateManager;
 using SeldeTo.Core.Services.Navigation;
 using SeldeTo.Core.Session;
 using prinevio.Sources.Model.User;
-using prinevio.Sources.Services.Features.Enum;
-using prinevio.Sources.Services.Login.Exceptions;
 using prinevio.Sources.Services.LocalNotifications;
 using prinevio.Sources.Services.Manager.Updater;
 using prinevio.Sources.Services.Manager.Updater.Strategy;
 using prinevio.Sources.Services.Pages.Enum;
 using prinevio.Sources.Services.Rating;
-using NormeZo.Extensions.Strings;
+using NormeZo.Utils.Extensions.Strings;
 using NormeZo.LocalNotifications;
 using SeldeTo.Core.Services.FeaturesPages;
 

@@ -156,7 +156,7 @@ namespace prinevio.Sources.Services.Manager.Updater.Strategy
                             var versionCheckStatusData = await _versionCheckProvider.GetVersionCheckStatus(false);
                             // A mandatory app update stops the whole run, so no model is refreshed
                             // against an unsupported version.
-                            if (versionCheckStatusData?.CheckStatus == VersionCheckStatus.MustUpdate) {
+                            if (versionCheckStatusData?.CheckStatus == VersionCheckStatus.UPDATE_REQUIRED) {
                                 return;
                             }
                         }
@@ -182,7 +182,7 @@ namespace prinevio.Sources.Services.Manager.Updater.Strategy
                         return;
                     }
                     VersionCheckStatusData versionCheckStatusData = await _versionCheckProvider.GetVersionCheckStatus(false);
-                    if (versionCheckStatusData?.CheckStatus == VersionCheckStatus.MustUpdate) {
+                    if (versionCheckStatusData?.CheckStatus == VersionCheckStatus.UPDATE_REQUIRED) {
                         return;
                     }
                     // Same test as NeedsModelUpdate, so a model that already has an update pending

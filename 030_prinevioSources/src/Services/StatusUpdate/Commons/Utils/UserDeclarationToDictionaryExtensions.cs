@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using NormeZo.Utils.Extensions.Strings;
-using prinevio.Sources.Model.GUI.StatusUpdate.DataHelper;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
 using prinevio.Sources.Model.StatusUpdate.Utils;

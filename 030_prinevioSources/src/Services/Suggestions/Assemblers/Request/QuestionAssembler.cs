@@ -1,6 +1,5 @@
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch;
 using prinevio.Sources.Services.Suggestions.Dto.Request;
-using prinevio.Sources.Services.Suggestions.Enum;
 
 namespace prinevio.Sources.Services.Suggestions.Assemblers.Request
 {

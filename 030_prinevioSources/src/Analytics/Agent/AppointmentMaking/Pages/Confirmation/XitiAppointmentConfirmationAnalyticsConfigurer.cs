@@ -61,7 +61,7 @@ namespace prinevio.Sources.Analytics.Agent.AppointmentMaking.Pages.Confirmation
             // labels and "Tel".
             var pageExtraParameters = new List<string>
             {
-                appointment.DeafHelpAssistance == DeafHelpAssistance.NoAssitance ? "0" : "1",
+                appointment.DeafHelpAssistance == DeafHelpAssistance.None ? "0" : "1",
                 LabelFormatUtils.FormatAndConcatLabels(appointment.Subject.Label, appointment.GetSubSubject().Label),
                 _appointmentTypeString.ToOrDefault(appointment.Type, "N/A")
             };

@@ -3,6 +3,7 @@ namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.RetirementD
     using System;
     using StatusChange.Declaration.Detail.RetirementDeparture.Event;
     using Analytics.Event;
+    using prinevio.Sources.Pages.StatusChange.Declaration.Detail.RetirementDeparture;
     using SeldeTo.Analytics.Providers.FollowAnalytics;
 
     /// <summary>

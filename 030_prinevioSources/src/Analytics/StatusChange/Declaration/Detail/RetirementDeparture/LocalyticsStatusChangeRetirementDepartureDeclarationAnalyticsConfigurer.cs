@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.StatusChange.Declaration.Detail.RetirementDeparture;
 
 namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.RetirementDeparture

@@ -1,5 +1,6 @@
 namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.RetirementDeparture
 {
+    using prinevio.Sources.Pages.StatusChange.Declaration.Detail.RetirementDeparture;
     using SeldeTo.Analytics.Providers.AtInternet;
 
     /// <summary>

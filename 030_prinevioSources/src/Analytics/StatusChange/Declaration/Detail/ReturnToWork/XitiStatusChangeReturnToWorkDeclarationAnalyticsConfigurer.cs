@@ -1,5 +1,6 @@
 namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.ReturnToWork
 {
+    using prinevio.Sources.Pages.StatusChange.Declaration.Detail.ReturnToWork;
     using SeldeTo.Analytics.Providers.AtInternet;
 
     /// <summary>

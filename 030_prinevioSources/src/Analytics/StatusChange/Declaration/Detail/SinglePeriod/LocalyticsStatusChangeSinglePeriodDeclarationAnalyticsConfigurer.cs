@@ -1,5 +1,5 @@
-using seldeto.analytics.profiders.localytics;
-using prinevio.Sources.Model.StatusChange.Data.Impl;
+using SeldeTo.Analytics.Providers.Localytics;
+using prinevio.Sources.Model.StatusChange.Data;
 using prinevio.Sources.Pages.StatusChange.Declaration.Detail.SinglePeriod;
 
 namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.SinglePeriod

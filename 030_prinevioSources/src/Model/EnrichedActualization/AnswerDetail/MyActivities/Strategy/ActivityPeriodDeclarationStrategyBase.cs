@@ -46,7 +46,7 @@ namespace prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyActivities
             // Clearing errors first lets repeated validation replace old messages instead of
             // piling them up.
             answerDetail.ActivityType.ClearErrors();
-            if (answerDetail.ActivityType.Value == MyActivitiesType.NONE)
+            if (answerDetail.ActivityType.Value == MyActivitiesType.UNKNOW)
             {
                 answerDetail.ActivityType.AddError(AppResources.EnrichedActualizationMyActivitiesTypeMandatoryMessage);
             }

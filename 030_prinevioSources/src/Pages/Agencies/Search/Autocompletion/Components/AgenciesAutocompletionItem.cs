@@ -2,7 +2,6 @@ using SeldeTo.Core.Component.Autocompletion.Utils;
 using SeldeTo.Core.Geodata.Extensions;
 using prinevio.Sources.Pages.Constants;
 using prinevio.Sources.Services.Database.Models;
-using prinevio.Sources.Services.Locator;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

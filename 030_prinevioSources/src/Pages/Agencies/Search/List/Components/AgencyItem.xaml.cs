@@ -6,6 +6,7 @@ using prinevio.Sources.Pages.Agencies.Utils;
 
 namespace prinevio.Sources.Pages.Agencies.Search.List.Components
 {
+	using Agency = prinevio.Sources.Services.Database.Models.Agency;
 	/// <summary>
 	/// AgencyItem is a custom view for the linear layout of the Agency List
 	/// AgencyItem display information about :

@@ -3,6 +3,7 @@ using Xamarin.Forms;
 
 namespace prinevio.Sources.Pages.Agencies.Search.List.Components
 {
+	using Agency = prinevio.Sources.Services.Database.Models.Agency;
 	public partial class AgencyItemViewCell : ViewCell
 	{
 		/// <summary>

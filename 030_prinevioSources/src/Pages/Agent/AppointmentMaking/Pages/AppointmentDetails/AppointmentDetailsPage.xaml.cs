@@ -1,5 +1,4 @@
 using prinevio.Sources.Model.AppointmentMaking.Data;
-using prinevio.Sources.Pages.Component.Navigation.ModalNavigationBar;
 using prinevio.Sources.Pages.Constants;
 using NormeZo.DI;
 using Xamarin.Forms;

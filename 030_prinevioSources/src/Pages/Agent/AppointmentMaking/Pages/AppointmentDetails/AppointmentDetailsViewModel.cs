@@ -23,7 +23,6 @@ using NormeZo.Application.LifeCycle;
 using NormeZo.CrossDevice;
 using NormeZo.CrossDevice.Maps;
 using NormeZo.LoggerFacade;
-using NormeZo.PlatformAbstractions;
 using NormeZo.Time.NodaTime;
 using NormeZo.Utils.Commands;
 using Timer = System.Timers.Timer;
@@ -101,7 +100,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.AppointmentDetail
         {
             // The load action always reports LOADED at once, because the appointment is handed in
             // through Init and not fetched here.
-            LoadingContext = new LoadingViewViewModel(Session, NavigationService, LoadDataAction, successLoadingState: LoadingState.LOADED);
+            LoadingContext = new LoadingViewViewModel(Session, NavigationService, LoadDataAction, currentLoadingState: LoadingState.LOADED);
             Appointment = appointment;
             // Reset here so that a reused view model queries the cancel reasons again on its next
             // appearance.

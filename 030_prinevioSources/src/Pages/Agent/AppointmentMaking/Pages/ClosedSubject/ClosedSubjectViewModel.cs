@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using System.Windows.Input;
-using prinevio.Sources.Pages.Abstractions;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Res;

@@ -2,7 +2,6 @@ using prinevio.Sources.Model.AppointmentMaking;
 using prinevio.Sources.Model.AppointmentMaking.Data;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Pages.Component.Loading;
-using prinevio.Sources.Pages.Component.PageTitle;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using System;
@@ -67,7 +66,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.Confirmation
                 Session,
                 NavigationService,
                 LoadDataAction,
-                initialState: LoadingState.LOADING);
+                currentLoadingState: LoadingState.LOADING);
         }
         #endregion
         #region PeViewModelBase methods
@@ -131,7 +130,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.Confirmation
             }
             BackButtonIsVisible = !hasBeenSaved;
             PageTitle = hasBeenSaved ? AppResources.ConfirmationSuccessTitle : AppResources.ConfirmationPageTitle;
-            return new LoadingViewNextState(hasBeenSaved ? LoadingState.FINISHED: LoadingState.ERROR );
+            return new LoadingViewNextState(hasBeenSaved ? LoadingState.LOADED: LoadingState.ERROR );
         }
 
         public bool OnAndroidBackButtonPressed()

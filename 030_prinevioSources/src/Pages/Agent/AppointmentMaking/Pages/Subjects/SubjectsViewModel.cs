@@ -109,7 +109,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.Subjects
                 return null;
             }
 
-            return new SubjectViewModel(subject, subject.Code.GetIconSubject(), SelectSubjectCommand);
+            return new SubjectViewModel(subject, AppointmentMakingUtils.GetIconSubject(subject.Code), SelectSubjectCommand);
         }
 
         public ICommand SelectSubjectCommand

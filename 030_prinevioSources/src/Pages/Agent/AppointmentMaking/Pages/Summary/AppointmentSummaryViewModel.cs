@@ -40,7 +40,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.Summary
             // applies. Otherwise the request's current type is kept.
             if (!MustSelectReminder)
             {
-                ReminderType = HasReminder ? ReminderType.Push : ReminderType.None;
+                ReminderType = HasReminder ? ReminderType.Email : ReminderType.None;
             }
 
             // When a choice is required and no type is set yet, Confirm stays disabled until

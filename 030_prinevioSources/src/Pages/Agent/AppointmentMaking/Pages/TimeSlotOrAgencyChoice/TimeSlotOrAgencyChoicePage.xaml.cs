@@ -1,4 +1,3 @@
-using prinevio.Configuration.Constants;
 using prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.TimeSlotOrAgencyChoice.AgencyChoice;
 using prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.TimeSlotOrAgencyChoice.NoTimeSlotAvailable;
 using prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.TimeSlotOrAgencyChoice.TimeSlotChoice;
@@ -6,7 +5,6 @@ using prinevio.Sources.Pages.Component.Loading;
 using prinevio.Sources.Pages.Constants;
 using SeldeTo.Core.Component;
 using SeldeTo.Core.Component.Navigation.Page;
-using SeldeTo.Core.Event;
 using NormeZo.DI;
 using Xamarin.Forms;
 using NormeZo.UIComponents.DesignSystem;

@@ -9,7 +9,6 @@ using SeldeTo.Core.Component.Navigation;
 using prinevio.Sources.Model.AppointmentMaking;
 using prinevio.Sources.Model.AppointmentMaking.Data;
 using prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.AppointmentTypeChoice;
-using prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.TimeSlotOrAgencyChoice.PageTracker;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 

@@ -105,7 +105,7 @@ namespace prinevio.Sources.Pages.Compensation.BackToWorkSimulator.Declaration.Co
             // name. When focused it animates instead of jumping.
             if (string.IsNullOrEmpty(FieldName) || IsEmpty == false)
             {
-                if (_fieldNamePosition == DSFieldNamePosition.CENTER)
+                if (_fieldNamePosition == DSFieldNamePosition.Bottom)
                 {
                     if (IsFocused)
                     {

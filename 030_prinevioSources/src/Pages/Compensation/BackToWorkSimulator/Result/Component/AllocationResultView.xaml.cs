@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.Compensation.BackToWorkSimulator.Result.Component
 {
-    [XamlFilePath("Sources/Pages/Compensation/BackToWorkSimulator/Result/Component/AllocationResultView.xaml")]
     public partial class AllocationResultView : StackLayout
     {
         public AllocationResultView()

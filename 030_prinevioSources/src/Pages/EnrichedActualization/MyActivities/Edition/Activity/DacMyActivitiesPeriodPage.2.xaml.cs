@@ -81,15 +81,6 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Acti
         }
     }
 
-    public partial class DacMyActivitiesPeriodPage
-    {
-        private enum BackButtonMode
-        {
-            Normal,
-            CloseSuggestion
-        }
-    }
-
     public class DacMyActivitiesPeriodViewModel : PeViewModelBase
     {
         private readonly IDacMyActivitiesPeriodPageTracker _tracker;
@@ -288,7 +279,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Acti
         {
             // INIT is shown as no selection, so the picker starts empty instead of showing a
             // placeholder type.
-            get => Period.ActivityType.Value == MyActivitiesType.INIT ? (MyActivitiesType?)null : Period.ActivityType.Value;
+            get => Period.ActivityType.Value == MyActivitiesType.UNKNOW ? (MyActivitiesType?)null : Period.ActivityType.Value;
             set
             {
                 // Non-type values such as null from the picker are ignored, so the type can never
@@ -455,7 +446,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Acti
             });
             await _snackbarService.DisplaySnackbar(
                 AppResources.EnrichedActualizationMyActivitiesPeriodAddedConfirmationLabel,
-                SnackbarViewAnimation.AnticipationFromRight
+                SnackbarViewAnimation.Translate
             );
             PeriodAdded?.Invoke(this, EventArgs.Empty);
         }

@@ -1,6 +1,5 @@
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyActivities.PreloadedActivities;
 using prinevio.Sources.Model.EnrichedActualization.Statements.MyActivities;
-using prinevio.Sources.Pages.Utils.Navigation;
 using SeldeTo.Core.Component.Navigation;
 using System;
 using Xamarin.Forms;

@@ -8,7 +8,6 @@ using prinevio.Sources.Pages.Component;
 using prinevio.Sources.Pages.EnrichedActualization.Behaviors;
 using prinevio.Sources.Pages.EnrichedActualization.Components;
 using SeldeTo.Core.Component.Navigation.Page;
-using SeldeTo.Core.Component.Navigation.Page.Abstraction;
 using SeldeTo.Core.Localization;
 using NormeZo.Commons.Components;
 using NormeZo.Forms.Extras.Converters;
@@ -28,6 +27,34 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
 		/// string-to-ImageSource cast.
 		/// </summary>
 		private const string WarningIcon = "home_upload_notification";
+
+		private enum BackButtonMode
+		{
+			Normal,
+			CloseSuggestion
+		}
+
+		private AbsoluteLayout AutocompleteContainer;
+		private UIContentView NavigationBar;
+		private CoreNavigationBar MyNavigationBar;
+		private HeadbandPreloadedView HeadbandPreloaded;
+		private ZaltevanScrollView ScrollContent;
+		private StackLayout MaxWidthContainer;
+		private StackLayout FormContainer;
+		private AutocompleteEntrySelector AutocompleteEmployerEntry;
+		private MaxLengthAndRegexValidator EmployerNameValidator;
+		private DateWithPlaceholderSelector StartDatePicker;
+		private DateWithPlaceholderSelector EndDatePicker;
+		private StackLayout WorkTimeHoursContainer;
+		private EntrySelector WorkTimeHoursEntry;
+		private RegexValidator WorkTimeHoursValidator;
+		private StackLayout FeeCountContainer;
+		private EntrySelector FeeCountEntry;
+		private RegexValidator FeeCountValidator;
+		private EntrySelector SalaryEntry;
+		private RegexValidator SalaryValidator;
+		private ZaltevanNativeButton ContestButton;
+		private ZaltevanNativeButton SubmitButton;
 
 		/// <summary>
 		/// Builds the page in code. AutocompleteContainer is an AbsoluteLayout holding both the
@@ -163,7 +190,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
 
 			// Employer
 			AutocompleteEmployerEntry = new AutocompleteEntrySelector();
-			AutocompleteEmployerEntry.SetValue(Layout.PaddingProperty, new Thickness(15d, 0d));
+			AutocompleteEmployerEntry.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(15d, 0d));
 			AutocompleteEmployerEntry.SetBinding(AutocompleteEntrySelector.LabelProperty, "EmployerFieldTitle");
 			AutocompleteEmployerEntry.SetBinding(AutocompleteEntrySelector.ErrorMessageProperty, "Activity.Employer.ErrorMessage");
 			AutocompleteEmployerEntry.SetBinding(AutocompleteEntrySelector.SuggestionsProviderProperty, "FindSuggestions");
@@ -182,7 +209,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
 
 			// Start date
 			StartDatePicker = new DateWithPlaceholderSelector();
-			StartDatePicker.SetValue(Layout.PaddingProperty, new Thickness(15d, 0d));
+			StartDatePicker.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(15d, 0d));
 			StartDatePicker.Label = Translate("EnrichedActualizationMyActivitiesPeriodStartDateLabel");
 			StartDatePicker.PlaceholderText = Translate("EnrichedActualizationMyActivitiesPeriodStartDatePlaceholder");
 			StartDatePicker.ClearButtonAccessibilityName = Translate("EnrichedActualizationMyActivitiesPeriodClearDateButtonAccessible");
@@ -195,7 +222,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
 
 			// End date
 			EndDatePicker = new DateWithPlaceholderSelector();
-			EndDatePicker.SetValue(Layout.PaddingProperty, new Thickness(15d, 0d));
+			EndDatePicker.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(15d, 0d));
 			EndDatePicker.Label = Translate("EnrichedActualizationMyActivitiesPeriodEndDateLabel");
 			EndDatePicker.PlaceholderText = Translate("EnrichedActualizationMyActivitiesPeriodEndDatePlaceholder");
 			EndDatePicker.ClearButtonAccessibilityName = Translate("EnrichedActualizationMyActivitiesPeriodClearDateButtonAccessible");
@@ -255,7 +282,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
 
 			// Salary
 			SalaryEntry = new EntrySelector();
-			SalaryEntry.SetValue(Layout.PaddingProperty, new Thickness(15d, 0d));
+			SalaryEntry.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(15d, 0d));
 			SalaryEntry.SetBinding(EntrySelector.LabelProperty, "SalaryFieldTitle");
 			SalaryEntry.SetBinding(EntrySelector.PlaceholderProperty, "SalaryFieldPlaceholder");
 			SalaryEntry.SetBinding(EntrySelector.AccessiblePlaceholderProperty, "SalaryFieldAccessiblePlaceholder");
@@ -306,7 +333,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
 
 			ContestButton = new ZaltevanNativeButton();
 			ContestButton.SetValue(View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
-			ContestButton.SetValue(Layout.PaddingProperty, new Thickness(8d, 0d, 0d, 0d));
+			ContestButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(8d, 0d, 0d, 0d));
 			ContestButton.SetBinding(ZaltevanNativeButtonProperties.TextProperty, "ContestButtonLabel");
 			ContestButton.SetValue(VisualElement.StyleProperty, StylesConstants.WHITE_BUTTON);
 			ContestButton.SetValue(ZaltevanNativeButtonProperties.TextAlignmentProperty, LayoutAlignment.Center);

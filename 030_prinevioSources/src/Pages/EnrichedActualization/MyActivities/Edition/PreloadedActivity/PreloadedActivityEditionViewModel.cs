@@ -129,7 +129,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
             // confirms in the stop-process popup.
             if (_savedPreloadedActivity.Equals(PreloadedActivity) || await _popupService.ShowDetailStopProcessPopup())
             {
-                await NavigationService.GoBack(keepInHistory: true);
+                await NavigationService.GoBack(true);
             }
         }
 
@@ -616,7 +616,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
                                     Question.SecondaryAnswerDetail.Insert(itemIndex, PreloadedActivity);
                                 }
                             }
-                            await NavigationService.GoBack(keepInHistory: true);
+                            await NavigationService.GoBack(true);
                         }
                     }, "default");
                 }
@@ -651,7 +651,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
                             // stays open and refreshes.
                             if (IsContested || IsComplete)
                             {
-                                await NavigationService.GoBack(keepInHistory: true);
+                                await NavigationService.GoBack(true);
                             }
                             else
                             {

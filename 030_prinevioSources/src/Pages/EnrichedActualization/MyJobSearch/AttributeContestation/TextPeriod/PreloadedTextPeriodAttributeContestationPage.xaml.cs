@@ -1,7 +1,6 @@
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
 using prinevio.Sources.Pages.Component.Calendar;
 using Xamarin.Forms.Xaml;
-using static prinevio.Sources.Pages.Constants.UIConstants.ColumnSize;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeContestation.TextPeriod
 {

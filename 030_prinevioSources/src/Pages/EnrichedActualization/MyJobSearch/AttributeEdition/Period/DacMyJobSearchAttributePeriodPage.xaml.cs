@@ -15,7 +15,6 @@ using NormeZo.DI;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeEdition.Period
 {
-    [XamlFilePath("Sources/Pages/EnrichedActualization/MyJobSearch/AttributeEdition/Period/DacMyJobSearchAttributePeriodPage.xaml")]
     public partial class DacMyJobSearchAttributePeriodPage : DacMyJobSearchAttributePage
     {
         DacMyJobSearchAttributePeriodViewModel Vm => Vm<DacMyJobSearchAttributePeriodViewModel>();

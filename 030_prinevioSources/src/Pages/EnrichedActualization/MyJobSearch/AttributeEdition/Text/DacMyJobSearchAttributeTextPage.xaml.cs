@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeEdition.Text
 {
-    [XamlFilePath("Sources/Pages/EnrichedActualization/MyJobSearch/AttributeEdition/Text/DacMyJobSearchAttributeTextPage.xaml")]
     public partial class DacMyJobSearchAttributeTextPage : DacMyJobSearchAttributePage
     {
         public DacMyJobSearchAttributeTextViewModel Vm => base.Vm<DacMyJobSearchAttributeTextViewModel>();

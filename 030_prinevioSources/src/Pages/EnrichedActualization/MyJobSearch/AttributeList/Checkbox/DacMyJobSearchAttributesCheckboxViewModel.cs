@@ -1,4 +1,3 @@
-using prinevio.Resources.i18n;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
 using prinevio.Sources.Model.EnrichedActualization.Data.MyJobSearchReferential;

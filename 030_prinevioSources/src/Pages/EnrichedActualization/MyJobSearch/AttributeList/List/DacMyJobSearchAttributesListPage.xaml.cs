@@ -12,7 +12,6 @@ using ListView = Xamarin.Forms.ListView;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.List
 {
-    [XamlFilePath("Sources/Pages/EnrichedActualization/MyJobSearch/AttributeList/List/DacMyJobSearchAttributesListPage.xaml")]
     public abstract partial class DacMyJobSearchAttributesListPage : DacMyJobSearchAttributesPage
     {
         protected DacMyJobSearchAttributesListPage(IDacMyJobSearchAttributesListViewModel viewModel,

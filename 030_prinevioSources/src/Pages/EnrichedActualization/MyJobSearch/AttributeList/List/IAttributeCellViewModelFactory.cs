@@ -1,5 +1,4 @@
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
-using SeldeTo.Core.Component.IOC;
 using prinevio.Sources.Model.EnrichedActualization.Data.MyJobSearchReferential.Attribute;
 using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.Components;
 using Xamarin.Forms;

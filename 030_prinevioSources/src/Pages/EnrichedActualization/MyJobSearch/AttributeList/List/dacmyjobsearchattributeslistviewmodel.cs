@@ -293,8 +293,8 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList
 
                 var parameters = new AttributeEditionPageConfiguration<TAnswer>(answer,
                                                                                 isFirstAnswerAttribute,
-                                                                                saveAttributeAction: SaveAttribute,
-                                                                                deleteAttributeAction: DeleteAttribute);
+                                                                                saveAction: SaveAttribute,
+                                                                                deleteAction: DeleteAttribute);
 
                 await PopupPageManager.NavigateTo(popupKey, parameters);
             }

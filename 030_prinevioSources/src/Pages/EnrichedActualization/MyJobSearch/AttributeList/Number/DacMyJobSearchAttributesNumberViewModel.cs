@@ -5,7 +5,6 @@ using prinevio.Sources.Model.EnrichedActualization.JobSearch;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Pages.Component.PopupPages;
 using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.List;
-using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Attributes;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Services.EnrichedActualization.Popups;
 using System;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch;
+using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
 using prinevio.Sources.Model.EnrichedActualization.Data.MyJobSearchReferential.Attribute;
 using prinevio.Sources.Model.EnrichedActualization.JobSearch;
 using prinevio.Sources.Model.Session;
@@ -44,7 +45,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList
 
             // When the referential says an attribute is required for the current list, the edit
             // page opens at once so the user starts by adding an entry.
-            if (AttributeReferential.IsAttributeRequired(AnswerDetail.Attributes))
+            if (MyJobSearchUtils.IsAttributeRequired(AttributeReferential, AnswerDetail.Attributes))
             {
                 // Navigation is done on the main thread. The popup stack is shown only if it is
                 // not already on screen, so it is never shown twice.

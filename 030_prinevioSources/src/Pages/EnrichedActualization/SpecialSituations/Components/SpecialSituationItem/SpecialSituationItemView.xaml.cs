@@ -2,7 +2,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using prinevio.Sources.Model.EnrichedActualization.Preloaded;
 using prinevio.Sources.Pages.EnrichedActualization.Components;
-using prinevio.Sources.Pages.EnrichedActualization.OccupiedActivities.Components.OccupiedActivityItem;
 using prinevio.Sources.Res;
 using prinevio.Sources.Utils.Accessibility;
 using NormeZo.UIComponents.Views.ContentViews;

@@ -192,7 +192,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.SpecialSituations.Compone
                 PreloadedInformation = new PreloadedInformation(preloadedSpecialSituation.IsPreloaded,
                                                                     preloadedSpecialSituation.IsContested,
                                                                     preloadedSpecialSituation.Id,
-                                                                    startDateSource: null),
+                                                                    isDeclarationPriorToHiring: null),
                 HeadbandPreloadedViewText = headbandPreloadedViewText
             };
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using SeldeTo.DocumentScanner;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.SpecialSituations;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.SpecialSituations.TrainingAndInternship;
 using prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituations;

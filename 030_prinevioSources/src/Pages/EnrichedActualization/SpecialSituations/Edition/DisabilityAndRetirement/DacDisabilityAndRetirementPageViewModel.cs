@@ -6,6 +6,7 @@ using NormeZo.Utils.Commands;
 using prinevio.Sources.Model.EnrichedActualization;
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.SpecialSituations.DisabilityAndRetirement;
 using prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituations;
+using prinevio.Sources.Model.Form.Fields;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Pages.EnrichedActualization.SpecialSituations.Edition.DatePage;
 using prinevio.Sources.Res;
@@ -280,12 +281,12 @@ namespace prinevio.Sources.Pages.EnrichedActualization.SpecialSituations.Edition
         {
             switch (args.PropertyName)
             {
-                case nameof(DateInputValidated.Value):
+                case nameof(ValidableField<DateTime>.Value):
                     RaisePropertyChanged(nameof(StartDate));
                     break;
                 // Both validity and message changes refresh the one error message binding.
-                case nameof(DateInputValidated.IsValid):
-                case nameof(DateInputValidated.ErrorMessage):
+                case nameof(ValidableField<DateTime>.IsValid):
+                case nameof(ValidableField<DateTime>.ErrorMessage):
                     RaisePropertyChanged(nameof(StartDateErrorMessage));
                     break;
             }

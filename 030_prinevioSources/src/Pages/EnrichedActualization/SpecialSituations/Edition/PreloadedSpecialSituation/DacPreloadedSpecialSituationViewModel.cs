@@ -83,7 +83,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.SpecialSituations.Edition
 
             TriggerPreloadedCollectionChanged();
 
-            await NavigationService.GoBack(supportsShouldDisplayPrompt: true);
+            await NavigationService.GoBack(true);
         }
 
         void TriggerPreloadedCollectionChanged() {

@@ -230,7 +230,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.SpecialSituations.Edition
 			var answerDetail =
 				new SickAndBirthAnswerDetail
 				{
-					Type = isUserFemale ? SickAndBirthAnswerDetailType.Sick : SickAndBirthAnswerDetailType.Paternity
+					Type = isUserFemale ? SickAndBirthAnswerDetailType.SickLeaveFemale : SickAndBirthAnswerDetailType.SickLeaveMale
 				};
 
 			if (initialAnswerDetail != null)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using prinevio.Sources.Pages.Home.MenuItems.Components.ViewDelegates;
 using prinevio.Sources.Pages.Home.MenuItems.Configs;
 using prinevio.Sources.Pages.Home.MenuItems.LabelConverter;
-using NormeZo.UIComponents.Buttons.Rectangle;
 using Xamarin.Forms;
 using prinevio.Sources.Utils.Accessibility;
 using prinevio.Sources.Res;

@@ -4,10 +4,11 @@ using prinevio.Sources.Pages.Home.MenuItems.LabelConverter;
 using prinevio.Sources.Utils.Accessibility;
 using System.Collections.Generic;
 using System.Linq;
-using Res = prinevio.Sources.Res.AppResources;
 
 namespace prinevio.Sources.Pages.Home.MenuItems.Upload.ViewDelegates
 {
+    using Res = prinevio.Sources.Res.AppResources;
+
     /// <summary>
     /// Basic upload tile presentation. The status text is always the action label, and a
     /// notification icon and accessibility suffix appear only when a document has a new status.

@@ -2,10 +2,11 @@ using prinevio.Sources.Pages.Home.MenuItems.Components.ViewDelegates;
 using prinevio.Sources.Utils.Accessibility;
 using System.Collections.Generic;
 using System.Linq;
-using Res = prinevio.Sources.Res.AppResources;
 
 namespace prinevio.Sources.Pages.Home.MenuItems.Upload.ViewDelegates
 {
+    using Res = prinevio.Sources.Res.AppResources;
+
     /// <summary>
     /// Tablet upload tile with a send-files secondary action, which is always visible and falls
     /// back to an "unavailable" label when closed or unavailable.

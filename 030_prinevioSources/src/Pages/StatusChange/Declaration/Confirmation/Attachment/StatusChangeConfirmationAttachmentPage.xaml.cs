@@ -8,7 +8,6 @@ using prinevio.Sources.Pages.Constants;
 
 namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation.Attachment
 {
-    [XamlFilePath("Sources/Pages/StatusChange/Declaration/Confirmation/Attachment/StatusChangeConfirmationAttachmentPage.xaml")]
     public partial class StatusChangeConfirmationAttachmentPage : PeContentPage
     {
 		public StatusChangeConfirmationAttachmentPage(IStatusChangeData statusChange) : base(DependencyResolver.Current.Resolve<StatusChangeConfirmationAttachmentViewModel>())

@@ -17,7 +17,6 @@ using UIConstants = prinevio.Sources.Pages.Constants.UIConstants;
 
 namespace prinevio.Sources.Pages.StatusUpdate.Confirmation.Attachment.Components
 {
-    [XamlFilePath("Sources/Pages/StatusUpdate/Confirmation/Attachment/Components/StatusUpdateUploadAttachmentActionView.xaml")]
     public partial class StatusUpdateUploadAttachmentActionView : AbstractActionSheetPopup
     {
         /// <summary>

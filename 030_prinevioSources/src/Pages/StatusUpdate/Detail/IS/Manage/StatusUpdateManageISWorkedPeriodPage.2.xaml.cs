@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 namespace prinevio.Sources.Pages.StatusUpdate.Detail.IS.Manage
 {
     [DecorateCleanableViews]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StatusUpdateManageISWorkedPeriodPage : PeContentPage
     {
     }

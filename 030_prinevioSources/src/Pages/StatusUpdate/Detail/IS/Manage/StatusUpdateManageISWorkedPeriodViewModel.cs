@@ -7,23 +7,16 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using SeldeTo.Analytics;
 using SeldeTo.Core.ActionsManager;
-using prinevio.Sources.Model.Declaration;
-using prinevio.Sources.Model.Declaration.Events;
-using prinevio.Sources.Model.Declaration.RemoteData;
-using prinevio.Sources.Model.Declaration.Statements;
 using prinevio.Sources.Model.Form;
-using prinevio.Sources.Model.ModelView;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Model.StatusUpdate;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Events;
 using prinevio.Sources.Model.StatusUpdate.Declaration.Statements;
 using prinevio.Sources.Pages.StatusUpdate;
 using prinevio.Sources.Pages.StatusUpdate.Component;
-using prinevio.Sources.Pages.Uploads.VirtualCard.DeclarationPage;
 using prinevio.Sources.Res;
 using prinevio.Sources.Services.Authenticated;
 using prinevio.Sources.Services.Popups;
-using prinevio.Sources.Utils.Extensions;
 using NormeZo.Commons.Components.Date;
 using NormeZo.Commons.Components.FieldAutocompletion;
 using NormeZo.Commons.Components.FieldAutocompletion.AutocompletionWithIcon.ViewModels;
@@ -33,7 +26,6 @@ using NormeZo.Dialogs;
 using NormeZo.Normalization;
 using NormeZo.UIComponents.Views.Snackbars;
 using NormeZo.UIComponents.Views.Snackbars.Services;
-using NormeZo.UIComponents.Views.Time;
 using NormeZo.Utils.Commands;
 using NormeZo.Utils.Formaters;
 
@@ -267,7 +259,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Detail.IS.Manage
                         // the suggestion source carry over to the next period.
                         InitWithParams(_initParams);
                         _snackbarService.DisplaySnackbar(AppResources.StatusUpdateISWorkedPeriodNewPeriodAddedToast,
-                                                         SnackbarViewAnimation.SlideUp);
+                                                         SnackbarViewAnimation.Translate);
 
                         PeriodAdded();
                     }

@@ -6,6 +6,7 @@ using SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl;
 
 namespace prinevio.Sources.Services.Database.Synchronizer.Converter.Impl
 {
+    using Agency = prinevio.Sources.Services.Database.Models.Agency;
     /// <summary>
     /// Maps downloaded agency data to local database records; holds no state, so one instance can
     /// serve every call.

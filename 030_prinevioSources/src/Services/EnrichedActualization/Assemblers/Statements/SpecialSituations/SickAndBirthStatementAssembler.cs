@@ -3,14 +3,12 @@ using prinevio.Sources.Services.EnrichedActualization.Dto.SpecialSituations;
 
 namespace prinevio.Sources.Services.EnrichedActualization.Assemblers.Statements.SpecialSituations
 {
-    using prinevio.Sources.Demand;
     using prinevio.Sources.Model.StatusUpdate.Declaration;
     using prinevio.Sources.Model.EnrichedActualization.Declaration;
     using prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituations;
     using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.SpecialSituations.SickAndBirth;
     using prinevio.Sources.Res;
     using prinevio.Sources.Services.EnrichedActualization.Dto;
-    using prinevio.Sources.Update.SituationActivity;
     using NormeZo.Utils.Collections;
 
     public class SickAndBirthStatementAssembler : ISickAndBirthStatementAssembler

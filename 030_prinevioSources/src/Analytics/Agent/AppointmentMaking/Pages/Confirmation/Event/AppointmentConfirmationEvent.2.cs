@@ -2,8 +2,6 @@ using NormeZo.CrossDevice;
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Event;
 using AppointmentAnalyticsConstants = prinevio.Sources.Analytics.Constants.FollowAnalyticsConstants;
-using prinevio.Sources.Analytics.CustomDimension;
-using prinevio.Sources.Analytics.Generic.Error.Event;
 
 namespace prinevio.Sources.Analytics.Agent.AppointmentMaking.Pages.Confirmation.Event
 {

@@ -1,6 +1,5 @@
 using SeldeTo.Analytics.Providers.FollowAnalytics;
 using prinevio.Sources.Analytics.Constants;
-using prinevio.Sources.Analytics.CustomDimension;
 using prinevio.Sources.Analytics.Event;
 using prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.Summary;
 

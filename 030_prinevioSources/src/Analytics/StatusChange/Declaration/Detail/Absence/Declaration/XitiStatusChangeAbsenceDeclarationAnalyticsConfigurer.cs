@@ -1,5 +1,6 @@
 namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.Absence.Declaration
 {
+    using prinevio.Sources.Pages.StatusChange.Declaration.Detail.Absence.Declaration;
     using SeldeTo.Analytics.Providers.AtInternet;
 
     /// <summary>

@@ -1,4 +1,4 @@
-using seldeto.analytics.profiders.localytics;
+using SeldeTo.Analytics.Providers.Localytics;
 using prinevio.Sources.Pages.StatusChange.Declaration.Detail.Absence.Introduction;
 
 namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.Absence.Introduction

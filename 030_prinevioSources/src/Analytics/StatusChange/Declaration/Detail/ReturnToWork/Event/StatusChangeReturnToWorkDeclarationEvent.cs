@@ -93,6 +93,29 @@ namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.ReturnToWor
         private bool? _stillLookingForAJob;
 
         /// <summary>
+        /// Unanswered (or unknown) values have no mapping and are sent as "N/A".
+        /// </summary>
+        public StatusChangeReturnToWorkDeclarationEvent()
+            : base(EVENT_NAME, ValueWrapper.FromMapping(ExitActionMapper))
+        {
+            _statusChangeContractTypeMapper = new Mapper<StatusChangeContractType, string>
+            {
+                { StatusChangeContractType.CDI, TYPE_CDI },
+                { StatusChangeContractType.CDD, TYPE_CDD }
+            };
+            _statusChangeWorkTimeMapper = new Mapper<StatusChangeWorkTime, string>
+            {
+                { StatusChangeWorkTime.FULL, FULL_WORK_TIME },
+                { StatusChangeWorkTime.PARTIAL, PARTIAL_WORK_TIME }
+            };
+            _statusChangeAnswerStateMapper = new Mapper<StatusChangeAnswerState, bool?>
+            {
+                { StatusChangeAnswerState.YES, true },
+                { StatusChangeAnswerState.NO, false }
+            };
+        }
+
+        /// <summary>
         ///     Initialize event with a <see cref="StatusChangeReturnToWorkDeclarationViewModel"/>.
         /// </summary>
         /// <param name="vm">page view model</param>

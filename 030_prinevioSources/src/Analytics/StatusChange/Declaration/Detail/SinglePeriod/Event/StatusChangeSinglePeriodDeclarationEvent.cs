@@ -40,6 +40,19 @@ namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.SinglePerio
         private bool _isEndDateDefined;
 
         /// <summary>
+        /// Unanswered (or unknown) values have no mapping and are sent as "N/A".
+        /// </summary>
+        public StatusChangeSinglePeriodDeclarationEvent()
+            : base(EVENT_NAME, ValueWrapper.FromMapping(ExitActionMapper))
+        {
+            _statusChangeAnswerStateMapper = new Mapper<StatusChangeAnswerState, bool?>
+            {
+                { StatusChangeAnswerState.YES, true },
+                { StatusChangeAnswerState.NO, false }
+            };
+        }
+
+        /// <summary>
         /// A null StatusChange or an unlisted type keeps the generic EVENT_NAME.
         /// </summary>
         public void InitializeEvent(StatusChangeSinglePeriodDeclarationViewModel vm)

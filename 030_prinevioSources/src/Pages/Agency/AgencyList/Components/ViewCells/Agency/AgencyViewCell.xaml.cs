@@ -1,11 +1,9 @@
 using System;
 using System.Globalization;
-using prinevio.Sources.Model.Agency.Api;
 using prinevio.Sources.Model.Agency.Enum;
 using prinevio.Sources.Pages.Agency.Utils;
 using prinevio.Sources.Pages.Constants;
 using prinevio.Sources.Res;
-using prinevio.Sources.Services.Address.Abstraction;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

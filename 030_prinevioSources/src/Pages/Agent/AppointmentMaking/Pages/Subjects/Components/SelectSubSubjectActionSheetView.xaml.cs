@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.Subjects.Components
 {
-    [XamlFilePath("Sources/Pages/Agent/AppointmentMaking/Pages/Subjects/Components/SelectSubSubjectActionSheetView.xaml")]
     public partial class SelectSubSubjectActionSheetView : AbstractActionSheetPopup, IDisposable
     {
         private bool _disposed;

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using NormeZo.Component.Navigation;
 using NormeZo.Utils.Collections;
 using NormeZo.Utils.Commands;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.VisioPrerequisite.Component
 {
-    [XamlFilePath("Sources/Pages/Agent/AppointmentMaking/Pages/VisioPrerequisite/Component/PrerequisiteComputerView.xaml")]
     public partial class PrerequisiteComputerView
     {
         public PrerequisiteComputerView()

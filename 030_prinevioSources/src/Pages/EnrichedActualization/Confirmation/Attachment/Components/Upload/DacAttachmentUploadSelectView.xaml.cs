@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using prinevio.Sources.Model.EnrichedActualization.Data;
-using SeldeTo.Analytics.Attributes;
 using NormeZo.DI;
 using NormeZo.UIComponents.Utils.Accessibility;
 using NormeZo.UIComponents.Views.Popups;

@@ -1,4 +1,3 @@
-using prinevio.Resources.i18n;
 using prinevio.Sources.Pages.Constants;
 using prinevio.Sources.Pages.EnrichedActualization.Utils;
 using prinevio.Sources.Utils.Accessibility;

@@ -1,6 +1,5 @@
 using prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyJobSearch.Attribute;
 using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.Components;
-using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.Preloaded.Components;
 using prinevio.Sources.Utils.Accessibility;
 using NormeZo.CrossDevice;
 using Xamarin.Essentials;

@@ -1,7 +1,4 @@
 using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.Components;
-using prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList.MultipleTags.Components;
-using prinevio.Sources.Pages.EnrichedActualization.PreloadedItems.EnrichedActualization.Localization;
-using prinevio.Sources.Pages.EnrichedActualization.PreloadedItems.EnrichedActualization.Localization.Concrete;
 using prinevio.Sources.Utils.Accessibility;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.SpecialSituations.Edition.PreloadedSpecialSituation.Leave
 {
-    [XamlFilePath("Sources/Pages/EnrichedActualization/SpecialSituations/Edition/PreloadedSpecialSituation/Leave/DacPreloadedLeavePage.xaml")]
     public partial class DacPreloadedLeavePage : DacPreloadedSpecialSituationPage 
     {
         // View model in right type

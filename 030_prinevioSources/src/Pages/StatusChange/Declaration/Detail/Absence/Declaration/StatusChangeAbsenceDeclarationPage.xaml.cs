@@ -16,7 +16,7 @@ namespace prinevio.Sources.Pages.StatusChange.Declaration.Detail.Absence.Declara
     public partial class StatusChangeAbsenceDeclarationPage : PeContentPage
     {
 
-        public StatusChangeAbsenceDeclarationPage(IStatusChangeData statusChange) : base(vm: DependencyResolver.Current.Resolve<StatusChangeAbsenceDeclarationViewModel>())
+        public StatusChangeAbsenceDeclarationPage(IStatusChangeData statusChange) : base(context: DependencyResolver.Current.Resolve<StatusChangeAbsenceDeclarationViewModel>())
         {
             // Assigned before InitializeComponent so the view model already holds the declaration
             // when the XAML bindings are created.

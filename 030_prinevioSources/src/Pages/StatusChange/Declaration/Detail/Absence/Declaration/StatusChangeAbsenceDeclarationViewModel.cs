@@ -3,15 +3,12 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
-using prinevio.Configuration.Api;
 using prinevio.Sources.Model.Form.Fields;
 using prinevio.Sources.Model.StatusChange.Declaration.Events;
 using prinevio.Sources.Res;
 using prinevio.Sources.Model.Session;
 using prinevio.Sources.Model.StatusChange.Declaration;
 using prinevio.Sources.Services.Navigation;
-using prinevio.Sources.Services.GED;
-using prinevio.Sources.Ui.Components.Item;
 using NormeZo.Dialogs;
 using NormeZo.Utils.Commands;
 using NormeZo.Utils.Formaters;
@@ -19,18 +16,12 @@ using Plugin.Media.Abstractions;
 using SeldeTo.GED.Abstractions;
 using NormeZo.Utils.Extensions;
 using Xamarin.Forms;
-using prinevio.Sources.Services.Helpers;
 using prinevio.Sources.Model.StatusChange;
 using NormeZo.Commons.Services;
-using prinevio.Sources.Model.StatusChange.WorkedState;
-using SeldeTo.DocumentScanner.Abstractions;
-using SeldeTo.DocumentScanner.Results;
 using prinevio.Sources.Utils;
-using NormeZo.UIComponents.Abstractions.Resolutions;
 using NormeZo.Time;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Services.Authenticated;
-using NormeZo.UIComponents.Formater;
 
 namespace prinevio.Sources.Pages.StatusChange.Declaration.Detail.Absence.Declaration
 {

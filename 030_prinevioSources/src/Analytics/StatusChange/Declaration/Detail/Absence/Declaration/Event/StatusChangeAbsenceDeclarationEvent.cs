@@ -63,6 +63,19 @@ namespace prinevio.Sources.Analytics.StatusChange.Declaration.Detail.Absence.Dec
         private bool? _stillLookingForAJob;
 
         /// <summary>
+        /// Unanswered (or unknown) values have no mapping and are sent as "N/A".
+        /// </summary>
+        public StatusChangeAbsenceDeclarationEvent()
+            : base(EVENT_NAME, ValueWrapper.FromMapping(ExitActionMapper))
+        {
+            _statusChangeAnswerStateMapper = new Mapper<StatusChangeAnswerState, bool?>
+            {
+                { StatusChangeAnswerState.YES, true },
+                { StatusChangeAnswerState.NO, false }
+            };
+        }
+
+        /// <summary>
         /// Initializes the event.
         /// </summary>
         /// <param name="vm">The vm.</param>

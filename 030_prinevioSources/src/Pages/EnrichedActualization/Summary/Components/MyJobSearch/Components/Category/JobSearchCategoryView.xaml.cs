@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components.MyJobSearch.Components.Category
 {
-	[XamlFilePath("Sources/Pages/EnrichedActualization/Summary/Components/MyJobSearch/Components/Category/JobSearchCategoryView.xaml")]
 	public partial class JobSearchCategoryView : StackLayout
 	{
 		/// <summary>

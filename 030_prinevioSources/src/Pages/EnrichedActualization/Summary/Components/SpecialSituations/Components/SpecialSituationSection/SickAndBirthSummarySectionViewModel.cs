@@ -6,7 +6,6 @@ using prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituations;
 using prinevio.Sources.Model.StatusUpdate.Declaration;
 using prinevio.Sources.Pages.EnrichedActualization.Summary.Components.SpecialSituations.Components.SpecialSituationItem;
 using prinevio.Sources.Res;
-using prinevio.Sources.Utils.Domain.DataType;
 
 namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components.SpecialSituations.Components.SpecialSituationSection
 {
@@ -62,7 +61,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components.Specia
             // the base items are used only when none exist.
             return Question.HasUncontestedPreloadedMaternityLeave
                 ? Question.UncontestedPreloadedMaternityLeaves
-                .OrderBy(ps => ps.SpecialSituation.StartDate.Value)
+                .OrderBy(ps => ((SickAndBirthAnswerDetail)ps.SpecialSituation).StartDate.Value)
                 .Select(ps => _specialSituationSummaryItemViewModelFactory.Create(ps))
                 .ToList()
                 : base.BuildSecondSpecialSituationViewModels();
@@ -71,7 +70,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components.Specia
         private List<ISpecialSituationSummaryItemViewModel> BuildContestedSpecialSituationViewModels()
         {
             return Question.ContestedPreloadedLeaves
-                .OrderBy(ps => ps.SpecialSituation.StartDate.Value)
+                .OrderBy(ps => ((SickAndBirthAnswerDetail)ps.SpecialSituation).StartDate.Value)
                 .Select(ps => _specialSituationSummaryItemViewModelFactory.Create(ps))
                 .ToList();
         }

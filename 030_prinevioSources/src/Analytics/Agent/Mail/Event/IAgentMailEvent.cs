@@ -1,0 +1,11 @@
+using prinevio.Sources.Analytics.Event;
+
+namespace prinevio.Sources.Analytics.Agent.Mail.Event
+{
+    /// <summary>
+    /// Event of the adviser mail page.
+    /// </summary>
+    public interface IAgentMailEvent : IEvent<AgentMailExitActionType>
+    {
+    }
+}

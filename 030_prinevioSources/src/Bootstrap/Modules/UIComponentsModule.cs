@@ -1,0 +1,20 @@
+using Autofac;
+using NormeZo.UIComponents.Views.Snackbars.Services;
+
+namespace prinevio.Sources.Bootstrap.Modules
+{
+    /// <summary>
+    /// Registers the UI components' shared services.
+    /// </summary>
+    public class UIComponentsModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            base.Load(builder);
+
+            builder.Register(c => SimpleSnackbarService.Default)
+                .As<ISimpleSnackbarService>()
+                .SingleInstance();
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using prinevio.Sources.Model.StatusChange.Data;
+using SeldeTo.Core.Component.Navigation.Page;
+using NormeZo.DI;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace prinevio.Sources.Pages.StatusChange.Declaration.Detail.ReturnToWork
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class StatusChangeReturnToWorkDeclarationPage : PeContentPage
+    {
+        public StatusChangeReturnToWorkDeclarationPage(IStatusChangeData statusChange) : base(DependencyResolver.Current.Resolve<StatusChangeReturnToWorkDeclarationViewModel>())
+        {
+            Vm.StatusChange = statusChange;
+            InitializeComponent();
+            NavigationPage.SetHasNavigationBar(this, false);
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            StartDatePicker.Unfocused += HandleOnStartDatePickerUnfocused;
+            EndDatePicker.Unfocused += HandleOnEndDatePickerUnfocused;
+            MyIsLookingForAJobSelector.Checked += HandleOnIsLookingForAJobChecked;
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            StartDatePicker.Unfocused -= HandleOnStartDatePickerUnfocused;
+            EndDatePicker.Unfocused -= HandleOnEndDatePickerUnfocused;
+            MyIsLookingForAJobSelector.Checked -= HandleOnIsLookingForAJobChecked;
+        }
+
+        public override void RemoveListenersOnDispose()
+        {
+            base.RemoveListenersOnDispose();
+            StartDatePicker.Unfocused -= HandleOnStartDatePickerUnfocused;
+            EndDatePicker.Unfocused -= HandleOnEndDatePickerUnfocused;
+            MyIsLookingForAJobSelector.Checked -= HandleOnIsLookingForAJobChecked;
+        }
+
+        private void HandleOnStartDatePickerUnfocused(object sender, FocusEventArgs e)
+        {
+            Vm.StartDate.Validate();
+        }
+
+        private void HandleOnEndDatePickerUnfocused(object sender, FocusEventArgs e)
+        {
+            Vm.EndDate.Validate();
+        }
+
+        private void HandleOnIsLookingForAJobChecked(object sender, EventArgs e)
+        {
+            Vm.IsLookingForAJob.Validate();
+        }
+
+        public StatusChangeReturnToWorkDeclarationViewModel Vm => Vm<StatusChangeReturnToWorkDeclarationViewModel>();
+    }
+}
