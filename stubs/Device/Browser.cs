@@ -34,16 +34,26 @@ namespace StandIn.Phone
 
 		readonly ConditionalWeakTable<WebView, Tab> _tabs = new ConditionalWeakTable<WebView, Tab>();
 		readonly HttpClient _http;
+		readonly CookieContainer _cookies = new CookieContainer();
 
 		public Browser()
 		{
 			var trusted = File.Exists(Path.Combine(AppContext.BaseDirectory, "localhost.pem"))
 				? X509Certificate2.CreateFromPem(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "localhost.pem")))
 				: null;
-			var handler = new SocketsHttpHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() };
+			var handler = new SocketsHttpHandler { AllowAutoRedirect = false, CookieContainer = _cookies };
 			handler.SslOptions.RemoteCertificateValidationCallback = (sender, certificate, chain, errors) =>
 				errors == System.Net.Security.SslPolicyErrors.None || (trusted != null && certificate != null && certificate.GetCertHashString() == trusted.GetCertHashString());
 			_http = new HttpClient(handler);
+		}
+
+		/// <summary>
+		/// Every cookie the browser keeps expires.
+		/// </summary>
+		public void ClearCookies()
+		{
+			foreach (Cookie cookie in _cookies.GetAllCookies())
+				cookie.Expired = true;
 		}
 
 		/// <summary>

@@ -3,8 +3,10 @@
 // gallery (Plugin.Media: a dialog asking for the path of an image file), the vibration motor
 // (Plugin.Vibrate: a line on the screen), the geocoder (Xamarin.Forms.Maps: addresses and positions of
 // the places the stand-in servers know, from their data file), the notification shade (local
-// notifications shown) and the other apps the app starts. Permissions are as Plugin.Permissions'
-// statuses say (the program sets them from its command line).
+// notifications shown) and the other apps the app starts; with the app built in (App/AppHardware.cs)
+// also the document scanner's camera and the location services. Permissions are as
+// Plugin.Permissions' statuses say, the phone's place as Location says (the program sets both from
+// its command line).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,8 +25,13 @@ using Xamarin.Forms.Maps;
 
 namespace StandIn.Phone
 {
-	static class Hardware
+	static partial class Hardware
 	{
+		/// <summary>
+		/// Where the phone is (latitude, longitude), from the command line; null: location services off.
+		/// </summary>
+		public static (double Latitude, double Longitude)? Location { get; set; }
+
 		const string Touch = "Touch the sensor";
 		const string OtherFinger = "Another finger";
 
@@ -52,7 +59,15 @@ namespace StandIn.Phone
 				.Take(1).Select(p => p.PostCode + " " + p.Town));
 			NativeLocalNotifications.Shown += _notificationShown = notification => phone.Event("notification shown: " + notification.Title);
 			ExternalApps.Started += _appStarted = (sender, line) => phone.Event(line);
+			InstallApp(phone);
 		}
+
+		/// <summary>
+		/// The app's part (App/): the hardware behind the stand-ins of the app's libraries.
+		/// </summary>
+		static partial void InstallApp(StandInPhone phone);
+
+		static partial void UninstallApp();
 
 		public static void Uninstall(StandInPhone phone)
 		{
@@ -63,16 +78,17 @@ namespace StandIn.Phone
 			Geocoder.AddressesForPosition = null;
 			NativeLocalNotifications.Shown -= _notificationShown;
 			ExternalApps.Started -= _appStarted;
+			UninstallApp();
 		}
 
 		/// <summary>
 		/// A dialog of the phone asking for a file on this machine: its full path, or null when the user
 		/// cancels or names no existing file.
 		/// </summary>
-		public static Task<string> AskFile(StandInPhone phone, string kind, string title)
+		public static Task<string> AskFile(StandInPhone phone, string kind, string title, string what = "an image file")
 		{
 			var result = new TaskCompletionSource<string>();
-			phone.Ask(kind, title, "Type the path of an image file on this machine, then answer OK.", "file", (button, text) =>
+			phone.Ask(kind, title, "Type the path of " + what + " on this machine, then answer OK.", "file", (button, text) =>
 			{
 				var path = string.IsNullOrWhiteSpace(text) ? null : Path.GetFullPath(text.Trim());
 				if (button == "OK" && path != null && !File.Exists(path))

@@ -3,7 +3,7 @@
 // (as the launcher would, with a link or a notification when given), prints the screen and then reads
 // one command a line from standard input - typed at the prompt or piped from a file - printing the
 // screen after each, until quit or the end of the input.
-//   dotnet run --project stubs/Device -- [--data FOLDER] [--deny PERMISSION]... [--notification ID] [LINK]
+//   dotnet run --project stubs/Device -- [--data FOLDER] [--deny PERMISSION]... [--location LAT,LON] [--notification ID] [LINK]
 using System;
 using System.Globalization;
 using System.IO;
@@ -30,6 +30,13 @@ namespace StandIn.Phone
 					PermissionsImplementation.Statuses[permission] = PermissionStatus.Denied;
 					i++;
 				}
+				else if (args[i] == "--location" && i + 1 < args.Length && args[i + 1].Split(',') is var at && at.Length == 2
+					&& double.TryParse(at[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var latitude)
+					&& double.TryParse(at[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var longitude))
+				{
+					Hardware.Location = (latitude, longitude);
+					i++;
+				}
 				else if (args[i] == "--notification" && i + 1 < args.Length && int.TryParse(args[i + 1], out var id))
 				{
 					notification = id;
@@ -39,7 +46,7 @@ namespace StandIn.Phone
 					link = args[i];
 				else
 				{
-					Console.Error.WriteLine("usage: [--data FOLDER] [--deny PERMISSION]... [--notification ID] [LINK]");
+					Console.Error.WriteLine("usage: [--data FOLDER] [--deny PERMISSION]... [--location LAT,LON] [--notification ID] [LINK]");
 					return 2;
 				}
 			}

@@ -312,12 +312,20 @@ namespace StandIn.Phone
 
 		/// <summary>
 		/// What a custom view's renderer does on a tap: a touchable view (TouchUpCommand) runs its touch
-		/// down, up and end commands while touch is enabled; another view with a Command runs it.
+		/// down, up and end commands while touch is enabled; another view with a Command runs it. The
+		/// renderer reads the properties of the view class it renders, so a property a subclass hides
+		/// (new) is read as that class declares it.
 		/// </summary>
 		static Action Touch(Element element)
 		{
 			var type = element.GetType();
-			object Get(string name) => type.GetProperty(name)?.GetValue(element);
+			object Get(string name)
+			{
+				PropertyInfo property = null;
+				for (var t = type; t != null; t = t.BaseType)
+					property = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) ?? property;
+				return property?.GetValue(element);
+			}
 			void Run(string command)
 			{
 				if (Get(command) is ICommand c && c.CanExecute(Get(command + "Parameter")))
@@ -481,7 +489,7 @@ namespace StandIn.Phone
 					{
 						var (groupIndex, index, cell) = (g, i, group[i]);
 						DrawRow(display, CellText(display, cell), list.SelectedItem != null && list.SelectedItem == cell.BindingContext,
-							() => list.NotifyRowTapped(groupIndex, index, cell), !cell.IsEnabled);
+							RowTouch(cell) ?? (() => list.NotifyRowTapped(groupIndex, index, cell)), !cell.IsEnabled);
 					}
 				}
 			}
@@ -491,7 +499,7 @@ namespace StandIn.Phone
 				{
 					var (index, cell) = (i, items[i]);
 					DrawRow(display, CellText(display, cell), list.SelectedItem != null && list.SelectedItem == cell.BindingContext,
-						() => list.NotifyRowTapped(index, cell), !cell.IsEnabled);
+						RowTouch(cell) ?? (() => list.NotifyRowTapped(index, cell)), !cell.IsEnabled);
 				}
 			}
 			DrawHeader(display, list.Footer);
@@ -508,10 +516,33 @@ namespace StandIn.Phone
 				case EntryCell entry:
 					return entry.Label + ": " + entry.Text;
 				case ViewCell viewCell:
-					return display.Capture(() => DrawView(display, viewCell.View));
+					return RowViewText(display, viewCell.View);
 				default:
 					return "";
 			}
+		}
+
+		/// <summary>
+		/// A row's view that handles its own touch (a platform cell view's click) is the row: its
+		/// texts, without a tappable item of its own.
+		/// </summary>
+		static string RowViewText(Display display, View view) =>
+			display.Capture(() =>
+			{
+				if (TapsOf(view).Count > 0 && !(view is Label))
+					DrawChildren(display, view);
+				else
+					DrawView(display, view);
+			});
+
+		/// <summary>
+		/// A touch on a row whose view handles touches goes to that view, not to the list.
+		/// </summary>
+		static Action RowTouch(Cell cell)
+		{
+			var view = (cell as ViewCell)?.View;
+			var taps = TapsOf(view);
+			return taps.Count > 0 ? () => Tapped(view, taps) : (Action)null;
 		}
 
 		/// <summary>
@@ -667,7 +698,7 @@ namespace StandIn.Phone
 			try { cell = Call(cells, "GetCellView", item, null); }
 			catch (Exception) { }
 			if (cell is View view)
-				return display.Capture(() => DrawView(display, view));
+				return RowViewText(display, view);
 			if (cell is string text)
 				return text;
 			return string.Join(" | ", item.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
@@ -678,6 +709,14 @@ namespace StandIn.Phone
 
 		static void SelectNative(Element list, object cells, object item)
 		{
+			object cell = null;
+			try { cell = Call(cells, "GetCellView", item, null); }
+			catch (Exception) { }
+			if (cell is View view && TapsOf(view).Count > 0)
+			{
+				Tapped(view, TapsOf(view));
+				return;
+			}
 			Delegate selected = null;
 			try { selected = cells?.GetType().GetProperty("Selected")?.GetValue(cells) as Delegate; }
 			catch (Exception) { }

@@ -15,7 +15,7 @@ using Xamarin.Forms.Internals;
 
 namespace StandIn.Phone
 {
-	public sealed class StandInPhone : IDisposable
+	public sealed partial class StandInPhone : IDisposable
 	{
 		static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(150);
 		static readonly TimeSpan MaxSettle = TimeSpan.FromSeconds(15);
@@ -312,8 +312,19 @@ namespace StandIn.Phone
 			}
 			foreach (var overlay in _overlays.Where(o => !(o.View is Page)))
 				changed |= Attach(overlay.View);
+			Shown();
 			return changed;
 		}
+
+		/// <summary>
+		/// The app's part (App/): a view on screen that a renderer of the app's libraries drives.
+		/// </summary>
+		partial void Attaching(Element element);
+
+		/// <summary>
+		/// The app's part (App/): the screen is drawn; views no longer on it lose their renderers.
+		/// </summary>
+		partial void Shown();
 
 		/// <summary>
 		/// The page and the pages it shows: a navigation page's top page, a tabbed or carousel page's
@@ -340,6 +351,7 @@ namespace StandIn.Phone
 		/// </summary>
 		bool Attach(Element element)
 		{
+			Attaching(element);
 			var changed = false;
 			if (!_attached.TryGetValue(element, out _))
 			{

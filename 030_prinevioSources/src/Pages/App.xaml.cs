@@ -10,6 +10,10 @@ using SeldeTo.Core.Components.Onboarding.Services;
 using SeldeTo.Core.Services.LifeCycleState;
 using SeldeTo.Core.Services.Navigation;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+// The app's XAML is compiled when it builds, so a page needs no parsing when it opens.
+[assembly: XamlCompilation(XamlCompilationOptions.Compile)]
 
 namespace prinevio.Sources.Pages
 {

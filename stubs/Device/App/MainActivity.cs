@@ -20,6 +20,17 @@ using NormeZo.LocalNotifications.Services;
 using NormeZo.SecureStorage;
 using NormeZo.UIComponents.Views.DynamicViews.Internal;
 using StandIns;
+using NormeZo.Commons.Components.FieldAutocompletion.AutocompletionWithIcon.CellViews;
+using NormeZo.Commons.Services;
+using SeldeTo.DocumentScanner.Services.Processing;
+using NormeZo.Forms.Extras.ViewTags;
+using NormeZo.UIComponents.Utils.Accessibility;
+using prinevio.Sources.Pages.Component.Timeline;
+using prinevio.Sources.Services.Media;
+using prinevio.Sources.Services.Pdf;
+using prinevio.Sources.Services.Storage;
+using SeldeTo.Connect.SeldeTo.Connect.Internal;
+using SeldeTo.Core.Component.Picker.ListView;
 using Xamarin.Forms;
 using App = prinevio.Sources.Pages.App;
 
@@ -48,12 +59,28 @@ namespace StandIn.Phone
 
 			new SeldeToConnectInitializer().Init();
 
+			// The platform services the shared code gets from Forms' DependencyService: registered before
+			// AppInit builds the container, which already asks for some of them (the popup platform).
+			DependencyService.Register<IPopupPlatform, PopupPlatform>();
+			DependencyService.Register<ITempStorageService, TempStorageService>();
+			DependencyService.Register<INativePdfHelper, PdfGeneratorServiceAndroid>();
+			DependencyService.Register<IPdfGenerator, PdfGeneratorServiceAndroid>();
+			DependencyService.Register<IFilePickerService, FilePickerServiceAndroid>();
+			DependencyService.Register<ITimelineAndroidCellViews, TimelineAndroidCellViews>();
+			DependencyService.Register<IPickerAndroidCellViews, PickerAndroidCellViews>();
+			DependencyService.Register<IAutocompletionWithIconAndroidCellViews, AutocompletionWithIconAndroidCellViews>();
+			DependencyService.Register<IPlatformAccessibility, PlatformAccessibilityService>();
+			DependencyService.Register<IViewTagService, ViewTagService>();
+			DependencyService.Register<ICookiesManager, CookiesManager>();
+			DependencyService.Register<IImageLoaderService, ImageLoaderServiceAndroid>();
+			// The document scanner's platform processing: registered by name, as its assembly is not
+			// loaded yet when Forms first looks for [assembly: Dependency] classes.
+			DependencyService.Register<INativeDocumentProcessing, SeldeTo.DocumentScanner.Android.Services.Processing.NativeDocumentProcessing>();
+
 			AppInit.Instance.Init();
 
 			// The file picker's temporary folder, under the app's files.
 			Directory.CreateDirectory(DataFolder.File(Path.Combine("temp", "file_picker")));
-
-			DependencyService.Register<IPopupPlatform, PopupPlatform>();
 
 			LoadApplication(new App());
 

@@ -164,14 +164,14 @@ namespace prinevio.Sources.Model.Session
             {
                 await RestoreSessionAsync();
                 // Authenticated but without a valid user, for example when the profile failed to
-                // load, reports AUTHENTICATED rather than CONNECTED.
+                // load, reports FAILED rather than SUCCEED.
                 endResult = IsSessionValid()
                     ? ConnectionResult.SUCCEED
                     : ConnectionResult.FAILED;
             }
             catch (Exception)
             {
-                // Restore failures are not rethrown; the handler still runs with AUTHENTICATED.
+                // Restore failures are not rethrown; the handler still runs with FAILED.
                 endResult = ConnectionResult.FAILED;
             }
             if (endConnectionHandler != null)

@@ -4,7 +4,8 @@ namespace NormeZo.Commons.Services.Repository
 {
     /// <summary>
     /// In-memory repository; Current is the value registered under CurrentName, or the default
-    /// when that name is not registered.
+    /// when that name is not registered. The first value registered becomes current until
+    /// CurrentName names another.
     /// </summary>
     public class SimpleStatefulRepositoryService<K, T> : IStatefulRepository<K, T>
     {
@@ -14,7 +15,14 @@ namespace NormeZo.Commons.Services.Repository
 
         public T Current => CurrentName != null && _values.TryGetValue(CurrentName, out var value) ? value : default(T);
 
-        public void Register(K name, T value) => _values[name] = value;
+        public void Register(K name, T value)
+        {
+            _values[name] = value;
+            if (CurrentName == null)
+            {
+                CurrentName = name;
+            }
+        }
 
         public bool Unregister(K name) => _values.Remove(name);
 

@@ -129,7 +129,7 @@ namespace SeldeTo.GED.Services {
             if (bitmap == null || sampleSize <= 1)
                 return bitmap;
             using (bitmap)
-                return bitmap.Resize(new SKImageInfo(Math.Max(1, bitmap.Width / sampleSize), Math.Max(1, bitmap.Height / sampleSize)), SKFilterQuality.Medium);
+                return bitmap.Resize(new SKImageInfo(Math.Max(1, bitmap.Width / sampleSize), Math.Max(1, bitmap.Height / sampleSize)), new SKSamplingOptions(SKFilterMode.Linear, SKMipmapMode.Linear));
         }
 
         private static SKBitmap Rotate(SKBitmap image, int degrees) {
