@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Autofac;
 using Autofac.Core;
 using Autofac.Core.Registration;
 using prinevio.Sources.Bootstrap;
-using StandIn.Backend;
+using prinevio.Tests.Support;
 using Xunit;
 
 namespace prinevio.Tests.App
@@ -22,12 +21,9 @@ namespace prinevio.Tests.App
 		[Fact]
 		public void EveryRegisteredServiceFindsWhatItDependsOn()
 		{
-			StandIn.Phone.Program.UseDataFolder(Path.Combine(Path.GetTempPath(), "prinevio-appinit-" + Guid.NewGuid().ToString("N")));
-			using (BackendServer.Start())
-			using (var phone = StandIn.Phone.Program.Boot())
+			using (var start = new PhoneStart("appinit"))
 			{
-				Assert.True(phone != null, "the app's part of the stand-in phone (stubs/Device/App) is off");
-				Assert.DoesNotContain("the app has stopped", phone.Screen());
+				Assert.DoesNotContain("the app has stopped", start.Phone.Screen());
 
 				var container = AppInit.Instance.Init();
 				var missing = new List<string>();

@@ -178,6 +178,7 @@ namespace prinevio.Tests.Connect
 				new NavigationConfiguration(), _errorPopups, new Tracker(), modalActions);
 			var builder = new ContainerBuilder();
 			builder.RegisterInstance(_vm);
+			_previousResolver = DependencyResolver.Current;
 			DependencyResolver.SetResolver(new AutofacDependencyResolver(builder.Build()));
 
 			var webConnection = new OAuth2WebConnectionTask(navigation, messenger, new PageConfiguration(), new ViewConfiguration(), LOGIN_PAGE_KEY);
@@ -185,9 +186,12 @@ namespace prinevio.Tests.Connect
 				new OAuth2DisconnectionTask(_sessionManager), modalActions, _connectionState, navigation);
 		}
 
+		IDependencyResolver _previousResolver;
+
 		public void Dispose()
 		{
 			_backend.StopAsync().GetAwaiter().GetResult();
+			DependencyResolver.SetResolver(_previousResolver);
 			Environment.SetEnvironmentVariable("PRINEVIO_DATA", _previousDataFolder);
 			if (Directory.Exists(_dataFolder))
 				Directory.Delete(_dataFolder, true);

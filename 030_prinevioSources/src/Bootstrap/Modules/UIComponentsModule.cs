@@ -1,5 +1,7 @@
 using Autofac;
 using NormeZo.UIComponents.Views.Snackbars.Services;
+using NormeZo.UIComponents.Views.Snackbars.Views;
+using prinevio.Sources.Services.Snackbars;
 
 namespace prinevio.Sources.Bootstrap.Modules
 {
@@ -14,6 +16,14 @@ namespace prinevio.Sources.Bootstrap.Modules
 
             builder.Register(c => SimpleSnackbarService.Default)
                 .As<ISimpleSnackbarService>()
+                .SingleInstance();
+
+            builder.RegisterType<FloatingSnackbarDynamicViewProvider>()
+                .As<IFloatingSnackbarDynamicViewProvider>()
+                .SingleInstance();
+
+            builder.RegisterType<SnackbarOffsetService>()
+                .As<ISnackbarOffsetService>()
                 .SingleInstance();
         }
     }
