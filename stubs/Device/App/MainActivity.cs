@@ -5,6 +5,7 @@
 // ILinksService, a local notification to its receiver. Renderer set-ups (FormsMaps, FormsExtras,
 // AnimationViewRenderer, CachedImageRenderer, the carousel renderer pool) and the status bar colours
 // have nothing to do here: no view is drawn natively.
+using System.Globalization;
 using System.IO;
 using Autofac;
 using prinevio.Configuration.Sources.Constants;
@@ -78,6 +79,10 @@ namespace StandIn.Phone
 			DependencyService.Register<INativeDocumentProcessing, SeldeTo.DocumentScanner.Android.Services.Processing.NativeDocumentProcessing>();
 
 			AppInit.Instance.Init();
+			// Android's culture data gives numbers two decimals; this machine's (ICU) gives fr-FR three.
+			var culture = (CultureInfo)CultureInfo.DefaultThreadCurrentCulture.Clone();
+			culture.NumberFormat.NumberDecimalDigits = 2;
+			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = culture;
 
 			// The file picker's temporary folder, under the app's files.
 			Directory.CreateDirectory(DataFolder.File(Path.Combine("temp", "file_picker")));

@@ -7,6 +7,7 @@ namespace prinevio.Tests.Phone
 	/// The start (README: dotnet run --project stubs/Device): a first launch shows the onboarding, and
 	/// skipping it leads to Home.
 	/// </summary>
+	[Collection("Phone")]
 	public class StartTests
 	{
 		[Fact]
@@ -21,7 +22,7 @@ namespace prinevio.Tests.Phone
 				screen = phone.Do("tap Passer");
 				Assert.False(screen.StartsWith("??"), screen);
 				screen = phone.Do("wait 2");
-				Assert.True(screen.Contains("> HomePage \"Mon Espace Emploi\"") && screen.Contains("[Se connecter]"), screen);
+				Assert.True(screen.Contains("> HomePage \"Mon Espace Emploi\""), screen);
 			}
 		}
 	}

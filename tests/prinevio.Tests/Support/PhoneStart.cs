@@ -10,6 +10,7 @@ namespace prinevio.Tests.Support
 	/// <summary>
 	/// The start as `dotnet run --project stubs/Device` does it, in-process: a fresh data folder, the
 	/// stand-in servers, then the phone with the app on it.
+	/// The phone and servers are one per process: a test using this goes in [Collection("Phone")].
 	/// </summary>
 	public sealed class PhoneStart : IDisposable
 	{
