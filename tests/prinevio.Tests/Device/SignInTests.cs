@@ -18,16 +18,10 @@ namespace prinevio.Tests.Phone
 			using (var start = new PhoneStart("signin"))
 			{
 				var phone = start.Phone;
-				phone.Do("tap Passer");
-				phone.Do("wait 3");
-				phone.Do("tap Se connecter");
-				phone.Do("wait 3");
-				phone.Do("tap Utiliser mon empreinte");
-				var screen = phone.Do("wait 3");
-				Assert.True(screen.Contains("> HomePage") && screen.Contains("Camille MARTIN") && !screen.Contains("[Se connecter]"), screen);
+				start.SignIn();
 
 				phone.Do("tap Mes paiements");
-				screen = phone.Do("wait 3");
+				var screen = phone.Do("wait 3");
 				// compensation.json: the latest payment is on day 3 of the current month ("@M+0/3").
 				var month = DateTime.Today.ToString("MMMM yyyy", new CultureInfo("fr-FR")).ToUpperInvariant();
 				Assert.True(screen.Contains("> CompensationPaymentsPage") && screen.Contains("- 1: " + month + " |"), screen);

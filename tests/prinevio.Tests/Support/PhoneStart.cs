@@ -16,19 +16,42 @@ namespace prinevio.Tests.Support
 	{
 		readonly IDisposable _servers;
 
-		public PhoneStart(string name)
+		/// <param name="data">the data folder of an earlier start, to start again on it (a new one when null)</param>
+		/// <param name="intent">what the launcher starts the activity with (a link or a notification)</param>
+		public PhoneStart(string name, string data = null, Intent intent = null)
 		{
-			StandIn.Phone.Program.UseDataFolder(Path.Combine(Path.GetTempPath(), "prinevio-" + name + "-" + Guid.NewGuid().ToString("N")));
+			Data = StandIn.Phone.Program.UseDataFolder(data ?? Path.Combine(Path.GetTempPath(), "prinevio-" + name + "-" + Guid.NewGuid().ToString("N")));
 			_servers = BackendServer.Start();
 			// Forms keeps its animation ticker once made: a new phone ticks on its own UI loop.
 			Ticker.SetDefault(null);
-			Phone = StandIn.Phone.Program.Boot();
+			Phone = StandIn.Phone.Program.Boot(intent);
 			if (Phone == null)
 				_servers.Dispose();
 			Assert.True(Phone != null, "the app's part of the stand-in phone (stubs/Device/App) is off");
 		}
 
 		public StandInPhone Phone { get; }
+
+		/// <summary>
+		/// The phone's data folder.
+		/// </summary>
+		public string Data { get; }
+
+		/// <summary>
+		/// From the first launch: skips the onboarding, signs in as the seeded job seeker and chooses the
+		/// fingerprint; returns Home's screen.
+		/// </summary>
+		public string SignIn()
+		{
+			Phone.Do("tap Passer");
+			Phone.Do("wait 3");
+			Phone.Do("tap Se connecter");
+			Phone.Do("wait 3");
+			Phone.Do("tap Utiliser mon empreinte");
+			var screen = Phone.Do("wait 3");
+			Assert.True(screen.Contains("> HomePage") && screen.Contains("Camille MARTIN") && !screen.Contains("[Se connecter]"), screen);
+			return screen;
+		}
 
 		public void Dispose()
 		{
