@@ -8,12 +8,11 @@ namespace prinevio.Sources.Bootstrap.Modules
 	{
 		protected override void Load(ContainerBuilder builder)
 		{
-			// Location starts with normal accuracy and moves to high accuracy after 30 seconds, as
-			// the configuration name says.
+			// Every geodata service: Geocoder includes the others (035 has no accuracy presets).
 			builder.RegisterModule(
 				new CrossGeodataModule
 				{
-					Config = CrossGeodataModuleConfiguration.HIGH_ACCURACY_AFTER_30_SECONDS
+					Config = CrossGeodataModuleConfiguration.Geocoder
 				});
 
             // Replaces the location error handler with one that retries when a location request

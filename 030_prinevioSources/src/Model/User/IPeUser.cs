@@ -2,13 +2,14 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using prinevio.Sources.Model.User.Enum;
+using SeldeTo.Core.Model;
 
 namespace prinevio.Sources.Model.User
 {
     /// <summary>
     ///     User for the application
     /// </summary>
-    public interface IPeUser : INotifyPropertyChanged
+    public interface IPeUser : ICoreUser, INotifyPropertyChanged
     {
         /// <summary>
         ///     All user info (profile)

@@ -94,6 +94,20 @@ namespace prinevio.Sources.Model.User
 
         public Task Ready() => _readyTcs.Task;
 
+        /// <summary>
+        /// The OAuth2 session signs the user in: no login credentials are kept here.
+        /// </summary>
+        SeldeTo.Core.Model.ILoginCredentials SeldeTo.Core.Model.ICoreUser.Credentials => null;
+
+        /// <summary>
+        /// A user is made once signed in; a failed refresh shows in UserRefreshResult.
+        /// </summary>
+        public SeldeTo.Core.Enum.LoginStateEnum AuthStatus => SeldeTo.Core.Enum.LoginStateEnum.LOGIN_OK;
+
+        public bool IsValid { get; private set; } = true;
+
+        public void Invalidate() => IsValid = false;
+
         public bool IsPendingRefresh
         {
             get

@@ -77,7 +77,7 @@ namespace prinevio.Sources.Pages.Upload
             }
 
             var view = new UploadSourceActionView();
-            view.Initialize(addFileAction, ActionView.Close, oldFile, callback);
+            view.Initialize(addFileAction, oldFile as SeldeTo.GED.IUploadableFile, callback);
             ActionView.ExpandableContentView = view;
             // Created before Open runs so the Opening event already finds this animator
             // subscribed.

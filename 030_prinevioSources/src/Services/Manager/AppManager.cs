@@ -6,7 +6,7 @@ using prinevio.Sources.Messaging;
 using prinevio.Sources.Model.Manager;
 using prinevio.Sources.Model.User;
 using prinevio.Sources.Services.PromotePartnerApp;
-using prinevio.Sources.Services.Rating;
+using prinevio.Sources.Services.Popups.Rating;
 using Serilog;
 using NormeZo.DI;
 
@@ -76,7 +76,7 @@ namespace prinevio.Sources.Services.Manager
                     try {
                         await _appPromoter.ShowAppPage(false);
                         await this._navigationService.GoToHomePageAndResetNavigation(true);
-                        this._ratingConfigurationService.TriggerStatusUpdateCompletedDone();
+                        this._ratingConfigurationService.TriggerActualizationCompletedDone();
                     } catch (TaskCanceledException) {
                         Logger.Debug("Task was canceled");
                     }

@@ -14,7 +14,6 @@ using SeldeTo.Core.Model;
 using SeldeTo.Core.Session;
 using prinevio.Sources.Extensions;
 using prinevio.Sources.Model.User;
-using prinevio.Sources.Model.User.Impl;
 using prinevio.Sources.Services.PersonalSpace;
 
 #endregion

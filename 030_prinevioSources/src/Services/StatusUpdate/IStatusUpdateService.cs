@@ -1,3 +1,4 @@
+using prinevio.Sources.Services.StatusUpdate.Commons.Dto;
 using prinevio.Sources.Services.StatusUpdate.Dto;
 using System;
 using System.Collections.Generic;

@@ -8,12 +8,12 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
 {
 	public partial class StatusUpdateConfirmationPage : PeContentPage
 	{
-		public StatusUpdateConfirmationPage() : base(App.Locator.StatusUpdateConfirmation)
+		public StatusUpdateConfirmationPage() : base(DependencyResolver.Current.Resolve<StatusUpdateConfirmationViewModel>())
 		{
 			init(null);
 		}
 
-		public StatusUpdateConfirmationPage(StatusUpdateConfirmationDto statusUpdateConfirmation) : base(App.Locator.StatusUpdateConfirmation)
+		public StatusUpdateConfirmationPage(StatusUpdateConfirmationDto statusUpdateConfirmation) : base(DependencyResolver.Current.Resolve<StatusUpdateConfirmationViewModel>())
 		{
 			init(statusUpdateConfirmation);
 		}

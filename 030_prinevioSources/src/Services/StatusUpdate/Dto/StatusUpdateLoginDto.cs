@@ -2,6 +2,7 @@ using System;
 using Newtonsoft.Json;
 using NormeZo.Commons.Services.Converter;
 using Newtonsoft.Json.Converters;
+using prinevio.Sources.Services.StatusUpdate.Commons.Dto;
 
 namespace prinevio.Sources.Services.StatusUpdate.Dto
 {

@@ -1,3 +1,4 @@
+using NormeZo.DI;
 using prinevio.Sources.Model.StatusChange.Data;
 using SeldeTo.Core.Component.Navigation.Page;
 using Xamarin.Forms;
@@ -7,7 +8,7 @@ namespace prinevio.Sources.Pages.StatusChange.Declaration.Confirmation
 {
     public partial class StatusChangeConfirmationPage : PeContentPage
     {
-        public StatusChangeConfirmationPage(IStatusChangeData statusChange) : base(App.Locator.StatusChangeConfirmation)
+        public StatusChangeConfirmationPage(IStatusChangeData statusChange) : base(DependencyResolver.Current.Resolve<StatusChangeConfirmationViewModel>())
         {
             // Assigned before InitializeComponent, so the data is already set when the XAML is
             // loaded.

@@ -1,3 +1,4 @@
+using NormeZo.DI;
 using SeldeTo.Core.Component.Navigation.Page;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -7,7 +8,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation.WithEvents
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StatusUpdateWithEventsLegalInformationPage : PeContentPage
     {
-        public StatusUpdateWithEventsLegalInformationPage() : base(App.Locator.StatusUpdateWithEventsLegalInformation)
+        public StatusUpdateWithEventsLegalInformationPage() : base(DependencyResolver.Current.Resolve<StatusUpdateLegalInformationViewModel>())
         {
             InitializeComponent();
             // The navigation bar is hidden, so the cancel button bound to GoBackCommand is this

@@ -1,3 +1,4 @@
+using NormeZo.DI;
 using prinevio.Sources.Pages.Constants;
 using Xamarin.Forms;
 
@@ -14,7 +15,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation.WithoutEvents
         /// Initializes a new instance of the <see cref="StatusUpdateWithoutEventsInformationsPage"/> class.
         /// </summary>
         public StatusUpdateWithoutEventsInformationsPage()
-            : base(App.Locator.StatusUpdateWithoutEventsInformations)
+            : base(DependencyResolver.Current.Resolve<StatusUpdateLegalInformationWithoutEventsViewModel>())
         {
             // Builds the controls declared in the XAML, whose bindings expect ExpiryDate,
             // GoToNextPageCommand and WebSiteCommand on the binding context; missing names leave
