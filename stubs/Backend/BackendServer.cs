@@ -35,11 +35,14 @@ namespace StandIn.Backend
 		public const string RemoteConfigPath = "/v1/projects/prinevio/namespaces/firebase:fetch";
 
 		/// <summary>
-		/// Starts the servers with a fresh state seeded from the data files and returns the running
-		/// application (stop it with StopAsync). Standalone: logs to the console and stops on Ctrl+C;
-		/// otherwise it stays silent and leaves the console to its host.
+		/// Starts the servers and returns the running application (stop it with StopAsync): with a fresh
+		/// state seeded from the data files, or, started for a phone, with what they kept beside its data
+		/// at its last start. Standalone: logs to the console and stops on Ctrl+C; otherwise it stays
+		/// silent and leaves the console to its host.
 		/// </summary>
-		public static WebApplication Start(bool standalone = false)
+		/// <param name="phoneData">the data folder of the phone they serve: they keep their state in
+		/// its folder "servers"</param>
+		public static WebApplication Start(bool standalone = false, string phoneData = null)
 		{
 			var dir = AppContext.BaseDirectory;
 			var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = dir });
@@ -56,7 +59,7 @@ namespace StandIn.Backend
 			});
 
 			var app = builder.Build();
-			var state = new State(Path.Combine(dir, "Data"));
+			var state = new State(Path.Combine(dir, "Data"), phoneData == null ? null : Path.Combine(phoneData, "servers"));
 			var brasabexPath = P(ServicesUrlConstants.URL_BRASABEX_STATUS_UPDATE_CALENDAR).Split('/')[1];
 			var gate = new SemaphoreSlim(1, 1);
 			app.Use(async (context, next) =>
@@ -67,8 +70,10 @@ namespace StandIn.Backend
 					context.Response.StatusCode = StatusCodes.Status404NotFound;
 					return;
 				}
-				// One request at a time: the state is shared by every endpoint.
+				// One request at a time: the state is shared by every endpoint. It is kept before the
+				// answer leaves, so what the app was told outlives the servers.
 				await gate.WaitAsync();
+				context.Response.OnStarting(() => { state.Save(); return Task.CompletedTask; });
 				try { await next(context); }
 				finally { gate.Release(); }
 			});

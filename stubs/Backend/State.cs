@@ -1,10 +1,12 @@
 // Stand-in for the back-end servers: what they hold in memory, seeded at start from the data files
-// in Data/ for one job seeker.
+// in Data/ for one job seeker, or taken up again from their folder where they kept it.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
+using System.Text.Json;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Http;
@@ -57,8 +59,37 @@ namespace StandIn.Backend
 		/// </summary>
 		public readonly List<JsonObject> Slots = new();
 
-		public State(string dataDirectory)
+		/// <summary>
+		/// What is kept across starts: every public field but the enriched declaration (a part of
+		/// Declaration), the slots (made again from today), the conversions under way and the files
+		/// (kept one a file).
+		/// </summary>
+		private static readonly FieldInfo[] Kept = typeof(State).GetFields(BindingFlags.Public | BindingFlags.Instance)
+			.Where(f => f.Name is not (nameof(Dac) or nameof(Slots) or nameof(Conversions) or nameof(Files))).ToArray();
+		private static readonly JsonSerializerOptions KeptOptions = new() { IncludeFields = true };
+		private readonly string folder;
+		private string keptText;
+
+		/// <param name="folder">where the servers keep what they hold, to take it up again at the next
+		/// start; null: nothing is kept</param>
+		public State(string dataDirectory, string folder = null)
 		{
+			this.folder = folder;
+			var kept = folder == null ? null : Path.Combine(folder, "state.json");
+			if (kept != null && File.Exists(kept))
+			{
+				keptText = File.ReadAllText(kept);
+				var saved = JsonNode.Parse(keptText);
+				// Set by reflection, read-only fields included.
+				foreach (var field in Kept)
+					field.SetValue(this, saved[field.Name].Deserialize(field.FieldType, KeptOptions));
+				foreach (var file in Directory.GetFiles(folder, "*.pdf"))
+					Files[Path.GetFileNameWithoutExtension(file)] = File.ReadAllBytes(file);
+				Dac = Declaration["actualisationEnrichie"].AsObject();
+				MakeSlots();
+				return;
+			}
+
 			JsonObject Load(string name) => JsonNode.Parse(File.ReadAllText(Path.Combine(dataDirectory, name + ".json")), null,
 				new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
 			Declaration = Load("declaration");
@@ -81,7 +112,11 @@ namespace StandIn.Backend
 			Dac["moisActualisation"] = Format(Month, "yyyy-MM-dd");
 			Dac["dateFinActualisation"] = Format(PeriodEnd, "yyyy-MM-dd");
 			LastDeclared = DateTime.Parse(Str(Declaration["derniereActualisation"]));
+			MakeSlots();
+		}
 
+		private void MakeSlots()
+		{
 			var day = DateTime.Today;
 			for (var count = 0; count < (int)Num(Appointments["joursOuvres"]);)
 			{
@@ -98,6 +133,26 @@ namespace StandIn.Backend
 							["duree"] = (int)Num(template["duree"]), ["idSousActivite"] = (long)Num(template["idSousActivite"])
 						});
 			}
+		}
+
+		/// <summary>
+		/// Writes what the servers hold to their folder, when they have one and it changed.
+		/// </summary>
+		public void Save()
+		{
+			if (folder == null)
+				return;
+			Directory.CreateDirectory(folder);
+			var text = new JsonObject(Kept.Select(f => KeyValuePair.Create(f.Name, JsonSerializer.SerializeToNode(f.GetValue(this), f.FieldType, KeptOptions)))).ToJsonString();
+			if (text != keptText)
+			{
+				File.WriteAllText(Path.Combine(folder, "state.json.new"), text);
+				File.Move(Path.Combine(folder, "state.json.new"), Path.Combine(folder, "state.json"), true);
+				keptText = text;
+			}
+			foreach (var (id, pdf) in Files)
+				if (!File.Exists(Path.Combine(folder, id + ".pdf")))
+					File.WriteAllBytes(Path.Combine(folder, id + ".pdf"), pdf);
 		}
 
 		public static string NewId(string prefix = "") => prefix + Convert.ToHexString(RandomNumberGenerator.GetBytes(8));

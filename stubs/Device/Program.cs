@@ -58,7 +58,7 @@ namespace StandIn.Phone
 			var logcat = new StreamWriter(Path.Combine(data, "logcat.txt"), true) { AutoFlush = true };
 			Console.SetOut(logcat);
 
-			using (var servers = BackendServer.Start())
+			using (var servers = BackendServer.Start(phoneData: data))
 			{
 				screen.WriteLine("stand-in servers: " + BackendServer.BaseUrl + ", " + BackendServer.PlainBaseUrl);
 				var phone = Boot(new Intent { Data = link != null ? new Uri(link) : null, NotificationId = notification });

@@ -21,7 +21,7 @@ namespace prinevio.Tests.Support
 		public PhoneStart(string name, string data = null, Intent intent = null)
 		{
 			Data = StandIn.Phone.Program.UseDataFolder(data ?? Path.Combine(Path.GetTempPath(), "prinevio-" + name + "-" + Guid.NewGuid().ToString("N")));
-			_servers = BackendServer.Start();
+			_servers = BackendServer.Start(phoneData: Data);
 			// Forms keeps its animation ticker once made: a new phone ticks on its own UI loop.
 			Ticker.SetDefault(null);
 			Phone = StandIn.Phone.Program.Boot(intent);
