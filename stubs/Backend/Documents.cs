@@ -247,7 +247,6 @@ namespace StandIn.Backend
 		private static string ConversionStatus(Conversion conversion) =>
 			conversion.Error ?? (DateTime.UtcNow - conversion.Created > TimeSpan.FromSeconds(1) ? "TERMINEE" : "EN_COURS");
 
-		private static byte[] ConvertedPdf(Conversion conversion) =>
-			Backend.Pdf.Make("Document converti", conversion.Files.Select((f, i) => $"Page {i + 1} : {f.Name} ({f.Mime}, {f.Data.Length} octets)"));
+		private static byte[] ConvertedPdf(Conversion conversion) => Backend.Pdf.Join(conversion.Files);
 	}
 }

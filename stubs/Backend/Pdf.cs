@@ -1,9 +1,12 @@
 // Stand-in for the back-end servers: the PDF documents they hand out (letters, attestations,
-// proofs of declaration, converted uploads), written as plain one-font text pages.
+// proofs of declaration), written as plain one-font text pages, and converted uploads, made of the
+// files sent.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
 
 namespace StandIn.Backend
 {
@@ -64,6 +67,44 @@ namespace StandIn.Backend
 			foreach (var offset in offsets)
 				Write($"{offset:D10} 00000 n \n");
 			Write($"trailer\n<< /Size {objects.Count + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+			return output.ToArray();
+		}
+
+		/// <summary>
+		/// One PDF of the files, one after the other: a PDF's pages, an image on an A4 page of its
+		/// own, a text as text; of another kind (word processors), a page that names it.
+		/// </summary>
+		public static byte[] Join(IEnumerable<(string Name, string Mime, byte[] Data)> files)
+		{
+			var output = new MemoryStream();
+			var document = new Document(PageSize.A4);
+			var writer = PdfWriter.GetInstance(document, output);
+			document.Open();
+			foreach (var (name, mime, data) in files)
+				if (mime == "application/pdf")
+				{
+					var reader = new PdfReader(data);
+					for (var page = 1; page <= reader.NumberOfPages; page++)
+					{
+						document.SetPageSize(reader.GetPageSize(page));
+						document.NewPage();
+						writer.DirectContent.AddTemplate(writer.GetImportedPage(reader, page), 0, 0);
+					}
+				}
+				else
+				{
+					document.SetPageSize(PageSize.A4);
+					document.NewPage();
+					if (mime.StartsWith("image/"))
+					{
+						var image = Image.GetInstance(data);
+						image.ScaleToFit(document.PageSize.Width - document.LeftMargin - document.RightMargin, document.PageSize.Height - document.TopMargin - document.BottomMargin);
+						document.Add(image);
+					}
+					else
+						document.Add(new Paragraph(mime == "text/plain" ? Encoding.UTF8.GetString(data) : $"{name} ({mime}, {data.Length} octets)"));
+				}
+			document.Close();
 			return output.ToArray();
 		}
 
