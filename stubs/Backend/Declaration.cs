@@ -432,13 +432,13 @@ namespace StandIn.Backend
 			return list;
 		}
 
-		private static int AbsenceDays(JsonObject changes) => changes["declares"].AsArray()
-			.Where(d => Str(d["natureChangement"]) == "IN" && Str(d["debutDePeriode"]).StartsWith(DateTime.Today.Year.ToString()))
+		private static int AbsenceDays(JsonObject changes, JsonNode except = null) => changes["declares"].AsArray()
+			.Where(d => d != except && Str(d["natureChangement"]) == "IN" && Str(d["debutDePeriode"]).StartsWith(DateTime.Today.Year.ToString()))
 			.Sum(d => (int)(Date(Str(d["finDePeriode"]), "yyyyMMdd").Value - Date(Str(d["debutDePeriode"]), "yyyyMMdd").Value).TotalDays + 1);
 
 		/// <summary>
-		/// 422 for a malformed change, 403 when it cannot be declared (one of that kind already
-		/// pending, or absences beyond the yearly allowance).
+		/// 422 for a malformed change, 403 when it cannot be declared (absences beyond the yearly
+		/// allowance). A change of a kind already pending replaces it ("Modifier" sends it again).
 		/// </summary>
 		private static IResult DeclareChange(JsonObject changes, JsonObject body)
 		{
@@ -451,12 +451,14 @@ namespace StandIn.Backend
 				|| (nature == "RA" && (Str(body["typeContrat"]) is not ("1" or "2") || Str(body["intensite"]) is not ("1" or "2") || (Str(body["typeContrat"]) == "2" && body["finDePeriode"] == null)));
 			if (malformed)
 				return Results.StatusCode(StatusCodes.Status422UnprocessableEntity);
-			if (changes["declares"].AsArray().Any(d => Str(d["natureChangement"]) == nature)
-				|| (nature == "IN" && AbsenceDays(changes) + (to.Value - from.Value).TotalDays + 1 > Num(changes["joursAbsenceMax"])))
+			var declared = changes["declares"].AsArray();
+			var replaced = declared.FirstOrDefault(d => Str(d["natureChangement"]) == nature);
+			if (nature == "IN" && AbsenceDays(changes, replaced) + (to.Value - from.Value).TotalDays + 1 > Num(changes["joursAbsenceMax"]))
 				return Results.StatusCode(StatusCodes.Status403Forbidden);
 			var change = body.DeepClone().AsObject();
 			change["dateDeclaration"] = Format(DateTime.Now, "yyyyMMddHHmm");
-			changes["declares"].AsArray().Add(change);
+			declared.Remove(replaced);
+			declared.Add(change);
 			return Results.Text("");
 		}
 	}
