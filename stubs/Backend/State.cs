@@ -61,11 +61,11 @@ namespace StandIn.Backend
 
 		/// <summary>
 		/// What is kept across starts: every public field but the enriched declaration (a part of
-		/// Declaration), the slots (made again from today), the conversions under way and the files
-		/// (kept one a file).
+		/// Declaration), the remote configuration (read again at each start, as the console's), the
+		/// slots (made again from today), the conversions under way and the files (kept one a file).
 		/// </summary>
 		private static readonly FieldInfo[] Kept = typeof(State).GetFields(BindingFlags.Public | BindingFlags.Instance)
-			.Where(f => f.Name is not (nameof(Dac) or nameof(Slots) or nameof(Conversions) or nameof(Files))).ToArray();
+			.Where(f => f.Name is not (nameof(Dac) or nameof(RemoteConfig) or nameof(Slots) or nameof(Conversions) or nameof(Files))).ToArray();
 		private static readonly JsonSerializerOptions KeptOptions = new() { IncludeFields = true };
 		private readonly string folder;
 		private string keptText;
@@ -75,48 +75,44 @@ namespace StandIn.Backend
 		public State(string dataDirectory, string folder = null)
 		{
 			this.folder = folder;
-			var kept = folder == null ? null : Path.Combine(folder, "state.json");
-			if (kept != null && File.Exists(kept))
+			JsonObject Load(string name) => JsonNode.Parse(File.ReadAllText(Path.Combine(dataDirectory, name + ".json")), null,
+				new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
+			if (folder != null && File.Exists(Path.Combine(folder, "state.json")))
 			{
-				keptText = File.ReadAllText(kept);
-				var saved = JsonNode.Parse(keptText);
+				keptText = File.ReadAllText(Path.Combine(folder, "state.json"));
+				var kept = JsonNode.Parse(keptText);
 				// Set by reflection, read-only fields included.
 				foreach (var field in Kept)
-					field.SetValue(this, saved[field.Name].Deserialize(field.FieldType, KeptOptions));
+					field.SetValue(this, kept[field.Name].Deserialize(field.FieldType, KeptOptions));
 				foreach (var file in Directory.GetFiles(folder, "*.pdf"))
 					Files[Path.GetFileNameWithoutExtension(file)] = File.ReadAllBytes(file);
 				Dac = Declaration["actualisationEnrichie"].AsObject();
-				MakeSlots();
-				return;
 			}
+			else
+			{
+				Declaration = Load("declaration");
+				Resolve(Declaration["periodes"], default);
+				PeriodEnd = DateTime.Parse(Str(Declaration["periodes"]["periodeCourante"]["fin"])).Date;
+				Month = new DateTime(PeriodEnd.Year, PeriodEnd.Month, 1).AddMonths(-1);
+				Resolve(Declaration, Month);
+				Account = Load("account");
+				Profile = Load("profile");
+				Compensation = Load("compensation");
+				Letters = Load("letters");
+				Documents = Load("documents");
+				Agencies = Load("agencies");
+				Appointments = Load("appointments");
+				foreach (var node in new JsonNode[] { Profile, Compensation, Letters, Documents, Appointments })
+					Resolve(node, Month);
 
-			JsonObject Load(string name) => JsonNode.Parse(File.ReadAllText(Path.Combine(dataDirectory, name + ".json")), null,
-				new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip }).AsObject();
-			Declaration = Load("declaration");
-			Resolve(Declaration["periodes"], default);
-			PeriodEnd = DateTime.Parse(Str(Declaration["periodes"]["periodeCourante"]["fin"])).Date;
-			Month = new DateTime(PeriodEnd.Year, PeriodEnd.Month, 1).AddMonths(-1);
-			Resolve(Declaration, Month);
-			Account = Load("account");
-			Profile = Load("profile");
-			Compensation = Load("compensation");
-			Letters = Load("letters");
-			Documents = Load("documents");
-			Agencies = Load("agencies");
-			Appointments = Load("appointments");
+				Dac = Declaration["actualisationEnrichie"].AsObject();
+				Dac["moisActualisation"] = Format(Month, "yyyy-MM-dd");
+				Dac["dateFinActualisation"] = Format(PeriodEnd, "yyyy-MM-dd");
+				LastDeclared = DateTime.Parse(Str(Declaration["derniereActualisation"]));
+			}
 			RemoteConfig = Load("remote-config");
-			foreach (var node in new JsonNode[] { Profile, Compensation, Letters, Documents, Appointments, RemoteConfig })
-				Resolve(node, Month);
+			Resolve(RemoteConfig, Month);
 
-			Dac = Declaration["actualisationEnrichie"].AsObject();
-			Dac["moisActualisation"] = Format(Month, "yyyy-MM-dd");
-			Dac["dateFinActualisation"] = Format(PeriodEnd, "yyyy-MM-dd");
-			LastDeclared = DateTime.Parse(Str(Declaration["derniereActualisation"]));
-			MakeSlots();
-		}
-
-		private void MakeSlots()
-		{
 			var day = DateTime.Today;
 			for (var count = 0; count < (int)Num(Appointments["joursOuvres"]);)
 			{
