@@ -61,6 +61,7 @@ namespace StandIn.Phone
 		{
 			Application = application;
 			Application.SetCurrentApplication(application);
+			Phone.Watch(application);
 		}
 
 		/// <summary>

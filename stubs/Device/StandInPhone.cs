@@ -361,6 +361,15 @@ namespace StandIn.Phone
 					Browser.Attach(web);
 					changed = true;
 				}
+				else if (element is NavigationPage navigation)
+				{
+					// As Android's renderer: the page leaving disappears as the navigation starts.
+					var controller = (INavigationPageController)navigation;
+					controller.PushRequested += (s, e) => Leaving(navigation.CurrentPage);
+					controller.PopRequested += (s, e) => Leaving(e.Page);
+					controller.PopToRootRequested += (s, e) => Leaving(navigation.CurrentPage);
+					controller.RemovePageRequested += (s, e) => Leaving(e.Page);
+				}
 				else if (element is ScrollView scroll)
 				{
 					scroll.ScrollToRequested += (s, e) => Loop.Post(_ =>
@@ -381,6 +390,27 @@ namespace StandIn.Phone
 					changed |= Attach(child);
 			}
 			return changed;
+		}
+
+		/// <summary>
+		/// A page leaves the screen: it and the pages it shows disappear (a page not shown does nothing).
+		/// </summary>
+		static void Leaving(Page page)
+		{
+			if (page == null)
+				return;
+			foreach (var p in Chain(page).Reverse().ToList())
+				p.SendDisappearing();
+		}
+
+		/// <summary>
+		/// As Android's platform: the page under a modal page pushed, and a modal page popped,
+		/// disappear before the navigation goes on.
+		/// </summary>
+		internal void Watch(Application application)
+		{
+			application.ModalPushing += (s, e) => Leaving(RootPage);
+			application.ModalPopping += (s, e) => { if (!e.Cancel) Leaving(e.Modal); };
 		}
 
 		/// <summary>
