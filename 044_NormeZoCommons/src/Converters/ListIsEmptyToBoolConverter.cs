@@ -14,6 +14,6 @@ namespace NormeZo.Commons.Converters
             => !((value as IEnumerable)?.GetEnumerator().MoveNext() ?? false);
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-            => throw new NotSupportedException();
+            => Binding.DoNothing;
     }
 }

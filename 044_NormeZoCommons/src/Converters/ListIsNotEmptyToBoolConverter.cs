@@ -13,6 +13,6 @@ namespace NormeZo.Commons.Converters
             => !(bool)new ListIsEmptyToBoolConverter().Convert(value, targetType, parameter, culture);
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-            => throw new NotSupportedException();
+            => Binding.DoNothing;
     }
 }
