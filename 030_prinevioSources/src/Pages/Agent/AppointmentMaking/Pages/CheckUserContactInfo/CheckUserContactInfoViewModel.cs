@@ -90,9 +90,9 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.CheckUserContactI
 
 		private async Task<LoadingViewNextState> LoadUsercontactInfo()
 		{
-			// This awaits the completion source set up when the refresh started; if the loader
-			// runs before any refresh has started, the field is still null and this line throws.
-			UserContactInfo = await _userRefreshTCS.Task;
+			// This awaits the completion source set up when the refresh started; before any refresh
+			// has started, the contact info the manager already holds is shown.
+			UserContactInfo = _userRefreshTCS == null ? _appointmentMakingManager.UserContactInfo : await _userRefreshTCS.Task;
 			return new LoadingViewNextState(LoadingState.LOADED);
 		}
 		
