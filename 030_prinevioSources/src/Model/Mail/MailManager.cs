@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using prinevio.Sources.Model.Mail.Data;
 using prinevio.Sources.Model.Mail.Filter;
-using prinevio.Sources.Res;
 using prinevio.Sources.Services.Mail;
 using NormeZo.LoggerFacade;
 using NormeZo.Time.NodaTime;
@@ -193,7 +192,7 @@ namespace prinevio.Sources.Model.Mail
         /// </summary>
         private async Task LoadMailTemplates()
         {
-            var templates = new List<MailTemplate> { new MailTemplate(null, AppResources.MailFilterTemplateItemAllTemplatesLabel) };
+            var templates = new List<MailTemplate> { MailsFilterData.DEFAULT_MAIL_TEMPLATE };
             try
             {
                 var loaded = await _mailService.GetMailTemplates();

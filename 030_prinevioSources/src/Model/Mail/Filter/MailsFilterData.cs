@@ -18,6 +18,7 @@ namespace prinevio.Sources.Model.Mail.Filter
         public const bool DEFAULT_START_DATE_ENABLED_VALUE = false;
         public const bool DEFAULT_END_DATE_ENABLED_VALUE = false;
         public const MailState DEFAULT_MAIL_STATE = MailState.ALL;
+        public static readonly MailTemplate DEFAULT_MAIL_TEMPLATE = new MailTemplate(null, AppResources.MailFilterTemplateItemAllTemplatesLabel);
 
         public MailsFilterData()
         {
@@ -51,7 +52,7 @@ namespace prinevio.Sources.Model.Mail.Filter
         public bool EndDateEnabled { get; set; }
 
         /// <summary>
-        /// Null or a template without code for all letter types.
+        /// A template without code for all letter types: by default the list's first entry.
         /// </summary>
         public MailTemplate MailTemplate { get; set; }
 
@@ -91,7 +92,7 @@ namespace prinevio.Sources.Model.Mail.Filter
             EndDateEnabled = DEFAULT_END_DATE_ENABLED_VALUE;
             LoadDefaultStartDateValues();
             LoadDefaultEndDateValues();
-            MailTemplate = null;
+            MailTemplate = DEFAULT_MAIL_TEMPLATE;
             MailState = DEFAULT_MAIL_STATE;
         }
 
