@@ -245,27 +245,13 @@ namespace StandIn.Phone
 					DrawField(display, search, search.Placeholder, search.Text, text => TypeIn(search, SearchBar.TextProperty, text));
 					return;
 				case Picker picker:
-					DrawField(display, picker, picker.Title, picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "",
-						text => Choose(picker, text));
+					DrawField(display, picker, picker.Title, Picked(picker), text => SetPicked(picker, text));
 					if (picker.Items.Count > 0)
 						display.Line("  choices: " + string.Join(" / ", picker.Items));
 					return;
-				case DatePicker date:
-					DrawField(display, date, null, date.Date.ToString(string.IsNullOrEmpty(date.Format) ? "d" : date.Format), text =>
-					{
-						if (!DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out var value)
-							&& !DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
-							return "not a date: " + text;
-						return Focused(date, () => date.SetValueFromRenderer(DatePicker.DateProperty, value.Date));
-					});
-					return;
-				case TimePicker time:
-					DrawField(display, time, null, DateTime.Today.Add(time.Time).ToString(string.IsNullOrEmpty(time.Format) ? "t" : time.Format), text =>
-					{
-						if (!TimeSpan.TryParse(text, CultureInfo.InvariantCulture, out var value))
-							return "not a time: " + text;
-						return Focused(time, () => time.SetValueFromRenderer(TimePicker.TimeProperty, value));
-					});
+				case DatePicker _:
+				case TimePicker _:
+					DrawField(display, (VisualElement)element, null, Picked(element), text => SetPicked(element, text));
 					return;
 				case Switch toggle:
 					display.Tap("switch: " + (toggle.IsToggled ? "on" : "off"), () => toggle.SetValueFromRenderer(Switch.IsToggledProperty, !toggle.IsToggled), !toggle.IsEnabled,
@@ -432,6 +418,47 @@ namespace StandIn.Phone
 			work();
 			field.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
 			return null;
+		}
+
+		/// <summary>
+		/// The value a picker shows.
+		/// </summary>
+		internal static string Picked(Element field)
+		{
+			switch (field)
+			{
+				case Picker picker:
+					return picker.SelectedIndex >= 0 && picker.SelectedIndex < picker.Items.Count ? picker.Items[picker.SelectedIndex] : "";
+				case DatePicker date:
+					return date.Date.ToString(string.IsNullOrEmpty(date.Format) ? "d" : date.Format);
+				case TimePicker time:
+					return DateTime.Today.Add(time.Time).ToString(string.IsNullOrEmpty(time.Format) ? "t" : time.Format);
+				default:
+					return null;
+			}
+		}
+
+		/// <summary>
+		/// A picker takes the value a text names, as its dialog sets it; answers a problem or null.
+		/// </summary>
+		internal static string SetPicked(Element field, string text)
+		{
+			switch (field)
+			{
+				case Picker picker:
+					return Choose(picker, text);
+				case DatePicker date:
+					if (!DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out var day)
+						&& !DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out day))
+						return "not a date: " + text;
+					return Focused(date, () => date.SetValueFromRenderer(DatePicker.DateProperty, day.Date));
+				case TimePicker time:
+					if (!TimeSpan.TryParse(text, CultureInfo.InvariantCulture, out var value))
+						return "not a time: " + text;
+					return Focused(time, () => time.SetValueFromRenderer(TimePicker.TimeProperty, value));
+				default:
+					return null;
+			}
 		}
 
 		static string Choose(Picker picker, string text)

@@ -370,6 +370,8 @@ namespace StandIn.Phone
 					controller.PopToRootRequested += (s, e) => Leaving(navigation.CurrentPage);
 					controller.RemovePageRequested += (s, e) => Leaving(e.Page);
 				}
+				else if (element is Picker || element is DatePicker || element is TimePicker)
+					((VisualElement)element).FocusChangeRequested += (s, e) => PickerFocus((VisualElement)element, e);
 				else if (element is ScrollView scroll)
 				{
 					scroll.ScrollToRequested += (s, e) => Loop.Post(_ =>
@@ -390,6 +392,41 @@ namespace StandIn.Phone
 					changed |= Attach(child);
 			}
 			return changed;
+		}
+
+		/// <summary>
+		/// As Android's picker renderers answer Focus() and Unfocus(): focused, the picker opens its
+		/// dialog (a picker's items, or a date or time to type); the dialog's answer sets the value and
+		/// the picker loses the focus.
+		/// </summary>
+		void PickerFocus(VisualElement field, VisualElement.FocusRequestArgs e)
+		{
+			e.Result = true;
+			var open = _dialogs.FirstOrDefault(d => d.Of == field);
+			if (!e.Focus)
+			{
+				if (open != null)
+					_dialogs.Remove(open);
+				field.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+				return;
+			}
+			if (open != null)
+				return;
+			field.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+			var picker = field as Picker;
+			_dialogs.Add(new PhoneDialog
+			{
+				Kind = picker != null ? "picker" : field is DatePicker ? "date picker" : "time picker", Title = picker?.Title, Of = field,
+				Field = picker != null ? null : field is DatePicker ? "date" : "time", Text = TextScreen.Picked(field),
+				Buttons = (picker?.Items ?? Enumerable.Empty<string>()).Concat(picker != null ? new[] { "Annuler" } : new[] { "OK", "Annuler" }).ToList(),
+				Answer = (button, text) =>
+				{
+					var problem = button == null || button == "Annuler" ? null : TextScreen.SetPicked(field, picker != null ? button : text);
+					if (problem != null)
+						Event("?? " + problem);
+					field.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+				}
+			});
 		}
 
 		/// <summary>
@@ -503,6 +540,8 @@ namespace StandIn.Phone
 		public string Field;
 		public string Text = "";
 		public Action<string, string> Answer;
+		// The view whose dialog it is (a picker's).
+		public VisualElement Of;
 	}
 
 	/// <summary>
