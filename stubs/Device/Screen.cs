@@ -503,7 +503,8 @@ namespace StandIn.Phone
 
 		static void DrawList(Display display, ListView list)
 		{
-			DrawHeader(display, list.Header);
+			// The header and footer as the list makes them: from their templates, a text as a label.
+			DrawView(display, ((IListViewController)list).HeaderElement);
 			var items = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
 			if (list.IsGroupingEnabled)
 			{
@@ -529,7 +530,7 @@ namespace StandIn.Phone
 						RowTouch(cell) ?? (() => list.NotifyRowTapped(index, cell)), !cell.IsEnabled);
 				}
 			}
-			DrawHeader(display, list.Footer);
+			DrawView(display, ((IListViewController)list).FooterElement);
 		}
 
 		static string CellText(Display display, Cell cell)

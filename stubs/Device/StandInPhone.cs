@@ -25,6 +25,7 @@ namespace StandIn.Phone
 		readonly List<PhoneDialog> _dialogs = new List<PhoneDialog>();
 		readonly HashSet<Page> _busy = new HashSet<Page>();
 		readonly ConditionalWeakTable<Element, object> _attached = new ConditionalWeakTable<Element, object>();
+		readonly ConditionalWeakTable<ListView, Dictionary<object, Cell>> _rows = new ConditionalWeakTable<ListView, Dictionary<object, Cell>>();
 		List<Page> _shown = new List<Page>();
 		bool _finishing;
 
@@ -385,6 +386,8 @@ namespace StandIn.Phone
 					}, null);
 				}
 			}
+			if (element is ListView list)
+				changed |= Rows(list);
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
 				// A page inside is attached when it is shown.
@@ -392,6 +395,56 @@ namespace StandIn.Phone
 					changed |= Attach(child);
 			}
 			return changed;
+		}
+
+		/// <summary>
+		/// As Android's list adapter: a row drawn (every row of a list on screen: the text screen shows
+		/// them all) appears, a row no longer drawn disappears; the rows' views get their renderers.
+		/// True when a row appeared.
+		/// </summary>
+		bool Rows(ListView list)
+		{
+			var drawn = new Dictionary<object, Cell>();
+			if (Drawn(list))
+			{
+				var items = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+				var cells = list.IsGroupingEnabled
+					? Enumerable.Range(0, items.Count).SelectMany(g => items.GetGroup(g).ToList())
+					: Enumerable.Range(0, items.Count).Select(i => items[i]);
+				foreach (var cell in cells.ToList())
+				{
+					if (cell.BindingContext != null)
+						drawn[cell.BindingContext] = cell;
+				}
+			}
+			var controller = (IListViewController)list;
+			var appeared = _rows.GetOrCreateValue(list);
+			foreach (var gone in appeared.Keys.Where(item => !drawn.ContainsKey(item)).ToList())
+			{
+				controller.SendCellDisappearing(appeared[gone]);
+				appeared.Remove(gone);
+			}
+			var changed = false;
+			foreach (var row in drawn)
+			{
+				changed |= Attach(row.Value);
+				if (appeared.ContainsKey(row.Key))
+					continue;
+				appeared[row.Key] = row.Value;
+				controller.SendCellAppearing(row.Value);
+				changed = true;
+			}
+			return changed;
+		}
+
+		static bool Drawn(Element element)
+		{
+			for (var e = element; e != null && !(e is Page); e = e.Parent)
+			{
+				if (e is VisualElement visual && (!visual.IsVisible || visual.Opacity <= 0))
+					return false;
+			}
+			return true;
 		}
 
 		/// <summary>
