@@ -50,6 +50,8 @@ namespace StandIn.Phone
 			public int Layer;
 			public int Fields;
 			public int Rows;
+			// The view drawn takes no touch (InputTransparent): a touch on it goes to the view under it.
+			public bool Transparent;
 			// The text of the last label drawn: the caption of a field or switch after it.
 			public string Caption;
 
@@ -80,14 +82,15 @@ namespace StandIn.Phone
 					Kind = kind, Text = text, Layer = Layer, Act = act, Set = set, Disabled = disabled,
 					Names = names.Prepend(text).Where(n => !string.IsNullOrWhiteSpace(n)).ToList()
 				};
-				Targets.Add(target);
+				if (!Transparent)
+					Targets.Add(target);
 				return target;
 			}
 
 			public void Tap(string text, Action act, bool disabled = false, params string[] names)
 			{
 				Add(Kind.Tap, text, names, act, disabled: disabled);
-				Line("[" + text + "]" + (disabled ? " (disabled)" : ""));
+				Line(Transparent ? text : "[" + text + "]" + (disabled ? " (disabled)" : ""));
 			}
 		}
 
@@ -216,6 +219,36 @@ namespace StandIn.Phone
 
 		static void DrawView(Display display, Element element)
 		{
+			var outer = display.Transparent;
+			display.Transparent = Untouchable(element);
+			try
+			{
+				DrawElement(display, element);
+			}
+			finally
+			{
+				display.Transparent = outer;
+			}
+		}
+
+		/// <summary>
+		/// As Android's touch dispatch: a view marked InputTransparent takes no touch, nor do the views
+		/// inside it unless it is a layout that does not cascade it.
+		/// </summary>
+		static bool Untouchable(Element element)
+		{
+			if (element is VisualElement visual && visual.InputTransparent)
+				return true;
+			for (var parent = element?.Parent; parent != null && !(parent is Page); parent = parent.Parent)
+			{
+				if (parent is VisualElement outer && outer.InputTransparent && !(outer is Layout layout && !layout.CascadeInputTransparent))
+					return true;
+			}
+			return false;
+		}
+
+		static void DrawElement(Display display, Element element)
+		{
 			if (element == null || Hidden(element))
 				return;
 			var taps = TapsOf(element);
@@ -226,14 +259,14 @@ namespace StandIn.Phone
 					DrawLabel(display, label, taps);
 					return;
 				case Button button:
-					display.Tap(string.IsNullOrEmpty(button.Text) ? NameOf(button) : button.Text, () => Press(button), !button.IsEnabled, NameOf(button));
+					display.Tap(string.IsNullOrEmpty(button.Text) ? NameOf(button) : button.Text, () => Press(button), !button.IsEnabled, NamesOf(button));
 					return;
 				case ImageButton imageButton:
-					display.Tap("image: " + NameOf(imageButton), () => Press(imageButton), !imageButton.IsEnabled, NameOf(imageButton));
+					display.Tap("image: " + NameOf(imageButton), () => Press(imageButton), !imageButton.IsEnabled, NamesOf(imageButton));
 					return;
 				case Image image:
 					if (taps.Count > 0)
-						display.Tap("image: " + NameOf(image), () => Tapped(image, taps), !image.IsEnabled, NameOf(image));
+						display.Tap("image: " + NameOf(image), () => Tapped(image, taps), !image.IsEnabled, NamesOf(image));
 					return;
 				case Entry entry:
 					DrawField(display, entry, entry.Placeholder, entry.IsPassword && !string.IsNullOrEmpty(entry.Text) ? "***" : entry.Text, text => TypeIn(entry, Entry.TextProperty, text));
@@ -289,8 +322,14 @@ namespace StandIn.Phone
 			var touch = taps.Count > 0 ? () => Tapped(view, taps) : Touch(element);
 			if (touch != null)
 			{
+				// A control showing no text (icons only) is the name a screen reader says for it.
+				if (AccessibleName(element) is string name && !HasText(element))
+				{
+					display.Tap(name, touch, !view.IsEnabled, NamesOf(view));
+					return;
+				}
 				var text = display.Capture(() => DrawChildren(display, element));
-				display.Tap(text.Length > 0 ? text : NameOf(view), touch, !view.IsEnabled, NameOf(view));
+				display.Tap(text.Length > 0 ? text : NameOf(view), touch, !view.IsEnabled, NamesOf(view));
 				return;
 			}
 			DrawChildren(display, element);
@@ -365,7 +404,7 @@ namespace StandIn.Phone
 				return;
 			if (taps.Count > 0)
 			{
-				display.Tap(string.Join(" ", lines), () => Tapped(label, taps), !label.IsEnabled, NameOf(label));
+				display.Tap(string.Join(" ", lines), () => Tapped(label, taps), !label.IsEnabled, NamesOf(label));
 				return;
 			}
 			display.Lines.AddRange(lines);
@@ -564,13 +603,27 @@ namespace StandIn.Phone
 			});
 
 		/// <summary>
-		/// A touch on a row whose view handles touches goes to that view, not to the list.
+		/// A touch on a row goes to the view filling it (the row's view, or the one view inside it, and
+		/// so on down) when that view handles touches and is not see-through; else to the list.
 		/// </summary>
 		static Action RowTouch(Cell cell)
 		{
-			var view = (cell as ViewCell)?.View;
-			var taps = TapsOf(view);
-			return taps.Count > 0 ? () => Tapped(view, taps) : (Action)null;
+			Element view = (cell as ViewCell)?.View;
+			while (view != null && !Hidden(view) && !Untouchable(view))
+			{
+				var filler = view;
+				var taps = TapsOf(filler);
+				if (taps.Count > 0)
+					return () => Tapped((View)filler, taps);
+				if (filler is IButtonController button)
+					return () => Press(button);
+				var touch = Touch(filler);
+				if (touch != null)
+					return touch;
+				var inside = ((IElementController)filler).LogicalChildren.Where(c => !Hidden(c)).ToList();
+				view = inside.Count == 1 ? inside[0] : null;
+			}
+			return null;
 		}
 
 		/// <summary>
@@ -807,22 +860,34 @@ namespace StandIn.Phone
 			}
 		}
 
-		static string NameOf(Element element)
+		/// <summary>
+		/// The name Android gives a view for accessibility: AutomationProperties.Name, else the
+		/// control's own accessibility name (an AccessibilityName property).
+		/// </summary>
+		static string AccessibleName(Element element)
 		{
-			if (element == null)
-				return null;
 			var name = AutomationProperties.GetName(element);
-			if (!string.IsNullOrWhiteSpace(name))
-				return name;
-			if (!string.IsNullOrWhiteSpace(element.AutomationId))
-				return element.AutomationId;
-			if (!string.IsNullOrWhiteSpace(element.StyleId))
-				return element.StyleId;
-			var source = (element as Image)?.Source ?? (element as ImageButton)?.Source ?? (element as Button)?.ImageSource;
-			if (source is FileImageSource file && !string.IsNullOrEmpty(file.File))
-				return System.IO.Path.GetFileNameWithoutExtension(file.File);
-			return element.GetType().Name;
+			if (string.IsNullOrWhiteSpace(name))
+				name = element.GetType().GetProperty("AccessibilityName")?.GetValue(element) as string;
+			return string.IsNullOrWhiteSpace(name) ? null : name;
 		}
+
+		static bool HasText(Element element) =>
+			!Hidden(element) && (element is InputView || !string.IsNullOrWhiteSpace((element as Label)?.Text ?? (element as Label)?.FormattedText?.ToString() ?? (element as Button)?.Text)
+				|| ((IElementController)element).LogicalChildren.Any(HasText));
+
+		/// <summary>
+		/// A view's names: its accessibility name, automation id, x:Name, image file; else its type.
+		/// </summary>
+		static string[] NamesOf(Element element)
+		{
+			var source = (element as Image)?.Source ?? (element as ImageButton)?.Source ?? (element as Button)?.ImageSource;
+			var names = new[] { AccessibleName(element), element.AutomationId, element.StyleId, (source as FileImageSource)?.File is string file ? System.IO.Path.GetFileNameWithoutExtension(file) : null }
+				.Where(n => !string.IsNullOrWhiteSpace(n)).ToArray();
+			return names.Length > 0 ? names : new[] { element.GetType().Name };
+		}
+
+		static string NameOf(Element element) => element == null ? null : NamesOf(element)[0];
 
 		// Input ------------------------------------------------------------------------------------
 
