@@ -16,6 +16,11 @@ namespace StandIn.Backend
 	{
 		private static readonly string[] Steps = { "ACTIVITES", "DEMARCHES", "AUTRES_INFORMATIONS", "SITUATIONS_PARTICULIERES", "VALIDATION" };
 		private static readonly string[] DateFields = { "dateDebutStage", "dateFinStage", "dateDebutMaladie", "dateFinMaladie", "dateDebutMaternite", "dateRetraite", "dateInvalidite", "dateFinRech" };
+		/// <summary>
+		/// The code a declaration names a proof by (the app's labels), for the type of the document that
+		/// answers it.
+		/// </summary>
+		private static readonly Dictionary<string, string> ProofCodes = new() { ["BDS"] = "PAY", ["AFS"] = "FST", ["AAM"] = "STA", ["AMT"] = "MAT", ["NPR"] = "RET", ["NPI"] = "INV" };
 		private const int ProofUrlMinutes = 10;
 
 		public static void Map(Routes routes, State state)
@@ -246,7 +251,7 @@ namespace StandIn.Backend
 			{
 				confirmation["justif1"] = new JsonArray(state.PendingProofs.Select(c => (JsonNode)Documents.TypeLabel(state, c.Split('_'))).ToArray());
 				confirmation["adresse1"] = state.Declaration["adresseJustificatifs"].DeepClone();
-				confirmation["codeJustif1"] = new JsonArray(state.PendingProofs.Select(c => (JsonNode)c).ToArray());
+				confirmation["codeJustif1"] = new JsonArray(state.PendingProofs.Select(c => (JsonNode)(ProofCodes[c.Split('_')[0]] + c.Substring(c.IndexOf('_')))).ToArray());
 				confirmation["infoJustif"] = $"Transmettez ces justificatifs avant le {Format(state.PeriodEnd, "dd/MM/yyyy")}.";
 			}
 			return confirmation;

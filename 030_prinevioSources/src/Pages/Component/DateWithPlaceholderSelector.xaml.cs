@@ -53,7 +53,7 @@ namespace prinevio.Sources.Pages.Component
             BindableProperty.Create(nameof(ClearButtonAccessibilityName), typeof(string), typeof(DateWithPlaceholderSelector), default(string), propertyChanged: (bindable, oldValue, newValue) => { ((DateWithPlaceholderSelector)bindable).MyDatePicker.ClearButtonAccessibilityName = (string)newValue; }, defaultBindingMode: BindingMode.OneWayToSource);
 
         public static readonly BindableProperty ErrorMessageProperty =
-            BindableProperty.Create(nameof(ErrorMessage), typeof(string), typeof(DateWithPlaceholderSelector), default(string), propertyChanged: (bindable, oldValue, newValue) => { ((DateWithPlaceholderSelector)bindable).UpdateErrorMessage((string)newValue); }, defaultBindingMode: BindingMode.OneWayToSource);
+            BindableProperty.Create(nameof(ErrorMessage), typeof(string), typeof(DateWithPlaceholderSelector), default(string), propertyChanged: (bindable, oldValue, newValue) => { ((DateWithPlaceholderSelector)bindable).UpdateErrorMessage((string)newValue); }, defaultBindingMode: BindingMode.OneWay);
         public static readonly BindableProperty DisabledProperty =
             BindableProperty.Create(nameof(Disabled), typeof(bool), typeof(DateWithPlaceholderSelector), default(bool), propertyChanged: (bindable, oldValue, newValue) => { ((DateWithPlaceholderSelector)bindable).MyDatePicker.Disabled = (bool)newValue; }, defaultBindingMode: BindingMode.OneWayToSource);
 

@@ -51,15 +51,10 @@ namespace prinevio.Sources.Services.EnrichedActualization.Assemblers.MyJobSearch
 
         public IMyJobSearchStatement To(JobSearchActionsDto dto)
         {
-            if (dto == null)
-            {
-                return null;
-            }
-
-            // On the way in the map is always created, even empty, so the model never has a null
-            // AnswerDetail.
+            // On the way in the map is always created, even empty or with no dto (an empty job
+            // search section), so the model never has a null AnswerDetail.
             var answerDetail = new JobSearchAnswerDetailDictionary();
-            if (dto.Categories != null)
+            if (dto?.Categories != null)
             {
                 foreach (KeyValuePair<string, JobSearchCategoryDto> dtoCategoryKeyVal in dto.Categories)
                 {

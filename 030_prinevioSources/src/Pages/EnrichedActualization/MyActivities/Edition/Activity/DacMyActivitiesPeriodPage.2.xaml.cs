@@ -278,8 +278,8 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Acti
         public object ActivityTypeValue
         {
             // INIT is shown as no selection, so the picker starts empty instead of showing a
-            // placeholder type.
-            get => Period.ActivityType.Value == MyActivitiesType.UNKNOW ? (MyActivitiesType?)null : Period.ActivityType.Value;
+            // placeholder type; so is no period, once the page has been left.
+            get => Period == null || Period.ActivityType.Value == MyActivitiesType.UNKNOW ? (MyActivitiesType?)null : Period.ActivityType.Value;
             set
             {
                 // Non-type values such as null from the picker are ignored, so the type can never
