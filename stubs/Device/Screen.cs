@@ -287,7 +287,12 @@ namespace StandIn.Phone
 					DrawField(display, (VisualElement)element, null, Picked(element), text => SetPicked(element, text));
 					return;
 				case Switch toggle:
-					display.Tap("switch: " + (toggle.IsToggled ? "on" : "off"), () => toggle.SetValueFromRenderer(Switch.IsToggledProperty, !toggle.IsToggled), !toggle.IsEnabled,
+					// As the company's switch renderer: the switch toggles, then runs its command if it has one.
+					display.Tap("switch: " + (toggle.IsToggled ? "on" : "off"), () =>
+					{
+						toggle.SetValueFromRenderer(Switch.IsToggledProperty, !toggle.IsToggled);
+						Touch(toggle)?.Invoke();
+					}, !toggle.IsEnabled,
 						display.Caption, NameOf(toggle), "switch");
 					return;
 				case CheckBox check:
