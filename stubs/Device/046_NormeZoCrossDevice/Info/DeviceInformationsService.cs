@@ -1,6 +1,6 @@
 // Stand-in phone class for the Android DeviceInformationsService that 046's CrossDeviceService
 // creates (not in the repo): the same class, name and namespace. It describes the stand-in phone: an
-// Android 11 (SDK 30) phone, in the machine's language, with its animations turned off.
+// Android 11 (SDK 30) phone, in the machine's language, with its animations on (the phone's default).
 using System;
 using System.Globalization;
 
@@ -28,6 +28,6 @@ namespace NormeZo.CrossDevice.Info
 
         public string GetUniqueIdentifier() => UniqueIdentifier;
 
-        public bool GetHasAnimationEnabled() => false;
+        public bool GetHasAnimationEnabled() => true;
     }
 }
