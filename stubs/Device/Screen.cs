@@ -170,9 +170,14 @@ namespace StandIn.Phone
 						DrawPage(display, tabbed.CurrentPage);
 					return;
 				case CarouselPage carousel:
-					DrawTabs(display, "pages", carousel.Children.Cast<Page>().ToList(), carousel.CurrentPage, p => carousel.CurrentPage = (ContentPage)p);
+					// A tab page with a header view (the company's PeTabPage) has its tab bar there.
+					var (header, footer) = Bars(carousel);
+					if (header == null)
+						DrawTabs(display, "pages", carousel.Children.Cast<Page>().ToList(), carousel.CurrentPage, p => carousel.CurrentPage = (ContentPage)p);
+					DrawView(display, header);
 					if (carousel.CurrentPage != null)
 						DrawPage(display, carousel.CurrentPage);
+					DrawView(display, footer);
 					return;
 				case IPageContainer<Page> container:
 					if (container.CurrentPage != null)
@@ -189,6 +194,12 @@ namespace StandIn.Phone
 			foreach (var child in ((IElementController)page).LogicalChildren.ToList())
 				DrawView(display, child);
 		}
+
+		/// <summary>
+		/// The header and footer views a page shows around its pages (HeaderView, FooterView).
+		/// </summary>
+		internal static (View Header, View Footer) Bars(Page page) =>
+			(page.GetType().GetProperty("HeaderView")?.GetValue(page) as View, page.GetType().GetProperty("FooterView")?.GetValue(page) as View);
 
 		static void DrawToolbar(Display display, Page page)
 		{

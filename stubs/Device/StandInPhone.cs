@@ -388,6 +388,17 @@ namespace StandIn.Phone
 			}
 			if (element is ListView list)
 				changed |= Rows(list);
+			if (element is CarouselPage carousel)
+			{
+				// As the tab page's renderer: its header and footer views are its children on screen.
+				var (header, footer) = TextScreen.Bars(carousel);
+				foreach (var bar in new[] { header, footer }.Where(b => b != null))
+				{
+					if (bar.Parent == null)
+						bar.Parent = carousel;
+					changed |= Attach(bar);
+				}
+			}
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
 				// A page inside is attached when it is shown.
