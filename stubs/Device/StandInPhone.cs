@@ -305,6 +305,13 @@ namespace StandIn.Phone
 			foreach (var page in _shown.Except(shown).Reverse())
 				page.SendDisappearing();
 			_shown = shown;
+			// As the activity's window: the pages shown fill the screen.
+			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
+			foreach (var page in shown.Where(p => p.Bounds != screen))
+			{
+				page.Layout(screen);
+				changed = true;
+			}
 			foreach (var page in shown)
 			{
 				page.IsPlatformEnabled = true;
@@ -353,6 +360,8 @@ namespace StandIn.Phone
 		bool Attach(Element element)
 		{
 			Attaching(element);
+			if (element is VisualElement visual)
+				visual.IsPlatformEnabled = true;
 			var changed = false;
 			if (!_attached.TryGetValue(element, out _))
 			{
