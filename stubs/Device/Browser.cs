@@ -195,13 +195,18 @@ namespace StandIn.Phone
 				links.Add((text, WebUtility.HtmlDecode(m.Groups[1].Value)));
 				return "[" + text + "]";
 			}, RegexOptions.Singleline | RegexOptions.IgnoreCase);
-			html = Regex.Replace(html, @"<(br|/p|/div|/h\d|/li|/tr|/title)\b[^>]*>", "\n", RegexOptions.IgnoreCase);
-			var lines = WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]+>", "")).Split('\n')
+			var lines = Text(html).Split('\n')
 				.Select(l => Regex.Replace(l, @"\s+", " ").Trim()).Where(l => l.Length > 0).Take(MaxLines);
 			foreach (var text in lines)
 				line(text);
 			foreach (var (text, href) in links.Where(l => l.Text.Length > 0))
 				link(text, () => Navigate(web, tab.Url != null && Uri.TryCreate(new Uri(tab.Url), href, out var to) ? to.ToString() : href, WebNavigationEvent.NewPage));
 		}
+
+		/// <summary>
+		/// The text an HTML fragment shows: a line per paragraph, heading, item or break.
+		/// </summary>
+		internal static string Text(string html) =>
+			WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(html ?? "", @"<(br|/p|/div|/h\d|/li|/tr|/title)\b[^>]*>", "\n", RegexOptions.IgnoreCase), "<[^>]+>", ""));
 	}
 }

@@ -414,7 +414,7 @@ namespace StandIn.Phone
 				text = parts.ToString();
 			}
 			else
-				text = label.Text;
+				text = label.TextType == TextType.Html ? Browser.Text(label.Text) : label.Text;
 			var lines = Split(text);
 			if (lines.Count == 0)
 				return;
