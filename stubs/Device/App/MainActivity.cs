@@ -78,6 +78,9 @@ namespace StandIn.Phone
 			// loaded yet when Forms first looks for [assembly: Dependency] classes.
 			DependencyService.Register<INativeDocumentProcessing, SeldeTo.DocumentScanner.Android.Services.Processing.NativeDocumentProcessing>();
 
+			// Android starts the app in a new process: the app built by an earlier phone in this process
+			// (a test's earlier start) is not kept.
+			typeof(AppInit).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			AppInit.Instance.Init();
 			// Android's culture data gives numbers two decimals; this machine's (ICU) gives fr-FR three.
 			var culture = (CultureInfo)CultureInfo.DefaultThreadCurrentCulture.Clone();
