@@ -293,17 +293,9 @@ namespace StandIn.Phone
 		/// </summary>
 		internal bool SyncPages()
 		{
-			var shown = new List<Page>();
-			if (RootPage != null)
-				shown.AddRange(Chain(RootPage));
-			foreach (var overlay in _overlays)
-			{
-				if (overlay.View is Page page)
-					shown.AddRange(Chain(page));
-			}
+			var shown = ShownPages();
 			var changed = !shown.SequenceEqual(_shown);
-			foreach (var page in _shown.Except(shown).Reverse())
-				page.SendDisappearing();
+			Left(shown);
 			_shown = shown;
 			// As the activity's window: the pages shown fill the screen.
 			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
@@ -322,6 +314,28 @@ namespace StandIn.Phone
 				changed |= Attach(overlay.View);
 			Shown();
 			return changed;
+		}
+
+		List<Page> ShownPages()
+		{
+			var shown = new List<Page>();
+			if (RootPage != null)
+				shown.AddRange(Chain(RootPage));
+			foreach (var overlay in _overlays)
+			{
+				if (overlay.View is Page page)
+					shown.AddRange(Chain(page));
+			}
+			return shown;
+		}
+
+		/// <summary>
+		/// The pages shown that are no longer among those given disappear.
+		/// </summary>
+		void Left(List<Page> shown)
+		{
+			foreach (var page in _shown.Except(shown).Reverse())
+				page.SendDisappearing();
 		}
 
 		/// <summary>
@@ -375,9 +389,10 @@ namespace StandIn.Phone
 				{
 					// As Android's renderer: the page leaving disappears as the navigation starts.
 					var controller = (INavigationPageController)navigation;
-					controller.PushRequested += (s, e) => Leaving(navigation.CurrentPage);
+					// A push or a pop to the root has already changed the stack; a page popped or removed is still in it.
+					controller.PushRequested += (s, e) => Left(ShownPages());
+					controller.PopToRootRequested += (s, e) => Left(ShownPages());
 					controller.PopRequested += (s, e) => Leaving(e.Page);
-					controller.PopToRootRequested += (s, e) => Leaving(navigation.CurrentPage);
 					controller.RemovePageRequested += (s, e) => Leaving(e.Page);
 				}
 				else if (element is Picker || element is DatePicker || element is TimePicker)
