@@ -25,6 +25,7 @@ namespace StandIn.Phone
 		readonly List<PhoneDialog> _dialogs = new List<PhoneDialog>();
 		readonly HashSet<Page> _busy = new HashSet<Page>();
 		readonly ConditionalWeakTable<Element, object> _attached = new ConditionalWeakTable<Element, object>();
+		readonly ConditionalWeakTable<ListView, Dictionary<object, Cell>> _rows = new ConditionalWeakTable<ListView, Dictionary<object, Cell>>();
 		List<Page> _shown = new List<Page>();
 		bool _finishing;
 
@@ -292,18 +293,17 @@ namespace StandIn.Phone
 		/// </summary>
 		internal bool SyncPages()
 		{
-			var shown = new List<Page>();
-			if (RootPage != null)
-				shown.AddRange(Chain(RootPage));
-			foreach (var overlay in _overlays)
-			{
-				if (overlay.View is Page page)
-					shown.AddRange(Chain(page));
-			}
+			var shown = ShownPages();
 			var changed = !shown.SequenceEqual(_shown);
-			foreach (var page in _shown.Except(shown).Reverse())
-				page.SendDisappearing();
+			Left(shown);
 			_shown = shown;
+			// As the activity's window: the pages shown fill the screen.
+			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
+			foreach (var page in shown.Where(p => p.Bounds != screen))
+			{
+				page.Layout(screen);
+				changed = true;
+			}
 			foreach (var page in shown)
 			{
 				page.IsPlatformEnabled = true;
@@ -314,6 +314,28 @@ namespace StandIn.Phone
 				changed |= Attach(overlay.View);
 			Shown();
 			return changed;
+		}
+
+		List<Page> ShownPages()
+		{
+			var shown = new List<Page>();
+			if (RootPage != null)
+				shown.AddRange(Chain(RootPage));
+			foreach (var overlay in _overlays)
+			{
+				if (overlay.View is Page page)
+					shown.AddRange(Chain(page));
+			}
+			return shown;
+		}
+
+		/// <summary>
+		/// The pages shown that are no longer among those given disappear.
+		/// </summary>
+		void Left(List<Page> shown)
+		{
+			foreach (var page in _shown.Except(shown).Reverse())
+				page.SendDisappearing();
 		}
 
 		/// <summary>
@@ -352,6 +374,8 @@ namespace StandIn.Phone
 		bool Attach(Element element)
 		{
 			Attaching(element);
+			if (element is VisualElement visual)
+				visual.IsPlatformEnabled = true;
 			var changed = false;
 			if (!_attached.TryGetValue(element, out _))
 			{
@@ -361,6 +385,18 @@ namespace StandIn.Phone
 					Browser.Attach(web);
 					changed = true;
 				}
+				else if (element is NavigationPage navigation)
+				{
+					// As Android's renderer: the page leaving disappears as the navigation starts.
+					var controller = (INavigationPageController)navigation;
+					// A push or a pop to the root has already changed the stack; a page popped or removed is still in it.
+					controller.PushRequested += (s, e) => Left(ShownPages());
+					controller.PopToRootRequested += (s, e) => Left(ShownPages());
+					controller.PopRequested += (s, e) => Leaving(e.Page);
+					controller.RemovePageRequested += (s, e) => Leaving(e.Page);
+				}
+				else if (element is Picker || element is DatePicker || element is TimePicker)
+					((VisualElement)element).FocusChangeRequested += (s, e) => PickerFocus((VisualElement)element, e);
 				else if (element is ScrollView scroll)
 				{
 					scroll.ScrollToRequested += (s, e) => Loop.Post(_ =>
@@ -374,6 +410,19 @@ namespace StandIn.Phone
 					}, null);
 				}
 			}
+			if (element is ListView list)
+				changed |= Rows(list);
+			if (element is CarouselPage carousel)
+			{
+				// As the tab page's renderer: its header and footer views are its children on screen.
+				var (header, footer) = TextScreen.Bars(carousel);
+				foreach (var bar in new[] { header, footer }.Where(b => b != null))
+				{
+					if (bar.Parent == null)
+						bar.Parent = carousel;
+					changed |= Attach(bar);
+				}
+			}
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
 				// A page inside is attached when it is shown.
@@ -381,6 +430,112 @@ namespace StandIn.Phone
 					changed |= Attach(child);
 			}
 			return changed;
+		}
+
+		/// <summary>
+		/// As Android's list adapter: a row drawn (every row of a list on screen: the text screen shows
+		/// them all) appears, a row no longer drawn disappears; the rows' views get their renderers.
+		/// True when a row appeared.
+		/// </summary>
+		bool Rows(ListView list)
+		{
+			var drawn = new Dictionary<object, Cell>();
+			if (Drawn(list))
+			{
+				var items = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+				var cells = list.IsGroupingEnabled
+					? Enumerable.Range(0, items.Count).SelectMany(g => items.GetGroup(g).ToList())
+					: Enumerable.Range(0, items.Count).Select(i => items[i]);
+				foreach (var cell in cells.ToList())
+				{
+					if (cell.BindingContext != null)
+						drawn[cell.BindingContext] = cell;
+				}
+			}
+			var controller = (IListViewController)list;
+			var appeared = _rows.GetOrCreateValue(list);
+			foreach (var gone in appeared.Keys.Where(item => !drawn.ContainsKey(item)).ToList())
+			{
+				controller.SendCellDisappearing(appeared[gone]);
+				appeared.Remove(gone);
+			}
+			var changed = false;
+			foreach (var row in drawn)
+			{
+				changed |= Attach(row.Value);
+				if (appeared.ContainsKey(row.Key))
+					continue;
+				appeared[row.Key] = row.Value;
+				controller.SendCellAppearing(row.Value);
+				changed = true;
+			}
+			return changed;
+		}
+
+		static bool Drawn(Element element)
+		{
+			for (var e = element; e != null && !(e is Page); e = e.Parent)
+			{
+				if (e is VisualElement visual && (!visual.IsVisible || visual.Opacity <= 0))
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// As Android's picker renderers answer Focus() and Unfocus(): focused, the picker opens its
+		/// dialog (a picker's items, or a date or time to type); the dialog's answer sets the value and
+		/// the picker loses the focus.
+		/// </summary>
+		void PickerFocus(VisualElement field, VisualElement.FocusRequestArgs e)
+		{
+			e.Result = true;
+			var open = _dialogs.FirstOrDefault(d => d.Of == field);
+			if (!e.Focus)
+			{
+				if (open != null)
+					_dialogs.Remove(open);
+				field.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+				return;
+			}
+			if (open != null)
+				return;
+			field.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+			var picker = field as Picker;
+			_dialogs.Add(new PhoneDialog
+			{
+				Kind = picker != null ? "picker" : field is DatePicker ? "date picker" : "time picker", Title = picker?.Title, Of = field,
+				Field = picker != null ? null : field is DatePicker ? "date" : "time", Text = TextScreen.Picked(field),
+				Buttons = (picker?.Items ?? Enumerable.Empty<string>()).Concat(picker != null ? new[] { "Annuler" } : new[] { "OK", "Annuler" }).ToList(),
+				Answer = (button, text) =>
+				{
+					var problem = button == null || button == "Annuler" ? null : TextScreen.SetPicked(field, picker != null ? button : text);
+					if (problem != null)
+						Event("?? " + problem);
+					field.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+				}
+			});
+		}
+
+		/// <summary>
+		/// A page leaves the screen: it and the pages it shows disappear (a page not shown does nothing).
+		/// </summary>
+		static void Leaving(Page page)
+		{
+			if (page == null)
+				return;
+			foreach (var p in Chain(page).Reverse().ToList())
+				p.SendDisappearing();
+		}
+
+		/// <summary>
+		/// As Android's platform: the page under a modal page pushed, and a modal page popped,
+		/// disappear before the navigation goes on.
+		/// </summary>
+		internal void Watch(Application application)
+		{
+			application.ModalPushing += (s, e) => Leaving(RootPage);
+			application.ModalPopping += (s, e) => { if (!e.Cancel) Leaving(e.Modal); };
 		}
 
 		/// <summary>
@@ -473,6 +628,8 @@ namespace StandIn.Phone
 		public string Field;
 		public string Text = "";
 		public Action<string, string> Answer;
+		// The view whose dialog it is (a picker's).
+		public VisualElement Of;
 	}
 
 	/// <summary>
