@@ -204,7 +204,12 @@ namespace prinevio.Sources.Pages.Mail.List
         /// </summary>
         private void HandleOnMailRefreshStarted(object sender, EventArgs a)
         {
-            LoadingContext.CurrentLoadingState = LoadingState.LOADING;
+            // The first refresh is started by the loading view's constructor, on another thread, and
+            // may come before Init has kept the view; that one starts in LOADING.
+            if (LoadingContext != null)
+            {
+                LoadingContext.CurrentLoadingState = LoadingState.LOADING;
+            }
             MailList = new ObservableCollection<IMailItemViewModel>();
             UpdateFilterIconSource();
         }
