@@ -1,0 +1,52 @@
+using System;
+using System.Globalization;
+using System.IO;
+using prinevio.Tests.Support;
+using Xunit;
+
+namespace prinevio.Tests.Phone
+{
+	/// <summary>
+	/// The update calendar: the periods and payment dates of declaration.json's "calendrier", then one
+	/// month's opening and closing put in the device calendar and taken out again.
+	/// </summary>
+	[Collection("Phone")]
+	public class CalendarTests
+	{
+		[Fact]
+		public void PeriodsListedAndAMonthPutInAndOutOfTheDeviceCalendar()
+		{
+			using (var start = new PhoneStart("calendar"))
+			{
+				var phone = start.Phone;
+				start.SignIn();
+				var fr = new CultureInfo("fr-FR");
+				var today = DateTime.Today;
+
+				phone.Do("tap Calendrier");
+				var screen = phone.Do("wait 2");
+				// declaration.json: periods from day -3, +27, +57, +88 to 15 days later, paid on their 8th day.
+				var starts = new[] { -3, 27, 57, 88 };
+				for (var i = 0; i < starts.Length; i++)
+				{
+					var from = today.AddDays(starts[i]);
+					var row = string.Format(fr, "- {0}: {1} | Du {2:dd/MM/yy} au {3:dd/MM/yy} | Paiement à partir du {4:dd/MM/yy}",
+						i + 1, from.ToString("MMMM yyyy", fr).ToUpper(fr), from, from.AddDays(15), from.AddDays(8));
+					Assert.True(screen.Contains(row), row + "\n" + screen);
+				}
+
+				phone.Do("tap RightButton");
+				phone.Do("wait 2");
+				phone.Do("pick 2");
+				var calendar = File.ReadAllText(Path.Combine(start.Data, "calendar.json"));
+				var open = string.Format(fr, "ouverte à partir du {0:dddd d MMMM yyyy}.", today.AddDays(27));
+				var close = string.Format(fr, "se termine le {0:dddd d MMMM yyyy}.", today.AddDays(42));
+				Assert.True(calendar.Contains(open) && calendar.Contains(close), calendar);
+
+				phone.Do("pick 2");
+				calendar = File.ReadAllText(Path.Combine(start.Data, "calendar.json"));
+				Assert.True(!calendar.Contains("Ouverture") && !calendar.Contains("Fin de"), calendar);
+			}
+		}
+	}
+}
