@@ -8,7 +8,7 @@ namespace prinevio.Tests.Phone
 {
 	/// <summary>
 	/// Letters: letters.json's five letters by month, two unread; one opened is read; a filter on a
-	/// type keeps only that type's letters.
+	/// type keeps only that type's letters, and clearing it (all types again) lists them all.
 	/// </summary>
 	[Collection("Phone")]
 	public class LettersTests
@@ -41,6 +41,11 @@ namespace prinevio.Tests.Phone
 				screen = phone.Do("wait 2");
 				Assert.True(screen.Contains("- 1: " + Month(0)) && screen.Contains("- 2: [Non lu | Avis de paiement |")
 					&& screen.Contains("- 3: " + Month(-2)) && screen.Contains("- 4: [Avis de paiement |") && !screen.Contains("- 5:"), screen);
+
+				phone.Do("tap FilterIcon");
+				phone.Do("tap Effacer les filtres");
+				screen = phone.Do("wait 2");
+				Assert.True(screen.Contains("- 9: [Notification de vos droits |"), screen);
 			}
 		}
 	}
