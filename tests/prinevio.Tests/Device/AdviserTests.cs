@@ -26,6 +26,7 @@ namespace prinevio.Tests.Phone
 				for (var count = 0; count < 2; count += day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday ? 0 : 1)
 					day = day.AddDays(1);
 				var when = string.Format(fr, "Le {0:dddd d MMMM yyyy} de 16h00 à 16h30", day);
+				var dayRow = day.ToString("dddd d MMMM", fr);
 				var calendar = Path.Combine(start.Data, "calendar.json");
 
 				phone.Do("tap Mon conseiller");
@@ -34,7 +35,7 @@ namespace prinevio.Tests.Phone
 
 				foreach (var command in new[] { "tap Nouveau rendez-vous", "wait 1", "tap Valider", "tap Non", "wait 1", "tap Mon indemnisation",
 					"tap Comprendre mes paiements", "wait 1", "tap Par téléphone", "wait 1",
-					"tap " + fr.TextInfo.ToTitleCase(day.ToString("dddd d MMMM", fr)), "tap 16:00", "wait 1",
+					"tap " + char.ToUpper(dayRow[0], fr) + dayRow.Substring(1), "tap 16:00", "wait 1",
 					"type Votre commentaire Question sur mon paiement", "tap Valider", "tap Par SMS", "tap Confirmer le rendez-vous", "wait 1" })
 				{
 					screen = phone.Do(command);
