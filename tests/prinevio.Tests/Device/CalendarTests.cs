@@ -35,7 +35,7 @@ namespace prinevio.Tests.Phone
 					Assert.True(screen.Contains(row), row + "\n" + screen);
 				}
 
-				phone.Do("tap RightButton");
+				phone.Do("tap Ajouter au calendrier");
 				phone.Do("wait 2");
 				phone.Do("pick 2");
 				var calendar = File.ReadAllText(Path.Combine(start.Data, "calendar.json"));

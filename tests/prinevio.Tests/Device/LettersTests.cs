@@ -34,7 +34,7 @@ namespace prinevio.Tests.Phone
 				screen = phone.Do("tap Notification de trop-perçu");
 				Assert.True(screen.Contains("pdf viewer:") && screen.Contains("- 4: [Notification de trop-perçu |"), screen);
 
-				phone.Do("tap FilterIcon");
+				phone.Do("tap Filtrer");
 				phone.Do("tap Type de courrier");
 				phone.Do("tap Avis de paiement");
 				phone.Do("tap Appliquer");
@@ -42,7 +42,7 @@ namespace prinevio.Tests.Phone
 				Assert.True(screen.Contains("- 1: " + Month(0)) && screen.Contains("- 2: [Non lu | Avis de paiement |")
 					&& screen.Contains("- 3: " + Month(-2)) && screen.Contains("- 4: [Avis de paiement |") && !screen.Contains("- 5:"), screen);
 
-				phone.Do("tap FilterIcon");
+				phone.Do("tap Filtrer");
 				phone.Do("tap Effacer les filtres");
 				screen = phone.Do("wait 2");
 				Assert.True(screen.Contains("- 9: [Notification de vos droits |"), screen);
