@@ -38,7 +38,8 @@ namespace prinevio.Tests.Phone
 				phone.Do("tap Mon indemnisation");
 				phone.Do("wait 2");
 				phone.Do("tap Simuler une reprise d'emploi");
-				var field = "Salaire brut de " + month.ToString("MMMM yyyy", fr);
+				// The phone is 360 dp wide, a small screen: the label shortens the month.
+				var field = "Salaire brut de " + month.ToString("MMM yyyy", fr);
 				screen = phone.Do("type " + field + " mille");
 				Assert.True(screen.Contains("[Simuler] (disabled)"), screen);
 				phone.Do("type " + field + " 1200");
