@@ -29,6 +29,11 @@ namespace StandIn.Backend
 		public static readonly string BaseUrl = new Uri(ServicesUrlConstants.URL_FACADE_SITUATIONS).GetLeftPart(UriPartial.Authority);
 		public static readonly string PlainBaseUrl = new Uri(ServicesUrlConstants.URL_BRASABEX_STATUS_UPDATE_CALENDAR).GetLeftPart(UriPartial.Authority);
 		/// <summary>
+		/// Remote configuration values served from the next start on in place of the data file's,
+		/// as when they are changed in the console (a test sets them, then clears them).
+		/// </summary>
+		public static readonly System.Collections.Generic.Dictionary<string, string> RemoteConfigValues = new();
+		/// <summary>
 		/// The remote configuration (feature flags and parameters), in the Firebase client-fetch form:
 		/// {"entries": {key: value}, "state": "UPDATE"}; served on both ports.
 		/// </summary>

@@ -74,6 +74,8 @@ namespace StandIn.Backend
 			Agencies = Load("agencies");
 			Appointments = Load("appointments");
 			RemoteConfig = Load("remote-config");
+			foreach (var (key, value) in RemoteConfigValues)
+				RemoteConfig[key] = value;
 			foreach (var node in new JsonNode[] { Profile, Compensation, Letters, Documents, Appointments, RemoteConfig })
 				Resolve(node, Month);
 

@@ -7,6 +7,7 @@
 // have nothing to do here: no view is drawn natively.
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using Autofac;
 using prinevio.Configuration.Sources.Constants;
 using prinevio.Sources.Bootstrap;
@@ -16,6 +17,7 @@ using SeldeTo.Connect;
 using SeldeTo.Core;
 using SeldeTo.Core.Services.Messages;
 using NormeZo.CrossDevice.Links;
+using NormeZo.Firebase.RemoteConfig;
 using NormeZo.Dialogs.Toast;
 using NormeZo.LocalNotifications.Services;
 using NormeZo.SecureStorage;
@@ -101,7 +103,11 @@ namespace StandIn.Phone
 			App.NativeAndroidLifeCycle.NotifyOnDestroy();
 			base.OnDestroy();
 			ToastService.Shown -= ShowToast;
-			// Process.KillProcess: nothing of the app outlives the activity.
+			// Process.KillProcess: nothing of the app outlives the activity; the next start makes the app
+			// and its remote configuration anew.
+			const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static;
+			typeof(AppInit).GetField("_instance", hidden).SetValue(null, null);
+			typeof(CrossFirebaseRemoteConfig).GetField("_implementation", hidden).SetValue(null, new System.Lazy<IFirebaseRemoteConfig>(() => new FirebaseRemoteConfigImplementation()));
 			Phone.Close();
 		}
 
