@@ -28,6 +28,7 @@ using NormeZo.Commons.Services;
 using SeldeTo.DocumentScanner.Services.Processing;
 using NormeZo.Forms.Extras.ViewTags;
 using NormeZo.UIComponents.Utils.Accessibility;
+using NormeZo.Utils.Commands;
 using prinevio.Sources.Pages.Component.Timeline;
 using prinevio.Sources.Services.Media;
 using prinevio.Sources.Services.Pdf;
@@ -103,11 +104,13 @@ namespace StandIn.Phone
 			App.NativeAndroidLifeCycle.NotifyOnDestroy();
 			base.OnDestroy();
 			ToastService.Shown -= ShowToast;
-			// Process.KillProcess: nothing of the app outlives the activity; the next start makes the app
-			// and its remote configuration anew.
+			// Process.KillProcess: nothing of the app outlives the activity; the next start makes the app,
+			// its remote configuration and its commands' exclusion anew (a command left running holds none).
 			const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static;
 			typeof(AppInit).GetField("_instance", hidden).SetValue(null, null);
 			typeof(CrossFirebaseRemoteConfig).GetField("_implementation", hidden).SetValue(null, new System.Lazy<IFirebaseRemoteConfig>(() => new FirebaseRemoteConfigImplementation()));
+			var exclusion = typeof(ExclusiveCommand).GetField("_domainManager", hidden);
+			exclusion.SetValue(null, System.Activator.CreateInstance(exclusion.GetValue(null).GetType(), true));
 			Phone.Close();
 		}
 

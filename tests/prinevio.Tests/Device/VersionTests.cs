@@ -30,7 +30,6 @@ namespace prinevio.Tests.Phone
 					Assert.Contains("[Mes attestations | Service désactivé]", start.SignIn());
 					screen = phone.Do("tap Mes attestations");
 					Assert.True(screen.Contains("> HomePage") && screen.Contains("--- alert \"Service désactivé\""), screen);
-					phone.Do("answer OK");
 				}
 			}
 			finally
