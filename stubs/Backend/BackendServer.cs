@@ -29,8 +29,8 @@ namespace StandIn.Backend
 		public static readonly string BaseUrl = new Uri(ServicesUrlConstants.URL_FACADE_SITUATIONS).GetLeftPart(UriPartial.Authority);
 		public static readonly string PlainBaseUrl = new Uri(ServicesUrlConstants.URL_BRASABEX_STATUS_UPDATE_CALENDAR).GetLeftPart(UriPartial.Authority);
 		/// <summary>
-		/// Remote configuration values served from the next start on in place of the data file's,
-		/// as when they are changed in the console (a test sets them, then clears them).
+		/// Remote configuration values that servers seeded from the data files serve in place of the
+		/// file's, as when they are changed in the console (a test sets them before a start, then clears them).
 		/// </summary>
 		public static readonly System.Collections.Generic.Dictionary<string, string> RemoteConfigValues = new();
 		/// <summary>
