@@ -305,6 +305,13 @@ namespace StandIn.Phone
 			foreach (var page in _shown.Except(shown).Reverse())
 				page.SendDisappearing();
 			_shown = shown;
+			// As the activity's window: the pages shown fill the screen.
+			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
+			foreach (var page in shown.Where(p => p.Bounds != screen))
+			{
+				page.Layout(screen);
+				changed = true;
+			}
 			foreach (var page in shown)
 			{
 				page.IsPlatformEnabled = true;
@@ -353,6 +360,8 @@ namespace StandIn.Phone
 		bool Attach(Element element)
 		{
 			Attaching(element);
+			if (element is VisualElement visual)
+				visual.IsPlatformEnabled = true;
 			var changed = false;
 			if (!_attached.TryGetValue(element, out _))
 			{
@@ -388,6 +397,17 @@ namespace StandIn.Phone
 			}
 			if (element is ListView list)
 				changed |= Rows(list);
+			if (element is CarouselPage carousel)
+			{
+				// As the tab page's renderer: its header and footer views are its children on screen.
+				var (header, footer) = TextScreen.Bars(carousel);
+				foreach (var bar in new[] { header, footer }.Where(b => b != null))
+				{
+					if (bar.Parent == null)
+						bar.Parent = carousel;
+					changed |= Attach(bar);
+				}
+			}
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
 				// A page inside is attached when it is shown.
