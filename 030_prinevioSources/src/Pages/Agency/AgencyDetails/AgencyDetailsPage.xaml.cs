@@ -99,8 +99,8 @@ namespace prinevio.Sources.Pages.Agency.AgencyDetails
 			HeaderContainer.IsShadowVisible = _currentBackdropViewState != DSBackdropState.Full;
 			HeaderContainer.BorderWidth = _currentBackdropViewState == DSBackdropState.Full ? 1 : 0;
 			HeaderContainerFade.FadeTo(_currentBackdropViewState == DSBackdropState.Full ? 1 : 0, HEADER_FADE_TO_LENGTH);
-			// The front content is hidden in Middle and shown in Open and Closed.
-			BackdropFrontView.FadeTo(_currentBackdropViewState == DSBackdropState.Middle ? 0 : 1, FRONT_VIEW_FADE_TO_LENGTH);
+			// The front content is hidden in Closed and shown in Open and Middle.
+			BackdropFrontView.FadeTo(_currentBackdropViewState == DSBackdropState.Minimized ? 0 : 1, FRONT_VIEW_FADE_TO_LENGTH);
 		}
 	}
 }
