@@ -82,8 +82,13 @@ namespace StandIn.Phone
 			DependencyService.Register<INativeDocumentProcessing, SeldeTo.DocumentScanner.Android.Services.Processing.NativeDocumentProcessing>();
 
 			// Android starts the app in a new process: the app built by an earlier phone in this process
-			// (a test's earlier start) is not kept.
-			typeof(AppInit).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			// (a test's earlier start) is not kept, nor its remote configuration or its commands' exclusion
+			// (a command left running holds none).
+			const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static;
+			typeof(AppInit).GetField("_instance", hidden).SetValue(null, null);
+			typeof(CrossFirebaseRemoteConfig).GetField("_implementation", hidden).SetValue(null, new System.Lazy<IFirebaseRemoteConfig>(() => new FirebaseRemoteConfigImplementation()));
+			var exclusion = typeof(ExclusiveCommand).GetField("_domainManager", hidden);
+			exclusion.SetValue(null, System.Activator.CreateInstance(exclusion.GetValue(null).GetType(), true));
 			AppInit.Instance.Init();
 			// Android's culture data gives numbers two decimals; this machine's (ICU) gives fr-FR three.
 			var culture = (CultureInfo)CultureInfo.DefaultThreadCurrentCulture.Clone();
@@ -107,13 +112,7 @@ namespace StandIn.Phone
 			App.NativeAndroidLifeCycle.NotifyOnDestroy();
 			base.OnDestroy();
 			ToastService.Shown -= ShowToast;
-			// Process.KillProcess: nothing of the app outlives the activity; the next start makes the app,
-			// its remote configuration and its commands' exclusion anew (a command left running holds none).
-			const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static;
-			typeof(AppInit).GetField("_instance", hidden).SetValue(null, null);
-			typeof(CrossFirebaseRemoteConfig).GetField("_implementation", hidden).SetValue(null, new System.Lazy<IFirebaseRemoteConfig>(() => new FirebaseRemoteConfigImplementation()));
-			var exclusion = typeof(ExclusiveCommand).GetField("_domainManager", hidden);
-			exclusion.SetValue(null, System.Activator.CreateInstance(exclusion.GetValue(null).GetType(), true));
+			// Process.KillProcess: nothing of the app outlives the activity.
 			Phone.Close();
 		}
 
