@@ -111,6 +111,8 @@ namespace StandIn.Backend
 				LastDeclared = DateTime.Parse(Str(Declaration["derniereActualisation"]));
 			}
 			RemoteConfig = Load("remote-config");
+			foreach (var (key, value) in RemoteConfigValues)
+				RemoteConfig[key] = value;
 			Resolve(RemoteConfig, Month);
 
 			var day = DateTime.Today;

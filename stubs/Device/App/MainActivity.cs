@@ -7,6 +7,7 @@
 // have nothing to do here: no view is drawn natively.
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using Autofac;
 using prinevio.Configuration.Sources.Constants;
 using prinevio.Sources.Bootstrap;
@@ -16,6 +17,7 @@ using SeldeTo.Connect;
 using SeldeTo.Core;
 using SeldeTo.Core.Services.Messages;
 using NormeZo.CrossDevice.Links;
+using NormeZo.Firebase.RemoteConfig;
 using NormeZo.Dialogs.Toast;
 using NormeZo.LocalNotifications.Services;
 using NormeZo.SecureStorage;
@@ -26,6 +28,7 @@ using NormeZo.Commons.Services;
 using SeldeTo.DocumentScanner.Services.Processing;
 using NormeZo.Forms.Extras.ViewTags;
 using NormeZo.UIComponents.Utils.Accessibility;
+using NormeZo.Utils.Commands;
 using prinevio.Sources.Pages.Component.Timeline;
 using prinevio.Sources.Services.Media;
 using prinevio.Sources.Services.Pdf;
@@ -79,8 +82,13 @@ namespace StandIn.Phone
 			DependencyService.Register<INativeDocumentProcessing, SeldeTo.DocumentScanner.Android.Services.Processing.NativeDocumentProcessing>();
 
 			// Android starts the app in a new process: the app built by an earlier phone in this process
-			// (a test's earlier start) is not kept.
-			typeof(AppInit).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			// (a test's earlier start) is not kept, nor its remote configuration or its commands' exclusion
+			// (a command left running holds none).
+			const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Static;
+			typeof(AppInit).GetField("_instance", hidden).SetValue(null, null);
+			typeof(CrossFirebaseRemoteConfig).GetField("_implementation", hidden).SetValue(null, new System.Lazy<IFirebaseRemoteConfig>(() => new FirebaseRemoteConfigImplementation()));
+			var exclusion = typeof(ExclusiveCommand).GetField("_domainManager", hidden);
+			exclusion.SetValue(null, System.Activator.CreateInstance(exclusion.GetValue(null).GetType(), true));
 			AppInit.Instance.Init();
 			// Android's culture data gives numbers two decimals; this machine's (ICU) gives fr-FR three.
 			var culture = (CultureInfo)CultureInfo.DefaultThreadCurrentCulture.Clone();
