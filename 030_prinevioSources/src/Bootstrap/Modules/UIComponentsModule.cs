@@ -1,6 +1,7 @@
 using Autofac;
 using NormeZo.UIComponents.Views.Snackbars.Services;
 using NormeZo.UIComponents.Views.Snackbars.Views;
+using prinevio.Sources.Constants;
 using prinevio.Sources.Services.Snackbars;
 
 namespace prinevio.Sources.Bootstrap.Modules
@@ -14,7 +15,12 @@ namespace prinevio.Sources.Bootstrap.Modules
         {
             base.Load(builder);
 
-            builder.Register(c => SimpleSnackbarService.Default)
+            builder.Register(c =>
+                {
+                    var snackbarService = SimpleSnackbarService.Default;
+                    snackbarService.DefaultDuration = AppConstants.SNACKBAR_SHOW_DURATION;
+                    return snackbarService;
+                })
                 .As<ISimpleSnackbarService>()
                 .SingleInstance();
 
