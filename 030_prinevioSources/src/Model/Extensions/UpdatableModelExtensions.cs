@@ -8,11 +8,11 @@ namespace prinevio.Sources.Model.Extensions
     public static class UpdatableModelExtensions
     {
         /// <summary>
-        /// False until a first update has set a status.
+        /// False until a first update has set a status other than waiting for the configuration.
         /// </summary>
         public static bool IsInitialized(this IBasicModel<ModelStatus> model)
         {
-            return model.Status != ModelStatus.NOT_INITIALIZED;
+            return model.Status != ModelStatus.NOT_INITIALIZED && model.Status != ModelStatus.CONFIG_WAITING;
         }
 
         /// <summary>

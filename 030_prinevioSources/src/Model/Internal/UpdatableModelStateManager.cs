@@ -64,6 +64,14 @@ namespace prinevio.Sources.Model.Internal
             {
                 var nextStatus = GetNextStatus();
                 _controller.Status = nextStatus;
+                // A configuration still loading is awaited, so the update ends loaded (or failed)
+                // rather than waiting.
+                if (nextStatus == ModelStatus.CONFIG_WAITING)
+                {
+                    await _configurationManager.Ready();
+                    nextStatus = GetNextStatus();
+                    _controller.Status = nextStatus;
+                }
                 if (CanUpdateData(nextStatus))
                 {
                     await _controller.UpdateData(nextStatus);
