@@ -126,8 +126,9 @@ namespace prinevio.Sources.Services.Popups.Rating
                 .RegisterOn(_ratingService);
             
             // Each popup event both advances its trigger and sends an analytics tag; the two
-            // groups are separate handlers on the same events.
-            _ratingMessageService.OnMessageShown += () => _ratingService.NotifyTriggerPulled(_onRatingDisplayedTrigger);
+            // groups are separate handlers on the same events. A display is only counted: it is
+            // raised before the popup shows, so a pull that displays would show it again.
+            _ratingMessageService.OnMessageShown += () => _ratingService.NotifyTriggerPulled(_onRatingDisplayedTrigger, OnPull.DONT_DISPLAY_RATING);
             _ratingMessageService.OnPopupResponseYes += () => _ratingService.NotifyTriggerPulled(_onRatingDoneTrigger);
             _ratingMessageService.OnPopupResponseComment += () => _ratingService.NotifyTriggerPulled(_onRatingCommentTrigger);
             _ratingMessageService.OnPopupResponseNo += () => _ratingService.NotifyTriggerPulled(_onRatingNoThankTrigger);
