@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using StandIn.Backend;
 using StandIn.Phone;
@@ -51,6 +52,25 @@ namespace prinevio.Tests.Support
 			var screen = Phone.Do("wait 3");
 			Assert.True(screen.Contains("> HomePage") && screen.Contains("Camille MARTIN") && !screen.Contains("[Se connecter]"), screen);
 			return screen;
+		}
+
+		/// <summary>
+		/// A start of the phone as its own program on an earlier data folder, as Android starts an app
+		/// whose process is gone (a PhoneStart in this process keeps the app's container of the first
+		/// one); runs the commands and returns what the phone printed.
+		/// </summary>
+		public static string ColdStart(string data, string commands, string arguments = "")
+		{
+			var info = new ProcessStartInfo(Path.Combine(AppContext.BaseDirectory, "prinevio.Device"), $"--data \"{data}\" {arguments}") { RedirectStandardInput = true, RedirectStandardOutput = true };
+			using (var phone = Process.Start(info))
+			{
+				phone.StandardInput.Write(commands + "\nquit\n");
+				phone.StandardInput.Close();
+				var output = phone.StandardOutput.ReadToEndAsync();
+				if (!phone.WaitForExit(120000))
+					phone.Kill(true);
+				return output.Result;
+			}
 		}
 
 		public void Dispose()
