@@ -15,13 +15,7 @@ namespace prinevio.Tests.Phone
 		[Fact]
 		public void CalendarReminderOpensCalendarList()
 		{
-			string data;
-			using (var first = new PhoneStart("notification"))
-			{
-				first.Phone.Do("tap Passer");
-				first.Phone.Do("wait 2");
-				data = first.Data;
-			}
+			var data = PhoneStart.SkipOnboarding("notification");
 			var screen = PhoneStart.ColdStart(data, "wait 3", "--notification 1");
 			// declaration.json: four periods, the first from @D-3 to @D+12.
 			var dates = string.Format(CultureInfo.InvariantCulture, "| Du {0:dd/MM/yy} au {1:dd/MM/yy} |", DateTime.Today.AddDays(-3), DateTime.Today.AddDays(12));

@@ -17,13 +17,7 @@ namespace prinevio.Tests.Phone
 		[Fact]
 		public void PromptShowsOnceOnThirdStartAndRateOpensStore()
 		{
-			string data;
-			using (var first = new PhoneStart("rating"))
-			{
-				first.Phone.Do("tap Passer");
-				first.Phone.Do("wait 2");
-				data = first.Data;
-			}
+			var data = PhoneStart.SkipOnboarding("rating");
 			// One completed declaration, as the app counts it when one ends (the declarations are
 			// driven in their own tests).
 			var settings = Path.Combine(data, "settings.json");

@@ -55,6 +55,19 @@ namespace prinevio.Tests.Support
 		}
 
 		/// <summary>
+		/// A first launch that skips the onboarding; returns its data folder, to start again on.
+		/// </summary>
+		public static string SkipOnboarding(string name)
+		{
+			using (var first = new PhoneStart(name))
+			{
+				first.Phone.Do("tap Passer");
+				first.Phone.Do("wait 2");
+				return first.Data;
+			}
+		}
+
+		/// <summary>
 		/// A start of the phone as its own program on an earlier data folder, as Android starts an app
 		/// whose process is gone (a PhoneStart in this process keeps the app's container of the first
 		/// one); runs the commands and returns what the phone printed.
