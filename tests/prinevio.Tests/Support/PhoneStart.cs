@@ -55,16 +55,14 @@ namespace prinevio.Tests.Support
 		}
 
 		/// <summary>
-		/// A first launch that skips the onboarding; returns its data folder, to start again on.
+		/// A first launch (cold, see ColdStart) that skips the onboarding; returns its data folder, to
+		/// start again on.
 		/// </summary>
 		public static string SkipOnboarding(string name)
 		{
-			using (var first = new PhoneStart(name))
-			{
-				first.Phone.Do("tap Passer");
-				first.Phone.Do("wait 2");
-				return first.Data;
-			}
+			var data = Path.Combine(Path.GetTempPath(), "prinevio-" + name + "-" + Guid.NewGuid().ToString("N"));
+			ColdStart(data, "tap Passer\nwait 2");
+			return data;
 		}
 
 		/// <summary>
