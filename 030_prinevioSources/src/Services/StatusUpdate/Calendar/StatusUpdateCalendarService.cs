@@ -216,7 +216,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Calendar
                 {
                     evt = await _calendarService.AddCalendarEvent(cal.Id,
                                                                   TitleForEvent(type, referenceDate),
-                                                                  DescriptionForEvent(type, eventDate),
+                                                                  DescriptionForEvent(type, referenceDate),
                                                                   dtStart,
                                                                   dtEnd,
                                                                   null,
