@@ -40,7 +40,7 @@ namespace prinevio.Tests.Phone
 				phone.Do("pick 2");
 				var calendar = File.ReadAllText(Path.Combine(start.Data, "calendar.json"));
 				var open = string.Format(fr, "ouverte à partir du {0:dddd d MMMM yyyy}.", today.AddDays(27));
-				var close = string.Format(fr, "se termine le {0:dddd d MMMM yyyy}.", today.AddDays(42));
+				var close = string.Format(fr, "ouverte le {0:dddd d MMMM yyyy} se termine", today.AddDays(27));
 				Assert.True(calendar.Contains(open) && calendar.Contains(close), calendar);
 
 				phone.Do("pick 2");

@@ -1,7 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Text;
+using prinevio.Tests.Support;
 using Xunit;
 
 namespace prinevio.Tests.Phone
@@ -9,12 +8,14 @@ namespace prinevio.Tests.Phone
 	/// <summary>
 	/// Signed in, then started again on the same data folder: the fingerprint unlock, Home signed in,
 	/// and the change of situation declared before still declared. Both starts are the phone program's
-	/// own, each in a process of its own, as `../shared/phone --data DIR` twice: in this process the
-	/// app's container and statics would outlive a phone, so a start here is no restart.
+	/// own, each in a process of its own (PhoneStart.ColdStart), as `../shared/phone --data DIR` twice.
 	/// </summary>
 	[Collection("Phone")]
 	public class RestoreTests
 	{
+		// The screen at the start, then after each command, then at quitting.
+		static string[] Start(string data, params string[] commands) => PhoneStart.ColdStart(data, string.Join("\n", commands)).Split("\n> ");
+
 		[Fact]
 		public void StartAgainUnlocksSignedInWithDeclarationKept()
 		{
@@ -27,26 +28,6 @@ namespace prinevio.Tests.Phone
 			Assert.True(screens[1].Contains("--- biometric prompt"), screens[1]);
 			Assert.True(screens[3].Contains("> HomePage") && screens[3].Contains("Camille MARTIN") && !screens[3].Contains("[Se connecter]"), screens[3]);
 			Assert.True(screens[5].Contains("[[Arrêt maladie | Déjà déclaré]]"), screens[5]);
-		}
-
-		/// <summary>
-		/// The phone program (stubs/Device) started on the data folder; the screen it printed at the
-		/// start, then after each command, then at quitting.
-		/// </summary>
-		static string[] Start(string data, params string[] commands)
-		{
-			var info = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, StandardOutputEncoding = Encoding.UTF8 };
-			foreach (var argument in new[] { Path.Combine(AppContext.BaseDirectory, "prinevio.Device.dll"), "--data", data })
-				info.ArgumentList.Add(argument);
-			using (var phone = Process.Start(info))
-			{
-				var output = phone.StandardOutput.ReadToEndAsync();
-				phone.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
-				phone.StandardInput.Close();
-				if (!phone.WaitForExit(120000))
-					phone.Kill(true);
-				return output.Result.Split("\n> ");
-			}
 		}
 	}
 }

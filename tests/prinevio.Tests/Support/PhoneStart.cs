@@ -66,9 +66,8 @@ namespace prinevio.Tests.Support
 		}
 
 		/// <summary>
-		/// A start of the phone as its own program on an earlier data folder, as Android starts an app
-		/// whose process is gone (a PhoneStart in this process keeps the app's container of the first
-		/// one); runs the commands and returns what the phone printed.
+		/// A start of the phone as its own program on a data folder, as Android starts an app whose process
+		/// is gone (nothing of this process carries over); runs the commands and returns what the phone printed.
 		/// </summary>
 		public static string ColdStart(string data, string commands, string arguments = "")
 		{
