@@ -290,6 +290,8 @@ namespace prinevio.Sources.Pages.Auth.PinCode.Components
             }
 
             UpdateControls(IsCodeValid);
+            // The digit keys' can-execute follows the code's length, which a clear or reset changes too.
+            ((ExclusiveCommand)KeypadButtonCommand).ChangeCanExecute();
         }
 
         void UpdateControls(bool isCodeValid)
