@@ -27,9 +27,9 @@ namespace prinevio.Sources.Pages.Upload.Preview
         }
 
 
-        public void PageLaunched()
+        public void PageLaunched(IUploadPreviewViewModel vm)
         {
-            _proxy.Screen(PageLaunchedKey);
+            _proxy.Screen(PageLaunchedKey, vm);
         }
 
 

@@ -71,7 +71,7 @@ namespace prinevio.Sources.Pages.Upload.Preview
 
 		public override void OnChildAppearing()
 		{
-			_tracker.PageLaunched();
+			_tracker.PageLaunched(this);
 		}
 
 		public override Task GoBack() => InternalGoBack(() => _tracker.GoBackButtonClicked(this));

@@ -5,7 +5,7 @@ namespace prinevio.Sources.Pages.Upload.Preview
     /// </summary>
     public interface IUploadPreviewPageTracker
     {
-        void PageLaunched();
+        void PageLaunched(IUploadPreviewViewModel vm);
         void PreviewButtonClicked();
         void EditButtonClicked(IUploadPreviewViewModel vm);
         void GoBackButtonClicked(IUploadPreviewViewModel vm);
