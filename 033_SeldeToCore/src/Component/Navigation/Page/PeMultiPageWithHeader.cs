@@ -1,17 +1,38 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
+using NormeZo.Forms.Extras.Navigations.MultiNavigation;
 using SeldeTo.Core.Services.Messages;
 
 namespace SeldeTo.Core.Component.Navigation.Page
 {
     /// <summary>
-    /// Adds an optional header view and a header height, both bindable.
+    /// Adds an optional header view and a header height, both bindable; its steps are sub-pages
+    /// of the navigation.
     /// </summary>
-    public class PeMultiPageWithHeader : PeMultiPage
+    public class PeMultiPageWithHeader : PeMultiPage, IMultiPage
     {
         public PeMultiPageWithHeader(Xamarin.Forms.Page firstPage)
             : base(firstPage)
         {
+        }
+
+        public List<Xamarin.Forms.Page> SubPages => Children.ToList();
+
+        public Task NavigateToSubPage(Xamarin.Forms.Page page)
+        {
+            GoToPage(page);
+            return Task.CompletedTask;
+        }
+
+        public void RemoveSubPage(Xamarin.Forms.Page page) => RemovePageFromNatif(page);
+
+        public Task<Xamarin.Forms.Page> GoBackToPreviousSubPage()
+        {
+            RemovePageFromNatif(Children.LastOrDefault());
+            return Task.FromResult(CurrentPage);
         }
 
         #region HeaderView
