@@ -25,6 +25,7 @@ namespace StandIn.Phone
 		readonly List<PhoneDialog> _dialogs = new List<PhoneDialog>();
 		readonly HashSet<Page> _busy = new HashSet<Page>();
 		readonly ConditionalWeakTable<Element, object> _attached = new ConditionalWeakTable<Element, object>();
+		readonly ConditionalWeakTable<ListView, Dictionary<object, Cell>> _rows = new ConditionalWeakTable<ListView, Dictionary<object, Cell>>();
 		List<Page> _shown = new List<Page>();
 		bool _finishing;
 
@@ -304,6 +305,13 @@ namespace StandIn.Phone
 			foreach (var page in _shown.Except(shown).Reverse())
 				page.SendDisappearing();
 			_shown = shown;
+			// As the activity's window: the pages shown fill the screen.
+			var screen = new Rectangle(Point.Zero, Device.Info.ScaledScreenSize);
+			foreach (var page in shown.Where(p => p.Bounds != screen))
+			{
+				page.Layout(screen);
+				changed = true;
+			}
 			foreach (var page in shown)
 			{
 				page.IsPlatformEnabled = true;
@@ -352,6 +360,8 @@ namespace StandIn.Phone
 		bool Attach(Element element)
 		{
 			Attaching(element);
+			if (element is VisualElement visual)
+				visual.IsPlatformEnabled = true;
 			var changed = false;
 			if (!_attached.TryGetValue(element, out _))
 			{
@@ -385,6 +395,19 @@ namespace StandIn.Phone
 					}, null);
 				}
 			}
+			if (element is ListView list)
+				changed |= Rows(list);
+			if (element is CarouselPage carousel)
+			{
+				// As the tab page's renderer: its header and footer views are its children on screen.
+				var (header, footer) = TextScreen.Bars(carousel);
+				foreach (var bar in new[] { header, footer }.Where(b => b != null))
+				{
+					if (bar.Parent == null)
+						bar.Parent = carousel;
+					changed |= Attach(bar);
+				}
+			}
 			foreach (var child in ((IElementController)element).LogicalChildren.ToList())
 			{
 				// A page inside is attached when it is shown.
@@ -392,6 +415,56 @@ namespace StandIn.Phone
 					changed |= Attach(child);
 			}
 			return changed;
+		}
+
+		/// <summary>
+		/// As Android's list adapter: a row drawn (every row of a list on screen: the text screen shows
+		/// them all) appears, a row no longer drawn disappears; the rows' views get their renderers.
+		/// True when a row appeared.
+		/// </summary>
+		bool Rows(ListView list)
+		{
+			var drawn = new Dictionary<object, Cell>();
+			if (Drawn(list))
+			{
+				var items = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+				var cells = list.IsGroupingEnabled
+					? Enumerable.Range(0, items.Count).SelectMany(g => items.GetGroup(g).ToList())
+					: Enumerable.Range(0, items.Count).Select(i => items[i]);
+				foreach (var cell in cells.ToList())
+				{
+					if (cell.BindingContext != null)
+						drawn[cell.BindingContext] = cell;
+				}
+			}
+			var controller = (IListViewController)list;
+			var appeared = _rows.GetOrCreateValue(list);
+			foreach (var gone in appeared.Keys.Where(item => !drawn.ContainsKey(item)).ToList())
+			{
+				controller.SendCellDisappearing(appeared[gone]);
+				appeared.Remove(gone);
+			}
+			var changed = false;
+			foreach (var row in drawn)
+			{
+				changed |= Attach(row.Value);
+				if (appeared.ContainsKey(row.Key))
+					continue;
+				appeared[row.Key] = row.Value;
+				controller.SendCellAppearing(row.Value);
+				changed = true;
+			}
+			return changed;
+		}
+
+		static bool Drawn(Element element)
+		{
+			for (var e = element; e != null && !(e is Page); e = e.Parent)
+			{
+				if (e is VisualElement visual && (!visual.IsVisible || visual.Opacity <= 0))
+					return false;
+			}
+			return true;
 		}
 
 		/// <summary>
