@@ -58,7 +58,7 @@ namespace prinevio.Tests.Phone
 				phone.Do("tap Je confirme");
 				phone.Do("tap Envoyer");
 				phone.Do("tap Terminer");
-				screen = phone.Do("wait 2");
+				screen = phone.Do("wait 3");
 				var sent = DateTime.Today.ToString("dd/MM/yyyy") + " | Relevé d'identité bancaire | En attente de traitement";
 				Assert.True(screen.Contains("- 1: " + sent), screen);
 
