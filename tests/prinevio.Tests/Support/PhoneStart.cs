@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Reflection;
-using prinevio.Sources.Bootstrap;
 using StandIn.Backend;
 using StandIn.Phone;
 using Xamarin.Forms.Internals;
@@ -27,8 +25,6 @@ namespace prinevio.Tests.Support
 			_servers = BackendServer.Start(phoneData: Data);
 			// Forms keeps its animation ticker once made: a new phone ticks on its own UI loop.
 			Ticker.SetDefault(null);
-			// A start is a new process: the app builds its container anew (AppInit keeps the one it made).
-			typeof(AppInit).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Phone = StandIn.Phone.Program.Boot(intent);
 			if (Phone == null)
 				_servers.Dispose();
