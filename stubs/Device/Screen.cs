@@ -338,10 +338,12 @@ namespace StandIn.Phone
 			var touch = taps.Count > 0 ? () => Tapped(view, taps) : Touch(element);
 			if (touch != null)
 			{
-				// A control showing no text (icons only) is the name a screen reader says for it.
+				// A control showing no text (icons only) is the name a screen reader says for it; also
+				// named after the caption before it ("Avez-vous travaillé ? Non"), as a person tells
+				// the answers of several questions apart.
 				if (AccessibleName(element) is string name && !HasText(element))
 				{
-					display.Tap(name, touch, !view.IsEnabled, NamesOf(view));
+					display.Tap(name, touch, !view.IsEnabled, NamesOf(view).Append(display.Caption + " " + name).ToArray());
 					return;
 				}
 				var text = display.Capture(() => DrawChildren(display, element));
