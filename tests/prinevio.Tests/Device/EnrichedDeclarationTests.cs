@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using System.Text;
+using iTextSharp.text.pdf;
+using prinevio.Tests.Support;
+using StandIn.Phone;
+using Xunit;
+
+namespace prinevio.Tests.Phone
+{
+	/// <summary>
+	/// The enriched declaration of the month before the current period's end (declaration.json): an
+	/// activity whose end date is first put outside the month (the field says so), a job-search action, the
+	/// other steps answered, validated; the proof of declaration holds them.
+	/// </summary>
+	[Collection("Phone")]
+	public class EnrichedDeclarationTests
+	{
+		[Fact]
+		public void ActivityAndJobSearchValidatedInTheProof()
+		{
+			var end = DateTime.Today.AddDays(12);
+			var month = new DateTime(end.Year, end.Month, 1).AddMonths(-1);
+			var outside = $"La date de fin doit être comprise entre le {month:dd/MM/yyyy} et le {month.AddMonths(1).AddDays(-1):dd/MM/yyyy}.";
+			using (var start = new PhoneStart("enriched"))
+			{
+				var phone = start.Phone;
+				start.SignIn();
+				Do(phone, "tap M'actualiser", "tap Je certifie et je valide", "tap étape 1", "tap Avez-vous exercé d'autres activités pendant le mois ? Oui",
+					"tap Salariée", "type Employeur Librairie Le Failler", "type Heures travaillées 20", "type Salaire brut 250",
+					"tap jj/mm/aaaa", $"type {month.AddDays(4):dd/MM/yyyy}", "answer OK",
+					"tap jj/mm/aaaa", $"type {month.AddMonths(1).AddDays(4):dd/MM/yyyy}", "answer OK");
+				var screen = phone.Do("tap Valider");
+				Assert.True(screen.Contains("> DacMyActivitiesPeriodPage") && screen.Contains(outside), screen);
+
+				Do(phone, $"tap {month.AddMonths(1).AddDays(4):dd/MM/yyyy}", $"type {month.AddDays(19):dd/MM/yyyy}", "answer OK", "tap Valider", "tap Continuer",
+					"tap Commencer", "tap Valider", "tap J'ai postulé à des offres d'emploi", "tap J'ai répondu à des offres",
+					"type Indiquer un nombre 3", "tap Valider", "tap Valider", "tap Continuer",
+					"tap Plutôt confiant", "tap Avez-vous réalisé d'autres actions pour votre retour à l'emploi ? Non", "tap Continuer",
+					"tap Commencer", "tap Avez-vous suivi une formation ou effectué un stage ? Non",
+					"tap Avez-vous été en arrêt maladie ou en congé maternité ? Non", "tap Percevez-vous une pension d'invalidité ou une retraite ? Non",
+					"tap Continuer", "tap Répondre", "tap Souhaitez-vous rester inscrit(e) ? Oui", "tap Continuer");
+				screen = phone.Do("tap Continuer");
+				Assert.True(screen.Contains("> DacConfirmationPage"), screen);
+
+				var proof = PdfText(phone.Do("tap Obtenir le récapitulatif PDF"));
+				Assert.Contains($"Librairie Le Failler : du {month.AddDays(4):yyyy-MM-dd} au {month.AddDays(19):yyyy-MM-dd}, 20 h, 250,00 EUR", proof);
+				Assert.Contains(@"Mes démarches : 1 catégorie\(s\)", proof);
+			}
+		}
+
+		internal static void Do(StandInPhone phone, params string[] commands)
+		{
+			foreach (var command in commands)
+			{
+				var screen = phone.Do(command);
+				Assert.False(screen.StartsWith("??"), command + "\n" + screen);
+			}
+		}
+
+		/// <summary>
+		/// The text drawn in the PDF the phone's viewer opened (its content streams, as written).
+		/// </summary>
+		internal static string PdfText(string screen)
+		{
+			var line = screen.Split('\n').FirstOrDefault(l => l.StartsWith("pdf viewer: "));
+			Assert.True(line != null, screen);
+			var reader = new PdfReader(line.Substring("pdf viewer: ".Length));
+			return string.Concat(Enumerable.Range(1, reader.NumberOfPages).Select(page => Encoding.Latin1.GetString(reader.GetPageContent(page))));
+		}
+	}
+}
