@@ -54,7 +54,7 @@ namespace prinevio.Tests.Phone
 			foreach (var command in commands)
 			{
 				var screen = phone.Do(command);
-				Assert.False(screen.StartsWith("??"), command + "\n" + screen);
+				Assert.False(screen.StartsWith("??") || screen.Contains("!! unhandled"), command + "\n" + screen);
 			}
 		}
 
