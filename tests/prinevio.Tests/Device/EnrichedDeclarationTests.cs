@@ -19,8 +19,7 @@ namespace prinevio.Tests.Phone
 		[Fact]
 		public void ActivityAndJobSearchValidatedInTheProof()
 		{
-			var end = DateTime.Today.AddDays(12);
-			var month = new DateTime(end.Year, end.Month, 1).AddMonths(-1);
+			var month = DeclaredMonth();
 			var outside = $"La date de fin doit être comprise entre le {month:dd/MM/yyyy} et le {month.AddMonths(1).AddDays(-1):dd/MM/yyyy}.";
 			using (var start = new PhoneStart("enriched"))
 			{
@@ -47,6 +46,15 @@ namespace prinevio.Tests.Phone
 				Assert.Contains($"Librairie Le Failler : du {month.AddDays(4):yyyy-MM-dd} au {month.AddDays(19):yyyy-MM-dd}, 20 h, 250,00 EUR", proof);
 				Assert.Contains(@"Mes démarches : 1 catégorie\(s\)", proof);
 			}
+		}
+
+		/// <summary>
+		/// The month declared: the one before the current period's end (declaration.json: today + 12 days).
+		/// </summary>
+		internal static DateTime DeclaredMonth()
+		{
+			var end = DateTime.Today.AddDays(12);
+			return new DateTime(end.Year, end.Month, 1).AddMonths(-1);
 		}
 
 		internal static void Do(StandInPhone phone, params string[] commands)

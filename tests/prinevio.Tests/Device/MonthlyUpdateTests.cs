@@ -18,8 +18,7 @@ namespace prinevio.Tests.Phone
 		[Fact]
 		public void QuestionnaireSubmittedInTheSummaryPdf()
 		{
-			var end = DateTime.Today.AddDays(12);
-			var month = new DateTime(end.Year, end.Month, 1).AddMonths(-1);
+			var month = DeclaredMonth();
 			var seed = Path.Combine(AppContext.BaseDirectory, "Data", "profile.json");
 			var profile = File.ReadAllText(seed);
 			File.WriteAllText(seed, profile.Replace("\"topEligibleActuEnrichie\": true", "\"topEligibleActuEnrichie\": false"));
