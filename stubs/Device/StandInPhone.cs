@@ -395,6 +395,12 @@ namespace StandIn.Phone
 					controller.PopRequested += (s, e) => Leaving(e.Page);
 					controller.RemovePageRequested += (s, e) => Leaving(e.Page);
 				}
+				else if (element is MultiPage<Page> multi)
+				{
+					// As a tab page's renderer: the step that stops being current disappears at once.
+					multi.CurrentPageChanged += (s, e) => Left(ShownPages());
+					multi.PagesChanged += (s, e) => Left(ShownPages());
+				}
 				else if (element is Picker || element is DatePicker || element is TimePicker)
 					((VisualElement)element).FocusChangeRequested += (s, e) => PickerFocus((VisualElement)element, e);
 				else if (element is ScrollView scroll)
