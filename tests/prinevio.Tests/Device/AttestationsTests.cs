@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text;
 using prinevio.Tests.Support;
 using Xunit;
@@ -26,11 +25,9 @@ namespace prinevio.Tests.Phone
 				phone.Do("tap Mes attestations");
 				phone.Do("tap Situation");
 				var screen = phone.Do("tap Obtenir le PDF");
-				var viewer = screen.Split('\n').FirstOrDefault(l => l.StartsWith("pdf viewer: "));
-				Assert.True(viewer != null, screen);
 				// profile.json: civil state, file number, registered on day 14 five months ago, category 1.
 				var registered = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 14).AddMonths(-5);
-				var pdf = Encoding.Latin1.GetString(File.ReadAllBytes(viewer.Substring("pdf viewer: ".Length)));
+				var pdf = Encoding.Latin1.GetString(File.ReadAllBytes(PhoneStart.ViewedPdf(screen)));
 				Assert.True(pdf.Contains("(Madame Camille MARTIN)") && pdf.Contains("(Identifiant : 1234567A)")
 					&& pdf.Contains("demandeur d'emploi depuis le " + registered.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture)), pdf);
 

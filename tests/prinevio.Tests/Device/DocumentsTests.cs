@@ -64,8 +64,7 @@ namespace prinevio.Tests.Phone
 
 				phone.Do("pick 1");
 				screen = phone.Do("tap Voir le document");
-				var pdf = screen.Substring(screen.IndexOf("pdf viewer: ") + "pdf viewer: ".Length).Split('\n')[0];
-				Assert.Equal(2, new PdfReader(pdf).NumberOfPages);
+				Assert.Equal(2, new PdfReader(PhoneStart.ViewedPdf(screen)).NumberOfPages);
 
 				phone.Do("back");
 				phone.Do("pick 2");

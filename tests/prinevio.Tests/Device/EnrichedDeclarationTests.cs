@@ -71,9 +71,7 @@ namespace prinevio.Tests.Phone
 		/// </summary>
 		internal static string PdfText(string screen)
 		{
-			var line = screen.Split('\n').FirstOrDefault(l => l.StartsWith("pdf viewer: "));
-			Assert.True(line != null, screen);
-			var reader = new PdfReader(line.Substring("pdf viewer: ".Length));
+			var reader = new PdfReader(PhoneStart.ViewedPdf(screen));
 			return string.Concat(Enumerable.Range(1, reader.NumberOfPages).Select(page => Encoding.Latin1.GetString(reader.GetPageContent(page))));
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using StandIn.Backend;
 using StandIn.Phone;
 using Xamarin.Forms.Internals;
@@ -81,6 +82,16 @@ namespace prinevio.Tests.Support
 					phone.Kill(true);
 				return output.Result;
 			}
+		}
+
+		/// <summary>
+		/// The file the phone's PDF viewer opened, from the screen that shows it.
+		/// </summary>
+		public static string ViewedPdf(string screen)
+		{
+			var line = screen.Split('\n').FirstOrDefault(l => l.StartsWith("pdf viewer: "));
+			Assert.True(line != null, screen);
+			return line.Substring("pdf viewer: ".Length);
 		}
 
 		public void Dispose()
