@@ -4,10 +4,12 @@
 // one command a line from standard input - typed at the prompt or piped from a file - printing the
 // screen after each, until quit or the end of the input.
 //   dotnet run --project stubs/Device -- [--data FOLDER] [--deny PERMISSION]... [--location LAT,LON] [--notification ID] [LINK]
+// (PERMISSION: a Plugin.Permissions permission, or Notification for the app's notifications in the phone's settings)
 using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using NormeZo.CrossDevice.Settings;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 using StandIn.Backend;
@@ -25,6 +27,11 @@ namespace StandIn.Phone
 			{
 				if (args[i] == "--data" && i + 1 < args.Length)
 					data = args[++i];
+				else if (args[i] == "--deny" && i + 1 < args.Length && args[i + 1].Equals("Notification", StringComparison.OrdinalIgnoreCase))
+				{
+					DeviceSettingsService.NotificationsAllowed = false;
+					i++;
+				}
 				else if (args[i] == "--deny" && i + 1 < args.Length && Enum.TryParse<Permission>(args[i + 1], true, out var permission))
 				{
 					PermissionsImplementation.Statuses[permission] = PermissionStatus.Denied;

@@ -343,15 +343,22 @@ namespace StandIn.Phone
 				// the answers of several questions apart.
 				if (AccessibleName(element) is string name && !HasText(element))
 				{
-					display.Tap(name, touch, !view.IsEnabled, NamesOf(view).Append(display.Caption + " " + name).ToArray());
+					display.Tap(name + State(element), touch, !view.IsEnabled, NamesOf(view).Append(display.Caption + " " + name).ToArray());
 					return;
 				}
 				var text = display.Capture(() => DrawChildren(display, element));
-				display.Tap(text.Length > 0 ? text : NameOf(view), touch, !view.IsEnabled, NamesOf(view));
+				display.Tap((text.Length > 0 ? text : NameOf(view)) + State(element), touch, !view.IsEnabled, NamesOf(view));
 				return;
 			}
 			DrawChildren(display, element);
 		}
+
+		/// <summary>
+		/// The state a toggle's icon shows, drawn as a switch's is: a toggle button's Selected, a check
+		/// button's IsChecked.
+		/// </summary>
+		static string State(Element element) =>
+			(element.GetType().GetProperty("Selected") ?? element.GetType().GetProperty("IsChecked"))?.GetValue(element) is bool on ? (on ? ": on" : ": off") : "";
 
 		/// <summary>
 		/// What a custom view's renderer does on a tap: a touchable view (TouchUpCommand) runs its touch

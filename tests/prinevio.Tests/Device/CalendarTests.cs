@@ -37,13 +37,15 @@ namespace prinevio.Tests.Phone
 
 				phone.Do("tap Ajouter au calendrier");
 				phone.Do("wait 2");
-				phone.Do("pick 2");
+				screen = phone.Do("pick 2");
+				// The month picked shows checked, the others not.
+				Assert.Matches(@"- 1: .* \| Check: off\n- 2: .* \| Check: on\n- 3: .* \| Check: off\n", screen);
 				var calendar = File.ReadAllText(Path.Combine(start.Data, "calendar.json"));
 				var open = string.Format(fr, "ouverte à partir du {0:dddd d MMMM yyyy}.", today.AddDays(27));
 				var close = string.Format(fr, "ouverte le {0:dddd d MMMM yyyy} se termine", today.AddDays(27));
 				Assert.True(calendar.Contains(open) && calendar.Contains(close), calendar);
 
-				phone.Do("pick 2");
+				Assert.Matches(@"- 2: .* \| Check: off\n", phone.Do("pick 2"));
 				calendar = File.ReadAllText(Path.Combine(start.Data, "calendar.json"));
 				Assert.True(!calendar.Contains("Ouverture") && !calendar.Contains("Fin de"), calendar);
 			}

@@ -47,5 +47,19 @@ namespace prinevio.Tests.Phone
 				Assert.True(screen.Contains("> InformationsPage") && screen.Contains("[switch: on]"), screen);
 			}
 		}
+
+		/// <summary>
+		/// With the app's notifications off in the phone's settings, the switch turned on asks to change
+		/// them there: the app's popup for a refused permission, whose button opens the settings.
+		/// </summary>
+		[Fact]
+		public void PushRefusedByThePhoneSettingsOpensThem()
+		{
+			var data = PhoneStart.SkipOnboarding("informations-denied");
+			var screens = PhoneStart.ColdStart(data, "wait 2\ntap Se connecter\nwait 3\ntap Utiliser mon empreinte\nwait 3\ntap Informations\nwait 2\ntap switch\nwait 2\ntap Ouvrir les réglages",
+				"--deny Notification").Split("\n> ");
+			Assert.True(screens[^3].Contains("Autorisation refusée"), screens[^3]);
+			Assert.True(screens[^2].Contains("settings: notifications"), screens[^2]);
+		}
 	}
 }

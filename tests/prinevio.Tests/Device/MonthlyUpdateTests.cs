@@ -30,10 +30,13 @@ namespace prinevio.Tests.Phone
 				var phone = start.Phone;
 				start.SignIn();
 				Do(phone, "tap M'actualiser", "tap J'ai compris", "tap Avez-vous suivi une formation ? Non", "tap Avez-vous travaillé ? Oui",
-					"type Combien d'heures avez-vous travaillé ? 20", "type Quel salaire brut avez-vous perçu ? 250", "tap Valider",
-					"tap Avez-vous suivi une formation ou un stage ? Oui", $"type Date de début {month.AddDays(-5):dd/MM/yyyy}",
-					$"type Date de fin {month.AddDays(19):dd/MM/yyyy}");
+					"type Combien d'heures avez-vous travaillé ? 20", "type Quel salaire brut avez-vous perçu ? 250");
+				// The answer shows as chosen: Oui on, Non off.
 				var screen = phone.Do("tap Valider");
+				Assert.True(screen.Contains("[Avez-vous travaillé ? | 20 heure(s) travaillée(s) pour 250 € brut | [[Oui: on]] | [[Non: off]]]"), screen);
+				Do(phone, "tap Avez-vous suivi une formation ou un stage ? Oui", $"type Date de début {month.AddDays(-5):dd/MM/yyyy}",
+					$"type Date de fin {month.AddDays(19):dd/MM/yyyy}");
+				screen = phone.Do("tap Valider");
 				Assert.True(screen.Contains("> StatusUpdateTimePeriodDetailPage")
 					&& screen.Contains($"La date de début doit être comprise entre le {month:dd/MM/yyyy} et le {month.AddMonths(1).AddDays(-1):dd/MM/yyyy}."), screen);
 
