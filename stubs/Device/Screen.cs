@@ -358,24 +358,27 @@ namespace StandIn.Phone
 		/// button's IsChecked.
 		/// </summary>
 		static string State(Element element) =>
-			(element.GetType().GetProperty("Selected") ?? element.GetType().GetProperty("IsChecked"))?.GetValue(element) is bool on ? (on ? ": on" : ": off") : "";
+			(Property(element, "Selected") ?? Property(element, "IsChecked")) is bool on ? (on ? ": on" : ": off") : "";
+
+		/// <summary>
+		/// A view's property as a renderer reads it: the renderer reads the properties of the view class it
+		/// renders, so a property a subclass hides (new) is read as that class declares it.
+		/// </summary>
+		static object Property(Element element, string name)
+		{
+			PropertyInfo property = null;
+			for (var t = element.GetType(); t != null; t = t.BaseType)
+				property = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) ?? property;
+			return property?.GetValue(element);
+		}
 
 		/// <summary>
 		/// What a custom view's renderer does on a tap: a touchable view (TouchUpCommand) runs its touch
-		/// down, up and end commands while touch is enabled; another view with a Command runs it. The
-		/// renderer reads the properties of the view class it renders, so a property a subclass hides
-		/// (new) is read as that class declares it.
+		/// down, up and end commands while touch is enabled; another view with a Command runs it.
 		/// </summary>
 		static Action Touch(Element element)
 		{
-			var type = element.GetType();
-			object Get(string name)
-			{
-				PropertyInfo property = null;
-				for (var t = type; t != null; t = t.BaseType)
-					property = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) ?? property;
-				return property?.GetValue(element);
-			}
+			object Get(string name) => Property(element, name);
 			void Run(string command)
 			{
 				if (Get(command) is ICommand c && c.CanExecute(Get(command + "Parameter")))
