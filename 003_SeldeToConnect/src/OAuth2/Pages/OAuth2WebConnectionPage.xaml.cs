@@ -48,7 +48,11 @@ namespace SeldeTo.Connect.OAuth2.Pages
             {
                 // Not awaited: the authorize URI is loaded asynchronously after the constructor
                 // returns.
-                InitializeLoginView();
+                InitializeLoginView().ContinueWith(t =>
+                {
+                    var error = t.Exception.InnerException;
+                    Device.BeginInvokeOnMainThread(() => _ = Vm.FailLogin(error));
+                }, TaskContinuationOptions.OnlyOnFaulted);
             }
             else
             {

@@ -206,7 +206,7 @@ namespace SeldeTo.Connect.OAuth2.Pages
             }
         }
 
-        private async Task FailLogin(Exception ex)
+        internal async Task FailLogin(Exception ex)
         {
             if (_isLoginEnded)
             {
