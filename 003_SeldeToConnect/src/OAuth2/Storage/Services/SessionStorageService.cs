@@ -33,9 +33,9 @@ namespace SeldeTo.Connect.OAuth2.Storage.Services
 
             try
             {
-                // If the loaded model is not a V0 DTO, or nothing is returned, dto becomes null
-                // and reaches ConvertFromDto.
-                dto = _versionManager.LoadLastVersion() as OAuth2SessionDtoV0;
+                // If the loaded model is not a V0 DTO, or nothing is returned, the empty DTO
+                // is kept and reaches ConvertFromDto.
+                dto = (_versionManager.LoadLastVersion() as OAuth2SessionDtoV0) ?? dto;
                 Logger.Verbose("Session loaded : version={0}", dto?.Version);
             }
             catch (Exception ex)
