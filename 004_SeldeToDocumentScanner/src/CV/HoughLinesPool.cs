@@ -24,13 +24,8 @@ namespace SeldeTo.DocumentScanner.CV
         public HoughLine Take()
         {
             HoughLine houghLine;
-            // Count and TryDequeue are not atomic. If another thread empties the queue in between,
-            // this returns null instead of a new line.
-            if (_pool.Count > 0)
-            {
-                _pool.TryDequeue(out houghLine);
-            }
-            else
+            // TryDequeue takes a line atomically. If the queue is empty, a new line is created instead.
+            if (!_pool.TryDequeue(out houghLine))
             {
                 houghLine = CreateHoughLine();
             }
