@@ -30,7 +30,7 @@ namespace SeldeTo.DocumentScanner.Components
         /// </summary>
         public static readonly BindableProperty FileProperty =
             BindableProperty.Create(nameof(File), typeof(IFile), typeof(CameraImagePreviewView), null,
-                BindingMode.OneWayToSource, null, (bindable, oldValue, newValue) =>
+                BindingMode.OneWay, null, (bindable, oldValue, newValue) =>
                 {
                     // On met à jour l'aperçu automatiquement 
                     var view = (CameraImagePreviewView)bindable;
