@@ -40,7 +40,7 @@ namespace SeldeTo.DocumentScanner.Components
         /// Obtient ou définit le nom de fichier de la photo enregistrée sur le disque.
         /// </summary>
         /// <remarks>Ne pas spécifier l'extension du fichier.</remarks>
-        public static readonly BindableProperty FileNameProperty = BindableProperty.Create(nameof(FileName), typeof(string), typeof(CameraLiveView), $"Photo {DateTime.Now:yyyyMMddHHmmss}", BindingMode.OneWay);
+        public static readonly BindableProperty FileNameProperty = BindableProperty.Create(nameof(FileName), typeof(string), typeof(CameraLiveView), null, BindingMode.OneWay, defaultValueCreator: bindable => $"Photo {DateTime.Now:yyyyMMddHHmmss}");
 
         /// <summary>
         /// Obtient ou définit le mode flash de la caméra.
@@ -116,9 +116,9 @@ namespace SeldeTo.DocumentScanner.Components
         {
             get
             {
-                // The default name is built once, when the type is initialised, so every instance
-                // shares the same 14-digit yyyyMMddHHmmss stamp unless FileName is set.
-                return (string)GetValue(FileNameProperty);
+                // Unless FileName is set, the default name is built on each read from the current
+                // 14-digit yyyyMMddHHmmss stamp.
+                return IsSet(FileNameProperty) ? (string)GetValue(FileNameProperty) : $"Photo {DateTime.Now:yyyyMMddHHmmss}";
             }
 
             set
