@@ -202,9 +202,12 @@ namespace SeldeTo.DocumentScanner.Services
                 }
                 else
                 {
-                    // With no caller handler the exception is thrown instead; the scan task is
-                    // then left uncompleted, so ScanDocument keeps waiting.
-                    throw new CameraScannerException("A camera error occurred", error);
+                    // With no caller handler the scanner is closed and the exception is passed to
+                    // the scan task, so ScanDocument throws it to the caller.
+                    await _navigationService.GoBack();
+
+                    _scanDocumentTcs.TrySetException(new CameraScannerException("A camera error occurred", error));
+                    return;
                 }
 
                 await _navigationService.GoBack();
