@@ -555,8 +555,8 @@ namespace SeldeTo.DocumentScanner.Android.Camera
 					// the photo will contain.
 					if (matchingCaptureResolutionRatio.Matches(previewSize))
 					{
-						// Sizes ascend by area, so the first matching size under the cap is the
-						// smallest that matches, and the fallback ends as the largest over-cap
+						// Sizes descend by area, so the first matching size under the cap is the
+						// largest that matches, and the fallback ends as the smallest over-cap
 						// match.
 						if (MatchesMaximumPreviewSize(previewSize))
 						{
@@ -668,9 +668,9 @@ namespace SeldeTo.DocumentScanner.Android.Camera
 
 		private SortedSet<Size> GetSortedSizes(IEnumerable<AndroidCamera.Size> sizes)
 		{
-			// Ascending by area; a SortedSet drops sizes whose area compares equal to one already
+			// Descending by area; a SortedSet drops sizes whose area compares equal to one already
 			// kept.
-			SortedSet<Size> sortedSizes = new SortedSet<Size>(new SizesByAreaComparer(descending: false));
+			SortedSet<Size> sortedSizes = new SortedSet<Size>(new SizesByAreaComparer(ascending: false));
 			foreach (var size in sizes)
 			{
 				sortedSizes.Add(new Size(size.Width, size.Height));
@@ -784,6 +784,7 @@ namespace SeldeTo.DocumentScanner.Android.Camera
 				else
 				{
 					_logger.Warn("Unable to take picture. Camera has been released");
+					_takePictureTcs?.TrySetResult(null);
 				}
 			}
 		}
