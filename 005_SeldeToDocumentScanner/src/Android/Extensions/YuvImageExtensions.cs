@@ -31,9 +31,11 @@ namespace SeldeTo.DocumentScanner.Android.Extensions
                 handle.AddrOfPinnedObject(),
                 strides0);
 
+            var result = mat.Clone();
+            mat.Dispose();
             handle.Free();
 
-            return mat;
+            return result;
         }
     }
 }
