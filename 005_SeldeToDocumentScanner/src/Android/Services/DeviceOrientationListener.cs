@@ -64,6 +64,12 @@ namespace SeldeTo.DocumentScanner.Android.Services
                 return;
             }
 
+            // A flat device reports no angle; treat it as Unknown.
+            if (orientation == OrientationUnknown)
+            {
+                return;
+            }
+
             // The offset rotates raw sensor angles into the device's natural frame. Example: 100°
             // with offset 270 becomes 10°, which reads as portrait.
             orientation = (orientation + _orientationOffset) % 360;
