@@ -1,3 +1,4 @@
+using System;
 using Emgu.CV;
 using Emgu.CV.CvEnum;
 using PCLStorage;
@@ -18,11 +19,21 @@ namespace SeldeTo.DocumentScanner.Android.Services.Processing
         public NativeDocumentProcessingResult Process(IFile img, string path)
         {
             // The file is read as three-channel color, whatever its source format.
-            var processingResult = _imageProcessor.Process(new Mat(img.Path, ImreadModes.Color));
-            processingResult?.Image?.Save(path);
+            using (var source = new Mat(img.Path, ImreadModes.Color))
+            {
+            var processingResult = _imageProcessor.Process(source);
+            try
+            {
+                processingResult?.Image?.Save(path);
+            }
+            finally
+            {
+                (processingResult?.Image as IDisposable)?.Dispose();
+            }
             // A null result still produces a result for the path with IsCropped false; in that
             // case nothing is written to the path.
             return new NativeDocumentProcessingResult(path, processingResult?.IsCropped == true, processingResult?.ErrorMessage);
+            }
         }
     }
 }
