@@ -65,6 +65,8 @@ namespace SeldeTo.DocumentScanner.Android.Utils
                     if (_orientationEventListener != null)
                     {
                         _orientationEventListener.DisplayOrientationChanged -= HandleOnDisplayOrientationChanged;
+                        Disable();
+                        _orientationEventListener.Dispose();
                     }
                 }
             }
