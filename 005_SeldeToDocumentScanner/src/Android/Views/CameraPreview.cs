@@ -29,7 +29,7 @@ namespace SeldeTo.DocumentScanner.Android.Views
         private AutoFitSurfaceView _previewView;
         private readonly ICamera _camera;
         private Size _previewSize;
-        private bool _isStarted;
+        private volatile bool _isStarted;
 
         /// <summary>
         /// Static WorkerHandler is required for camera syncronzation accross all 
@@ -116,15 +116,26 @@ namespace SeldeTo.DocumentScanner.Android.Views
             {
                 try
                 {
+                    if (!_isStarted)
+                    {
+                        tcs.TrySetResult(null);
+                        return;
+                    }
                     _camera?.Start();
+                    if (!_isStarted)
+                    {
+                        _camera?.Stop();
+                    }
                     tcs.TrySetResult(null);
                 }
                 catch (TaskCanceledException)
                 {
+                    _isStarted = false;
                     tcs.TrySetCanceled();
                 }
                 catch (Exception ex)
                 {
+                    _isStarted = false;
                     tcs.TrySetException(ex);
                 }
             });
@@ -163,8 +174,8 @@ namespace SeldeTo.DocumentScanner.Android.Views
             if (_isStarted)
             {
                 _isStarted = false;
-                // Runs on the calling thread, so it is not ordered against a Start still queued on
-                // the worker.
+                // Runs on the calling thread; a Start still queued on the worker sees the cleared
+                // flag and leaves the camera stopped.
                 _camera?.Stop();
             }
         }
