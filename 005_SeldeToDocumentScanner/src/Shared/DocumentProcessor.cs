@@ -64,17 +64,17 @@ namespace SeldeTo.DocumentScanner.Shared
                 {
                     // Crops and return a quadrangle matrix
                     resImg = Warp(img, contourPoints);
-                    isCropped = true;
+                    isCropped = !ReferenceEquals(resImg, img);
                 }
 
                 // Binarize the resulting matrix
-                resImg = Binarize(resImg);
+                resImg = Binarize(ReferenceEquals(resImg, img) ? img.Clone() : resImg);
             }
             catch (System.Exception e)
             {
                 errorMessage = e.Message;
-                // Binarize converts and disposes its input, so after a failure this Mat may
-                // already be converted or disposed.
+                // Binarize only receives a copy or a warped Mat, so the input Mat is still intact
+                // here.
                 resImg = img;
                 isCropped = false;
             }
@@ -170,8 +170,8 @@ namespace SeldeTo.DocumentScanner.Shared
             }
             else
             {
-                // Degenerate size: the uncropped image comes back, yet Process still reports
-                // IsCropped as true.
+                // Degenerate size: the uncropped image comes back, and Process reports IsCropped
+                // as false.
                 return img;
             }
 
