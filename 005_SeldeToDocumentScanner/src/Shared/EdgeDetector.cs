@@ -88,7 +88,7 @@ namespace SeldeTo.DocumentScanner.Shared
         /// Define the maximum aspect ratio value suitable for a contour.
         /// </summary>
         /// <remarks>Calculated based on ISO/IEC 7810 documentation</remarks> 
-        private const double MAX_ASPECT_RATIO = 1.5;
+        private const double MAX_ASPECT_RATIO = 85.60 / 53.98;
 
         #endregion
 
