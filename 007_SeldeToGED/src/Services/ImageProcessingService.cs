@@ -95,8 +95,11 @@ namespace SeldeTo.GED.Services {
             int outOfMemoryErrorRetry = 0;
             int watchDog = 0;
             // Decoding at a reduced sample size keeps memory low. Example: width 4000 against 1447
-            // gives 3.
-            int inSampleSize = (int)Math.Ceiling(options.OutWidth * 1.0f / maxDim); //optimize memory
+            // gives 3, rounded up to the power of two 4 that the decoder honours.
+            int sampleRatio = (int)Math.Ceiling(options.OutWidth * 1.0f / maxDim); //optimize memory
+            int inSampleSize = 1;
+            while (inSampleSize < sampleRatio)
+                inSampleSize *= 2;
             do {
                 try {
                     options.InSampleSize = inSampleSize; 
