@@ -50,7 +50,7 @@ namespace NormeZo.AppCenter
                     return true;
                 }
 
-                return false;
+                return true;
             };
             Crashes.GetErrorAttachments = (report) =>
             {
