@@ -55,12 +55,22 @@ namespace NormeZo.FilePicker {
 		}
 
 		/// <summary>
-		/// Reads Stream.Length, so this works only where the resolver's stream reports a length;
-		/// the result also overwrites Size.
+		/// Reads Stream.Length where the resolver's stream reports a length, otherwise counts the
+		/// bytes; the result also overwrites Size.
 		/// </summary>
 		public long CalculateSize() {
 			using(var stream = GetInputStream()) {
-				Size = stream.Length;
+				if (stream.CanSeek) {
+					Size = stream.Length;
+					return Size;
+				}
+				long total = 0;
+				var buffer = new byte[81920];
+				int read;
+				while ((read = stream.Read(buffer, 0, buffer.Length)) > 0) {
+					total += read;
+				}
+				Size = total;
 				return Size;
 			}
 
