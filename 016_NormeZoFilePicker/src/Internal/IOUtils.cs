@@ -37,9 +37,9 @@ namespace NormeZo.FilePicker.Internal {
 
 			await Task.Run(async () => {
 				using(var streamIn = await fileIn.OpenAsync(PCLStorage.FileAccess.Read)) {
-					// OpenWrite does not truncate, so overwriting a longer file with the same name
-					// leaves its old tail.
-					using(var streamOut = System.IO.File.OpenWrite(destPath)) {
+					// Create truncates, so overwriting a longer file with the same name
+					// leaves no old tail.
+					using(var streamOut = System.IO.File.Create(destPath)) {
 						fileSize = await CopyStream(streamIn, streamOut);
 					}
 				}
