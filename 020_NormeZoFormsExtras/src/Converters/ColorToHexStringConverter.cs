@@ -28,7 +28,7 @@ namespace NormeZo.Forms.Extras.Converters
 
             var color = (Color)value;
             // Truncates each channel, so 0.5 gives 7F.
-            return $"#{(int)(color.R * 255):X02}{(int)(color.G * 255):X02}{(int)(color.B * 255):X02}";
+            return $"#{Math.Max(0, (int)(color.R * 255)):X02}{Math.Max(0, (int)(color.G * 255)):X02}{Math.Max(0, (int)(color.B * 255)):X02}";
         }
 
         private static Color GetColor(object value, Type targetType)
