@@ -55,7 +55,7 @@ namespace NormeZo.Forms.Extras.DeviceProxies
 
         /// <summary>
         /// The task completes after the action runs on the main thread. If the action throws, the
-        /// task never completes.
+        /// task faults with that exception.
         /// </summary>
         public virtual Task BeginInvokeOnMainThreadAsync(Action action)
         {
@@ -63,8 +63,15 @@ namespace NormeZo.Forms.Extras.DeviceProxies
 
             Device.BeginInvokeOnMainThread(() =>
             {
-                action();
-                tcs.TrySetResult(null);
+                try
+                {
+                    action();
+                    tcs.TrySetResult(null);
+                }
+                catch (Exception exc)
+                {
+                    tcs.TrySetException(exc);
+                }
             });
 
             return tcs.Task;
