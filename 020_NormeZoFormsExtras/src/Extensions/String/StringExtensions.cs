@@ -19,7 +19,7 @@ namespace NormeZo.Forms.Extras.Extensions.String
 
         /// <summary>
         /// Returns the first code point of the string by encoding it as UTF-32 into a shared
-        /// 32-byte buffer; null gives 0. Input longer than eight UTF-32 units overruns the buffer.
+        /// 32-byte buffer; null gives 0. Only the first code point is encoded.
         /// </summary>
         public static uint GetSymbolValue(string symbol)
         {
@@ -28,7 +28,8 @@ namespace NormeZo.Forms.Extras.Extensions.String
                 return 0;
             }
 
-            utf32Encoding.GetEncoder().GetBytes(symbol.ToCharArray(), 0, symbol.Length, bytesBuffer, 0, true);
+            int count = symbol.Length > 1 && char.IsSurrogatePair(symbol, 0) ? 2 : Math.Min(symbol.Length, 1);
+            utf32Encoding.GetEncoder().GetBytes(symbol.ToCharArray(), 0, count, bytesBuffer, 0, true);
             uint result = BitConverter.ToUInt32(bytesBuffer, 0);
 
             return result;
