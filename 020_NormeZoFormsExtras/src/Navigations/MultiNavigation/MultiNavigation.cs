@@ -99,13 +99,14 @@ namespace NormeZo.Forms.Extras.Navigations.MultiNavigation
             // Always builds a new container, even when the page before it is already a container
             // of the same type.
             var containerType = _registry.GetContainerType(page);
+            var target = _baseNavigation.NavigationStack.FirstOrDefault(p => p is IMultiPage m && m.SubPages.Contains(before)) ?? before;
 
             if (containerType == null) {
-                _baseNavigation.InsertPageBefore(page, before);
+                _baseNavigation.InsertPageBefore(page, target);
                 return;
             }
             var newPage = (Page) _pageFactory.Instanciate(containerType, new object[] {page});
-            _baseNavigation.InsertPageBefore(newPage, before);
+            _baseNavigation.InsertPageBefore(newPage, target);
         }
 
         public Task PushAsync(Page page) {
