@@ -513,6 +513,10 @@ namespace NormeZo.Forms.Extras.Navigations
         /// </summary>
         private async Task Remove(PageMetadata pageToRemove)
         {
+            if (pageToRemove == null)
+            {
+                return;
+            }
             if (pageToRemove.IsModal)
             {
                 throw new Exception("Can't remove modal page");
