@@ -16,7 +16,7 @@ namespace NormeZo.Forms.Extras.Navigations.PageFactories
             args = args ?? new object[] { };
 
             foreach (var c in pageType.GetTypeInfo().DeclaredConstructors) {
-                if (IsConstructorMatch(c, args)) {
+                if (!c.IsStatic && IsConstructorMatch(c, args)) {
                     return CreatePage(c, args);
                 }
             }
