@@ -17,10 +17,10 @@ namespace NormeZo.Forms.Extras.Navigations.SimpleNavigation
         private readonly INavigationService _navService;
         private readonly IFormsNavigationAware _formsNavigation;
         /// <summary>
-        /// Blocks that have begun but not ended, ended first-in-first-out, so EndNoHistoryBlock
-        /// closes the oldest open block, not the newest.
+        /// Blocks that have begun but not ended, ended last-in-first-out, so EndNoHistoryBlock
+        /// closes the newest open block, not the oldest.
         /// </summary>
-        private readonly Queue<NavigationBlock> _startedBlocks = new Queue<NavigationBlock>();
+        private readonly Stack<NavigationBlock> _startedBlocks = new Stack<NavigationBlock>();
         /// <summary>
         /// Ended blocks waiting to be applied; they are cleared only after ApplyBlockActions has
         /// run them all.
@@ -157,7 +157,7 @@ namespace NormeZo.Forms.Extras.Navigations.SimpleNavigation
         /// removed too when the block is applied.
         /// </summary>
         public void BeginNoHistoryBlock(bool includeCurrentPage = true) {
-            _startedBlocks.Enqueue(new NavigationBlock(_navService.Current, includeCurrentPage));
+            _startedBlocks.Push(new NavigationBlock(_navService.Current, includeCurrentPage));
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace NormeZo.Forms.Extras.Navigations.SimpleNavigation
             if (_startedBlocks.Count == 0) {
                 return;
             }
-            var startBlock = _startedBlocks.Dequeue();
+            var startBlock = _startedBlocks.Pop();
             _finishedBlocks.Add(startBlock);
         }
 
