@@ -40,7 +40,7 @@ namespace NormeZo.FollowAnalytics
 
         public async Task<bool> TryUpdateIsPushNotificationEnabled(bool isEnabled)
         {
-            if (isEnabled && await _pushPermissionService.RequestPushRegistrationPermission() != PushRegistrationResult.Success)
+            if (isEnabled && await _pushPermissionService.RequestPushRegistrationPermission() != PushRegistrationResult.Succeed)
             {
                 return false;
             }

@@ -52,7 +52,7 @@ namespace NormeZo.Permissions.Push
             _pushRegistrationDelegate();
             return
                 Task.FromResult(CrossDeviceService.DeviceSettings.IsNotificationEnabled()
-                        ? PushRegistrationResult.Success
+                        ? PushRegistrationResult.Succeed
                         : PushRegistrationResult.Failed);
         }
 

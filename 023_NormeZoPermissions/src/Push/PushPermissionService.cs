@@ -67,7 +67,7 @@ namespace NormeZo.Permissions.Push
         private async Task<PushRegistrationResult> RequestPushPermission(string notAllowedMessage, string notAllowedTitle, string notAllowedOkButton, string notAllowedCancelButton)
         {
             PushRegistrationResult result = await _platformPushPermission.RequestPushRegistration();
-            if (result == PushRegistrationResult.Success)
+            if (result == PushRegistrationResult.Succeed)
             {
                 return result;
             }
@@ -75,13 +75,13 @@ namespace NormeZo.Permissions.Push
             bool response = await _permissionsUtils.ShowNotificationSettingsPopupAndWaitForResult(notAllowedMessage, notAllowedTitle, notAllowedOkButton, notAllowedCancelButton);
             if (!response)
             {
-                // Failed means the user declined to open settings, while Denied means the user
-                // went there and left notifications off.
+                // Failed means the user declined to open settings, or went there and left
+                // notifications off.
                 return PushRegistrationResult.Failed;
             }
 
             var finalResult = await _platformPushPermission.IsSystemPushNotificationEnabled();
-            return finalResult ? PushRegistrationResult.Success : PushRegistrationResult.Denied;
+            return finalResult ? PushRegistrationResult.Succeed : PushRegistrationResult.Failed;
         }
 
         public bool IsRegisteredForRemoteNotifications()

@@ -30,7 +30,7 @@ namespace prinevio.Tests.Permissions
 			public void RegisterHasPushTokenDelegate(Func<Task<bool>> hasPushTokenDelegate) { }
 			public void RegisterPushTokenRefreshDelegateiOS(Action pushTokenRefreshDelegate) { }
 			public void RegisterPushRegistrationDelegateAndroid(Action pushRegistrationDelegate) { }
-			public Task<PushRegistrationResult> RequestPushRegistration() => Task.FromResult(SystemEnabled ? PushRegistrationResult.Success : PushRegistrationResult.Failed);
+			public Task<PushRegistrationResult> RequestPushRegistration() => Task.FromResult(SystemEnabled ? PushRegistrationResult.Succeed : PushRegistrationResult.Failed);
 			public Task<bool> IsSystemPushNotificationEnabled() => Task.FromResult(SystemEnabled);
 			public bool IsRegisteredForRemoteNotifications() => false;
 			public void UnregisterForRemoteNotifications() { }

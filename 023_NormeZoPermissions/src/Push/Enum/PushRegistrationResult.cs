@@ -3,12 +3,11 @@ using System;
 namespace NormeZo.Permissions.Push.Enum
 {
     /// <summary>
-    /// Success, or a failure: Failed when the user declines the settings, Denied when left off there.
+    /// Only two outcomes exist; a caller gets no reason for a failure.
     /// </summary>
     public enum PushRegistrationResult
     {
-        Success,
-        Failed,
-        Denied
+        Succeed,
+        Failed
     }
 }
