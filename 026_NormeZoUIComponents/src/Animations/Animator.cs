@@ -135,7 +135,8 @@ namespace NormeZo.UIComponents.Animations
             // earlier task sees it cancelled rather than left pending.
             Cancel();
 
-            _tcs = new TaskCompletionSource<object>();
+            var tcs = new TaskCompletionSource<object>();
+            _tcs = tcs;
 
             // With animations disabled on the device, the end state is applied directly through
             // Finished, and the task completes at once.
@@ -150,7 +151,7 @@ namespace NormeZo.UIComponents.Animations
                 {
                     // TrySetResult does nothing if this run was already cancelled by a newer
                     // Animate call, but OnCompleteDelegate still runs.
-                    _tcs.TrySetResult(null);
+                    tcs.TrySetResult(null);
                     if (OnCompleteDelegate != null)
                     {
                         OnCompleteDelegate(view);
