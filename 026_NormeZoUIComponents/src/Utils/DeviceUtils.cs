@@ -21,7 +21,7 @@ namespace NormeZo.UIComponents.Utils
 
         /// <summary>
         /// The task completes only after the action has run on the main thread; if the action
-        /// throws, the task never completes.
+        /// throws, the task is faulted with that exception.
         /// </summary>
         public static Task BeginInvokeOnMainThreadAsync(Action action)
         {
@@ -29,8 +29,15 @@ namespace NormeZo.UIComponents.Utils
 
             Device.BeginInvokeOnMainThread(() =>
             {
-                action();
-                tcs.TrySetResult(null);
+                try
+                {
+                    action();
+                    tcs.TrySetResult(null);
+                }
+                catch (Exception exception)
+                {
+                    tcs.TrySetException(exception);
+                }
             });
 
             return tcs.Task;
