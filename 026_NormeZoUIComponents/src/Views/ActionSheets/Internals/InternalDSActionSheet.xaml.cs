@@ -125,11 +125,11 @@ namespace NormeZo.UIComponents.Views.ActionSheets.Internals
                 _lastDeltaScrollY = currentDeltaY;
             }
 
-            // Dead zone: until the accumulated steps exceed 20 in magnitude, they are only summed
-            // and the sheet does not move.
+            // Dead zone: until the movement since the gesture began exceeds 20 in magnitude, it is
+            // only recorded and the sheet does not move.
             if (Math.Abs(_totalMinPanGesture) <= MIN_PAN_EPSILON)
 			{
-                _totalMinPanGesture += currentDeltaY;
+                _totalMinPanGesture = currentDeltaY;
                 return;
 			}
 
