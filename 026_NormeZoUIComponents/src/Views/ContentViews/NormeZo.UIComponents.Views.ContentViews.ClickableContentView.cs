@@ -393,9 +393,9 @@ namespace NormeZo.UIComponents.Views.ContentViews
             return new Command(delegate (object obj)
             {
                 ICommand touchUpCommand = TouchUpCommand;
-                if (touchUpCommand != null && touchUpCommand.CanExecute(obj))
+                if (touchUpCommand != null && touchUpCommand.CanExecute(TouchUpCommandParameter))
                 {
-                    TouchUpCommand.Execute(obj);
+                    TouchUpCommand.Execute(TouchUpCommandParameter);
                 }
                 // ClickedCommand runs after the caller's TouchUpCommand. A delay of 1 instead of 0
                 // moves it off this call: it runs after a short wait on a worker task and then on
@@ -449,10 +449,15 @@ namespace NormeZo.UIComponents.Views.ContentViews
 
         private void SetPressedGradientBackground()
         {
-            // Unlike the solid colours, the gradient values are copied even when they are
-            // Color.Default.
-            base.BackgroundGradientStartColor = PressedBackgroundGradientStartColor;
-            base.BackgroundGradientEndColor = PressedBackgroundGradientEndColor;
+            // Like the solid colours, a gradient colour of Color.Default keeps the current value.
+            if (!(PressedBackgroundGradientStartColor == Color.Default))
+            {
+                base.BackgroundGradientStartColor = PressedBackgroundGradientStartColor;
+            }
+            if (!(PressedBackgroundGradientEndColor == Color.Default))
+            {
+                base.BackgroundGradientEndColor = PressedBackgroundGradientEndColor;
+            }
             base.BackgroundGradientOrientation = PressedBackgroundGradientOrientation;
         }
 
