@@ -154,9 +154,9 @@ namespace NormeZo.UIComponents.Views.ContentViews
             return new Command(obj =>
             {
                 // A null or non-executable command is skipped, but the selection still flips.
-                if(TouchUpCommand != null && TouchUpCommand.CanExecute(obj))
+                if(TouchUpCommand != null && TouchUpCommand.CanExecute(TouchUpCommandParameter))
                 {
-                    TouchUpCommand.Execute(obj);
+                    TouchUpCommand.Execute(TouchUpCommandParameter);
                 }
                 if (AutoSwitchOnClick)
                 {
