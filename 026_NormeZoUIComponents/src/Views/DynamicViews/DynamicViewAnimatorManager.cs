@@ -63,7 +63,7 @@ namespace NormeZo.UIComponents.Views.DynamicViews
 		public IDynamicViewManager ViewManager => _manager;
 
 		/// <summary>
-		/// The show fade goes from opacity 0 to 1; the dismiss fade starts at -1 and ends at 0.
+		/// The show fade goes from opacity 0 to 1; the dismiss fade starts at 1 and ends at 0.
 		/// Both animators are built now, before layout.
 		/// </summary>
 		public IDynamicView CreateWithFade (VisualElement view, AbsoluteViewPosition position, uint animationLength = 250, double offsetY = 0)
@@ -73,7 +73,7 @@ namespace NormeZo.UIComponents.Views.DynamicViews
 				position,
 				OnFadeNativeLayout,
 				_animatorFactory.FadeTo (view, 0, 1, FadeInEasing, animationLength),
-				_animatorFactory.FadeTo (view, -1, 0, FadeOutEasing, animationLength),
+				_animatorFactory.FadeTo (view, 1, 0, FadeOutEasing, animationLength),
 				offsetY
 			);
 		}
