@@ -7,7 +7,7 @@ namespace NormeZo.UIComponents.Views
 {
     /// <summary>
     /// Creates one child per DataSource item from ItemTemplate. For observable sources it also
-    /// follows Add and Remove changes.
+    /// follows their changes.
     /// </summary>
     public class FlowView : FlowLayout
     {
@@ -82,7 +82,7 @@ namespace NormeZo.UIComponents.Views
         }
 
         /// <summary>
-        /// Only Add and Remove are mirrored. Other actions leave the children as they are.
+        /// Add and Remove are mirrored. Other actions rebuild every child.
         /// </summary>
         void OnItemsSourceChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
@@ -109,6 +109,11 @@ namespace NormeZo.UIComponents.Views
                     // items removed at 1 delete children 1 and 2.
                     Children.RemoveAt(e.OldStartingIndex);
                 }
+                UpdateChildrenLayout();
+            }
+            else
+            {
+                RefreshChildren();
                 UpdateChildrenLayout();
             }
         }
