@@ -87,6 +87,7 @@ namespace NormeZo.UIComponents.Views.Popups
                 return (T)res;
             }
 
+            bool released = false;
             try
             {
                 await _mutex.WaitAsync();
@@ -95,6 +96,9 @@ namespace NormeZo.UIComponents.Views.Popups
                 // popup while this one waited for the lock.
                 if (_popups.Keys.Contains(popup))
                 {
+                    _mutex.Release();
+                    released = true;
+
                     var res = await popup.ResultTask;
 
                     return (T)res;
@@ -128,16 +132,23 @@ namespace NormeZo.UIComponents.Views.Popups
             }
             catch (Exception ex)
             {
-                // Failures are logged, not rethrown, so the caller still waits on ResultTask
-                // below; if the view never appeared, that task only completes when the popup sets
-                // its own result.
+                // Failures are logged and rethrown, so the caller does not wait on a result that
+                // may never come; a popup registered by this call is unregistered and its view, if
+                // already on screen, dismissed first.
                 Logger.Error("Can't show popup: Error = {0}", ex.Message);
+                if (!released && _popups.TryGetValue(popup, out var shownView))
+                {
+                    _popups.Remove(popup);
+                    await shownView.Dismiss();
+                }
+                throw;
             }
             finally
             {
                 // Released before waiting for the result, so other popups can be shown or
                 // dismissed while this one is open.
-                _mutex.Release();
+                if (!released)
+                    _mutex.Release();
             }
 
             // The view is closed only after the popup has produced its result; the result is then
