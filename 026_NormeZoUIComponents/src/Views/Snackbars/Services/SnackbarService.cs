@@ -109,17 +109,28 @@ namespace NormeZo.UIComponents.Views.Snackbars.Services
                 return;
             }
 
+            var viewToDismiss = _currentDynamicView;
+            bool isStale = false;
+
             try
             {
                 await _mutex.WaitAsync();
-                await DoDismissCurrentSnackbar();
+                // A bar shown while this call waited is not the one this call was asked to dismiss.
+                isStale = _currentDynamicView != null && _currentDynamicView != viewToDismiss;
+                if (!isStale)
+                {
+                    await DoDismissCurrentSnackbar();
+                }
             }
             finally
             {
                 // These are cleared even when the dismiss animation throws, so the next bar starts
                 // without the old command or provider state.
-                _touchCommand = null;
-                _snackbarViewProvider.Reset();
+                if (!isStale)
+                {
+                    _touchCommand = null;
+                    _snackbarViewProvider.Reset();
+                }
                 _mutex.Release();
             }
         }
