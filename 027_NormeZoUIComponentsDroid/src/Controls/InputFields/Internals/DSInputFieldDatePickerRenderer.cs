@@ -6,6 +6,7 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
+using DatePicker = Xamarin.Forms.DatePicker;
 
 namespace NormeZo.UIComponents.Droid.Controls.InputFields.Internals
 {
