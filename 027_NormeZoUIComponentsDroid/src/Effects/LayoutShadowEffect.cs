@@ -26,6 +26,8 @@ namespace NormeZo.UIComponents.Droid.Effects
         /// </summary>
         private Color _color;
 
+        private bool _paddingShifted;
+
         protected override void OnAttached()
         {
             try
@@ -80,8 +82,8 @@ namespace NormeZo.UIComponents.Droid.Effects
 
         private void ApplyShadow()
         {
-            // Padding is adjusted from its current value, not a saved one, so each call shifts it
-            // again. RemoveShadow undoes exactly one call.
+            // Padding is adjusted from its current value, but only on the first call while attached.
+            // RemoveShadow undoes that single shift.
             var paddingLeft = Container.PaddingLeft;
             var paddingTop = Container.PaddingTop;
             var paddingRight = Container.PaddingRight;
@@ -109,7 +111,11 @@ namespace NormeZo.UIComponents.Droid.Effects
             shape.SetColor(((VisualElement)Element).BackgroundColor.ToAndroid());
             Container.Background = shape;
 
-            Container.SetPadding(paddingLeft, paddingTop, paddingRight, paddingBottom);
+            if (!_paddingShifted)
+            {
+                Container.SetPadding(paddingLeft, paddingTop, paddingRight, paddingBottom);
+                _paddingShifted = true;
+            }
         }
 
         /// <summary>
@@ -136,7 +142,11 @@ namespace NormeZo.UIComponents.Droid.Effects
                 paddingBottom -= borderSize;
             }
 
-            Container.SetPadding(paddingLeft, paddingTop, paddingRight, paddingBottom);
+            if (_paddingShifted)
+            {
+                Container.SetPadding(paddingLeft, paddingTop, paddingRight, paddingBottom);
+                _paddingShifted = false;
+            }
         }
 
         private void UpdateColor()
