@@ -344,7 +344,7 @@ namespace NormeZo.UIComponents.Droid.Views.ContentViews
 
         /// <summary>
         /// Fills Android's eight-value radii array, two values per corner. A radius of 12 with only
-        /// Top set gives {12, 12, 0, 0, 0, 0, 0, 0}.
+        /// Top set gives {12, 12, 12, 12, 0, 0, 0, 0}.
         /// </summary>
         private float[] GetBorderRadii(float borderRadius)
         {
@@ -353,12 +353,17 @@ namespace NormeZo.UIComponents.Droid.Views.ContentViews
             var bottomRadius = Element.BorderRadiusPosition.HasFlag(CornerRadiusPosition.Bottom) ? borderRadius : 0;
             var leftRadius = Element.BorderRadiusPosition.HasFlag(CornerRadiusPosition.Left) ? borderRadius : 0;
 
+            var topLeftRadius = Math.Max(topRadius, leftRadius);
+            var topRightRadius = Math.Max(topRadius, rightRadius);
+            var bottomRightRadius = Math.Max(bottomRadius, rightRadius);
+            var bottomLeftRadius = Math.Max(bottomRadius, leftRadius);
+
             return new[]
             {
-                topRadius, topRadius,
-                rightRadius, rightRadius,
-                bottomRadius, bottomRadius,
-                leftRadius, leftRadius
+                topLeftRadius, topLeftRadius,
+                topRightRadius, topRightRadius,
+                bottomRightRadius, bottomRightRadius,
+                bottomLeftRadius, bottomLeftRadius
             };
         }
 
