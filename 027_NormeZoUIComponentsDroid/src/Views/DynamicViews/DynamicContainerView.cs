@@ -92,10 +92,11 @@ namespace NormeZo.UIComponents.Droid.Views.DynamicViews
             {
                 if (disposing)
                 {
-                    NativeView.Dispose();
+                    NativeView?.Dispose();
                     NativeView = null;
 
-                    DynamicView.OnOffsetYProtertyChanged -= HandleOnOffsetYPropertyChanged;
+                    if (DynamicView != null)
+                        DynamicView.OnOffsetYProtertyChanged -= HandleOnOffsetYPropertyChanged;
                     DynamicView = null;
                     _isDisposed = true;
                 }
