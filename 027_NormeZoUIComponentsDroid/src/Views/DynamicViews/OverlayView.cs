@@ -107,7 +107,7 @@ namespace NormeZo.UIComponents.Droid.Views.DynamicViews
                 // and keeps the overlay.
                 Fade(_color.A, 0, _statusBarHandler.GetUnDimAnimator(), () => {
 
-                    if (_displayCount <= 0)
+                    if (_displayCount <= 0 && _rootView != null)
                     {
                         _rootView.RemoveView(this);
                         _rootView = null;
