@@ -99,8 +99,11 @@ namespace NormeZo.UIComponents.Droid.Views.ElevationShadow
                     return;
                 }
 
-                // The outline follows the background's bounds and uses the rounded corner radius.
-                Rect backgroundBounds = view.Background.CopyBounds();
+                // The outline follows the background's bounds, or the view's own when it has no
+                // background, and uses the rounded corner radius.
+                Rect backgroundBounds = view.Background != null
+                    ? view.Background.CopyBounds()
+                    : new Rect(0, 0, view.Width, view.Height);
                 outline.SetRoundRect(backgroundBounds, CornerRadius);
             }
         }
