@@ -138,7 +138,7 @@ namespace NormeZo.UIComponents.Droid.Views.Labels
             {
                 // Element.Width is in Forms units and is rounded to an int. It is not positive
                 // before the first layout, so the call does nothing until then.
-                UpdateFontSizeToFitWidth(Control.Text, Convert.ToInt32(Element.Width));
+                UpdateFontSizeToFitWidth(Element.FormattedText != null ? Element.FormattedText.ToString() : Element.Text, Convert.ToInt32(Element.Width));
             }
         }
 
@@ -179,6 +179,10 @@ namespace NormeZo.UIComponents.Droid.Views.Labels
 
                     Control.TextFormatted = span;
                 }
+                else if (FormsObject != null && Control != null && !FormsObject.TextUnderlined && FormsObject.Text != null)
+                {
+                    Control.Text = FormsObject.Text;
+                }
             });
         }
 
@@ -211,10 +215,6 @@ namespace NormeZo.UIComponents.Droid.Views.Labels
                 return;
 
             int availableWidth = textWidth;
-            // Subtracts the parent's horizontal padding and this label's horizontal margin. For
-            // example, 300 - (10+10) - (5+5) = 270.
-            if (Element.Parent is Xamarin.Forms.Layout parent)
-                availableWidth -= Convert.ToInt32(parent.Padding.HorizontalThickness) + Convert.ToInt32(Element.Margin.HorizontalThickness);
 
             // Measuring uses a copy so the control's own paint is never changed here.
             _textPaint.Set(Control.Paint);
@@ -275,8 +275,6 @@ namespace NormeZo.UIComponents.Droid.Views.Labels
 
                     foreach (var span in Element.FormattedText.Spans)
                     {
-                        // The computed size is also written back into the label's own spans.
-                        span.FontSize = _textPaint.TextSize;
                         newFormattedString.Spans.Add(new Span
                         {
                             ForegroundColor = span.ForegroundColor,
@@ -317,6 +315,8 @@ namespace NormeZo.UIComponents.Droid.Views.Labels
                 {
                     if(nbCharDelete > 0)
                         Control.Text = TruncateText(text, nbCharDelete);
+                    else if (Control.Text != text)
+                        Control.Text = text;
 
                     // Applied in sp, the same unit as the Forms font size the loop started from.
                     Control.SetTextSize(ComplexUnitType.Sp, _textPaint.TextSize);
