@@ -63,8 +63,8 @@ namespace NormeZo.Utils.Collections
         {
             int index = Count;
             
-            // The collection is enumerated twice, once here and once for the event, so a one-shot
-            // sequence reports no new items.
+            // The collection is copied once up front, so a one-shot sequence is read only once.
+            collection = new List<T>(collection);
             base.AddRange(collection);
             
             NotifyCollectionChangedEventArgs eventArgs = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<T>(collection), index);
@@ -112,6 +112,7 @@ namespace NormeZo.Utils.Collections
         
         public void InsertRange (int index, IEnumerable<T> collection)
         {
+            collection = new List<T>(collection);
             base.InsertRange(index, collection);
             
             NotifyCollectionChangedEventArgs eventArgs = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<T>(collection), index);
@@ -120,9 +121,11 @@ namespace NormeZo.Utils.Collections
         
         public void Remove (object value)
         {
-            // When the value is absent, the index is -1, nothing is removed, and a Remove event is
-            // still raised with index -1.
+            // When the value is absent, nothing is removed and no event is raised.
             int index = base.IndexOf((T)value);
+            if (index < 0) {
+                return;
+            }
             
             base.Remove((T)value);
 
@@ -134,9 +137,12 @@ namespace NormeZo.Utils.Collections
         {
             int index = base.IndexOf(item);
 
-            // The event fires even when nothing was removed, and OnCollectionChanged then disposes
-            // the item that was passed in.
+            // The event fires only when the item was removed, and OnCollectionChanged then disposes
+            // it.
             bool ret = base.Remove(item);
+            if (!ret) {
+                return ret;
+            }
             
             NotifyCollectionChangedEventArgs eventArgs = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index);
             OnCollectionChanged(eventArgs);
@@ -163,6 +169,7 @@ namespace NormeZo.Utils.Collections
                 } else {
                     NotifyCollectionChangedEventArgs eventArgs = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset);
                     OnCollectionChanged(eventArgs);
+                    DisposeItems(backup);
                 }
             }
         }
@@ -214,7 +221,7 @@ namespace NormeZo.Utils.Collections
                 base[index] = value;
                 
                 // The replaced item is passed as OldItems, so OnCollectionChanged disposes it once
-                // listeners have run.
+                // listeners have run, unless it was put back into its own slot.
                 NotifyCollectionChangedEventArgs eventArgs = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, value, item, index);
                 OnCollectionChanged(eventArgs);
             }
@@ -280,19 +287,21 @@ namespace NormeZo.Utils.Collections
             if (CollectionChanged != null) {
                 try {
                     // Some listeners reject range events with NotSupportedException; they are then
-                    // sent a Reset instead. If a listener also rejects Reset, this recursion never
-                    // ends.
+                    // sent a Reset instead. If a listener also rejects Reset, the exception is
+                    // passed on.
                     CollectionChanged (this, e);
                 } catch (NotSupportedException) {
+                    if (e.Action == NotifyCollectionChangedAction.Reset) {
+                        throw;
+                    }
                     NotifyCollectionChangedEventArgs eventArgs = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset);
                     OnCollectionChanged(eventArgs);
                 }
             }
 
             // Disposal runs after the listeners, so handlers can still read the removed items.
-            // Items that are still in the list (for example, an item passed to Remove that was
-            // absent) get disposed too.
-            if (e.Action == NotifyCollectionChangedAction.Remove || e.Action == NotifyCollectionChangedAction.Replace) {
+            // Only items that have left the list are disposed.
+            if (e.Action == NotifyCollectionChangedAction.Remove || (e.Action == NotifyCollectionChangedAction.Replace && !ReferenceEquals(e.OldItems[0], e.NewItems[0]))) {
                 DisposeItems(e.OldItems);
             }
         }
