@@ -19,10 +19,16 @@ namespace NormeZo.Utils.Commands.Executors
             // The running state is set before the work starts, so the command shows as disabled
             // for the whole call.
             executionHandler(true);
-            // Wait blocks the calling thread and wraps any failure in an AggregateException; when
-            // that happens, executionHandler(false) is never reached.
-            delegateCommand(parameters).Wait();
-            executionHandler(false);
+            // Wait blocks the calling thread and wraps any failure in an AggregateException; the
+            // running state is still cleared when that happens.
+            try
+            {
+                delegateCommand(parameters).Wait();
+            }
+            finally
+            {
+                executionHandler(false);
+            }
         }
     }
 }
