@@ -21,7 +21,15 @@ namespace NormeZo.Utils.Extensions.Doubles
             // precision 2 gives step 100: 1.239 becomes 123.9, is truncated to 123, and ends up as
             // 1.23. Negative values truncate toward zero.
             double step = (double)Math.Pow(10, precision);
-            double tmp = Math.Truncate(step * value);
+            double scaled = step * value;
+            // When value is exactly the double nearest to a whole number of steps, keep that
+            // whole number so a product such as 28.999999999999996 is not cut down to 28.
+            double nearest = Math.Round(scaled);
+            if (nearest / step == value)
+            {
+                scaled = nearest;
+            }
+            double tmp = Math.Truncate(scaled);
             return tmp / step;
         }
 
