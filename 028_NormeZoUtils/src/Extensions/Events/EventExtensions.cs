@@ -31,7 +31,7 @@ namespace NormeZo.Utils.Extensions.Events
                 throw new ArgumentException("The object " + ownerType.Name + " does not have an event with the name \"" + eventName + "\".", nameof(eventName));
             }
 
-            FieldInfo fieldInfo = ownerType.GetField(eventName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo fieldInfo = eventInfo.DeclaringType.GetField(eventName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
             if (fieldInfo != null)
             {
                 MulticastDelegate handlerDelegate = fieldInfo.GetValue(owner) as MulticastDelegate;
@@ -41,7 +41,7 @@ namespace NormeZo.Utils.Extensions.Events
                     // does not disturb the enumeration.
                     foreach (Delegate del in handlerDelegate.GetInvocationList())
                     {
-                        eventInfo.RemoveEventHandler(owner, del);
+                        eventInfo.GetRemoveMethod(true).Invoke(owner, new object[] { del });
                     }
                 }
             }
