@@ -96,7 +96,7 @@ namespace NormeZo.Utils.Formaters
 			string nomattchDefautValue = "";
 			foreach (string item in keysList)
 			{
-				string[] splitedItem = item.Split(KEY_VALUE_SEPARATOR);
+				string[] splitedItem = item.Split(new char[] { KEY_VALUE_SEPARATOR }, 2);
 				if (splitedItem[0] != ELSE_CONDITION)
 				{
 					// Every "if" is removed, so "ifA" tests for "A". The comparison is exact and
