@@ -14,8 +14,9 @@ namespace NormeZo.Utils.Ranges
 
 		public override bool Equals(System.Object obj)
 		{
-			// The cast has no type check, so obj must be a non-null Range.
-			return ((Range)obj).Lower == Lower && ((Range)obj).Upper == Upper;
+			// Null or an object that is not a Range is never equal.
+			Range other = obj as Range;
+			return other != null && other.Lower == Lower && other.Upper == Upper;
 		}
 
 		public override int GetHashCode()
