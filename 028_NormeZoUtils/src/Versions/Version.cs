@@ -45,7 +45,12 @@ namespace NormeZo.Utils.Versions
 
 		public override int GetHashCode()
 		{
-			return Chunks.GetHashCode();
+			int hash = 17;
+			foreach (var chunk in Chunks)
+			{
+				hash = unchecked(hash * 31 + (chunk is string s ? StringComparer.CurrentCulture.GetHashCode(s) : chunk.GetHashCode()));
+			}
+			return hash;
 		}
 
 		public int CompareTo(object obj)
