@@ -378,8 +378,8 @@ namespace prinevio.Sources.Analytics.Home
             }
             SetValue(STATUS_TILE_DISCOVER_APP_MYOFFERS, appMyOffersState, false);
 
-            // Marked "N/A" on desktop idiom, since the flag is true for every other idiom.
-            SetValue(STATUS_TILE_DISCOVER_APP_EVENTS, vm.AppEventsContext.CanOpenApp ? "Ouvrir" : "Découvrez", Device.Idiom != TargetIdiom.Desktop);
+            // Marked "N/A" except on tablet idiom, the only home layout that shows the events tile.
+            SetValue(STATUS_TILE_DISCOVER_APP_EVENTS, vm.AppEventsContext.CanOpenApp ? "Ouvrir" : "Découvrez", Device.Idiom != TargetIdiom.Tablet);
 
             var strHasUserAgency = vm.AgencyContext.UserAgency == null ? "Non" : "Oui";
             _exitEvent[HAS_USER_AGENCY] = strHasUserAgency;
