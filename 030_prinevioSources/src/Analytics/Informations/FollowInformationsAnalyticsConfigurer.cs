@@ -67,6 +67,7 @@ namespace prinevio.Sources.Analytics.Informations
 			_exitEvent = new FollowAnalyticsEvent(FollowInformationsAnalyticsConfigurer.EVT_ON_LEAVING);
 			// Stays "N/A" unless an auth mode change is reported before the page is left.
 			_exitEvent[CHANGED_AUTH_MODE_ATTRIBUTE] = "N/A";
+			_authModeChangeClicked = false;
 		}
 
 		public override void HandleScreenEntering(object sender, ScreenChangedEventArgs e)
@@ -93,8 +94,7 @@ namespace prinevio.Sources.Analytics.Informations
 					? "Oui" 
 					: "Non";
 				TagExitEvent(_exitEvent, e.Info.DestScreenName);
-				// Starts a fresh event for the next visit, though _authModeChangeClicked is not
-				// cleared here.
+				// Starts a fresh event for the next visit and clears _authModeChangeClicked.
 				Reset();
 			}
 		}
