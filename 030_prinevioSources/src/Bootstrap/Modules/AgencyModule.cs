@@ -156,7 +156,7 @@ namespace prinevio.Sources.Bootstrap.Modules
             // registered elsewhere.
             builder
                 .RegisterType<AgencyService>()
-                .As<IAgencyService>()
+                .Named<IAgencyService>(INNER_AGENCY_SERVICE)
                 .SingleInstance()
                 .WithParameter(new ResolvedParameter((pi, ctx) => pi.ParameterType == typeof(IHttpService),
                 (pi, ctx) => ctx.ResolveNamed<IHttpService>("UnauthenticatedHttpService")));
