@@ -19,7 +19,7 @@ namespace prinevio.Sources.Extensions
 
 			// The recursion stops when it reaches parent, so the offsets of parent itself are not
 			// included. If parent is not an ancestor, the offsets are summed up to the root.
-			var view_parent = (VisualElement)view.Parent;
+			var view_parent = view.Parent as VisualElement;
 			if (view_parent != null && view_parent != parent)
 			{
 				var point = GetPositionOfViewInParent(view_parent, parent);
