@@ -313,6 +313,8 @@ namespace prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyActivities
 
                 AddTime = other.AddTime;
 
+                AllowedActivityTypes = other.AllowedActivityTypes;
+
                 _activityType.Value = other.ActivityType.Value;
                 _activityType.IsValid = ((IValidable)other.ActivityType).IsValid;
                 _activityType.ErrorMessage = other.ActivityType.ErrorMessage;
