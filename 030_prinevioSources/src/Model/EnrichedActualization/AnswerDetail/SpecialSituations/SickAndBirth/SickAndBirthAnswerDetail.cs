@@ -180,13 +180,15 @@ namespace prinevio.Sources.Model.EnrichedActualization.AnswerDetail.SpecialSitua
         }
 
         /// <summary>
-        /// Maternity leave returns before any check, so its end field keeps whatever validity it
-        /// last had.
+        /// Maternity leave clears the end field and returns before any check, since it needs no
+        /// end date.
         /// </summary>
         private void ValidateEndDate(IValidableField<System.DateTime> f)
         {
             if (Type == SickAndBirthAnswerDetailType.MaternityLeave)
             {
+                EndDate.ClearErrors();
+                EndDate.IsValid = true;
                 return;
             }
             AssertIsPeriodDateSet();
