@@ -79,15 +79,15 @@ namespace prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituati
 
 		public new ISickAndBirthStatement Clone()
 		{
-			// Throws if PreloadedSpecialSituations is null, whereas the counters and filters treat
-			// null as empty.
-			var clonedItems = PreloadedSpecialSituations.Select(preloadedLeave => (IPreloadedSpecialSituation)preloadedLeave.Clone());
+			// A null PreloadedSpecialSituations stays null in the clone, as the counters and filters
+			// treat null as empty.
+			var clonedItems = PreloadedSpecialSituations?.Select(preloadedLeave => (IPreloadedSpecialSituation)preloadedLeave.Clone());
 
 			return new SickAndBirthStatement(Question)
 			{
 				IsUserFemale = IsUserFemale,
 				Answer = Answer,
-				PreloadedSpecialSituations = new ObservableList<IPreloadedSpecialSituation>(clonedItems),
+				PreloadedSpecialSituations = clonedItems == null ? null : new ObservableList<IPreloadedSpecialSituation>(clonedItems),
 				Sick = (SickAndBirthAnswerDetail)Sick.Clone(),
 				Birth = (SickAndBirthAnswerDetail)Birth.Clone()
 			};
