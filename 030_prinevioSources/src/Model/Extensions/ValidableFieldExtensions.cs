@@ -103,7 +103,8 @@ namespace prinevio.Sources.Model.Extensions
 
             var isValid = number >= min &&
                           number <= max &&
-                          Regex.Match(field.Value, RE_NUMERIC_2DECIMALS).Success;
+                          value != null &&
+                          Regex.Match(value, RE_NUMERIC_2DECIMALS).Success;
 
             if (!isValid)
             {
