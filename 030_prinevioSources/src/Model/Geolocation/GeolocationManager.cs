@@ -61,8 +61,7 @@ namespace prinevio.Sources.Model.Geolocation
 
         /// <summary>
         /// Retries only while the strategy for the last exception is neither Ignore nor
-        /// UserActionNeeded with the permission missing. A success stops the loop, and so do those
-        /// two cases.
+        /// UserActionNeeded. A success stops the loop, and so do those two cases.
         /// </summary>
         private async Task<Location> GetCurrentLocationWithRetries(GeolocationConfiguration config)
         {
@@ -112,7 +111,8 @@ namespace prinevio.Sources.Model.Geolocation
                     });
                     retry = false;
                 }
-                else if (strategy == GeolocationExceptionHandlingStrategy.Ignore)
+                else if (strategy == GeolocationExceptionHandlingStrategy.Ignore
+                         || strategy == GeolocationExceptionHandlingStrategy.UserActionNeeded)
                 {
                     retry = false;
                 }
