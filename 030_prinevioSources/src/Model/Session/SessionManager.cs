@@ -130,7 +130,11 @@ namespace prinevio.Sources.Model.Session
 
         public bool IsRestoringSession()
         {
-            _sessionRestoreSemaphoreSlim.Wait();
+            if (!_sessionRestoreSemaphoreSlim.Wait(0))
+            {
+                var restoreTask = _sessionRestoreTask;
+                return restoreTask != null && !restoreTask.IsCompleted;
+            }
             try
             {
                 return _sessionRestoreTask != null && !_sessionRestoreTask.IsCompleted;
