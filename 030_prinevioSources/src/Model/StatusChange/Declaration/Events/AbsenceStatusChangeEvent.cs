@@ -31,9 +31,9 @@ namespace prinevio.Sources.Model.StatusChange.Declaration.Events
                 // validating.
                 AssertIsDateSet();
                 var now = Now();
-                // Adding a zero span leaves this at today's midnight, so today itself passes the
-                // minimum check.
-                var tomorrow = now.Date.Add(new TimeSpan(0, 0, 0));
+                // Adding one day gives tomorrow's midnight, so today itself fails the minimum
+                // check.
+                var tomorrow = now.Date.Add(new TimeSpan(1, 0, 0, 0));
                 var nextMonth = now.AddMonths(1);
                 // The last day of the next month at midnight; for 31 January this gives 29
                 // February in a leap year.
