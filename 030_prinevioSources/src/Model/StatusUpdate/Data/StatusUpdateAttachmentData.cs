@@ -30,9 +30,8 @@ namespace prinevio.Sources.Model.StatusUpdate.Data
                 return false;
             }
 
-            // Throws if Code, Situation or Context is null on this instance, because it calls
-            // Equals on each of them.
-            return Code.Equals(data.Code) && Situation.Equals(data.Situation) && Context.Equals(data.Context);
+            // Compares Code, Situation and Context, treating two null values as equal.
+            return string.Equals(Code, data.Code) && string.Equals(Situation, data.Situation) && string.Equals(Context, data.Context);
         }
 
         public override int GetHashCode()
