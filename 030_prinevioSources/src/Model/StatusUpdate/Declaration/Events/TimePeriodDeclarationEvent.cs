@@ -131,7 +131,7 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration.Events
 
 		public override bool Equals(object obj)
 		{
-			var o = (TimePeriodDeclarationEvent)obj;
+			var o = obj as TimePeriodDeclarationEvent;
 
 			if (o == null)
 			{
