@@ -23,6 +23,7 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration.Impl
             WorkedPeriodically = new StatusStatement<ObservableDeclarationEventCollection<WorkPeriodDeclarationEvent>>(
                 AppResources.StatusUpdateWorkedQuestionLabel,  AppResources.StatusUpdateDetailWorkedQuestionLabel,
                 AppResources.PopupHelpStatusUpdateWorkedPeriodicalyQuestionLabel, AppResources.PopupHelpStatusUpdateWorkedPeriodicalyQuestionTitle);
+            WorkedPeriodically.DeclarationEvent.CollectionChanged += AddDataOnDeclarationPeriod;
             // Worked takes only an expiry date, the period end, and not the start and end bounds
             // the other answers get.
             Worked = new StatusStatement<WorkDeclarationEvent>(
