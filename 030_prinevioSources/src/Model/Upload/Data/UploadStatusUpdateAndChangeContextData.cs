@@ -81,6 +81,7 @@ namespace prinevio.Sources.Model.Upload.Data
 
             Employer = new ValidableField<string>(f =>
              {
+                 f.ClearErrors();
                  // Employer is checked only for document types that UploadContextCodes marks as
                  // having one, and only when a value was typed; an empty employer always passes.
                  if (DocumentType.IsValid
