@@ -51,7 +51,7 @@ namespace prinevio.Sources.Model.User
             // Set before the status test so that listeners see the blocking duration even when the
             // login fails.
             AuthResult = BrasabexLoginResult.FromDto(loginDto);
-            if (loginDto.Status == 0)
+            if (loginDto != null && loginDto.Status == 0)
             {
                 LoadUserInfo(loginDto, Credentials);
                 LoadStatusInfo(loginDto);
