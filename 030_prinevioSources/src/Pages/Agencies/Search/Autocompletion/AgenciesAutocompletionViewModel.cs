@@ -107,6 +107,11 @@ namespace prinevio.Sources.Pages.Agencies.Search.Autocompletion
         /// </summary>
         public async void UpdateFilter(bool withQueue = true)
         {
+            await UpdateFilterAsync(withQueue);
+        }
+
+        private async Task UpdateFilterAsync(bool withQueue)
+        {
             // With a minimum of 1, any text that is not null or whitespace triggers a search.
             if (!string.IsNullOrWhiteSpace(_agenciesPlace) && _agenciesPlace.Length >= MIN_WORD_SIZE_TO_SEARCH)
             {
@@ -263,7 +268,7 @@ namespace prinevio.Sources.Pages.Agencies.Search.Autocompletion
         public async void OnSearchCompleted()
         {
             // Runs the search immediately, bypassing the queue and cancelling queued searches.
-            UpdateFilter(false);
+            await UpdateFilterAsync(false);
 
             // If suggestions exist, the user must pick one of them; otherwise the place was not
             // found.
