@@ -21,7 +21,7 @@ namespace prinevio.Sources.Pages.Agency.Components
         private const string SEPARATOR = "-";
 
         /// <summary>
-        /// Assigning a new agency rebuilds the status and appends the weekly hours through
+        /// Assigning a new agency rebuilds the status and replaces the weekly hours through
         /// UpdateAgency.
         /// </summary>
         public static readonly BindableProperty AgencyProperty =
@@ -73,8 +73,10 @@ namespace prinevio.Sources.Pages.Agency.Components
         private void UpdateOpeningTimeLayout(IEnumerable<OpeningTimeByDay> openingTimeByDays)
         {
             var indexRow = 0;
-            // Days go in DayOfWeek order, so Sunday (0) comes before Monday. Rows are added here
-            // and never cleared, so a second agency assignment appends below the first.
+            OpeningTimeGrid.Children.Clear();
+            OpeningTimeGrid.RowDefinitions.Clear();
+            // Days go in DayOfWeek order, so Sunday (0) comes before Monday. Rows from a previous
+            // agency assignment are cleared before the new ones are added.
             openingTimeByDays.OrderBy(openingTimeByDay => openingTimeByDay.Day).ForEach(openingTimeByDay =>
             {
                 // A day with no slots gets no row and no label, so closed days do not appear at
