@@ -25,6 +25,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking
         public void OnAppearing()
         {
             _viewModel.PropertyChanged += HandleOnViewModelPropertyChanged;
+            SelectAppointmentMakingContentView();
             _viewModel.AddListeners();
             // Recomputes state after the view reappears, since manager events may have fired while
             // listeners were removed.
