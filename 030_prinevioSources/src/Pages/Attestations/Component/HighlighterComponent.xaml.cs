@@ -27,7 +27,15 @@ namespace prinevio.Sources.Pages.Attestations.Component
 
         private static void HandleHighlightedViewPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            ((IHighlightableView)newValue).HighligthChanged += ((HighlighterComponent)bindable).HighlightChanged;
+            var component = (HighlighterComponent)bindable;
+            if (oldValue is IHighlightableView oldView)
+            {
+                oldView.HighligthChanged -= component.HighlightChanged;
+            }
+            if (newValue is IHighlightableView newView)
+            {
+                newView.HighligthChanged += component.HighlightChanged;
+            }
         }
 
         /// <summary>
