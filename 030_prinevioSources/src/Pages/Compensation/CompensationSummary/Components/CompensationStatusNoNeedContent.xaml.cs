@@ -51,10 +51,9 @@ namespace prinevio.Sources.Pages.Compensation.CompensationSummary.Components
         {
             var content = (CompensationStatusNoNeedContent)bindable;
             content.MyText.Text = (string)newValue;
-            // The label is measured with no width or height limit, so the height is for the text
-            // laid out without a width bound. That height is then fixed as the request.
-            SizeRequest size = content.MyText.Measure(double.PositiveInfinity, double.PositiveInfinity, MeasureFlags.None);
-            content.MyText.HeightRequest = size.Minimum.Height;
+            // The height request is cleared, so the label sizes to its wrapped text at its real
+            // width, following each new Title.
+            content.MyText.HeightRequest = -1;
         }
 
         private static void IconSourcePropertyChanging(BindableObject bindable, object oldValue, object newValue)
