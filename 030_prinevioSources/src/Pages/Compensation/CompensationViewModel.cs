@@ -465,8 +465,13 @@ namespace prinevio.Sources.Pages.Compensation
                         return;
                     }
 
-                    // No refresh is tried here: HasDebts reads current data, so debts still
-                    // loading or unavailable show the "no debts" popup.
+                    // As for payments, a pending or missing update is awaited first; if the user
+                    // cancels while data is still missing, nothing more is shown.
+                    await CheckAndUpdatePayments();
+                    if (!_paymentsAndDebts.IsAvailable())
+                    {
+                        return;
+                    }
                     if (!HasDebts)
                     {
                         await _dialogService.ShowMessageAsync(AppResources.CompensationNoDebtsPopupMessage,
