@@ -18,10 +18,9 @@ namespace prinevio.Sources.Pages.Compensation.Components
             {
                 CompensationStatusNoNeedContent contentStatus = (CompensationStatusNoNeedContent)bindable;
                 contentStatus.MyText.Text = (string)newValue;
-                // Measured with no width or height limit, and its minimum height becomes the
-                // label's height request, so the height follows each new Title.
-                SizeRequest size = contentStatus.MyText.Measure(double.PositiveInfinity, double.PositiveInfinity, MeasureFlags.None);
-                contentStatus.MyText.HeightRequest = size.Minimum.Height;
+                // The height request is cleared, so the label sizes to its wrapped text at its real
+                // width, following each new Title.
+                contentStatus.MyText.HeightRequest = -1;
             });
         public string Title
         {
