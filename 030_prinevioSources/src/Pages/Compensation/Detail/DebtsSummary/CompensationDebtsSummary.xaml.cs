@@ -185,8 +185,8 @@ namespace prinevio.Sources.Pages.Compensation.Detail.DebtsSummary
         private void UpdateLoading()
         {
             _debtsLoadingManager.ManageLoading();
-            // Reads Vm without a null check, so it must only run once a view model is bound.
-            LoadingIndicatorView.IsVisible = Vm.IsDebtsLoading;
+            // A missing view model counts as loading, matching the loading manager's rule.
+            LoadingIndicatorView.IsVisible = Vm == null || Vm.IsDebtsLoading;
         }
     }
 }
