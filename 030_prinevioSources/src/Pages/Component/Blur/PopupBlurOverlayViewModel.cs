@@ -52,8 +52,8 @@ namespace prinevio.Sources.Pages.Component.Blur
 			_disposed = true;
 			if (disposing)
 			{
-				// Only the latest root is re-enabled; a page replaced earlier through PageChanged
-				// stays disabled.
+				// Only the latest root is re-enabled here; a page replaced earlier through PageChanged
+				// was re-enabled when it was replaced.
 				if (BlurRootView != null)
 				{
 					BlurRootView.IsEnabled = true;
@@ -66,6 +66,11 @@ namespace prinevio.Sources.Pages.Component.Blur
 
 		private void UpdateBlurRootView(Page page)
 		{
+			if (BlurRootView != null)
+			{
+				BlurRootView.IsEnabled = true;
+			}
+
 			// A ContentPage blurs and locks its content, any other page blurs and locks itself.
 			if (page is ContentPage cp)
 			{
