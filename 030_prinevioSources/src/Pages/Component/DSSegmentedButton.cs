@@ -341,9 +341,15 @@ namespace prinevio.Sources.Pages.Component
             if (Segments != null && Segments.Count > SelectedIndex)
             {
                 SelectedItem = SelectedIndex < 0 ? null : Segments[SelectedIndex];
-                AnimateViewInAbsoluteLayout(_selector, _segments[index], ANIMATION_TIME, Easing.Linear);
-                SetSegmentSelected(_segments[previousIndex], false);
-                SetSegmentSelected(_segments[SelectedIndex], true);
+                if (SelectedIndex >= 0 && SelectedIndex < _segments.Count)
+                {
+                    AnimateViewInAbsoluteLayout(_selector, _segments[SelectedIndex], ANIMATION_TIME, Easing.Linear);
+                    if (previousIndex >= 0 && previousIndex < _segments.Count)
+                    {
+                        SetSegmentSelected(_segments[previousIndex], false);
+                    }
+                    SetSegmentSelected(_segments[SelectedIndex], true);
+                }
             }
             // Objects are compared by reference, so tapping the segment that is already selected
             // raises no event.
