@@ -287,7 +287,7 @@ namespace prinevio.Sources.Pages.Component
                 }
                 else
                 {
-                    for (var index = progressBar.Children.Count - 1; index >= 0; --index)
+                    for (var index = progressBar.Children.Count - 1; index >= 0; index = Math.Min(index, progressBar.Children.Count) - 1)
                     {
                         await ChangeCurrentStepOfSection(stepToGo, index);
                     }
