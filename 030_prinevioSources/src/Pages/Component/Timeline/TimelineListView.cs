@@ -155,7 +155,10 @@ namespace prinevio.Sources.Pages.Component.Timeline
             SizeChanged += (sender, e) =>
             {
                 UpdateFooterView(HasMoreResults);
-                ForceRefreshFooter();
+                if(_footer != null)
+                {
+                    ForceRefreshFooter();
+                }
             };
         }
 
