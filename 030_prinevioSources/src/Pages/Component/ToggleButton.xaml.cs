@@ -33,9 +33,9 @@ namespace prinevio.Sources.Pages.Component
             {
                 // Subscribers get the requested new state and a callback. The state flips only
                 // when the callback is run.
-                ToggleChecked(!IsPressed, async () =>
+                ToggleChecked?.Invoke(!IsPressed, async () =>
                 {
-                    await Task.Run(() => { _isPressed = !IsPressed; });
+                    await Device.InvokeOnMainThreadAsync(() => { IsPressed = !IsPressed; });
                 });
             }
         }
