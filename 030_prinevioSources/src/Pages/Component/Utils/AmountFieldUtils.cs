@@ -25,7 +25,10 @@ namespace prinevio.Sources.Pages.Component.Utils
             // either style unformats the same way, e.g. "1 234,50 €" becomes "1234,5" with a comma
             // separator.
             var dcs = CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator;
-            var result = text.Replace(".", dcs)
+            // Group separators come only from FormatAmount, whose text ends with " €"; in typed
+            // input '.' and ',' stay decimal separators.
+            var result = (text.EndsWith(" €") ? text.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "") : text)
+                            .Replace(".", dcs)
                             .Replace(",", dcs)
                             .Replace($"{dcs}00 €", "")
                             .Replace($"{dcs}0 €", "")
