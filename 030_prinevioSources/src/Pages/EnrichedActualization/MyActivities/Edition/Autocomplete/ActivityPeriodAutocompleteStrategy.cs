@@ -30,7 +30,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Auto
                 var employer = preloadedActivity.Activity.Employer.Value;
                 // Blank or whitespace-only names from history are skipped; answers below are added
                 // without this check.
-                if (!string.IsNullOrEmpty(employer.Trim()))
+                if (!string.IsNullOrWhiteSpace(employer))
                     _employers.Add(new AutocompletionWithIconDataItem(employer, "enriched_actualization_employer_suggestions_item"));
             });
             statement.AnswerDetail.ForEach(activity => _employers.Add(new AutocompletionWithIconDataItem(activity.Employer.Value, "enriched_actualization_employer_suggestions_item")));
