@@ -134,6 +134,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyActivities.Edition.Prel
 			};
 			AbsoluteLayout.SetLayoutBounds(ScrollContent, new Rectangle(0d, 0d, 1d, 1d));
 			AbsoluteLayout.SetLayoutFlags(ScrollContent, AbsoluteLayoutFlags.All);
+			NavigationBar.SizeChanged += (sender, args) => ScrollContent.Margin = new Thickness(0d, NavigationBar.Height, 0d, 0d);
 			ScrollContent.Padding = new OnIdiom<Thickness>
 			{
 				Phone = new Thickness(0d),
