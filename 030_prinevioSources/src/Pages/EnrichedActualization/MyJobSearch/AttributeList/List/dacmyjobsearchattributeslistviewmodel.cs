@@ -175,7 +175,9 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList
             }
 
             // Insert view model before "Add New" attribute
-            index = AnswerDetail.Attributes.Count - 1;
+            index = AttributeCellViewModels.LastOrDefault() is AddNewAttributeCellViewModel
+                    ? AttributeCellViewModels.Count - 1
+                    : AttributeCellViewModels.Count;
             // When the cap has just been reached this new cell becomes the last one, and the
             // following call removes the "Add" cell.
             AttributeCellViewModels.Insert(index, CreateCellViewModel(answer, !CanAddAttribute));
