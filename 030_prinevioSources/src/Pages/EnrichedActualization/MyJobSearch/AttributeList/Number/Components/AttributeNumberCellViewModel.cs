@@ -78,6 +78,8 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.AttributeList
                 // and both labels are refreshed.
                 Value = Attribute.Number;
             }
+
+            UpdateIsValueEmpty();
         }
 
         private void OnValueChanged ()
