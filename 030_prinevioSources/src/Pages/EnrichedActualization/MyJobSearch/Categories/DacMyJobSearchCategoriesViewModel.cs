@@ -56,7 +56,9 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Categories {
 			_jobProfileManager.DisplayJobProfileScreenIfNeeded();
 			// Normalizes the stored answers before cloning them, so that Question and the
 			// declaration compare equal in IsModified when the user has made no edits.
-			InitializeAnswerDetail(_model.MyJobSearchReferential.Categories, Declaration.MyJobSearchActions.QuestionStatement.AnswerDetail);
+			if (Declaration.MyJobSearchActions.QuestionStatement.AnswerDetail != null) {
+				InitializeAnswerDetail(_model.MyJobSearchReferential.Categories, Declaration.MyJobSearchActions.QuestionStatement.AnswerDetail);
+			}
 			Question = Declaration.MyJobSearchActions.QuestionStatement.Clone();
 			if (Question.AnswerDetail == null) {
 				Question.AnswerDetail = new JobSearchAnswerDetailDictionary();
