@@ -131,6 +131,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.MyJobSearch.Components
          {
             TextNbCompletedItems = null;
          }
+         RaisePropertyChanged(nameof(TextNbCompletedItems));
 
          // The spoken label depends on the stored count, so it is rebuilt after every count
          // change.
