@@ -17,7 +17,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components {
             declaringType: typeof(AnswerDetailView),
             defaultValue: null,
             defaultBindingMode: BindingMode.TwoWay,
-            propertyChanging: (bindable, oldValue, newValue) => {
+            propertyChanged: (bindable, oldValue, newValue) => {
                 var _this = (AnswerDetailView)bindable;
                 var value = (string)newValue;
 
@@ -37,7 +37,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components {
             declaringType: typeof(AnswerDetailView),
             defaultValue: null,
             defaultBindingMode: BindingMode.TwoWay,
-            propertyChanging: (bindable, oldValue, newValue) => {
+            propertyChanged: (bindable, oldValue, newValue) => {
                 var _this = (AnswerDetailView)bindable;
                 var value = (string)newValue;
 
