@@ -50,6 +50,10 @@ namespace prinevio.Sources.Pages.Home.MenuItems.Components
 
         private void UpdateViewDelegate()
         {
+            if (Vm != null)
+            {
+                Vm.PropertyChanged -= OnVmPropertyChanged;
+            }
             // The context is passed down first because Vm is read from the tile's view model.
             ItemView.BindingContext = BindingContext;
             if (Vm != null)
