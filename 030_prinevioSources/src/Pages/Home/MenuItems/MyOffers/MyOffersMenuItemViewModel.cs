@@ -88,11 +88,12 @@ namespace prinevio.Sources.Pages.Home.MenuItems.MyOffers
         private void RefreshAction(long obj)
         {
             // Installation state is read live from the device, so only change notifications are
-            // needed; LargeActionText and LargeTitle are not raised here and stay stale until
-            // re-read.
+            // needed.
             this.RaisePropertyChanged(() => ActionText);
             this.RaisePropertyChanged(() => CanOpenMyOffersApplication);
             this.RaisePropertyChanged(() => Title);
+            this.RaisePropertyChanged(() => LargeActionText);
+            this.RaisePropertyChanged(() => LargeTitle);
         }
 
         public void Dispose()
