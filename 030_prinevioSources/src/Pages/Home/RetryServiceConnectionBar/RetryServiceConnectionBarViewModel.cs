@@ -111,10 +111,16 @@ namespace prinevio.Sources.Pages.Home.RetryServiceConnectionBar
                                _isRetryAsked = true;
                                IsRetryPending = true;
 
-                               await _timeConstrainedTaskExecutor.Execute(async () =>
-                                       await _modelUpdatableManager.Update(), 1000, default(CancellationToken));
-                               IsRetryPending = false;
-                               _isRetryAsked = false;
+                               try
+                               {
+                                   await _timeConstrainedTaskExecutor.Execute(async () =>
+                                           await _modelUpdatableManager.Update(), 1000, default(CancellationToken));
+                               }
+                               finally
+                               {
+                                   _isRetryAsked = false;
+                                   IsRetryPending = false;
+                               }
                            }));
                 return null;
             }
