@@ -153,17 +153,16 @@ namespace prinevio.Sources.Pages.Login.Brasabex
         }
 
         /// <summary>
-        /// Clears the typed credentials and the error by writing the fields directly, so no
-        /// PropertyChanged is raised. The bound entries keep their old text until the values are
-        /// set again through the properties.
+        /// Clears the typed credentials and the error through the properties, so PropertyChanged
+        /// is raised and the bound entries are cleared as well.
         /// </summary>
         public override void OnDisappearing()
         {
             base.OnDisappearing();
-            _loginErrorMessage = string.Empty;
-            _userId = string.Empty;
-            _password = string.Empty;
-            _postcode = string.Empty;
+            LoginErrorMessage = string.Empty;
+            UserId = string.Empty;
+            Password = string.Empty;
+            Postcode = string.Empty;
         }
 
         /// <summary>
