@@ -130,6 +130,8 @@ namespace prinevio.Sources.Pages.Login
             LoginValidator.PropertyChanged += RefreshLoginButtonAndErrorIcons;
             PasswordValidator.PropertyChanged += RefreshLoginButtonAndErrorIcons;
             PostcodeValidator.PropertyChanged += RefreshLoginButtonAndErrorIcons;
+            Vm.PropertyChanged -= HandleOnPropertyChanged;
+            Vm.PropertyChanged += HandleOnPropertyChanged;
         }
 
         private void UnRegisterEvents()
@@ -140,8 +142,8 @@ namespace prinevio.Sources.Pages.Login
                 PasswordValidator.PropertyChanged -= RefreshLoginButtonAndErrorIcons;
             if (PostcodeValidator != null)
                 PostcodeValidator.PropertyChanged -= RefreshLoginButtonAndErrorIcons;
-            // The view model handler is attached in the constructor, not OnAppearing, so after the
-            // first disappearance the id is no longer re-raised.
+            // The view model handler is attached again in RegisterEvents, so each appearance
+            // re-raises the id.
             if (Vm != null)
                 Vm.PropertyChanged -= HandleOnPropertyChanged;
         }
