@@ -302,8 +302,9 @@ namespace prinevio.Sources.Pages.Login
 
                 if (!_isSaveLoginAuthorized)
                 {
-                    // This call resets the identifier only when the checkbox is unchecked. A
-                    // stored identifier therefore survives here if the box is still checked.
+                    // This call resets the identifier only when the checkbox is unchecked, so the
+                    // box is unchecked first.
+                    IsSaveIdChecked = false;
                     ResetLoginStoredIfNecessary();
                     _loginCredentialStoreService.StoreLoginMustBeStored(false);
                 }
