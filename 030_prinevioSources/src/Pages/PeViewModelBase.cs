@@ -20,9 +20,12 @@ namespace prinevio.Sources.Pages
         public PeViewModelBase(ISessionManager session, ILoginNavigationService navigationService) : base(navigationService)
         {
             Session = session;
-            // Only the reference is taken here; property changes on this user are not observed
-            // until UserDataChanged fires and subscribes.
+            // Follow property changes of a user who is already logged in when the screen is built.
             _currentUser = Session.CurrentUser;
+            if (_currentUser != null)
+            {
+                _currentUser.PropertyChanged += OnUserPropertyChanged;
+            }
             Session.UserDataChanged += OnUserLoginChanged;
             Session.SessionExpired += UpdateScreenAfterSessionExpired;
         }
