@@ -72,9 +72,20 @@ namespace prinevio.Sources.Pages.StatusUpdate.Calendar.Model
             _updateCallback = updateCallback;
             Period = period;
 
-            // This is not awaited, so the callback below can run before Checked reflects the saved
-            // calendar events.
-            UpdateCheckedStatus();
+            // The callback runs once Checked reflects the saved calendar events.
+            InitCheckedStatus();
+        }
+
+        private async void InitCheckedStatus()
+        {
+            try
+            {
+                await UpdateCheckedStatus();
+            }
+            catch (Exception e)
+            {
+                Logger.Error("StatusUpdateManagedPeriod->InitCheckedStatus : cannot read calendar : {0}", e.Message, e);
+            }
             _updateCallback?.Invoke();
         }
 
