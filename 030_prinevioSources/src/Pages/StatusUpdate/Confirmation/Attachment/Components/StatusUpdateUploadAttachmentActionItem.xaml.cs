@@ -20,9 +20,8 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation.Attachment.Components
                     // in step with the bound text.
                     var view = (StatusUpdateUploadAttachmentActionItem) bindable;
                     view.ItemText.FormattedText = (FormattedString) newValue;
-                    // A null FormattedText would throw here, so callers must always supply a
-                    // value.
-                    view.AccessibilityName = ((FormattedString) newValue).ToString().FormatAccessible();
+                    // A null FormattedText clears the accessibility name.
+                    view.AccessibilityName = ((FormattedString) newValue)?.ToString().FormatAccessible();
                 });
 
         public static readonly BindableProperty CommandProperty =
