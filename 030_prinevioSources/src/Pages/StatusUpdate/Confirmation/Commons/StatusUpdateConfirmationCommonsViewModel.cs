@@ -114,8 +114,8 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation.Commons
             _openSummaryPdfCommand ?? (_openSummaryPdfCommand = new ExclusiveCommand(async () =>
             {
                 // The loading indicator is shown before the try block, so every path must hide it.
-                // Only an IOException is caught here; any other exception leaves the indicator
-                // visible.
+                // An IOException shows an error popup; any other exception is logged after the
+                // indicator is hidden.
                 _loadingIndicatorManager.RequestShowLoading(AppResources.Loading);
 
                 _tracker.PdfButtonClicked(this);
@@ -133,6 +133,11 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation.Commons
                     await DialogManager.ShowMessageAsync(AppResources.StatusUpdateConfirmationCommonsPdfErrorPopupMessage,
                         AppResources.StatusUpdateConfirmationCommonsPdfErrorPopupTitle,
                         AppResources.StatusUpdateConfirmationCommonsPdfErrorPopupOkButton, 1000);
+                }
+                catch (Exception e)
+                {
+                    _loadingIndicatorManager.RequestHideLoading();
+                    Logger.Debug("PDF summary failed: " + e.Message);
                 }
             }));
 
