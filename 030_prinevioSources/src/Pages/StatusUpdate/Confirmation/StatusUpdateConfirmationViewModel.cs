@@ -113,7 +113,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
         {
             base.UpdateScreenAfterStatusInfoChanged();
             this.RaisePropertyChanged(() => UserStatusInfo);
-            this.RaisePropertyChanged(() => StatusUpdateConfirmationText);
+            SetStatusUpdateConfirmationText();
 
         }
 
