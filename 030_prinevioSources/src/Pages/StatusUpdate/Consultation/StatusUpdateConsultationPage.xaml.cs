@@ -51,9 +51,10 @@ namespace prinevio.Sources.Pages.StatusUpdate.Consultation
 
         public override void RemoveListenersOnDispose()
         {
-            // Only the summary handler is detached here; the view model subscription made in the
-            // constructor is left to the base class or stays attached.
+            // Both the summary handler and the view model subscription made in the constructor
+            // are detached here.
             SummaryContent.PeriodVisibilityChanged -= HandleSummaryContentPeriodeVisibilyChanged;
+            Vm.PropertyChanged -= HandleVmPropertyChanged;
 
             base.RemoveListenersOnDispose();
         }
