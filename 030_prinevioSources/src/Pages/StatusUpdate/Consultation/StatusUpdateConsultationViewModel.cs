@@ -369,8 +369,8 @@ namespace prinevio.Sources.Pages.StatusUpdate.Consultation
             {
                 return _openSummaryPdfCommand ?? (_openSummaryPdfCommand = new ExclusiveCommand(async () =>
                 {
-                    // Only IOException is caught; any other failure from PDF generation leaves the
-                    // loading indicator shown.
+                    // Any failure from PDF generation hides the loading indicator and shows the
+                    // error popup.
                     _loadingIndicatorManager.RequestShowLoading(AppResources.Loading, LoadingPriority.NORMAL);
                     try
                     {
@@ -379,7 +379,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Consultation
                         // Tracked only after a successful open, so failed attempts send no event.
                         _tracker.OpenSummaryPdfClicked(this);
                     }
-                    catch (IOException)
+                    catch (Exception)
                     {
                         _loadingIndicatorManager.RequestHideLoading();
 
