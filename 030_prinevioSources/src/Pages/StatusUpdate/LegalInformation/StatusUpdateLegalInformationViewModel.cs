@@ -215,6 +215,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.LegalInformation
             {
                 RaisePropertyChanged(() => InformationBlockText);
                 RaisePropertyChanged(() => InformationBlockAccessibilityText);
+                RaisePropertyChanged(() => DisplayInformationBlock);
             }
         }
     }
