@@ -555,11 +555,13 @@ namespace prinevio.Sources.Pages.StatusUpdate.Questions
 
         /// <summary>
         /// Every add, remove or reset of periods changes the count shown in the summary.
-        /// NbWorkedPeriod and the accessibility text are not re-raised here.
+        /// NbWorkedPeriod and the accessibility text are re-raised here as well.
         /// </summary>
         private void WorkedPeriodicallyDeclarationEventCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             RaisePropertyChanged(() => WorkedPeriodicallyDeclarationText);
+            RaisePropertyChanged(() => WorkedPeriodicallyDeclarationAccessibilityText);
+            RaisePropertyChanged(() => NbWorkedPeriod);
         }
 
         /// <summary>
