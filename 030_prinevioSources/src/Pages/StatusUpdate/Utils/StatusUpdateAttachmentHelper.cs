@@ -57,7 +57,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Utils
 
             if (!withFormating)
             {
-                result = result.Replace("§", "");
+                result = result?.Replace("§", "");
             }
 
             return result;
