@@ -370,11 +370,18 @@ namespace prinevio.Sources.Pages.Upload.Detail
                 {
                     _data = value;
 
-                    // CanResend, CanArchive, IsArchived, IsScanned, HaveToResendVisible,
-                    // HasChangedStatus, ShowChannelInfo, SituationText and IsContextTextVisible
-                    // are not raised here, so views bound to them keep the values read before Data
-                    // was set.
+                    // Every property derived from Data is raised here, so views bound to them
+                    // refresh once Data is set.
                     RaisePropertyChanged(() => Data);
+                    RaisePropertyChanged(() => CanResend);
+                    RaisePropertyChanged(() => CanArchive);
+                    RaisePropertyChanged(() => IsArchived);
+                    RaisePropertyChanged(() => IsScanned);
+                    RaisePropertyChanged(() => HaveToResendVisible);
+                    RaisePropertyChanged(() => HasChangedStatus);
+                    RaisePropertyChanged(() => ShowChannelInfo);
+                    RaisePropertyChanged(() => SituationText);
+                    RaisePropertyChanged(() => IsContextTextVisible);
                     RaisePropertyChanged(() => FileName);
                     RaisePropertyChanged(() => StatusIcon);
                     RaisePropertyChanged(() => StatusText);
