@@ -59,8 +59,8 @@ namespace prinevio.Sources.Services.AppointmentMaking.ActionSheets
 
         public Task DismissActionSheet()
         {
-            // Returns null when no sheet is showing, so awaiting it then throws.
-            return _currentDynamicView?.Dismiss();
+            // Completes at once when no sheet is showing.
+            return _currentDynamicView?.Dismiss() ?? Task.FromResult(0);
         }
         
         private SelectSubSubjectActionSheetView CreateActionSheet(Subject subject, Func<Subject, SubSubject, Task> onSelectSubSubjectCallback)
