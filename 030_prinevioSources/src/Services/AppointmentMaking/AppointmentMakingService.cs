@@ -321,9 +321,8 @@ namespace prinevio.Sources.Services.AppointmentMaking
         }
 
         /// <summary>
-        /// Returns true once Post completes without an HttpFailureException. The response body and
-        /// status are not inspected, so a non-success answer that Post does not throw on still
-        /// counts as success here.
+        /// Returns true once Post completes with a success status. The response body is not
+        /// inspected, and a non-success answer is logged and rethrown as a WebServiceException.
         /// </summary>
         public async Task<bool> MakeAppointment(AppointmentRequest request)
         {
@@ -332,9 +331,14 @@ namespace prinevio.Sources.Services.AppointmentMaking
                 var requestDto = _appointmentRequestAssembler.From(request);
                 // The body is JSON with the charset stated as UTF-8 in the content type.
                 var content = new JsonContent(requestDto).WithCharset("UTF-8");
-                await _httpService.Post<AppointmentRequestDto>(_platformConfigurationService.PrdvlSaveAppointmentUrl,
+                var response = await _httpService.Post<AppointmentRequestDto>(_platformConfigurationService.PrdvlSaveAppointmentUrl,
                                                                content,
                                                                _platformConfigurationService.MakeHeaders(true,"application/json"));
+                if (!response.IsSuccess)
+                {
+                    Logger.Error("AppointmentMakingService -> PostSaveAppointment : Error code={0}", response.StatusCode);
+                    throw new WebServiceException((int)response.StatusCode);
+                }
                 return true;
             }
             catch (HttpFailureException exception)
