@@ -57,7 +57,7 @@ namespace prinevio.Sources.Services.AppointmentMaking.Assemblers
 		{
 			// Date and time arrive as separate strings and are joined to match "yyyy-MM-dd HH:mm",
 			// e.g. "2024-03-05" and "14:30".
-			var success = DateTime.TryParseExact(dto.Date + " " + dto.Time, "yyyy-MM-dd HH:mm", System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out var dateTime);
+			var success = DateTime.TryParseExact(dto.Date + " " + dto.Time, "yyyy-MM-dd HH:mm", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var dateTime);
 			if (!success)
 			{
 				Logger.Error("Invalid IncomingAppointmentsDto. Cannot parse date or time.");
