@@ -195,7 +195,7 @@ namespace prinevio.Sources.Services.Attestations.Impl
 
                 if (httpResult.IsSuccess)
                 {
-                    return new AttestationByPostResponseDto { IsSucess = true };
+                    return new AttestationByPostResponseDto { IsSuccess = true };
                 }
                 else
                 {
@@ -207,7 +207,7 @@ namespace prinevio.Sources.Services.Attestations.Impl
             }
 
             // Null here means the request was not accepted; success is only ever reported as
-            // IsSucess = true.
+            // IsSuccess = true.
             return null;
         }
     }
