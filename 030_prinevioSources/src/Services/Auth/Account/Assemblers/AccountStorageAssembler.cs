@@ -44,7 +44,7 @@ namespace prinevio.Sources.Services.Auth.Account.Assemblers
             return new AccountStorage
             {
                 AccountFullName = dto.AccountFullName,
-                OAuth2Session = _oAuth2SessionAssembler.ConvertFromDto(dto.OAuth2SessionDto),
+                OAuth2Session = dto.OAuth2SessionDto == null ? null : _oAuth2SessionAssembler.ConvertFromDto(dto.OAuth2SessionDto),
                 SessionLocked = dto.SessionLocked,
             };
         }
@@ -67,11 +67,11 @@ namespace prinevio.Sources.Services.Auth.Account.Assemblers
         }
 
         /// <summary>
-        /// Only the session is required. A null AccountFullName is accepted.
+        /// The session is required unless the account is locked. A null AccountFullName is accepted.
         /// </summary>
         private bool IsValidDto(AccountStorageDtoV1 dto)
         {
-            return dto?.OAuth2SessionDto != null;
+            return dto != null && (dto.OAuth2SessionDto != null || dto.SessionLocked);
         }
     }
 }
