@@ -206,6 +206,15 @@ namespace prinevio.Sources.Services.Auth.Filters
 
             if (!IsEnabled || !IsNeededAuthenticate)
             {
+                // The flag is cleared while a challenge runs, so callers during that time share it.
+                lock (_currentFilterLock)
+                {
+                    if (IsEnabled && _currentFilterTask != null && !_currentFilterTask.IsCompleted)
+                    {
+                        return _currentFilterTask;
+                    }
+                }
+
                 Logger.Debug("Filter passed. Enabled={0}, AuthActive={1}", IsEnabled, IsNeededAuthenticate);
                 return Task.FromResult(true);
             }
