@@ -22,13 +22,13 @@ namespace prinevio.Sources.Services.Calendar
         public string Id { get; }
 
         [JsonProperty("dt")]
-        public DateTime ReferenceDate { get; }
+        public DateTime ReferenceDate { get; private set; }
 
         [JsonProperty("dte")]
-        public DateTime EventDate { get; }
+        public DateTime EventDate { get; private set; }
 
         [JsonProperty("t")]
-        public CalendarEventType EventType { get; }
+        public CalendarEventType EventType { get; private set; }
 
         /// <summary>
         /// Identity is the calendar event id alone; dates and type are ignored for equality.
