@@ -122,13 +122,13 @@ namespace prinevio.Sources.Services.Calendar
         {
             string result = null;
 
-            var key = KeyForEvent(type, eventDate);
+            var key = KeyForEvent(type, referenceDate);
 
             // Holding the lock keeps the existence check and the create together, so two
             // concurrent calls for the same month cannot both create an event.
             using (var mutex = await _mutex.LockAsync().ConfigureAwait(false))
             {
-                var event4Key = await RetrieveEvent(type, eventDate).ConfigureAwait(false);
+                var event4Key = await RetrieveEvent(type, referenceDate).ConfigureAwait(false);
 
                 // event not already saved
                 if (event4Key == null)
