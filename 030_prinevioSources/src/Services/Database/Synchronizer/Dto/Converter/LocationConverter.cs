@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Newtonsoft.Json;
 
 namespace prinevio.Sources.Services.Database.Synchronizer.Dto.Converter {
@@ -32,6 +33,10 @@ namespace prinevio.Sources.Services.Database.Synchronizer.Dto.Converter {
             double latitude = double.MaxValue;
             double longitude = double.MaxValue;
 
+            if (reader.TokenType == JsonToken.Null) {
+                return null;
+            }
+
             while (reader.Read()) {
                 // Returns as soon as both coordinates are known, so members after them are not
                 // consumed by this loop.
@@ -41,18 +46,21 @@ namespace prinevio.Sources.Services.Database.Synchronizer.Dto.Converter {
                         Longitude = longitude
                     };
                 }
+                if (reader.TokenType == JsonToken.EndObject) {
+                    break;
+                }
                 if (reader.Value != null) {
                     // Any named value other than lat or lng makes the whole location null.
                     switch (reader.Value.ToString()) {
                         case LATITUDE:
                             reader.Read();
-                            // The dot is swapped for a comma because Double.Parse uses the current
-                            // culture; "48.85" becomes "48,85".
-                            latitude = String.IsNullOrWhiteSpace(reader.Value.ToString()) ? Double.MaxValue : Double.Parse(reader.Value.ToString().Replace(".", ","));
+                            // Values are read with the invariant culture, so "48.85" keeps its dot
+                            // as the decimal separator.
+                            latitude = String.IsNullOrWhiteSpace(Convert.ToString(reader.Value, CultureInfo.InvariantCulture)) ? Double.MaxValue : Double.Parse(Convert.ToString(reader.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                             break;
                         case LONGITUDE:
                             reader.Read();
-                            longitude = String.IsNullOrWhiteSpace(reader.Value.ToString()) ? Double.MaxValue : Double.Parse(reader.Value.ToString().Replace(".", ","));
+                            longitude = String.IsNullOrWhiteSpace(Convert.ToString(reader.Value, CultureInfo.InvariantCulture)) ? Double.MaxValue : Double.Parse(Convert.ToString(reader.Value, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
                             break;
                         default:
                             return null;
