@@ -36,7 +36,7 @@ namespace prinevio.Sources.Services.EnrichedActualization.ActionSheets
 
         public Task DismissActionSheet()
         {
-            return _currentDynamicView?.Dismiss();
+            return _currentDynamicView?.Dismiss() ?? Task.FromResult(0);
         }
 
         private DacAttachmentUploadSelectView CreateActionSheet(Func<DacAttachmentData, Task> onSelectionCallback)
