@@ -116,7 +116,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
                     // HttpData is parsed as a BlockingErrorDto. If it is null or its Message is
                     // null, the code falls through to WebServiceException rather than raising the
                     // blocking error.
-                    var errorDto = JsonConvert.DeserializeObject<BlockingErrorDto>(exception.HttpData);
+                    var errorDto = ParseBlockingError(exception.HttpData);
 
                     if (errorDto?.Message != null)
                     {
@@ -172,7 +172,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
 
                 if (exception.StatusCode == HttpStatusCode.Forbidden)
                 {
-                    var errorDto = JsonConvert.DeserializeObject<BlockingErrorDto>(exception.HttpData);
+                    var errorDto = ParseBlockingError(exception.HttpData);
 
                     if (errorDto?.Message != null)
                     {
@@ -222,7 +222,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
 
                 if (exception.StatusCode == HttpStatusCode.Forbidden)
                 {
-                    var errorDto = JsonConvert.DeserializeObject<BlockingErrorDto>(exception.HttpData);
+                    var errorDto = ParseBlockingError(exception.HttpData);
 
                     if (errorDto?.Message != null)
                     {
@@ -277,7 +277,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
 
                 if (exception.StatusCode == HttpStatusCode.Forbidden)
                 {
-                    var errorDto = JsonConvert.DeserializeObject<BlockingErrorDto>(exception.HttpData);
+                    var errorDto = ParseBlockingError(exception.HttpData);
 
                     if (errorDto?.Message != null)
                     {
@@ -331,7 +331,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
 
                 if (exception.StatusCode == HttpStatusCode.Forbidden)
                 {
-                    var errorDto = JsonConvert.DeserializeObject<BlockingErrorDto>(exception.HttpData);
+                    var errorDto = ParseBlockingError(exception.HttpData);
 
                     if (errorDto?.Message != null)
                     {
@@ -408,6 +408,18 @@ namespace prinevio.Sources.Services.EnrichedActualization
 
             Logger.Error("EnrichedActualizationService->GetJobSearchReferential : ERROR code={0}", statusCode);
             throw new WebServiceException((int)statusCode);
+        }
+
+        private static BlockingErrorDto ParseBlockingError(string httpData)
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<BlockingErrorDto>(httpData);
+            }
+            catch (Exception exception) when (exception is JsonException || exception is ArgumentException)
+            {
+                return null;
+            }
         }
     }
 }
