@@ -33,6 +33,8 @@ namespace prinevio.Sources.Services.Manager.Flow
 
         private readonly SemaphoreSlim _semaphore = new SemaphoreSlim(1, 1);
 
+        private readonly SemaphoreSlim _navigationSemaphore = new SemaphoreSlim(1, 1);
+
         public const string ALREADY_REGISTERED_ERROR_MESSAGE = "Class {0} is already registered for FlowStateManager.Register.";
         public const string CANNOT_BE_NULL_ERROR_MESSAGE = "Class cannot be null for FlowStateManager.Register";
         public const string CANNOT_GO_TO_UNREGISTER_STATE_ERROR_MESSAGE = "Cannot go to an unregister FlowState State";
@@ -108,23 +110,26 @@ namespace prinevio.Sources.Services.Manager.Flow
 
         public virtual async Task GoToNext()
         {
+            await _navigationSemaphore.WaitAsync();
             try
             {
+                // Waits for a running GoToState, such as the one Start began, before Current is read.
                 await _semaphore.WaitAsync();
+                _semaphore.Release();
+                if (Current != null)
+                {
+                    // A null result from Next keeps the flow on the current state.
+                    Type nextState = await Current.Next();
+                    if (nextState != null)
+                    {
+                        await Current.OnExit();
+                        await GoToState(nextState);
+                    }
+                }
             }
             finally
             {
-                _semaphore.Release();
-            }
-            if (Current != null)
-            {
-                // A null result from Next keeps the flow on the current state.
-                Type nextState = await Current.Next();
-                if (nextState != null)
-                {
-                    await Current.OnExit();
-                    await GoToState(nextState);
-                }
+                _navigationSemaphore.Release();
             }
         }
 
@@ -162,32 +167,35 @@ namespace prinevio.Sources.Services.Manager.Flow
 
         public virtual async Task GoToPrevious()
         {
+            await _navigationSemaphore.WaitAsync();
             try
             {
+                // Waits for a running GoToState, such as the one Start began, before Current is read.
                 await _semaphore.WaitAsync();
+                _semaphore.Release();
+                if (Current != null)
+                {
+                    var previousStateType = Current.PreviousStateType;
+                    // With no previous state, the flow is at its start: navigate back out of the page,
+                    // then discard the flow state.
+                    if (previousStateType != null)
+                    {
+                        await Current.OnExit();
+                        // The previous state's existing instance is reused and gets OnBack, not
+                        // OnEnter, so the skip check in GoToState is not applied when going back.
+                        Current = GetStateFromType(previousStateType);
+                        await Current.OnBack();
+                    }
+                    else
+                    {
+                        await NavigationService.GoBack(true);
+                        await Reset();
+                    }
+                }
             }
             finally
             {
-                _semaphore.Release();
-            }
-            if (Current != null)
-            {
-                var previousStateType = Current.PreviousStateType;
-                // With no previous state, the flow is at its start: navigate back out of the page,
-                // then discard the flow state.
-                if (previousStateType != null)
-                {
-                    await Current.OnExit();
-                    // The previous state's existing instance is reused and gets OnBack, not
-                    // OnEnter, so the skip check in GoToState is not applied when going back.
-                    Current = GetStateFromType(previousStateType);
-                    await Current.OnBack();
-                }
-                else
-                {
-                    await NavigationService.GoBack(true);
-                    await Reset();
-                }
+                _navigationSemaphore.Release();
             }
         }
 
