@@ -152,7 +152,14 @@ namespace prinevio.Sources.Services.Manager.LifeCycle
                 {
                     // Always returns false after this call, even if entering the state fails, so
                     // callers skip the normal flow.
-                    await GoToState(_appBlacklistedState);
+                    try
+                    {
+                        await GoToState(_appBlacklistedState);
+                    }
+                    catch (Exception e)
+                    {
+                        Logger.Error("CheckMinVersionPassed: cannot go to blacklisted state", e);
+                    }
                     return false;
                 }
             }
