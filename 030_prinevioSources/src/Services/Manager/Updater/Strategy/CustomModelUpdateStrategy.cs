@@ -24,8 +24,8 @@ namespace prinevio.Sources.Services.Manager.Updater.Strategy
             // Start throws if the factory returns a task that has already started, such as one
             // made by an async method or Task.Run.
             task.Start(TaskScheduler.Default);
-            // A Task built from an async lambda completes at its first await, so awaiting this
-            // does not wait for the inner work.
+            // The factory's task ends when its inner work has finished, so awaiting this waits for
+            // the update.
             return task;
         }
 

@@ -146,7 +146,7 @@ namespace prinevio.Sources.Services.Manager.Updater.Strategy
             }
 
             return new CustomModelUpdateStrategy(
-                (time, forceUpdate) => new Task(async () => {
+                (time, forceUpdate) => new Task(() => Task.Run(async () => {
                     var tasks = new List<Task>();
                     if (withConfig) {
                         // When forcing, configuration is refreshed every time; otherwise only when
@@ -176,8 +176,8 @@ namespace prinevio.Sources.Services.Manager.Updater.Strategy
                     }
                     // The model updates run in parallel after configuration has finished.
                     await Task.WhenAll(tasks);
-                }),
-                model => new Task(async () => {
+                }).GetAwaiter().GetResult()),
+                model => new Task(() => Task.Run(async () => {
                     if (!updatables.Contains(model)) {
                         return;
                     }
@@ -193,7 +193,7 @@ namespace prinevio.Sources.Services.Manager.Updater.Strategy
                             Logger.Verbose("updated: {0}", model.GetType().Name);
                         }
                     }
-                })
+                }).GetAwaiter().GetResult())
             );
         }
 
