@@ -55,6 +55,7 @@ namespace prinevio.Sources.Services.PromotePartnerApp
             }
 
             _tcs = new TaskCompletionSource<int>();
+            TaskCompletionSource<int> tcs = _tcs;
             Task<int> task = _tcs.Task;
 
             // Navigation has to run on the UI thread, so the task is returned at once and
@@ -105,7 +106,7 @@ namespace prinevio.Sources.Services.PromotePartnerApp
                 else
                 {
                     // Completing with 0 when nothing is shown matches the value of CLOSE.
-                    _tcs.SetResult(0);
+                    tcs.TrySetResult(0);
                 }
             });
 
