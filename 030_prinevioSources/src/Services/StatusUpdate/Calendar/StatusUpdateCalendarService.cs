@@ -34,7 +34,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Calendar
         [JsonProperty("t")]
         public CalendarEventType EventType { get; }
 
-        public CalendarSavedEvent(string id, CalendarEventType eventType, DateTime refDate, DateTime eventDate)
+        public CalendarSavedEvent(string id, [JsonProperty("t")] CalendarEventType eventType, [JsonProperty("dt")] DateTime refDate, [JsonProperty("dte")] DateTime eventDate)
         {
             Id = id;
             ReferenceDate = refDate;
