@@ -20,14 +20,19 @@ namespace prinevio.Sources.Services.StatusUpdate.Commons.Converter
         {
             List<StatusUpdateAttachmentDto> attachments = null;
 
-            // Reads the array elements until the end token, whose Value is null. A null element
-            // also ends the read early.
+            // Reads the array elements until the end token. Null elements are skipped.
+            if (reader.TokenType == JsonToken.Null)
+                return null;
+
             while (reader.Read())
             {
-                if (reader.Value == null)
+                if (reader.TokenType == JsonToken.EndArray)
                 {
                     break;
                 }
+
+                if (reader.Value == null)
+                    continue;
 
                 var values = ((string)reader.Value).Split('_');
 
