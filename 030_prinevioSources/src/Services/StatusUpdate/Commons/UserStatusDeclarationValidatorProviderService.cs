@@ -107,9 +107,12 @@ namespace prinevio.Sources.Services.StatusUpdate.Commons
 
         public IUserStatusDeclarationValidator GetDeclarationValidator()
         {
-            // Read without the lock. A call made between Clear and Add in UpdateValidators can
-            // throw KeyNotFoundException.
-            return _curValidators[true];
+            // Read under the same lock as UpdateValidators, so it never sees the dictionary
+            // between Clear and Add.
+            lock (_curValidators)
+            {
+                return _curValidators[true];
+            }
         }
 
         /// <summary>
