@@ -104,7 +104,10 @@ namespace prinevio.Sources.Services.StatusUpdate.Dto
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                return (StartDate.GetHashCode() * 397 ^ EndDate.GetHashCode()) * 397 ^ PaymentDate.GetHashCode();
+            }
         }
 
         public override string ToString()
