@@ -321,10 +321,14 @@ namespace prinevio.Sources.Services.Upload
 
                 if (responseData.IsSuccess)
                 {
+                    // contextCodes defaults to null; in that case every context is returned
+                    // unfiltered.
+                    if (contextCodes == null)
+                    {
+                        return responseData.Data;
+                    }
+
                     var result = new List<UploadContextDescriptionDto>();
-                    // contextCodes defaults to null, and a foreach over null throws
-                    // NullReferenceException after a successful response, so callers need to pass
-                    // a sequence.
                     foreach (var contextCode in contextCodes)
                     {
                         // The null-conditional guards against null entries in the server list; the
