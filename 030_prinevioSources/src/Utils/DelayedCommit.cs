@@ -60,22 +60,28 @@ namespace prinevio.Sources.Utils
             lock (_lock)
             {
                 HasPendingCommits = true;
-                // The flag is cleared only after the action completes; if the action throws, the
-                // flag stays set and later Commit calls are ignored.
+                // The flag is cleared once the action finishes, whether it completes or throws.
                 _timer.Start(TimeSpan.FromMilliseconds(_commitIntervalMs), async () =>
                 {
-                    await _commitAction.Invoke();
-                    HasPendingCommits = false;
+                    try
+                    {
+                        await _commitAction.Invoke();
+                    }
+                    finally
+                    {
+                        HasPendingCommits = false;
+                    }
                 });
             }
         }
 
         /// <summary>
-        /// Stops the timer but does not reset HasPendingCommits.
+        /// Stops the timer and resets HasPendingCommits.
         /// </summary>
         public void Cancel()
         {
             _timer?.Cancel();
+            HasPendingCommits = false;
         }
     }
 }
