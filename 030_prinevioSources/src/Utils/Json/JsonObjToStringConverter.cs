@@ -22,6 +22,7 @@ namespace prinevio.Sources.Utils.Json
             // A null token becomes "" instead of null.
             if(reader.Value == null)
             {
+                reader.Skip();
                 return "";
             }
             return reader.Value.ToString();
