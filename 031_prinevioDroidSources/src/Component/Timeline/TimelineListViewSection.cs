@@ -45,9 +45,9 @@ namespace prinevio.Droid.Sources.Component.Timeline
             this.SetBackgroundColor(UIConstants.TIMELINE_BACKGROUND_COLOR.ToAndroid());
 
             // Both borders are sized to density times the one-pixel constant, truncated to int.
-            FindViewById<LinearLayout>(Resource.Id.timeline_group_border_top).LayoutParameters.Width =
+            FindViewById<LinearLayout>(Resource.Id.timeline_group_border_top).LayoutParameters.Height =
                 (int) (Resources.DisplayMetrics.Density * UIConstants.OnePixel);
-            FindViewById<LinearLayout>(Resource.Id.timeline_group_border_bottom).LayoutParameters.Width =
+            FindViewById<LinearLayout>(Resource.Id.timeline_group_border_bottom).LayoutParameters.Height =
                 (int) (Resources.DisplayMetrics.Density * UIConstants.OnePixel);
 
             FindViewById<LinearLayout>(Resource.Id.timeline_group_border_bottom).SetBackgroundColor(UIConstants
