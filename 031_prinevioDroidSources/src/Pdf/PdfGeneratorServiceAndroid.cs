@@ -94,8 +94,8 @@ namespace prinevio.Droid.Sources.Pdf
 				var configuration = new PopupConfiguration("illustration_error_popup_man.png",
 									AppResources.NoPdfViewerPopupTitle,
 									AppResources.NoPdfViewerPopupMessage,
-									new string[] { AppResources.NoPdfViewerPopupOkButton,
-												   AppResources.NoPdfViewerPopupPlayStoreButton });
+									new string[] { AppResources.NoPdfViewerPopupPlayStoreButton,
+												   AppResources.NoPdfViewerPopupOkButton });
 				var popupResult = await DependencyResolver.Current.Resolve<IPopupService>().ShowImagePopup(configuration);
 				// FirstButton is mapped to the store action, so the order of the button texts
 				// above must stay as it is.
@@ -134,9 +134,9 @@ namespace prinevio.Droid.Sources.Pdf
 			if (file.AbsolutePath == newpath)
 				return file;
 
-			// File.Copy does not overwrite, so an existing file with the same name in the temp
-			// folder makes this throw.
-			File.Copy(file.AbsolutePath, newpath);
+			// File.Copy overwrites, so an existing file with the same name in the temp
+			// folder is replaced.
+			File.Copy(file.AbsolutePath, newpath, true);
 			return new Java.IO.File(newpath);
         }
 
