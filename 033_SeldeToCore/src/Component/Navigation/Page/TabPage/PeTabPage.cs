@@ -29,8 +29,7 @@ namespace SeldeTo.Core.Component.Navigation.Page.TabPage
         #region Properties
 
         /// <summary>
-        /// Changes made through SetValue or a binding do not rebuild Children; only the CLR setter
-        /// below does.
+        /// Every change, through the CLR setter, SetValue or a binding, rebuilds Children.
         /// </summary>
         public static readonly BindableProperty TabbedPagesProperty =
             BindableProperty.Create(propertyName: "TabbedPages",
@@ -39,7 +38,8 @@ namespace SeldeTo.Core.Component.Navigation.Page.TabPage
                                     defaultValue: null,
                                     defaultBindingMode: BindingMode.OneWay,
                                     validateValue: null,
-                                    propertyChanged: null,
+                                    propertyChanged: (bindable, oldValue, newValue) =>
+                                        ((PeTabPage)bindable).UpdateTabbedPages((IList<ITabbedPage>)newValue),
                                     propertyChanging: null,
                                     coerceValue: null,
                                     defaultValueCreator: null);
@@ -51,11 +51,9 @@ namespace SeldeTo.Core.Component.Navigation.Page.TabPage
             get { return (IList<ITabbedPage>)GetValue(TabbedPagesProperty); }
             set
             {
+                // The property changed callback rebuilds Children; a null list throws in the loop
+                // of UpdateTabbedPages.
                 this.SetValue(TabbedPagesProperty, value);
-
-                // Runs after SetValue, so Children always follows the last list given here; a null
-                // list throws in the loop of UpdateTabbedPages.
-                this.UpdateTabbedPages(value);
             }
         }
 
