@@ -41,8 +41,8 @@ namespace SeldeTo.Core.Component.Picker.ListView.DataProviders
             foreach (var item in sourceList)
             {
                 string itemStringValue = ConvertItemToString(item, converter);
-                // item.Equals throws on a null item in the source list.
-                PickerItemViewModel itemViewModel = new PickerItemViewModel(item, itemStringValue, item.Equals(selectedItem));
+                // A null item in the source list is compared without being dereferenced.
+                PickerItemViewModel itemViewModel = new PickerItemViewModel(item, itemStringValue, object.Equals(item, selectedItem));
                 CreateOrUpdateSectionWithItem(itemViewModel);
             }
         }
@@ -79,15 +79,15 @@ namespace SeldeTo.Core.Component.Picker.ListView.DataProviders
             }
 
             string sectionTitle = _sectionForSideIndexSections[indexItemTitle];
-            return _groupedData.FindIndex((grouping => grouping.Key.Title.Equals(sectionTitle)));
+            return _groupedData.FindIndex((grouping => string.Equals(grouping.Key.Title, sectionTitle)));
         }
 
         private void CreateOrUpdateSectionWithItem(IPickerViewDataItem itemViewModel)
         {
             string sectionTitle = _dataIndexer.SectionTitleForItem(itemViewModel.Model);
             // Sections are matched by title with a linear scan, so a build costs sections × items.
-            // A null title throws when it is compared against an existing section.
-            Grouping<IZaltevanListViewDataSection, IPickerViewDataItem> section = _groupedData.FirstOrDefault((grouping => grouping.Key.Title.Equals(sectionTitle)));
+            // A null title is compared against existing sections without being dereferenced.
+            Grouping<IZaltevanListViewDataSection, IPickerViewDataItem> section = _groupedData.FirstOrDefault((grouping => string.Equals(grouping.Key.Title, sectionTitle)));
 
             if (section == null)
             {
