@@ -145,14 +145,16 @@ namespace SeldeTo.Core.Component.Steps
             set => SetValue(TitleFontFamilyProperty, value);
         }
 
-        public static readonly BindableProperty FontAttributesProperty =
+        public static readonly BindableProperty TitleFontAttributesProperty =
             BindableProperty.Create(
-                propertyName: "FontAttributes",
+                propertyName: nameof(TitleFontAttributes),
                 returnType: typeof(FontAttributes),
                 declaringType: typeof(StepBarView),
                 defaultValue: FontAttributes.None,
                 defaultBindingMode: BindingMode.TwoWay,
                 propertyChanged: (bindable, oldValue, newValue) => ((StepBarView)bindable).TitleLabel.FontAttributes = (FontAttributes)newValue);
+
+        public static readonly BindableProperty FontAttributesProperty = TitleFontAttributesProperty;
 
         /// <summary>
         /// Setting this updates TitleLabel.FontAttributes through the change callback on
