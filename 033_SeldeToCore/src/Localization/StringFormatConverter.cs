@@ -45,9 +45,9 @@ namespace SeldeTo.Core.Localization
                 return Text;
             }
 
-            // Any IEnumerable is spread into the format arguments, so a string value is split into
-            // its chars: "ab" becomes {0}='a', {1}='b'.
-            var tz = value as System.Collections.IEnumerable;
+            // Any IEnumerable other than a string is spread into the format arguments; a string value
+            // is passed whole as {0}.
+            var tz = value is string ? null : value as System.Collections.IEnumerable;
             if (tz != null)
             {
                 return ZaltevanStringFormater.Format(Text, tz.Cast<object>().ToArray());
