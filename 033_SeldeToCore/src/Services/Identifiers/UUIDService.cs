@@ -12,6 +12,7 @@ namespace SeldeTo.Core.Services.Identifiers
         public UUIDService(ISettings settings)
         {
             _settings = settings;
+            _random = new Random();
         }
 
         /// <summary>
@@ -28,7 +29,7 @@ namespace SeldeTo.Core.Services.Identifiers
             string uuid = _settings.GetValueOrDefault<string>(key, null);
             if (string.IsNullOrEmpty(uuid))
             {
-                // _random is never assigned in the shown constructor.
+                // _random is assigned in the constructor.
                 uuid = _random.NextGuid();
                 _settings.AddOrUpdateValue(key, uuid);
             }
