@@ -27,6 +27,10 @@ namespace SeldeTo.Core.Services.LifeCycleState
         /// </summary>
         private readonly SemaphoreSlim _semaphore = new SemaphoreSlim(1, 1);
         /// <summary>
+        /// One slot held for the whole of Next, so two Next calls never read and exit the same state.
+        /// </summary>
+        private readonly SemaphoreSlim _nextSemaphore = new SemaphoreSlim(1, 1);
+        /// <summary>
         /// Remembers an app start that arrived before any state was current, so Start can replay it
         /// once the first state is entered.
         /// </summary>
@@ -128,38 +132,46 @@ namespace SeldeTo.Core.Services.LifeCycleState
         /// <returns></returns>
         public virtual async Task Next(Dictionary<string, object> parameters = null)
         {
-            // Acquired and released at once: this waits for a running GoToState to finish but does
-            // not hold the lock during Next, which then calls GoToState and takes the slot itself.
+            await _nextSemaphore.WaitAsync();
             try
             {
-                await _semaphore.WaitAsync();
-            }
-            finally
-            {
-                _semaphore.Release();
-            }
-
-            if (CurrentState != null)
-            {
-                var nextState = await CurrentState.Next(parameters);
-
-                if (nextState != null)
+                // Acquired and released at once: this waits for a running GoToState to finish but does
+                // not hold the lock during Next, which then calls GoToState and takes the slot itself.
+                try
                 {
-                    // The current state is exited only when it names a successor; a null from Next
-                    // keeps it in place without calling OnExit.
-                    await CurrentState.OnExit();
+                    await _semaphore.WaitAsync();
+                }
+                finally
+                {
+                    _semaphore.Release();
+                }
 
-                    await GoToState(nextState, parameters);
+                if (CurrentState != null)
+                {
+                    var nextState = await CurrentState.Next(parameters);
+
+                    if (nextState != null)
+                    {
+                        // The current state is exited only when it names a successor; a null from Next
+                        // keeps it in place without calling OnExit.
+                        await CurrentState.OnExit();
+
+                        await GoToState(nextState, parameters);
+                    }
+                    else
+                    {
+                        Logger.Debug("LifeCycleStateManager.Next({1}) Do not change state : CurrentState={0}, Next()=null",
+                            CurrentState.GetType(), parameters);
+                    }
                 }
                 else
                 {
-                    Logger.Debug("LifeCycleStateManager.Next({1}) Do not change state : CurrentState={0}, Next()=null",
-                        CurrentState.GetType(), parameters);
+                    Logger.Debug("LifeCycleStateManager.Next({0}) Do not change state : CurrentState=null", parameters);
                 }
             }
-            else
+            finally
             {
-                Logger.Debug("LifeCycleStateManager.Next({0}) Do not change state : CurrentState=null", parameters);
+                _nextSemaphore.Release();
             }
         }
 
