@@ -19,7 +19,7 @@ namespace SeldeTo.Core.Services.Navigation.Impl
 		public PeLoginNavigationService(IPeNavigationService navigationService, ISessionManager<T> session) 
 		{
 			_navigationService = navigationService;
-			// Copied once here, so this value does not follow later initialization of the wrapped
+			// Copied here and refreshed when InitializeWithForms initializes the wrapped
 			// service.
 			IsInitialized = _navigationService.IsInitialized;
 			_session = session;
@@ -112,6 +112,7 @@ namespace SeldeTo.Core.Services.Navigation.Impl
 		public void InitializeWithForms(INavigation navigation, string loadingText)
 		{
 			_navigationService.InitializeWithForms(navigation, loadingText);
+			IsInitialized = _navigationService.IsInitialized;
 		}
 
 		public async Task GoToLogin(RedirectAfterLogin redirectAfterLogin = null) 
