@@ -65,8 +65,8 @@ namespace SeldeTo.Core.Services.Navigation.Impl
         {
             lock (_pagesByKey)
             {
-                // Last() throws on an empty navigation stack rather than returning null.
-                if (Navigation.NavigationStack.Last() == null)
+                // A null page, for example from an empty navigation stack, has no key.
+                if (page == null)
                     return null;
                 var pageType = page.GetType();
                 return _pagesByKey.ContainsValue(pageType) ? _pagesByKey.First(p => p.Value == pageType).Key : null;
@@ -381,8 +381,8 @@ namespace SeldeTo.Core.Services.Navigation.Impl
 
                 // When the outgoing page is configured with no history, it is removed from under
                 // the new page after the push, so going back skips it. An unregistered outgoing
-                // page has a null key, and ContainsKey throws on null.
-                if (_pagesWithNoHistory.ContainsKey(lastPageKey) && _pagesWithNoHistory[lastPageKey])
+                // page has a null key and is kept.
+                if (lastPageKey != null && _pagesWithNoHistory.ContainsKey(lastPageKey) && _pagesWithNoHistory[lastPageKey])
                 {
                     Navigation.RemovePage(currentPage);
                     DisposePage(currentPage);
@@ -430,6 +430,8 @@ namespace SeldeTo.Core.Services.Navigation.Impl
                 await NavigateTo(page, true);
                 foreach (var removePage in pagesForRemove)
                 {
+                    if (ReferenceEquals(removePage, CurrentPage) || !Navigation.NavigationStack.Contains(removePage))
+                        continue;
                     Navigation.RemovePage(removePage);
                     DisposePage(removePage);
                 }
@@ -441,9 +443,9 @@ namespace SeldeTo.Core.Services.Navigation.Impl
             Logger.Debug("GoToHomePageAndResetNavigation : Animated={0}", animated);
             if (Navigation.ModalStack != null && Navigation.ModalStack.Count > 0)
             {
-                // Pops every modal except the bottom one (i > 0). Index 0 is still on the modal
-                // stack when the navigation stack is reset.
-                for (var i = Navigation.ModalStack.Count - 1; i > 0; i--)
+                // Pops every modal, including the bottom one (i >= 0), before the navigation
+                // stack is reset.
+                for (var i = Navigation.ModalStack.Count - 1; i >= 0; i--)
                 {
                     var backModal = CurrentModal;
                     OnBeforePageSwitch(CurrentModal, PageAfterPop, true);
@@ -487,9 +489,9 @@ namespace SeldeTo.Core.Services.Navigation.Impl
         public void RemovePreviousPagesTo(string pageKeyToStopRemove)
         {
             Logger.Debug("RemovePreviousPages");
-            // With two pages, RemovePageWithIndexFromTop does nothing. The loop keeps running as
-            // long as the root's key differs from the stop key.
-            while (Navigation.NavigationStack.Count > 1 &&
+            // With two pages, RemovePageWithIndexFromTop does nothing, so the loop stops once
+            // only two pages remain.
+            while (Navigation.NavigationStack.Count > 2 &&
                    GetPageKey(Navigation.NavigationStack[Navigation.NavigationStack.Count - 2]) != pageKeyToStopRemove)
             {
                 RemovePageWithIndexFromTop(1);
