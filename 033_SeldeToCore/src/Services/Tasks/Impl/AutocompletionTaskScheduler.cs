@@ -15,6 +15,7 @@ namespace SeldeTo.Core.Services.Tasks.Impl
         private readonly AsyncLock _mutexRunning = new AsyncLock();
         private readonly AsyncLock _mutexCurrent = new AsyncLock();
         private readonly AsyncLock _mutexWaiting = new AsyncLock();
+        private readonly object _sync = new object();
         private bool _running = false;
         private Tuple<Func<Task>, CancellationTokenSource> _waitingOperation;
         private Tuple<Func<Task>, CancellationTokenSource> _currentOperation;
@@ -30,6 +31,7 @@ namespace SeldeTo.Core.Services.Tasks.Impl
         {
             // The current operation is cleared only when the loop finds no waiting one, so a
             // non-null value means a loop is already running.
+            lock (_sync)
             if(CurrentOperation == null)
             {
                 CurrentOperation = new Tuple<Func<Task>, CancellationTokenSource>(func, tokenSource);
@@ -50,17 +52,34 @@ namespace SeldeTo.Core.Services.Tasks.Impl
         private void Start()
         {
             Running = true;
+            var operation = CurrentOperation;
             // The loop runs on the thread pool; QueueTask never waits for it.
             Task.Run(async () =>
             {
-                while (Running)
+                while (operation != null && Running)
                 {
-                    await CurrentOperation.Item1();
-                    // Promotes the waiting operation, or null, once the current one finishes.
-                    StartNextTask();
-                    // Stops the loop when nothing was waiting, leaving CurrentOperation null for
-                    // the next QueueTask.
-                    Running = (CurrentOperation == null) ? false : true;
+                    try
+                    {
+                        await operation.Item1();
+                    }
+                    catch (Exception)
+                    {
+                        // A failed operation must not stop the loop.
+                    }
+                    lock (_sync)
+                    {
+                        // After a cancel the current operation belongs to another loop, or none.
+                        if (CurrentOperation != operation)
+                        {
+                            break;
+                        }
+                        // Promotes the waiting operation, or null, once the current one finishes.
+                        StartNextTask();
+                        operation = CurrentOperation;
+                        // Stops the loop when nothing was waiting, leaving CurrentOperation null for
+                        // the next QueueTask.
+                        Running = (CurrentOperation == null) ? false : true;
+                    }
                 }
             }).ConfigureAwait(false);
         }
