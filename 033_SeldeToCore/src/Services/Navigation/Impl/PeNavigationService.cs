@@ -87,7 +87,7 @@ namespace SeldeTo.Core.Services.Navigation.Impl
                 {
                     constructor =
                         type.GetTypeInfo()
-                            .DeclaredConstructors.FirstOrDefault(c => !c.GetParameters().Any());
+                            .DeclaredConstructors.FirstOrDefault(c => !c.IsStatic && !c.GetParameters().Any());
                 }
                 else
                 {
@@ -96,7 +96,7 @@ namespace SeldeTo.Core.Services.Navigation.Impl
                             .DeclaredConstructors.FirstOrDefault(c =>
                             {
                                 var ctorParams = c.GetParameters();
-                                return ParametersAreValid(ctorParams, parameters);
+                                return !c.IsStatic && ParametersAreValid(ctorParams, parameters);
                             });
                 }
 
