@@ -166,7 +166,7 @@ namespace SeldeTo.Core.Services.Navigation.Impl
             if (parameters == null)
             {
                 // A null parameter array selects the parameterless constructor.
-                ctor = type.GetTypeInfo().DeclaredConstructors.FirstOrDefault(c => !c.GetParameters().Any());                
+                ctor = type.GetTypeInfo().DeclaredConstructors.FirstOrDefault(c => !c.IsStatic && !c.GetParameters().Any());                
             }
             else
             {
@@ -175,7 +175,7 @@ namespace SeldeTo.Core.Services.Navigation.Impl
                     ParameterInfo[] ctorParameters = c.GetParameters();
                     // Constructors are matched by parameter count, then by type, in declaration
                     // order; the first match wins.
-                    return ctorParameters.Count() == parameters.Length && AllParametersAreIdentical(ctorParameters, parameters);
+                    return !c.IsStatic && ctorParameters.Count() == parameters.Length && AllParametersAreIdentical(ctorParameters, parameters);
                 });                
             }
 
