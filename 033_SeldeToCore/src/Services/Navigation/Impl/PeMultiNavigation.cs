@@ -93,7 +93,8 @@ namespace SeldeTo.Core.Services.Navigation.Impl
 
         public void InsertPageBefore(Page page, Page before)
         {
-            _baseNavigation.InsertPageBefore(page, before);
+            // A child from the flattened stack is not on the wrapped stack: insert before its multipage.
+            _baseNavigation.InsertPageBefore(page, _baseNavigation.NavigationStack.FirstOrDefault(p => p is PeMultiPage m && m.Children.Contains(before)) ?? before);
         }
 
         public Task PushAsync(Page page)
