@@ -117,6 +117,7 @@ namespace NormeZo.Commons.Components
                     RemoveItems(e.OldItems, e.OldStartingIndex);
                     break;
                 case NotifyCollectionChangedAction.Reset:
+                default:
                     InitializeChildren();
                     break;
             }
