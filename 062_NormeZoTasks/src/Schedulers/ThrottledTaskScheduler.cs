@@ -17,6 +17,7 @@ namespace NormeZo.Tasks.Schedulers
         private readonly object _mutexRunning = new object();
         private readonly object _mutexCurrent = new object();
         private readonly object _mutexWaiting = new object();
+        private readonly object _sync = new object();
 
         private bool _running;
 
@@ -44,6 +45,7 @@ namespace NormeZo.Tasks.Schedulers
 
         public void QueueTask(Func<Task> func, CancellationTokenSource tokenSource)
         {
+            lock (_sync)
             if (CurrentOperation == null)
             {
                 CurrentOperation = new Tuple<Func<Task>, CancellationTokenSource>(func, tokenSource);
@@ -64,9 +66,10 @@ namespace NormeZo.Tasks.Schedulers
         private void Start()
         {
             Running = true;
+            var operation = CurrentOperation;
             _taskExecutor.Execute(async () =>
             {
-                while (Running)
+                while (operation != null && Running)
                 {
                     var throttleMs = _nextOperationTime - Time.NodaTime.CurrentClock.Clock.GetCurrentInstant();
                     await Throttle(throttleMs);
@@ -74,11 +77,27 @@ namespace NormeZo.Tasks.Schedulers
                     // period, a job starting at t=0 lets the next start at t=500, or at once if
                     // the job ran past 500.
                     _nextOperationTime = Time.NodaTime.CurrentClock.Clock.GetCurrentInstant().Plus(_minimalPeriodicityMillis);
-                    await CurrentOperation.Item1();
-                    StartNextTask();
-                    // Becomes false only when nothing was promoted, which ends the loop and
-                    // notifies observers.
-                    Running = CurrentOperation != null;
+                    try
+                    {
+                        await operation.Item1();
+                    }
+                    catch (Exception)
+                    {
+                        // A failed operation must not stop the loop.
+                    }
+                    lock (_sync)
+                    {
+                        // After a cancel the current operation belongs to another loop, or none.
+                        if (CurrentOperation != operation)
+                        {
+                            break;
+                        }
+                        StartNextTask();
+                        operation = CurrentOperation;
+                        // Becomes false only when nothing was promoted, which ends the loop and
+                        // notifies observers.
+                        Running = CurrentOperation != null;
+                    }
                 }
             });
         }
