@@ -27,6 +27,7 @@ namespace NormeZo.Tasks.Schedulers
         private readonly AsyncLock _mutexRunning = new AsyncLock();
         private readonly AsyncLock _mutexCurrent = new AsyncLock();
         private readonly AsyncLock _mutexWaiting = new AsyncLock();
+        private readonly object _sync = new object();
 
         private bool _running;
 
@@ -48,8 +49,8 @@ namespace NormeZo.Tasks.Schedulers
 
         public void QueueTask(Func<Task> func, CancellationTokenSource tokenSource)
         {
-            // Check and assignment are separate locked steps, so two concurrent callers can both
-            // see null.
+            // The check and the loop's promotion share one lock, so a loop ending just now is seen.
+            lock (_sync)
             if (CurrentOperation == null)
             {
                 CurrentOperation = new Tuple<Func<Task>, CancellationTokenSource>(func, tokenSource);
@@ -69,17 +70,32 @@ namespace NormeZo.Tasks.Schedulers
         private void Start()
         {
             Running = true;
+            var operation = CurrentOperation;
             Task.Run(async () =>
             {
-                while (Running)
+                while (operation != null && Running)
                 {
-                    // The loop runs jobs one after another; an exception here ends the loop
-                    // without resetting Running.
-                    await CurrentOperation.Item1();
-                    StartNextTask();
-                    // Running turns false only when no waiting job was promoted, which raises the
-                    // state-change event.
-                    Running = CurrentOperation != null;
+                    // The loop runs jobs one after another; a failed job does not stop it.
+                    try
+                    {
+                        await operation.Item1();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    lock (_sync)
+                    {
+                        // After a cancel the current job belongs to another loop, or none.
+                        if (CurrentOperation != operation)
+                        {
+                            break;
+                        }
+                        StartNextTask();
+                        operation = CurrentOperation;
+                        // Running turns false only when no waiting job was promoted, which raises
+                        // the state-change event.
+                        Running = CurrentOperation != null;
+                    }
                 }
             }).ConfigureAwait(false);
         }
