@@ -85,6 +85,23 @@ namespace prinevio.Tests.Core
 		}
 
 		[Fact]
+		public async Task TwoOverlappingNextCallsLeaveTheCurrentStateOnce()
+		{
+			var start = new StartState { NextState = typeof(ConfigState), Slow = true };
+			var config = new ConfigState();
+			_manager.Register(start);
+			_manager.Register(config);
+			await _manager.Start(typeof(StartState));
+
+			// As the triggers do: two events, neither awaited before the other.
+			await Task.WhenAll(_manager.Next(), _manager.Next());
+
+			Assert.Same(config, _manager.CurrentState);
+			Assert.Single(start.Calls, "exit");
+			Assert.Single(config.Calls, "enter");
+		}
+
+		[Fact]
 		public async Task UnregisteredStateOrDoubleRegistrationIsRejected()
 		{
 			_manager.Register(new StartState());
@@ -107,6 +124,7 @@ namespace prinevio.Tests.Core
 			public List<string> Calls { get; } = new List<string>();
 			public bool AcceptsEntry { get; set; } = true;
 			public Type NextState { get; set; }
+			public bool Slow { get; set; }
 			public Dictionary<string, object> NextParameters { get; private set; }
 
 			public Task<bool> OnEnter()
@@ -131,10 +149,12 @@ namespace prinevio.Tests.Core
 
 			public Task OnAppSleep(long sleepTime) => Task.CompletedTask;
 
-			public Task<Type> Next(Dictionary<string, object> parameters = null)
+			public async Task<Type> Next(Dictionary<string, object> parameters = null)
 			{
 				NextParameters = parameters;
-				return Task.FromResult(NextState);
+				if (Slow)
+					await Task.Delay(50);
+				return NextState;
 			}
 		}
 	}
