@@ -127,6 +127,20 @@ namespace prinevio.Tests.FormsExtras
         }
 
         [Fact]
+        public async Task Ending_a_nested_no_history_block_closes_the_inner_one()
+        {
+            await _navigation.NavigateTo("FormPage", true, false, "Form");
+            _navigation.BeginNoHistoryBlock();
+            await _navigation.NavigateTo("DetailPage");
+            _navigation.BeginNoHistoryBlock();
+            await _navigation.NavigateTo("ConfirmPage");
+            _navigation.EndNoHistoryBlock();
+            await _navigation.GoBack();
+
+            Assert.Equal("HomePage,FormPage", Screen());
+        }
+
+        [Fact]
         public async Task An_unregistered_key_throws_and_the_service_still_navigates()
         {
             await Assert.ThrowsAnyAsync<Exception>(() => _navigation.NavigateTo("NoSuchPage"));
