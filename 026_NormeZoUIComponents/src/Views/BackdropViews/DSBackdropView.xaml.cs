@@ -33,7 +33,7 @@ namespace NormeZo.UIComponents.Views.BackdropViews
         private double _startFrontViewTranslationY;
         private double _lastDeltaScrollY;
         /// <summary>
-        /// Sum of per-event deltas while the pan is still under MIN_PAN_EPSILON. Nothing moves
+        /// Movement since the pan began while it is still under MIN_PAN_EPSILON. Nothing moves
         /// during that phase.
         /// </summary>
         private double _totalMinPanGesture;
@@ -510,7 +510,7 @@ namespace NormeZo.UIComponents.Views.BackdropViews
             }
             else
             {
-                _totalMinPanGesture += _lastDeltaScrollY;
+                _totalMinPanGesture = _lastDeltaScrollY;
             }
         }
 
