@@ -28,7 +28,18 @@ namespace SeldeTo.Core.Commands
         {
             // Without a domain the command gets its own, so it only blocks itself.
             Domain = domain ?? GetNewDomain;
-            CommandManager.CanExecuteChanged += HandleOnManagerCanExecuteChanged;
+            // The shared manager holds the command only weakly, so a dropped command can be
+            // collected; its handler then unsubscribes itself.
+            var command = new WeakReference<ExclusiveRelayCommandBase<TRelay>>(this);
+            EventHandler handler = null;
+            handler = (sender, e) =>
+            {
+                if (command.TryGetTarget(out var target))
+                    target.HandleOnManagerCanExecuteChanged(sender, e);
+                else
+                    CommandManager.CanExecuteChanged -= handler;
+            };
+            CommandManager.CanExecuteChanged += handler;
         }
 
         public string Domain { get; }
