@@ -59,13 +59,13 @@ namespace StandIn.Phone
 				throw new InsufficientAvailableDiskSpaceException();
 		}
 
-		// A file outside the PDF folder is copied in (File.Copy does not overwrite, as on Android).
+		// A file outside the PDF folder is copied in (File.Copy overwrites, as on Android).
 		string EnsureGetTempFile(string path)
 		{
 			var newPath = GetFilePath(Path.GetFileName(path));
 			if (Path.GetFullPath(path) == Path.GetFullPath(newPath))
 				return path;
-			File.Copy(path, newPath);
+			File.Copy(path, newPath, true);
 			return newPath;
 		}
 
