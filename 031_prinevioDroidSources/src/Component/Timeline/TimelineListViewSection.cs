@@ -11,6 +11,7 @@ using NormeZo.Commons.Droid.Components.ZaltevanNativeListView.Utils;
 using NormeZo.Commons.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using RelativeLayout = Android.Widget.RelativeLayout;
 
 namespace prinevio.Droid.Sources.Component.Timeline
 {
