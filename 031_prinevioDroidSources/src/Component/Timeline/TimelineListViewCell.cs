@@ -13,6 +13,7 @@ using NormeZo.Commons.Extensions;
 using NormeZo.LoggerFacade;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using RelativeLayout = Android.Widget.RelativeLayout;
 
 namespace prinevio.Droid.Sources.Component.Timeline
 {
