@@ -8,6 +8,7 @@ using NormeZo.Commons.Components;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using CarouselView = Android.Support.V4.View;
+using RelativeLayout = Android.Widget.RelativeLayout;
 
 namespace SeldeTo.Core.Droid.Component
 {
