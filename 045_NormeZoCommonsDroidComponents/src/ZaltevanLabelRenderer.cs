@@ -124,7 +124,7 @@ namespace NormeZo.Commons.Droid.Components
 			{
 				// Element width is in dp and is rounded to an int; a width of 0 or less skips the
 				// fit.
-				UpdateFontSizeToFitWidth(Control.Text, Convert.ToInt32(Element.Width));
+				UpdateFontSizeToFitWidth(Element.FormattedText != null ? Element.FormattedText.ToString() : Element.Text, Convert.ToInt32(Element.Width));
 			}
 		}
 
@@ -164,6 +164,10 @@ namespace NormeZo.Commons.Droid.Components
 					android.SetSpan(new UnderlineSpan(), 0, android.Length(), 0);
 					Control.TextFormatted = android;
 				}
+				else if (!FormsObject.TextUnderlined && FormsObject.Text != null)
+				{
+					Control.Text = FormsObject.Text;
+				}
 			});
 		}
 
@@ -181,14 +185,6 @@ namespace NormeZo.Commons.Droid.Components
 			}
 
 			var maxWidth = textWidth;
-
-			var layout = Element.Parent as Xamarin.Forms.Layout;
-			if (layout != null)
-			{
-				// Parent padding and own margin are subtracted so the measured width is the space
-				// the text really has.
-				maxWidth -= Convert.ToInt32(layout.Padding.HorizontalThickness) + Convert.ToInt32(Element.Margin.HorizontalThickness);
-			}
 
 			// A copy of the control's paint is used for measuring, so trying sizes never touches
 			// the displayed text.
@@ -249,10 +245,6 @@ namespace NormeZo.Commons.Droid.Components
 
 					foreach (Span span in Element.FormattedText.Spans)
 					{
-						// The source spans' sizes are set as well, so the element keeps the fitted
-						// size.
-						span.FontSize = this._textPaint.TextSize;
-
 						newFormattedString.Spans.Add(new Span
 						{
 							ForegroundColor = span.ForegroundColor,
@@ -298,6 +290,10 @@ namespace NormeZo.Commons.Droid.Components
 					if (nbCharDelete > 0)
 					{
 						Control.Text = TroncateText(text, nbCharDelete);
+					}
+					else if (Control.Text != text)
+					{
+						Control.Text = text;
 					}
 					// Otherwise, just set the size in the control's Label and we are done
 					Control.SetTextSize(ComplexUnitType.Sp, this._textPaint.TextSize);
