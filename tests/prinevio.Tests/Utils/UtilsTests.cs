@@ -38,5 +38,29 @@ namespace prinevio.Tests.Utils
 			Assert.Equal(new[] { NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Reset, NotifyCollectionChangedAction.Remove }, actions);
 			Assert.Equal(new[] { "c" }, list);
 		}
+
+		[Fact]
+		public void OnlyItemsThatLeaveTheListAreDisposed()
+		{
+			var kept = new Item();
+			var absent = new Item();
+			var list = new ObservableList<Item>(new[] { kept });
+			var actions = new System.Collections.Generic.List<NotifyCollectionChangedAction>();
+			list.CollectionChanged += (s, e) => actions.Add(e.Action);
+
+			Assert.False(list.Remove(absent));
+			list[0] = kept;
+
+			Assert.Equal(new[] { NotifyCollectionChangedAction.Replace }, actions);
+			Assert.False(absent.Disposed);
+			Assert.False(kept.Disposed);
+		}
+
+		class Item : System.IDisposable
+		{
+			public bool Disposed { get; private set; }
+
+			public void Dispose() => Disposed = true;
+		}
 	}
 }
