@@ -52,15 +52,15 @@ namespace prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituati
 
         public IDisabilityAndRetirementStatement Clone()
         {
-            // Stays null when there is no list; it is passed as is to the ObservableList
-            // constructor below.
+            // Stays null when there is no list, and so does the clone's list, as the counters treat
+            // null as empty.
             IEnumerable<IPreloadedSpecialSituation> listClone = PreloadedSpecialSituations?.Select(preloadedItem => (IPreloadedSpecialSituation)preloadedItem.Clone());
 
             var statement = new DisabilityAndRetirementStatement(Question)
             {
                 HasRetirementQuestion = HasRetirementQuestion,
                 Answer = Answer,
-                PreloadedSpecialSituations = new ObservableList<IPreloadedSpecialSituation>(listClone),
+                PreloadedSpecialSituations = listClone == null ? null : new ObservableList<IPreloadedSpecialSituation>(listClone),
                 Disability = (DisabilityAndRetirementAnswerDetail)Disability.Clone(),
                 Retirement = (DisabilityAndRetirementAnswerDetail)Retirement.Clone()
             };
