@@ -90,7 +90,7 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration.Events
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			var o = (DateDeclarationEvent)obj;
+			var o = obj as DateDeclarationEvent;
 
 			if (o == null)
 			{
