@@ -110,7 +110,7 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration.Events
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			var o = (DateAndReasonDeclarationEvent)obj;
+			var o = obj as DateAndReasonDeclarationEvent;
 
 			if (o == null)
 			{
