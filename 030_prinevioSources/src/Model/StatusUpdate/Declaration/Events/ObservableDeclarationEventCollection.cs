@@ -183,7 +183,7 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration.Events
 
 		public override bool Equals(object obj)
 		{
-			var o = (ObservableDeclarationEventCollection<T>)obj;
+			var o = obj as ObservableDeclarationEventCollection<T>;
 
 			if(o == null || o.Count != this.Count)
 			{
