@@ -36,6 +36,12 @@ namespace prinevio.Tests.Phone
 
 				phone.Do("back");
 				phone.Do("back");
+				// Location off: once the settings are opened, the page is back without asking again.
+				GeolocatorUtilsPlatformService.PhoneLocation = null;
+				phone.Do("tap Me localiser");
+				screen = phone.Do("answer Ouvrir les réglages");
+				Assert.True(screen.Contains("> AgencySearchPlacePage") && !screen.Contains("--- alert"), screen);
+				GeolocatorUtilsPlatformService.PhoneLocation = new Location(48.39, -4.49);
 				phone.Do("tap Me localiser");
 				screen = phone.Do("wait 1");
 				Assert.True(screen.Contains("\nBrest\n- 1: Vos agences\n- 2: [Agence de Brest Europe | 2 Rue De Gascogne | 29200 Brest | Agence conventionnée | 0,9 km]"), screen);
