@@ -68,5 +68,34 @@ namespace prinevio.Tests.App
 			Assert.IsType<Third>(flow.Current);
 			Assert.Equal(1, second.Exits);
 		}
+
+		class PendingChallenge : IAuthFilterService
+		{
+			public readonly TaskCompletionSource<bool> Result = new TaskCompletionSource<bool>();
+			public event EventHandler LoginWillBeRenew { add { } remove { } }
+			public Task<bool> Filter(ChallengeStartingDelegate onChallengeStart, ChallengeFinishedDelegate onChallengeResult, bool disconnectOnCancel) => Result.Task;
+		}
+
+		class NoTracker : ILocalAuthTracker
+		{
+			public void LocalAuthChallengeSent(LocalAuthMode authMode) { }
+			public void LocalAuthChallengePostponed() { }
+			public void LocalAuthChallengeEnded(LocalAuthenticationResultStatus result) { }
+		}
+
+		[Fact]
+		public async Task ARequestDuringAPendingChallengeWaitsForIt()
+		{
+			var challenge = new PendingChallenge();
+			var filter = new LifecycleLocalAuthFilterService(challenge, new XFApplicationLifeCycleService(), new NoTracker()) { IsEnabled = true };
+			filter.SetNeedAuthenticate(true);
+
+			var asked = filter.Filter(true);
+			var meanwhile = filter.Filter(true);
+			Assert.False(meanwhile.IsCompleted);
+			challenge.Result.SetResult(false);
+			Assert.False(await meanwhile);
+			Assert.False(await asked);
+		}
 	}
 }
