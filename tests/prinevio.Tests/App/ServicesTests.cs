@@ -97,5 +97,17 @@ namespace prinevio.Tests.App
 			Assert.False(await meanwhile);
 			Assert.False(await asked);
 		}
+
+		[Fact]
+		public void ConfirmationWithANullProofListAndANullProofReadsWhole()
+		{
+			var confirmation = JsonConvert.DeserializeObject<StatusUpdateConfirmationDto>(
+				"{\"codeJustif1\":null,\"justif2\":[\"Bulletin de salaire\"],\"codeJustif2\":[\"BS_C1_S1\",null,\"AT_C1_S2\"],\"infoJustif\":\"Avant le 15.\"}");
+
+			Assert.Null(confirmation.JustificatoryCodes1);
+			Assert.Equal(new[] { "Bulletin de salaire" }, confirmation.JustificatorySupports2);
+			Assert.Equal(new[] { "BS", "AT" }, confirmation.JustificatoryCodes2.Select(code => code.Code));
+			Assert.Equal("Avant le 15.", confirmation.JustificatoryInfo);
+		}
 	}
 }
