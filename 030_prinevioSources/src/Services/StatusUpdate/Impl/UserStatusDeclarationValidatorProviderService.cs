@@ -106,7 +106,9 @@ namespace prinevio.Sources.Services.StatusUpdate.Impl
 
             // The config flag is read on every call, so changing the mode takes effect without a
             // rebuild.
-            return _curValidators[_configManager.IsStatusUpdateWithEvents];
+            lock (_curValidators) {
+                return _curValidators[_configManager.IsStatusUpdateWithEvents];
+            }
         }
     }
 }
