@@ -6,8 +6,8 @@ namespace prinevio.Sources.Pages.Compensation.Detail.Components
     public partial class CompensationStatusNoNeedContent : ZaltevanStackLayout
     {
         /// <summary>
-        /// The text is set and its height fixed in propertyChanging, before the new value is
-        /// stored.
+        /// The text is set and its height request cleared in propertyChanging, before the new
+        /// value is stored.
         /// </summary>
         public static readonly BindableProperty TitleProperty = BindableProperty.Create(
             nameof(Title),
@@ -18,10 +18,9 @@ namespace prinevio.Sources.Pages.Compensation.Detail.Components
             {
                 var instance = (CompensationStatusNoNeedContent)bindable;
                 instance.MyText.Text = (string)newValue;
-                // Measured with unlimited width, so the height is that of the text unwrapped;
-                // wrapped text may need more than this.
-                var sizeRequest = instance.MyText.Measure(double.PositiveInfinity, double.PositiveInfinity);
-                instance.MyText.HeightRequest = sizeRequest.Minimum.Height;
+                // The height request is cleared, so the label sizes to its wrapped text at its real
+                // width, following each new Title.
+                instance.MyText.HeightRequest = -1;
             });
 
         public static readonly BindableProperty IconSourceProperty = BindableProperty.Create(
