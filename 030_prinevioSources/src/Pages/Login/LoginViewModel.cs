@@ -123,12 +123,13 @@ namespace prinevio.Sources.Pages.Login
         public override void OnDisappearing()
         {
             base.OnDisappearing();
-            // The backing fields are reset directly, without raising PropertyChanged. OnAppearing
-            // calls InitLoginEntry, which raises it again for UserId and IsSaveIdChecked.
-            _loginErrorMessage = string.Empty;
+            // The identifier and checkbox fields are reset directly; OnAppearing calls
+            // InitLoginEntry, which raises them again. The error, password and postcode are
+            // cleared through their properties, so the bound entries are cleared as well.
+            LoginErrorMessage = string.Empty;
             _userId = GetLoginIdStored();
-            _password = string.Empty;
-            _postcode = string.Empty;
+            Password = string.Empty;
+            Postcode = string.Empty;
             _isSaveIdChecked = _loginCredentialStoreService.IsLoginMustBeStored();
         }
 
