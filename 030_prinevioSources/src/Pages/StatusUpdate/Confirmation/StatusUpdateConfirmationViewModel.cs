@@ -205,8 +205,8 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
                            new ExclusiveRelayCommand(
                                async () =>
                                {
-                                    // The loader is hidden on success and on IOException. Any
-                                    // other exception escapes with the loader still showing.
+                                    // The loader is hidden on success and on any failure, which
+                                    // shows the error popup.
                                     this._loadingIndicatorManager.RequestShowLoading(AppResources.Loading, LoadingPriority.BusinessHigh);
                                    this._tracker.PdfButtonClicked(this);
 
@@ -215,7 +215,7 @@ namespace prinevio.Sources.Pages.StatusUpdate.Confirmation
                                        await this._pdfGenService.GenerateAndOpenSummary(this.Session.CurrentUser, StatusUpdateConfirmationData.FromDto(this.StatusUpdateConfirmation));
                                         this._loadingIndicatorManager.RequestHideLoading();
                                     }
-                                   catch (IOException exc)
+                                   catch (Exception exc)
                                    {
                                         this._loadingIndicatorManager.RequestHideLoading();
                                         await this.DialogManager.ShowMessageAsync(AppResources.StatusUpdateConfirmationPdfErrorPopupMessage, AppResources.StatusUpdateConfirmationPdfErrorPopupTitle, AppResources.StatusUpdateConfirmationPdfErrorPopupOkButton);
