@@ -36,8 +36,7 @@ namespace SeldeTo.DocumentScanner.Components
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				VerticalOptions = LayoutOptions.FillAndExpand,
 				BackgroundColor = BackgroundColor,
-				ContourAreaColor = ContourAreaColor,
-				FileName = FileName
+				ContourAreaColor = ContourAreaColor
 			};
 
 			// OverlayStabilizeText is not copied here; it reaches the overlay only when it is set.
@@ -174,11 +173,10 @@ namespace SeldeTo.DocumentScanner.Components
 			set { SetValue(FileNameProperty, value); }
 		}
 		/// <summary>
-		/// The default text is built only once, when the static field is initialized. Every
-		/// instance that never sets FileName therefore gets the same timestamp. The format gives
-		/// "Photo " followed by 14 digits: year, month, day, hour, minute and second.
+		/// Unless FileName is set, the live view names each photo from the current time: "Photo "
+		/// followed by 14 digits, year, month, day, hour, minute and second.
 		/// </summary>
-		public static readonly BindableProperty FileNameProperty = BindableProperty.Create(nameof(FileName), typeof(string), typeof(CameraScannerView), $"Photo {DateTime.Now:yyyyMMddHHmmss}", BindingMode.OneWay, null, (bindable, oldValue, newValue) => {
+		public static readonly BindableProperty FileNameProperty = BindableProperty.Create(nameof(FileName), typeof(string), typeof(CameraScannerView), null, BindingMode.OneWay, null, (bindable, oldValue, newValue) => {
 			CameraScannerView cameraScanner = (CameraScannerView) bindable;
 			if (cameraScanner._liveView != null)
 				cameraScanner._liveView.FileName = (string) newValue;
