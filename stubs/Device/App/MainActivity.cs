@@ -77,9 +77,11 @@ namespace StandIn.Phone
 			DependencyService.Register<IViewTagService, ViewTagService>();
 			DependencyService.Register<ICookiesManager, CookiesManager>();
 			DependencyService.Register<IImageLoaderService, ImageLoaderServiceAndroid>();
-			// The document scanner's platform processing: registered by name, as its assembly is not
+			// The document scanner's platform classes: registered by name, as their assembly is not
 			// loaded yet when Forms first looks for [assembly: Dependency] classes.
 			DependencyService.Register<INativeDocumentProcessing, SeldeTo.DocumentScanner.Android.Services.Processing.NativeDocumentProcessing>();
+			DependencyService.Register<SeldeTo.DocumentScanner.Services.IDeviceWakeLockManager, SeldeTo.DocumentScanner.Android.Services.DeviceWakeLockManager>();
+			DependencyService.Register<SeldeTo.DocumentScanner.Services.Internal.IDeviceOrientationService, SeldeTo.DocumentScanner.Android.Services.Internal.AndroidRealDeviceOrientationService>();
 
 			// Android starts the app in a new process: the app built by an earlier phone in this process
 			// (a test's earlier start) is not kept, nor its remote configuration or its commands' exclusion

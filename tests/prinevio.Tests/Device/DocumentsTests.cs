@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using iTextSharp.text.pdf;
 using prinevio.Tests.Support;
+using SeldeTo.DocumentScanner.Android.Components;
 using SkiaSharp;
 using Xunit;
 
@@ -75,6 +76,42 @@ namespace prinevio.Tests.Phone
 				screen = phone.Do("tap Archivés");
 				// documents.json: the payslip was sent 9 days ago.
 				Assert.True(screen.Contains("- 1: " + DateTime.Today.AddDays(-9).ToString("dd/MM/yyyy") + " | Bulletin de salaire Boulangerie du Thabor | Rejeté"), screen);
+			}
+		}
+
+		/// <summary>
+		/// When the camera can't be opened, the scanner closes back to the list; with the camera
+		/// back, it opens again.
+		/// </summary>
+		[Fact]
+		public void ScannerWithoutACameraClosesAndOpensAgain()
+		{
+			using (var start = new PhoneStart("documents-camera"))
+			{
+				var phone = start.Phone;
+				start.SignIn();
+				var camera = CameraLiveViewRenderer.Camera;
+				CameraLiveViewRenderer.Camera = null;
+
+				phone.Do("tap Mes documents");
+				phone.Do("tap Envoyer des documents");
+				phone.Do("tap Demande d'allocation");
+				phone.Do("tap Suivant");
+				phone.Do("tap Choisissez un type");
+				phone.Do("pick 2");
+				phone.Do("tap Suivant");
+				phone.Do("tap Suivant");
+				phone.Do("tap Ajouter un fichier");
+				phone.Do("tap Appareil photo");
+				var screen = phone.Do("wait 3");
+				Assert.True(screen.Contains("> UploadSelectionListPage") && !screen.Contains("!! unhandled"), screen);
+				// The advice shown at the scanner's first start stays until read.
+				phone.Do("tap J'ai compris");
+				CameraLiveViewRenderer.Camera = camera;
+				phone.Do("tap Ajouter un fichier");
+				phone.Do("tap Appareil photo");
+				screen = phone.Do("wait 3");
+				Assert.True(screen.Contains("=== CameraScannerPage") && screen.Contains("--- camera"), screen);
 			}
 		}
 	}
