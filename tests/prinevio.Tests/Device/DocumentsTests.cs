@@ -4,6 +4,7 @@ using iTextSharp.text.pdf;
 using prinevio.Tests.Support;
 using SeldeTo.DocumentScanner.Android.Components;
 using SkiaSharp;
+using StandIn.Phone;
 using Xunit;
 
 namespace prinevio.Tests.Phone
@@ -36,14 +37,7 @@ namespace prinevio.Tests.Phone
 				var screen = phone.Do("tap Suivant");
 				Assert.True(screen.Contains("Veuillez choisir un motif d'envoi."), screen);
 				phone.Do("answer Ok");
-				phone.Do("tap Demande d'allocation");
-				phone.Do("tap Suivant");
-				phone.Do("tap Choisissez un type");
-				// documents.json: the allocation request's second type.
-				phone.Do("pick 2");
-				phone.Do("tap Suivant");
-				phone.Do("tap Suivant");
-				phone.Do("tap Ajouter un fichier");
+				ToTheFileChoice(phone);
 				phone.Do("tap Galerie");
 				phone.Do("type " + pages[0]);
 				phone.Do("answer OK");
@@ -80,6 +74,21 @@ namespace prinevio.Tests.Phone
 		}
 
 		/// <summary>
+		/// From the sending's first step, an allocation request's document up to the choice of a file.
+		/// </summary>
+		static void ToTheFileChoice(StandInPhone phone)
+		{
+			phone.Do("tap Demande d'allocation");
+			phone.Do("tap Suivant");
+			phone.Do("tap Choisissez un type");
+			// documents.json: the allocation request's second type.
+			phone.Do("pick 2");
+			phone.Do("tap Suivant");
+			phone.Do("tap Suivant");
+			phone.Do("tap Ajouter un fichier");
+		}
+
+		/// <summary>
 		/// When the camera can't be opened, the scanner closes back to the list; with the camera
 		/// back, it opens again.
 		/// </summary>
@@ -95,13 +104,7 @@ namespace prinevio.Tests.Phone
 
 				phone.Do("tap Mes documents");
 				phone.Do("tap Envoyer des documents");
-				phone.Do("tap Demande d'allocation");
-				phone.Do("tap Suivant");
-				phone.Do("tap Choisissez un type");
-				phone.Do("pick 2");
-				phone.Do("tap Suivant");
-				phone.Do("tap Suivant");
-				phone.Do("tap Ajouter un fichier");
+				ToTheFileChoice(phone);
 				phone.Do("tap Appareil photo");
 				var screen = phone.Do("wait 3");
 				Assert.True(screen.Contains("> UploadSelectionListPage") && !screen.Contains("!! unhandled"), screen);
