@@ -21,6 +21,21 @@ namespace prinevio.Tests.Core
 		}
 
 		[Fact]
+		public void AFailedExecutionLeavesTheCommandExecutable()
+		{
+			var running = new TaskCompletionSource<bool>();
+			var executions = 0;
+			var command = new ExclusiveRelayCommand(() => { executions++; return running.Task; });
+
+			command.Execute(null);
+			running.SetException(new System.Net.Http.HttpRequestException("network down"));
+
+			Assert.True(command.CanExecute(null));
+			command.Execute(null);
+			Assert.Equal(2, executions);
+		}
+
+		[Fact]
 		public void CanExecuteIsFalseWhileRunningAndForCommandsOfTheSameDomain()
 		{
 			var running = new TaskCompletionSource<bool>();

@@ -30,10 +30,15 @@ namespace SeldeTo.Core.Services.View.Impl
                 // Marks the domain busy before awaiting, so a second call that comes in during the
                 // await finds CanExecute false and does nothing.
                 AddExecutingCommandOnDomain(commandObject.Domain);
-                await commandObject.ExecuteTask();
-                // Runs only when the task completes. If the task throws, the domain stays in the
-                // list and every later command on that domain is skipped.
-                RemoveExecutingCommandOnDomain(commandObject.Domain);
+                try
+                {
+                    await commandObject.ExecuteTask();
+                }
+                finally
+                {
+                    // Runs whether the task completes or throws, so the domain is always released.
+                    RemoveExecutingCommandOnDomain(commandObject.Domain);
+                }
             }
         }
 
@@ -46,8 +51,14 @@ namespace SeldeTo.Core.Services.View.Impl
 				if (CanExecute(commandObject))
 				{
 					AddExecutingCommandOnDomain(commandObject.Domain);
-				commandObject.ExecuteAction();
-				RemoveExecutingCommandOnDomain(commandObject.Domain);
+				try
+				{
+					commandObject.ExecuteAction();
+				}
+				finally
+				{
+					RemoveExecutingCommandOnDomain(commandObject.Domain);
+				}
 				}
 		}
 
@@ -56,8 +67,14 @@ namespace SeldeTo.Core.Services.View.Impl
             if (CanExecute(commandObject))
             {
                 AddExecutingCommandOnDomain(commandObject.Domain);
-                await commandObject.ExecuteTask(parameter);
-                RemoveExecutingCommandOnDomain(commandObject.Domain);
+                try
+                {
+                    await commandObject.ExecuteTask(parameter);
+                }
+                finally
+                {
+                    RemoveExecutingCommandOnDomain(commandObject.Domain);
+                }
             }
         }
 
@@ -66,8 +83,14 @@ namespace SeldeTo.Core.Services.View.Impl
 			if (CanExecute(commandObject))
 			{
 				AddExecutingCommandOnDomain(commandObject.Domain);
-				commandObject.ExecuteAction(parameter);
-				RemoveExecutingCommandOnDomain(commandObject.Domain);
+				try
+				{
+					commandObject.ExecuteAction(parameter);
+				}
+				finally
+				{
+					RemoveExecutingCommandOnDomain(commandObject.Domain);
+				}
 			}
 		}
 
