@@ -77,14 +77,20 @@ namespace SeldeTo.Core.Utils.DataLoader
             try
             {
                 // The same semaphore as TryLoadFromCache, so a cache read and a provider load
-                // never start together. It is held only while the load starts, not until it
-                // completes.
+                // never start together. It is held until the load completes.
                 await _loadingSemaphore.WaitAsync();
                 await base.LoadAsync();
             }
             finally
             {
-                _loadingSemaphore.Release();
+                try
+                {
+                    _loadingSemaphore.Release();
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The loader was disposed while this load was pending; nothing is left to release.
+                }
             }
         }
         #endregion
