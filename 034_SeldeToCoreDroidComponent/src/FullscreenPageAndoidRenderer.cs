@@ -43,8 +43,9 @@ namespace SeldeTo.Core.Droid.Component
 
 		protected override void OnDetachedFromWindow()
 		{
-			// The base OnDetachedFromWindow is not called here; only the display mode is restored.
+			// The display mode is restored before the base OnDetachedFromWindow runs.
 			PeDisplayMode.UpdateDisplayMode(ViewGroup.Context, DisplayType.Normal);
+			base.OnDetachedFromWindow();
 		}
 	}
 }
