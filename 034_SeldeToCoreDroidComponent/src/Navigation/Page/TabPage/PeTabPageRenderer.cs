@@ -346,7 +346,7 @@ namespace SeldeTo.Core.Droid.Component.Navigation.Page.TabPage {
       // UpdateFormsElementPadding, so the bar's top edge lands below the header and the page's own
       // padding. Example: Padding.Top 96 and TabBarHeight 48 place the bar 48 dp below Top.
       var barY = Top + (int)PageMeasureUtils.DpToPixels(FormsElement.Padding.Top - FormsElement.TabBarHeight);
-      var barWidth = Right + (int)PageMeasureUtils.DpToPixels(FormsElement.Padding.Right) - barX;
+      var barWidth = Right - (int)PageMeasureUtils.DpToPixels(FormsElement.Padding.Right) - barX;
       var barHeight = (int)PageMeasureUtils.DpToPixels(FormsElement.TabBarHeight);
 
       _tabBarNavigation.Layout(barX, barY, barX + barWidth, barY + barHeight);
