@@ -40,6 +40,8 @@ namespace SeldeTo.Core.Droid.Services.Messages.Impl
 
             if (rootView is object)
             {
+                DismissSnackbar();
+
                 _position = position;
 
                 _snackbarView = snackbarView;
