@@ -38,8 +38,7 @@ namespace SeldeTo.Core.Geodata.Services.Location.Geocoders
       {
         throw new System.IO.IOException (e.Message);
       }
-      // If the geocoder returns null instead of a list, the Count check in the conversion throws a
-      // NullReferenceException.
+      // If the geocoder returns null instead of a list, the conversion treats it like an empty list.
       var address = ConvertIntoSinglePostalAddress (addressList);
       return address;
     }
@@ -48,7 +47,7 @@ namespace SeldeTo.Core.Geodata.Services.Location.Geocoders
     {
       Address completedAddress = new Address (Locale.France);
       // With an empty list every field stays null, so streetWithNumber is just " ".
-      if (addressList.Count > 0)
+      if (addressList != null && addressList.Count > 0)
       {
         // The first candidate becomes the base, so its fields win; later candidates only fill
         // fields it left null.
