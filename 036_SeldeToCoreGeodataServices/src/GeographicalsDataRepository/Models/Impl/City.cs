@@ -83,11 +83,17 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
         }
 
         /// <summary>
-        /// Returns the reference hash, so two cities that are Equals can still hash differently and
-        /// land apart in a dictionary or set.
+        /// Combines Id, Code and Name, the same fields Equals compares, so cities that are Equals
+        /// hash alike in a dictionary or set.
         /// </summary>
         public override int GetHashCode(){
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = Id;
+                hash = hash * 31 + (Code != null ? Code.GetHashCode() : 0);
+                hash = hash * 31 + (Name != null ? Name.GetHashCode() : 0);
+                return hash;
+            }
         }
 
         public override string ToString()
