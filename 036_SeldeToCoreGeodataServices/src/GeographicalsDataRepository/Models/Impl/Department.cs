@@ -64,8 +64,8 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
         private string _label = null;
 
         /// <summary>
-        /// Code, Postcode and Name are called directly, so a null Code, Postcode or Name on this
-        /// instance throws instead of returning false.
+        /// Code, Postcode and Name are compared with string.Equals, so null values compare
+        /// without throwing.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -74,16 +74,23 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
                 return false;
 
             return Id.Equals(item.Id) 
-                && Code.Equals(item.Code)
-                && Postcode.Equals(item.Postcode)
-                && Name.Equals(item.Name);
+                && string.Equals(Code, item.Code)
+                && string.Equals(Postcode, item.Postcode)
+                && string.Equals(Name, item.Name);
         }
 
         /// <summary>
-        /// Reference hash, so equal departments can still hash apart in hashed collections.
+        /// Hash built from the same fields that Equals compares.
         /// </summary>
         public override int GetHashCode(){
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = Id;
+                hash = hash * 31 + (Code == null ? 0 : Code.GetHashCode());
+                hash = hash * 31 + (Postcode == null ? 0 : Postcode.GetHashCode());
+                hash = hash * 31 + (Name == null ? 0 : Name.GetHashCode());
+                return hash;
+            }
         }
 
         /// <summary>
