@@ -54,10 +54,13 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
         }
 
         /// <summary>
-        /// Reference hash, so equal postcodes can still hash apart in hashed collections.
+        /// Hash built from Id and Code, so equal postcodes hash alike in hashed collections.
         /// </summary>
         public override int GetHashCode(){
-            return base.GetHashCode();
+            unchecked
+            {
+                return (Id * 397) ^ (Code != null ? Code.GetHashCode() : 0);
+            }
         }
 
         public override string ToString()
