@@ -64,8 +64,8 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
         private string _label = null;
 
         /// <summary>
-        /// Code and Name are called directly, so a null Code or Name on this instance throws
-        /// instead of returning false.
+        /// Code and Name are compared with the static string.Equals, so a null Code or Name
+        /// compares without throwing.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -74,15 +74,21 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
                 return false;
 
             return Id.Equals(item.Id) 
-                && Code.Equals(item.Code)
-                && Name.Equals(item.Name);
+                && string.Equals(Code, item.Code)
+                && string.Equals(Name, item.Name);
         }
 
         /// <summary>
-        /// Reference hash, so equal regions can still hash apart in hashed collections.
+        /// Hash built from the same fields as Equals, so equal regions hash alike.
         /// </summary>
         public override int GetHashCode(){
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = Id.GetHashCode();
+                hash = hash * 31 + (Code != null ? Code.GetHashCode() : 0);
+                hash = hash * 31 + (Name != null ? Name.GetHashCode() : 0);
+                return hash;
+            }
         }
 
         public override string ToString()
