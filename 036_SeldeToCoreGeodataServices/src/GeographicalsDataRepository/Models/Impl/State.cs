@@ -59,7 +59,7 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Id.GetHashCode() ^ (this.Name == null ? 0 : this.Name.GetHashCode());
         }
 
         public override string ToString()
