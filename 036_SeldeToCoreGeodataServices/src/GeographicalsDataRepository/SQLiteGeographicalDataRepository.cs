@@ -77,24 +77,27 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository
 
 				// Picks the first department, ordered by Id, whose code is a prefix of the postal
 				// code; e.g. "75011" matches code "75". With no match, department is null and
-				// reading department.Id below throws.
+				// the region name stays empty.
 				department = (from departments in _connection.Table<Models.Impl.Department>().OrderBy(t => t.Id)
 							  where postalCode.StartsWith(departments.Code)
 							  select departments).FirstOrDefault();
 
-				// FirstOrDefault gives 0 when the department has no region link, so the region
-				// lookup then searches for Id 0.
-				regionId = (from regionDepartments in _connection.Table<Models.Impl.RegionDepartmentRelation>()
-							where regionDepartments.DepartmentId.Equals(department.Id)
-							select regionDepartments.RegionId).FirstOrDefault();
+				if (department != null)
+				{
+					// FirstOrDefault gives 0 when the department has no region link, so the region
+					// lookup then searches for Id 0.
+					regionId = (from regionDepartments in _connection.Table<Models.Impl.RegionDepartmentRelation>()
+								where regionDepartments.DepartmentId.Equals(department.Id)
+								select regionDepartments.RegionId).FirstOrDefault();
 
-				var region = ((from regions in _connection.Table<Models.Impl.Region>()
-							  where regions.Id.Equals(regionId)
-							  select regions.Name).FirstOrDefault());
+					var region = ((from regions in _connection.Table<Models.Impl.Region>()
+								  where regions.Id.Equals(regionId)
+								  select regions.Name).FirstOrDefault());
 
-				// The region name may be null here; the department code and name are passed as
-				// well.
-				regionName = Utils.GeographicalUtils.GetRegionOrDomTomDepartmentName(region, department.Code, department.Name);
+					// The region name may be null here; the department code and name are passed as
+					// well.
+					regionName = Utils.GeographicalUtils.GetRegionOrDomTomDepartmentName(region, department.Code, department.Name);
+				}
 			}
 			CloseConnection();
 

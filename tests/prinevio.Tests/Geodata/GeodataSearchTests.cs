@@ -70,6 +70,12 @@ namespace prinevio.Tests.Geodata
 			Assert.Equal("La Réunion", _repository.GetRegionFromPostalCode("97400"));
 		}
 
+		[Fact]
+		public void APostcodeOfNoDepartmentGivesNoRegion()
+		{
+			Assert.Equal(string.Empty, _repository.GetRegionFromPostalCode("98000"));
+		}
+
 		/// <summary>
 		/// The database file the repository opens, at a path of the test's.
 		/// </summary>
