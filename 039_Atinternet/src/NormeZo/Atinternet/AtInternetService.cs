@@ -51,7 +51,7 @@ namespace NormeZo.Atinternet
             var config = new Dictionary<string, Object>
             {
                 {"log", subdomain},
-                {"pixelPath", "/hit.xitif"},
+                {"pixelPath", "/hit.xiti"},
                 {"site", siteId},
             };
             var facade = new TaggingService(GetContext());
