@@ -151,10 +151,8 @@ namespace NormeZo.Calendar
                 // call; if either is missing, the end is stored as given.
                 if (allDay.HasValue && startDate.HasValue)
                 {
-                    // Passes the raw start, not the Utc-flagged one; a non-Utc start differs in
-                    // kind from endU, so DateEquals is false and only the end-not-after-start test
-                    // applies.
-                    endU = FixEndDate((bool)allDay, startDate.Value, endU);
+                    // Passes the Utc-flagged start, so its kind matches endU for DateEquals.
+                    endU = FixEndDate((bool)allDay, _dateTimeHelper.FlagToUniversalTime(startDate.Value), endU);
                 }
 
                 contentValue.Put(Android.Provider.CalendarContract.Events.InterfaceConsts.Dtend, _dateTimeHelper.ConvertUTCToMillis(endU));
