@@ -556,7 +556,7 @@ namespace NormeZo.Commons.Components.FieldAutocompletion
 
 		public void Reset()
 		{
-			Text = null;
+			Text = "";
 		}
 
 		void LayoutSuggestionsView()
@@ -565,15 +565,14 @@ namespace NormeZo.Commons.Components.FieldAutocompletion
 
 			//X Delta è la distanza sulla X tra quest'Entry e il container delle liste di suggetimenti
 			var xPos = 0d;
-			// The do-while reads parent.X before any null check, so the reference must already
-			// have a parent. The sum stops at SuggestionsListContainer, and the container's own X
-			// is left out.
+			// The sum starts at the reference's parent, so the reference's own X is not added. The
+			// sum stops at SuggestionsListContainer, and the container's own X is left out.
 			VisualElement parent = reference.Parent as VisualElement;
-			do
+			while (parent != null && parent != this.SuggestionsListContainer)
 			{
 				xPos += parent.X;
 				parent = parent.Parent as VisualElement;
-			} while (parent != null && parent != this.SuggestionsListContainer);
+			}
 
 			// Calcola la larghezza (da settings o automatica)
 			double width = SuggestionsWidth > 0 ? SuggestionsWidth : reference.Width;
@@ -583,11 +582,11 @@ namespace NormeZo.Commons.Components.FieldAutocompletion
 			// Y is always measured from this field, even when SuggestionsXReference is set. That
 			// reference only drives X and the default width.
 			parent = this.Parent as VisualElement;
-			do
+			while (parent != null && parent != this.SuggestionsListContainer)
 			{
 				yPos += parent.Y;
 				parent = parent.Parent as VisualElement;
-			} while (parent != null && parent != this.SuggestionsListContainer);
+			}
 
 			// Bounds.Bottom is the field's own Y plus its height, so the list's top edge sits on
 			// the field's bottom edge. For ancestors summing to Y 100 and a field at Y 20 with
