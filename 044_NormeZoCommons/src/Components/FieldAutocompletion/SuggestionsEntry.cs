@@ -593,14 +593,14 @@ namespace NormeZo.Commons.Components.FieldAutocompletion
             var viewParent = xReferenceView.Parent as VisualElement;
             if (viewParent != null)
             {
-                do
+                while (viewParent != null && viewParent != this.SuggestionsListContainer)
                 {
                     // Adds the X of each ancestor up to, but not including,
                     // SuggestionsListContainer; the reference view's own X is not added. Example:
                     // parents at X 16 and 0 give xPos 16.
                     xPos += viewParent.X;
                     viewParent = viewParent.Parent as VisualElement;
-                } while (viewParent != null && viewParent != this.SuggestionsListContainer);
+                }
                 var width = this.SuggestionsWidth > 0 ? SuggestionsWidth : xReferenceView.Width;
 
                 // Calculate Y of this view relative to View (SuggestionsListContainer)
@@ -609,11 +609,11 @@ namespace NormeZo.Commons.Components.FieldAutocompletion
                 // Also we lose the potentialy wrong Y of SuggestionsListContainer
                 double yPos = 0.0;
                 viewParent = this.Parent as VisualElement;
-                do
+                while (viewParent != null && viewParent != this.SuggestionsListContainer)
                 {
                     yPos += viewParent.Y;
                     viewParent = viewParent.Parent as VisualElement;
-                } while (viewParent != null && viewParent != this.SuggestionsListContainer);
+                }
 
 
                 // Bounds.Bottom is the entry's own Y plus its height, so the list starts just
