@@ -34,8 +34,8 @@ namespace NormeZo.Commons.Components
             // Property-changed callbacks do not run for default values, so the default mode is
             // copied here by hand.
             _savedClearButtonMode = ClearButtonMode;
-            // The background colour is captured only here. Re-enabling restores this value, not
-            // any colour set after construction.
+            // The background colour is captured here and again each time the field is disabled.
+            // Re-enabling restores the last captured value.
             _savedBackgroundColor = BackgroundColor;
         }
 
@@ -46,10 +46,14 @@ namespace NormeZo.Commons.Components
         void DisabledEntry(bool disabled)
         {
             IsEnabled = !disabled;
+            if (disabled)
+                _savedBackgroundColor = BackgroundColor;
             BackgroundColor = disabled ? DisabledBackgroundColor : _savedBackgroundColor;
             // Setting NEVER here also runs the ClearButtonMode callback, which stores NEVER as the
-            // saved mode.
-            ClearButtonMode = disabled ? ClearButtonMode.NEVER : _savedClearButtonMode;
+            // saved mode, so the previous saved mode is put back afterwards.
+            var savedMode = _savedClearButtonMode;
+            ClearButtonMode = disabled ? ClearButtonMode.NEVER : savedMode;
+            _savedClearButtonMode = savedMode;
         }
 
         public string PlaceholderFontFamily
