@@ -212,6 +212,7 @@ namespace NormeZo.Commons.Components {
 
 		private Color _normalTextColor;
 		private Color _placeholderTextColor;
+		private bool _hasPressedColors;
 
 		private ICommand _fieldEntryTouchDownCommand;
 
@@ -225,6 +226,7 @@ namespace NormeZo.Commons.Components {
 						  {
 							  _normalTextColor = EntryField.TextColor;
 							  _placeholderTextColor = EntryField.PlaceholderColor;
+							  _hasPressedColors = true;
 							  
 							  EntryField.TextColor = PressedTextColor;
 							  EntryField.PlaceholderColor = PressedTextColor;
@@ -238,19 +240,16 @@ namespace NormeZo.Commons.Components {
 		public ICommand FieldEntryTouchEndCommand => _fieldEntryTouchEndCommand ??
                       (_fieldEntryTouchEndCommand = new Command (() =>
                       {
-	                      // Color.Default means that no pressed state was saved. The field is
+	                      // _hasPressedColors tells whether a pressed state was saved. It is
 	                      // reset after restoring, so a second touch-end without a touch-down
 	                      // leaves the colours alone.
-	                      if (_normalTextColor != Color.Default)
+	                      if (_hasPressedColors)
 	                      {
 		                      EntryField.TextColor = _normalTextColor;
 		                      _normalTextColor = Color.Default;
-	                      }
-	                      
-	                      if (_placeholderTextColor != Color.Default)
-	                      {
 		                      EntryField.PlaceholderColor = _placeholderTextColor;
 		                      _placeholderTextColor = Color.Default;
+		                      _hasPressedColors = false;
 	                      }
 
 	                      // The icon's opacity is reset on every touch end, even when touch-down
@@ -353,8 +352,8 @@ namespace NormeZo.Commons.Components {
 		            break;
             }
 
-			// The entry's clear button is on only while the icon is visible.
-			EntryField.ClearButtonMode = RightIconLayout.IsVisible ? ClearButtonMode.WHILE_EDITING : ClearButtonMode.NEVER;
+			// The entry's clear button is on only while the icon is hidden.
+			EntryField.ClearButtonMode = !RightIconLayout.IsVisible ? ClearButtonMode.WHILE_EDITING : ClearButtonMode.NEVER;
 		}
 
 		void OnCommandChanged ()
