@@ -152,7 +152,7 @@ namespace NormeZo.Commons.Components
             if (ItemsLayout != null)
                 Children.Clear();
 
-            if (ItemsSource == null)
+            if (ItemsSource == null || Children == null)
                 return;
 
             foreach (object item in ItemsSource)
