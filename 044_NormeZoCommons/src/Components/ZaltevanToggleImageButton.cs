@@ -89,7 +89,7 @@ namespace NormeZo.Commons.Components
             // or by SetValue.
             base.OnPropertyChanged(propertyName);
 
-            if (propertyName.Equals(ToggleProperty.PropertyName) ||
+            if (propertyName == null || propertyName.Equals(ToggleProperty.PropertyName) ||
                 propertyName.Equals(ActivatedImageSourceProperty.PropertyName) ||
                 propertyName.Equals(DeactivatedImageSourceProperty.PropertyName))
             {
