@@ -125,6 +125,10 @@ namespace NormeZo.Commons.Droid.Components.Carousel
                 {
                     var itemRenderer = view.Value;
                     var itemView = itemRenderer.Element;
+                    if (_carouselView.ItemConverter == null)
+                    {
+                        itemView.BindingContext = ItemsSource[position];
+                    }
                     UpdateBindingContext(itemView.BindingContext, position);
                     itemView.Layout(_carouselView.Bounds);
                 }
@@ -174,8 +178,8 @@ namespace NormeZo.Commons.Droid.Components.Carousel
         {
             if (_carouselView.ItemConverter != null)
             {
-                // Without an ItemConverter the binding context is the model itself and is left as
-                // it is.
+                // Without an ItemConverter the binding context is the model itself and is set by
+                // the caller.
                 _carouselView.ItemConverter.UpdateViewModel(viewModel, position, ItemsSource[position]);
             }
         }
