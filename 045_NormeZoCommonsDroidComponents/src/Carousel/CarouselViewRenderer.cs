@@ -64,6 +64,11 @@ namespace NormeZo.Commons.Droid.Components.Carousel
             {
                 if (_adapter != null)
                 {
+                    if (_adapter.ItemsSource != null)
+                    {
+                        ((INotifyCollectionChanged)_adapter.ItemsSource).CollectionChanged -= OnItemsSourceChanged;
+                    }
+
                     _adapter.Dispose();
                     _adapter = null;
                 }
@@ -216,7 +221,7 @@ namespace NormeZo.Commons.Droid.Components.Carousel
                 else if (e.Action.Equals(NotifyCollectionChangedAction.Reset))
                 {
                     _adapter.UpdateVisibleItems();
-                    CarouselView.SelectedItem = GetItem(ViewPager.CurrentItem);
+                    CarouselView.SelectedItem = ViewPager.CurrentItem < _adapter.Count ? GetItem(ViewPager.CurrentItem) : null;
                 }
             });
         }
