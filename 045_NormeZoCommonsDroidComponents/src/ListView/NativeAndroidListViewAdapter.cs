@@ -128,7 +128,12 @@ namespace NormeZo.Commons.Droid.Components.ListView
 
         public bool UpdateItem(object item, int section, int row)
         {
-            return _dataSource.UpdateItem(item, section, row);
+            bool success = _dataSource.UpdateItem(item, section, row);
+            if (success)
+            {
+                UpdateDataSource();
+            }
+            return success;
         }
 
         /// <summary>
@@ -230,9 +235,9 @@ namespace NormeZo.Commons.Droid.Components.ListView
         {
 	        get
 			{
-				// Android needs the type count to cover every value from GetItemViewType, so it is
-				// 2 only when headings exist.
-				return _sectionsPositions.Count > 0 ? 2 : 1;
+				// Android needs the type count to cover every value from GetItemViewType, and reads
+				// it only once when the adapter is set, so it is always 2.
+				return 2;
 			}
 		}
 
