@@ -37,7 +37,17 @@ namespace NormeZo.Commons.Droid.Components
                         Control.SetTextColor(FormsObject.TextColor.ToAndroid());
                     }
 
-                    Control.SetHighlightColor(FormsObject.HighlightedBackgroundColor.ToAndroid());
+                    // Without a highlighted colour the control keeps its own pressed look.
+                    if (FormsObject.HighlightedBackgroundColor != Xamarin.Forms.Color.Default)
+                    {
+                        var pressed = new Android.Graphics.Drawables.GradientDrawable();
+                        pressed.SetColor(FormsObject.HighlightedBackgroundColor.ToAndroid());
+                        pressed.SetCornerRadius(Context.ToPixels(FormsObject.CornerRadius));
+                        var states = new Android.Graphics.Drawables.StateListDrawable();
+                        states.AddState(new[] { Android.Resource.Attribute.StatePressed }, pressed);
+                        states.AddState(new int[0], Control.Background ?? new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
+                        Control.Background = states;
+                    }
                 }
             }
         }
