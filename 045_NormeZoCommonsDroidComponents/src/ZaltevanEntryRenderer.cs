@@ -309,9 +309,9 @@ namespace NormeZo.Commons.Droid.Components
 			{
 				if (!FormsElement.IsSuggestionEnabled)
 				{
-					// This replaces the whole input type, so any keyboard class set earlier is
-					// dropped.
-					Control.InputType = InputTypes.TextFlagNoSuggestions;
+					// The flag is added to the current input type, so any keyboard class set
+					// earlier is kept.
+					Control.InputType = Control.InputType | InputTypes.TextFlagNoSuggestions;
 				}
 				else if (FormsElement.Keyboard == Keyboard.Numeric)
 				{
