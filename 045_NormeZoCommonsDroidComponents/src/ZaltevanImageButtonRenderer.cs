@@ -39,7 +39,7 @@ namespace NormeZo.Commons.Droid.Components
         async Task SetImageSourceAsync(ZaltevanImageButton model)
         {
             var source = model.Source;
-            _centeredImage = await GetBitmapAsync(source);
+            _centeredImage = source != null ? await GetBitmapAsync(source) : null;
             
             if (Control != null) 
             {
