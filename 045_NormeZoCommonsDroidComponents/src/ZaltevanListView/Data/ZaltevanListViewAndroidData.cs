@@ -195,8 +195,8 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView.Data
                         position ++;
                     }
 
-                    // Stops after section 0 if it gave no rows.
-                    if (position == 0)
+                    // Stops after section 0 if it gave no rows and there are no sections.
+                    if (position == 0 && (sections == null || sections.Count == 0))
                     {
                         break;
                     }
