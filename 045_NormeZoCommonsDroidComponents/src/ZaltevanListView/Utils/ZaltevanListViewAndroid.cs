@@ -208,7 +208,9 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView.Utils
                     if (e.GetX() >= _sideIndexX || _isIndexBarDragging)
                     {
                         _isIndexBarDragging = true;
-                        float y = e.GetY() - this.PaddingTop - this.PaddingBottom;
+                        // Measured from the first entry as DrawSideIndexItems places it, so the touched
+                        // entry is the one drawn under the finger.
+                        float y = e.GetY() - (this.PaddingTop + (this.Height - (this._sideIndexItemHeight * this._sideIndexSections.Count)) / 2);
                         int itemPosition = System.Convert.ToInt32(System.Math.Floor(y / _sideIndexItemHeight));
 
                         // A finger above or below the bar is clamped to the first or last entry.
