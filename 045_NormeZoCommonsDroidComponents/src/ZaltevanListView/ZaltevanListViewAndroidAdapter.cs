@@ -157,8 +157,9 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView
         {
             get
             {
-                // Section + Item
-                return _androidData.HasSections() ? 2 : 1;
+                // Section + Item, even without sections: Android reads the count only when the
+                // adapter is set, and sections may come later.
+                return 2;
             }
         }
 
