@@ -41,7 +41,7 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView
         {
             // Data listeners are removed before disposal so the data source keeps no reference to
             // this renderer.
-            if (Element.Data != null)
+            if (Element != null && Element.Data != null)
             {
                 UpdateDataListener(Element.Data, null);
             }
@@ -84,6 +84,7 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView
                 // Handlers of the old element are removed before the new ones are added, so one
                 // control never sends events to two elements.
                 UpdateDataListener(e.OldElement.Data, null);
+                e.OldElement.OnScrollRequested -= HandleOnScrollRequested;
                 Control.Scroll -= HandleOnListViewScrolled;
                 Control.ItemClick -= HandleOnItemClicked;
                 Control.ScrollStateChanged -= HandleOnScrollEnded;
@@ -492,7 +493,7 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView
             int firstVisible = Math.Max(Control.FirstVisiblePosition, Control.HeaderViewsCount);
             // The last index is capped at the adapter count so the loop cannot go past the
             // adapter's data.
-            int lastVisible = Math.Min(firstVisible + (Control.LastVisiblePosition - firstVisible), _controlAdapter.Count);
+            int lastVisible = Math.Min(firstVisible + (Control.LastVisiblePosition - firstVisible), _controlAdapter.Count + Control.HeaderViewsCount - 1);
 
             for (int currentVisible = firstVisible; currentVisible <= lastVisible; currentVisible++)
             {
