@@ -47,7 +47,7 @@ namespace NormeZo.CrossDevice
 			SetActivity(PlatformUtils.Activity);
 
 			// This can be null when there is no current activity, and HasTelephonyFeature then
-			// reads SimState from it.
+			// reads SimState from the activity's own telephony service.
 			_telephonyManager = (CrossCurrentActivity.Current.Activity?.GetSystemService(Context.TelephonyService) as TelephonyManager);
 		}
 
@@ -260,9 +260,9 @@ namespace NormeZo.CrossDevice
 
             if (file.Exists())
             {
-                // Substring(1) drops the leading dot; a path with no extension gives an empty
+                // TrimStart drops the leading dot; a path with no extension gives an empty
                 // string.
-                var extension = System.IO.Path.GetExtension(path)?.Substring(1);
+                var extension = System.IO.Path.GetExtension(path)?.TrimStart('.');
 
 				mimeType = MimeTypeMap.Singleton.GetMimeTypeFromExtension(extension);
 
@@ -287,7 +287,7 @@ namespace NormeZo.CrossDevice
 		/// </summary>
 		private bool HasTelephonyFeature() => Activity != null
 				&& Activity.PackageManager.HasSystemFeature(PackageManager.FeatureTelephony)
-                && _telephonyManager.SimState == SimState.Ready;
+                && (_telephonyManager ?? (Activity.GetSystemService(Context.TelephonyService) as TelephonyManager))?.SimState == SimState.Ready;
 
 		private string FormatPhoneNumber(string phoneNumber)
 		{
