@@ -39,7 +39,7 @@ namespace NormeZo.Dialogs.Loading
         public VisualElement AccessibleFocusView => LoadingLabel;
 
         public Task<object> ResultTask => TaskCompletionSource.Task;
-        protected TaskCompletionSource<object> TaskCompletionSource { get; }
+        protected TaskCompletionSource<object> TaskCompletionSource { get; } = new TaskCompletionSource<object>();
 
         public bool CanBeDismissedWithAndroidBackButton { get; }
 
