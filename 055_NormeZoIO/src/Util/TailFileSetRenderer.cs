@@ -81,7 +81,7 @@ namespace NormeZo.IO.Util
 		{
 			var lines = new List<string> ();
 
-			using (var fileStream = _fs.OpenFile (filePath, DeviceFileMode.Open, DeviceFileAccess.Read, DeviceFileShare.None)) {
+			using (var fileStream = _fs.OpenFile (filePath, DeviceFileMode.Open, DeviceFileAccess.Read, DeviceFileShare.ReadWrite)) {
 				var sr = new StreamReader (fileStream);
 
 				// Reads until end of stream, so an empty file adds no lines.
