@@ -13,6 +13,7 @@ namespace NormeZo.Net.Impl.Requestors
     {
         private static readonly ILogger Logger = Log.ForContext<PendingCancellableRequestor>();
 
+        private readonly object _pendingLock = new object();
         private CancellationTokenSource _pendingRequestsCts;
         private bool _disposed;
 
@@ -31,7 +32,12 @@ namespace NormeZo.Net.Impl.Requestors
         {
             // The linked source fires when either the caller's token or the shared source is
             // cancelled, and is disposed when the request completes.
-            using (CancellationTokenSource linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _pendingRequestsCts.Token))
+            CancellationTokenSource linkedCts;
+            lock (_pendingLock)
+            {
+                linkedCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _pendingRequestsCts.Token);
+            }
+            using (linkedCts)
             {
                 IHttpResponse<T> response = await NextRequestor.DoRequest<T>(request, linkedCts.Token, onHttpError, onHttpSuccess);
                 return response;
@@ -42,20 +48,19 @@ namespace NormeZo.Net.Impl.Requestors
         {
             // Cancel comes before the swap so requests already linked to the old source are
             // stopped; new requests get a fresh source.
-            _pendingRequestsCts.Cancel();
-            try
+            lock (_pendingLock)
             {
-                // The lock is taken on the object being replaced, so two callers may hold
-                // different locks.
-                lock (_pendingRequestsCts)
+                _pendingRequestsCts.Cancel();
+                try
                 {
+                    // The lock is a dedicated object, so all callers share the same lock.
                     _pendingRequestsCts.Dispose();
                     _pendingRequestsCts = new CancellationTokenSource();
                 }
-            }
-            catch (Exception e)
-            {
-                Logger.Warn("Error while disposing pending requests", e);
+                catch (Exception e)
+                {
+                    Logger.Warn("Error while disposing pending requests", e);
+                }
             }
         }
 
@@ -77,7 +82,7 @@ namespace NormeZo.Net.Impl.Requestors
                     {
                         try
                         {
-                            lock (_pendingRequestsCts)
+                            lock (_pendingLock)
                             {
                                 _pendingRequestsCts.Dispose();
                                 _pendingRequestsCts = null;
