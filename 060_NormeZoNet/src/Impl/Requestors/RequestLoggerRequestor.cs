@@ -144,9 +144,10 @@ namespace NormeZo.Net.Impl.Requestors
         {
             // The check uses reference equality, so only the same HttpRequest instance is served
             // from the cache.
-            if (_contentAsStringCache != null && _contentAsStringCache.Item1 == httpRequest)
+            Tuple<HttpRequest, string> cache = _contentAsStringCache;
+            if (cache != null && cache.Item1 == httpRequest)
             {
-                return _contentAsStringCache.Item2;
+                return cache.Item2;
             }
 
             string contentAsString = await FormatContent(httpRequest.Content);
