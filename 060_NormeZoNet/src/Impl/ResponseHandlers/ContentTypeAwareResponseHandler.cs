@@ -65,11 +65,11 @@ namespace NormeZo.Net.Impl.ResponseHandlers
                 return (T)((object)content);
             }
 
-            // Throws when the reply has no Content-Type header. The match is exact, so
-            // "application/json; charset" must register as its bare media type.
-            var mimeType = response.Content.Headers.ContentType.MediaType;
+            // A reply with no Content-Type header is an unsupported media type. The match is exact,
+            // so "application/json; charset" must register as its bare media type.
+            var mimeType = response.Content.Headers.ContentType?.MediaType;
 
-            if (!_handlers.TryGetValue(mimeType, out var handle))
+            if (mimeType == null || !_handlers.TryGetValue(mimeType, out var handle))
             {
                 throw new HttpResponseParseException("Unsupported Media Type :" + mimeType);
             }
