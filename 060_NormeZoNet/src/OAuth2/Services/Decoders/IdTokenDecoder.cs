@@ -51,9 +51,9 @@ namespace NormeZo.Net.OAuth2.Services.Decoders
         {
             // Pads to a multiple of four with '=' because base64url drops padding. For example, a
             // length of 10 gives 10 + 2 = 12.
-            var missingPadding = tokenIdPart.PadRight(tokenIdPart.Length + (4 - tokenIdPart.Length % 4) % 4, '=');
-            // Convert.FromBase64String accepts only standard base64, so a part that uses '-' or
-            // '_' throws here.
+            var missingPadding = tokenIdPart.Replace('-', '+').Replace('_', '/').PadRight(tokenIdPart.Length + (4 - tokenIdPart.Length % 4) % 4, '=');
+            // Convert.FromBase64String accepts only standard base64, so '-' and '_' are mapped
+            // to '+' and '/' above.
             var byteIdPart = Convert.FromBase64String(missingPadding);
             var result = Encoding.UTF8.GetString(byteIdPart, 0, byteIdPart.Length);
             return JsonConvert.DeserializeObject<T>(result);
