@@ -83,12 +83,13 @@ namespace NormeZo.Net.OAuth2.Services
             }
             catch (HttpFailureException httpException)
             {
-                // Assumes the failure body is a JSON error object; a body that is not JSON fails
-                // here and replaces the HTTP exception.
-                ErrorResponseDto errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData);
+                // The failure body may not be a JSON error object; then the error and description
+                // are logged as empty and the HTTP exception is still rethrown.
+                ErrorResponseDto errorResponse = null;
+                try { errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData); } catch (Exception) { }
                 // The exception is passed as an extra format argument, so it is not rendered by
                 // the two placeholders.
-                Logger.Error("{0} : {1}", errorResponse.Error, errorResponse.Description, httpException);
+                Logger.Error("{0} : {1}", errorResponse != null ? errorResponse.Error : null, errorResponse != null ? errorResponse.Description : null, httpException);
                 // The original HttpFailureException is rethrown with its stack trace intact.
                 throw;
             }
@@ -112,8 +113,9 @@ namespace NormeZo.Net.OAuth2.Services
             }
             catch (HttpFailureException httpException)
             {
-                ErrorResponseDto errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData);
-                Logger.Error("{0} : {1}", errorResponse.Error, errorResponse.Description, httpException);
+                ErrorResponseDto errorResponse = null;
+                try { errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData); } catch (Exception) { }
+                Logger.Error("{0} : {1}", errorResponse != null ? errorResponse.Error : null, errorResponse != null ? errorResponse.Description : null, httpException);
                 throw;
             }
         }
@@ -141,10 +143,11 @@ namespace NormeZo.Net.OAuth2.Services
                 // session; every other failure is rethrown unchanged.
                 if (httpException.StatusCode == HttpStatusCode.BadRequest)
                 {
-                    ErrorResponseDto errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData);
-                    // Both strings are compared exactly and case-sensitively; a null error or
-                    // description throws NullReferenceException here.
-                    if (errorResponse.Error.Equals("invalid_grant") && errorResponse.Description.Equals("grant is invalid"))
+                    ErrorResponseDto errorResponse = null;
+                    try { errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData); } catch (Exception) { }
+                    // Both strings are compared exactly and case-sensitively; a missing error or
+                    // description does not match.
+                    if (errorResponse != null && "invalid_grant".Equals(errorResponse.Error) && "grant is invalid".Equals(errorResponse.Description))
                     {
                         throw new RefreshTokenExpiredException();
                     }
