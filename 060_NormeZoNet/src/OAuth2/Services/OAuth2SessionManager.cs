@@ -137,11 +137,17 @@ namespace NormeZo.Net.OAuth2.Services
             // Synchronous wait: calling this from a context that already holds the semaphore
             // deadlocks.
             _semaphore.Wait();
-            CurrentSession = _sessionStorage.LoadSession();
-            // A null load is accepted here, so CurrentSession may become null; callers use
-            // null-conditional checks for that.
-            SessionRestored();
-            _semaphore.Release();
+            try
+            {
+                CurrentSession = _sessionStorage.LoadSession();
+                // A null load is accepted here, so CurrentSession may become null; callers use
+                // null-conditional checks for that.
+                SessionRestored();
+            }
+            finally
+            {
+                _semaphore.Release();
+            }
         }
 
         public async Task<bool> RestoreSessionAsync(Func<IOAuth2Session, Task<bool>> sessionValidator = null)
