@@ -6,9 +6,9 @@ namespace NormeZo.Net.Ssl
     public static class CrossSsl
     {
         /// <summary>
-        /// PublicationOnly lets racing threads each run the factory while only one result is kept.
+        /// ExecutionAndPublication ensures the factory runs only once, even when threads race.
         /// </summary>
-        private static Lazy<ISslPinning> Implementation = new Lazy<ISslPinning>(CreatSslPinning, System.Threading.LazyThreadSafetyMode.PublicationOnly);
+        private static Lazy<ISslPinning> Implementation = new Lazy<ISslPinning>(CreatSslPinning, System.Threading.LazyThreadSafetyMode.ExecutionAndPublication);
 
         /// <summary>
         /// The factory here never returns null, so the exception is only reached by a variant
