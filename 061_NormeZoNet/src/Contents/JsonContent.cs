@@ -79,7 +79,7 @@ namespace NormeZo.Net.Contents
 			// With no settings chosen, the library's default serialization is used.
 			var jsonString = _serializerSettings != null ? JsonConvert.SerializeObject(_data, _serializerSettings) : JsonConvert.SerializeObject(_data);
 
-			var content = new StringContent(jsonString);
+			var content = _charset != null ? new StringContent(jsonString, System.Text.Encoding.GetEncoding(_charset)) : new StringContent(jsonString);
 			content.Headers.ContentType = MediaTypeHeaderValue.Parse("application/json");
 			if (_charset != null)
 			{
