@@ -42,20 +42,20 @@ namespace NormeZo.Net.Extensions
 
 			var dict = new Dictionary<string, string>();
 
-			// Values are not URL-decoded, and a repeated key makes Dictionary.Add throw.
+			// Values are not URL-decoded, and for a repeated key the last value is kept.
 			var pairs = Regex.Split(query, "&");
 			foreach (var pair in pairs)
 			{
 				var keyValue = Regex.Split(pair, "=");
 				if (keyValue.Length == 2)
 				{
-					dict.Add(keyValue[0], keyValue[1]);
+					dict[keyValue[0]] = keyValue[1];
 				}
 				else
 				{
 					// A key without "=" maps to an empty value; with several "=" only the part
 					// before the first is kept as key.
-					dict.Add(keyValue[0], String.Empty);
+					dict[keyValue[0]] = String.Empty;
 				}
 			}
 
