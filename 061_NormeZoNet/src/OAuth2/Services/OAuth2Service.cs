@@ -54,12 +54,19 @@ namespace NormeZo.Net.OAuth2.Services
             catch (HttpFailureException e)
             {
                 // Assumes the error body is an OAuth2 JSON error with "error" and
-                // "error_description" fields. Any other body can make deserialization throw or
-                // return null in place of the logged HttpFailureException.
-                var errorResponse = 
-                    JsonConvert.DeserializeObject<ErrorResponseDto>(e.HttpData);
+                // "error_description" fields. Any other body is logged without those fields and
+                // the HttpFailureException is still rethrown.
+                ErrorResponseDto errorResponse = null;
+                try
+                {
+                    errorResponse =
+                        JsonConvert.DeserializeObject<ErrorResponseDto>(e.HttpData);
+                }
+                catch (JsonException)
+                {
+                }
 
-                Logger.Error(e, "{0} : {1}", errorResponse.Error, errorResponse.Description);
+                Logger.Error(e, "{0} : {1}", errorResponse?.Error, errorResponse?.Description);
                 throw;
             }
         }
