@@ -6,8 +6,8 @@ using System.Diagnostics.CodeAnalysis;
 namespace NormeZo.Tasks.Executors
 {
     /// <summary>
-    /// Runs every delegate synchronously on the calling thread before returning, so exceptions
-    /// surface at the call rather than in the returned task.
+    /// Invokes every delegate on the calling thread, so a synchronous one's exceptions surface at
+    /// the call; an async function's own task is returned, so its completion and faults reach the caller.
     /// </summary>
     [SuppressMessage("ReSharper", "UnusedVariable")]
     public class CallerRunTaskExecutor : ITaskExecutor
@@ -28,10 +28,9 @@ namespace NormeZo.Tasks.Executors
 
         public Task Execute(Func<Task> function)
         {
-            // The returned task is discarded, so the result completes at once even if the function
-            // is still running asynchronously, and its faults are not observed.
-            function();
-            return Task.FromResult(true);
+            // The function's own task is returned, so the caller awaits its real completion
+            // and observes its faults.
+            return function();
         }
 
         /// <summary>
@@ -45,8 +44,7 @@ namespace NormeZo.Tasks.Executors
 
         public Task Execute(Func<Task> function, CancellationToken cancellationToken)
         {
-            function();
-            return Task.FromResult(true);
+            return function();
         }
 
         public Task<TResult> Execute<TResult>(Func<TResult> function)
