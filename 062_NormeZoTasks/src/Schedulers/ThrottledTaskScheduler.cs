@@ -73,6 +73,9 @@ namespace NormeZo.Tasks.Schedulers
                 {
                     var throttleMs = _nextOperationTime - Time.NodaTime.CurrentClock.Clock.GetCurrentInstant();
                     await Throttle(throttleMs);
+                    // After a cancel during the delay, the cancelled operation does not run.
+                    if (CurrentOperation != operation)
+                        break;
                     // The interval counts from this start, not from completion. With a 500 ms
                     // period, a job starting at t=0 lets the next start at t=500, or at once if
                     // the job ran past 500.
@@ -104,12 +107,16 @@ namespace NormeZo.Tasks.Schedulers
 
         public void CancelAllTasks()
         {
-            Stop();
-            WaitingOperation = null;
-            if (CurrentOperation != null)
+            // Under the loop's lock, so a promotion cannot slip between the check and the cancel.
+            lock (_sync)
             {
-                CurrentOperation.Item2.Cancel();
-                CurrentOperation = null;
+                Stop();
+                WaitingOperation = null;
+                if (CurrentOperation != null)
+                {
+                    CurrentOperation.Item2.Cancel();
+                    CurrentOperation = null;
+                }
             }
         }
 
