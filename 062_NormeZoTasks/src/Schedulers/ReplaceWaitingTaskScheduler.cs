@@ -105,12 +105,16 @@ namespace NormeZo.Tasks.Schedulers
         /// </summary>
         public void CancelAllTasks()
         {
-            Stop();
-            WaitingOperation = null;
-            if (CurrentOperation != null)
+            // Under the loop's lock, so a promotion cannot slip between the check and the cancel.
+            lock (_sync)
             {
-                CurrentOperation.Item2.Cancel();
-                CurrentOperation = null;
+                Stop();
+                WaitingOperation = null;
+                if (CurrentOperation != null)
+                {
+                    CurrentOperation.Item2.Cancel();
+                    CurrentOperation = null;
+                }
             }
         }
         #endregion
