@@ -86,14 +86,18 @@ namespace SeldeTo.Core.Services.Tasks.Impl
 
         public void CancelAllTasks()
         {
-            Stop();
-            WaitingOperation = null;
-            if(CurrentOperation != null)
+            // Under the loop's lock, so a promotion cannot slip between the check and the cancel.
+            lock (_sync)
             {
-                // Cancels only the running operation's token; the loop still awaits that operation
-                // and then finds no next one.
-                CurrentOperation.Item2.Cancel();
-                CurrentOperation = null;
+                Stop();
+                WaitingOperation = null;
+                if(CurrentOperation != null)
+                {
+                    // Cancels only the running operation's token; the loop still awaits that operation
+                    // and then finds no next one.
+                    CurrentOperation.Item2.Cancel();
+                    CurrentOperation = null;
+                }
             }
         }
 
