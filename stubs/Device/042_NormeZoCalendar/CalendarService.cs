@@ -73,9 +73,9 @@ namespace NormeZo.Calendar
                 if (endDate.HasValue)
                 {
                     var endU = DateTime.SpecifyKind(endDate.Value, DateTimeKind.Utc);
-                    // As on Android: the raw start is passed, so only a start flagged UTC counts as the same day.
+                    // As on Android: the start is flagged UTC too, so its kind matches endU.
                     if (allDay.HasValue && startDate.HasValue)
-                        endU = FixEndDate(allDay.Value, startDate.Value, endU);
+                        endU = FixEndDate(allDay.Value, DateTime.SpecifyKind(startDate.Value, DateTimeKind.Utc), endU);
                     row.End = Seconds(endU);
                 }
                 if (allDay.HasValue) row.AllDay = allDay.Value;
