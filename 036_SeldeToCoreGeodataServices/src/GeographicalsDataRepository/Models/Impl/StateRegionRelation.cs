@@ -52,10 +52,17 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsDataRepository.Models.Impl
         }
 
         /// <summary>
-        /// Reference hash, so equal links can still hash apart in hashed collections.
+        /// Hash built from the same fields as Equals, so equal links hash alike in hashed collections.
         /// </summary>
         public override int GetHashCode(){
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + Id;
+                hash = hash * 31 + StateId;
+                hash = hash * 31 + RegionId;
+                return hash;
+            }
         }
 
         public override string ToString()
