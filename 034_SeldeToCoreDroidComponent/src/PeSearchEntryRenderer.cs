@@ -63,7 +63,7 @@ namespace SeldeTo.Core.Droid.Component
 
                 if (!element.SpellChecking)
                 {
-                    editText.InputType = InputTypes.TextFlagNoSuggestions;
+                    editText.InputType = editText.InputType | InputTypes.TextFlagNoSuggestions;
                 }
 
                 editText.ImeOptions = ConvertReturnKey(element.ReturnKeyType);
