@@ -107,7 +107,7 @@ namespace NormeZo.Commons.Droid.Components
 			else if (e.PropertyName.Equals(ZaltevanLabel.MaxLinesProperty.PropertyName))
 			{
 				SetControlMaxLines(FormsObject.MaxLines);
-				UpdateSizeToFit();
+				Xamarin.Forms.Device.BeginInvokeOnMainThread(UpdateSizeToFit);
 			}
 			else if (e.PropertyName.Equals(VisualElement.WidthProperty.PropertyName) || e.PropertyName.Equals(Label.FontSizeProperty.PropertyName) || e.PropertyName.Equals(Label.FontProperty.PropertyName))
 			{
