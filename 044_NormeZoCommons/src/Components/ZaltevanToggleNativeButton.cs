@@ -261,9 +261,8 @@ namespace NormeZo.Commons.Components
         {
             base.OnPropertyChanged(propertyName);
 
-            // propertyName is dereferenced without a null check, so a change notification raised
-            // with a null name would throw here.
-            if (propertyName.Equals(SelectedProperty.PropertyName))
+            // A change notification with a null name refreshes the selected state.
+            if (propertyName == null || propertyName.Equals(SelectedProperty.PropertyName))
             {
                 UpdateButtonsVisibility();
                 UpdateAccessibility();
