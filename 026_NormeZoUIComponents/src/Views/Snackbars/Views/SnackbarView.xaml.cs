@@ -206,7 +206,7 @@ namespace NormeZo.UIComponents.Views.Snackbars.Views
 
             // A width change comes with relayout such as rotation, where the screen insets can
             // differ, so the margins are read again.
-            if (propertyName.Equals(nameof(Width)))
+            if (propertyName == null || propertyName.Equals(nameof(Width)))
             {
                 UpdateGridMargins();
             }
