@@ -398,7 +398,7 @@ namespace NormeZo.UIComponents.Controls.InputFields.Internals
         {
             base.OnPropertyChanged(propertyName);
 
-            if (propertyName.Equals(nameof(IsEnabled)))
+            if (propertyName == null || propertyName.Equals(nameof(IsEnabled)))
             {
                 UpdateEnabledState();
             }
