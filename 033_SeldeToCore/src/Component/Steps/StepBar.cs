@@ -130,7 +130,7 @@ namespace SeldeTo.Core.Component.Steps
 			base.OnPropertyChanged(propertyName);
 
 			// A bar that becomes visible is rebuilt to match its current values.
-			if (propertyName.Equals(IsVisibleProperty.PropertyName) && IsVisible)
+			if ((propertyName == null || propertyName.Equals(IsVisibleProperty.PropertyName)) && IsVisible)
 				RefreshSteps().DoNotAwait();
 		}
 
