@@ -463,8 +463,8 @@ namespace SeldeTo.Core.Component.Navigation.Page.TabPage
 	    protected override void OnPropertyChanged(string propertyName = null)
 	    {
 	        base.OnPropertyChanged(propertyName);
-	        // propertyName is dereferenced, so a null name throws here.
-	        if (propertyName.Equals(HeaderHeightRequestProperty.PropertyName))
+	        // A change notification with a null name refreshes the header height.
+	        if (propertyName == null || propertyName.Equals(HeaderHeightRequestProperty.PropertyName))
 	        {
                 OnHeaderHeightRequestChanged();
 	        }
