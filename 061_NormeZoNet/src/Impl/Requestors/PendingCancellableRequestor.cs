@@ -12,6 +12,7 @@ namespace NormeZo.Net.Impl.Requestors
 	{
 		private static readonly ILogger Logger = Log.ForContext<PendingCancellableRequestor>();
         
+		private readonly object _pendingLock = new object();
 		private CancellationTokenSource _pendingRequestsCts;
 
 		internal PendingCancellableRequestor() : base()
@@ -27,9 +28,11 @@ namespace NormeZo.Net.Impl.Requestors
 		public override async Task<IHttpResponse<T>> DoRequest<T>(HttpRequest request, CancellationToken cancellationToken, OnHttpError onHttpErrror, OnHttpSuccess<T> parser)
 		{
 			// Cancel requests when the caller cancels or on CancelPending
-			CancellationTokenSource bothCts = CancellationTokenSource
-										  .CreateLinkedTokenSource(cancellationToken,
-												  _pendingRequestsCts.Token);
+			CancellationTokenSource bothCts;
+			lock (_pendingLock)
+			{
+				bothCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken, _pendingRequestsCts.Token);
+			}
 			try
 			{ 
             return await NextRequestor.DoRequest(request, bothCts.Token, onHttpErrror, parser);
@@ -44,19 +47,18 @@ namespace NormeZo.Net.Impl.Requestors
 		{
 			// Cancelling first stops all requests already linked to this source before it is
 			// replaced.
-			_pendingRequestsCts.Cancel();
-
-			try
+			lock (_pendingLock)
 			{
-				lock (_pendingRequestsCts)
+				_pendingRequestsCts.Cancel();
+				try
 				{
 					_pendingRequestsCts.Dispose();
 					_pendingRequestsCts = new CancellationTokenSource();
 				}
-			}
-			catch (Exception e)
-			{
-				Logger.Warning("Error while disposing pending requests", e);
+				catch (Exception e)
+				{
+					Logger.Warning("Error while disposing pending requests", e);
+				}
 			}
 		}
 
@@ -67,7 +69,7 @@ namespace NormeZo.Net.Impl.Requestors
 			{
 				try
 				{
-					lock (_pendingRequestsCts)
+					lock (_pendingLock)
 					{
 						_pendingRequestsCts.Dispose();
 						_pendingRequestsCts = null;
