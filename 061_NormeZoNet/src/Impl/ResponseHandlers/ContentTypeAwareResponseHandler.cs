@@ -64,10 +64,10 @@ namespace NormeZo.Net.Impl.ResponseHandlers
             }
 
             // Only the media type is matched; charset parameters are ignored. A missing
-            // Content-Type header makes ContentType null here.
-            var mediaType = response.Content.Headers.ContentType.MediaType;
+            // Content-Type header is an unsupported media type.
+            var mediaType = response.Content.Headers.ContentType?.MediaType;
 			OnHttpSuccess<object> parser;
-			if (!_handlers.TryGetValue(mediaType, out parser))
+			if (mediaType == null || !_handlers.TryGetValue(mediaType, out parser))
 			{
 				throw new HttpResponseParseException("Unsupported Media Type :" + mediaType);
 			}
