@@ -46,8 +46,8 @@ namespace NormeZo.Net.Contents
         }
         
         /// <summary>
-        /// Sets the charset parameter of the Content-Type header. A null charset leaves the header
-        /// as plain "application/json".
+        /// Sets the charset parameter of the Content-Type header and encodes the body in it. A null
+        /// charset leaves the header as plain "application/json".
         /// </summary>
         public JsonContent WithCharset(string charset)
         {
@@ -87,7 +87,7 @@ namespace NormeZo.Net.Contents
                         ? JsonConvert.SerializeObject(_data, _serializerSettings)
                         : JsonConvert.SerializeObject(_data);
 
-            var content = new StringContent(json);
+            var content = _charset != null ? new StringContent(json, System.Text.Encoding.GetEncoding(_charset)) : new StringContent(json);
 
             // Replaces the content type StringContent sets by default, so the charset appears only
             // when one was given.
