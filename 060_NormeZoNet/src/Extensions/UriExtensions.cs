@@ -46,15 +46,15 @@ namespace NormeZo.Net.Extensions
             }
 
             var values = new Dictionary<string, string>();
-            // A repeated key makes Dictionary.Add throw. A pair with more than one "=" keeps only
+            // For a repeated key the last value is kept. A pair with more than one "=" keeps only
             // its key and gets an empty value, as does a key with no "=".
             foreach (string vp in Regex.Split(query, "&"))
             {
                 var parts = Regex.Split(vp, "=");
                 if (parts.Length == 2)
-                    values.Add(parts[0], parts[1]);
+                    values[parts[0]] = parts[1];
                 else
-                    values.Add(parts[0], string.Empty);
+                    values[parts[0]] = string.Empty;
             }
 
             return values;
