@@ -85,11 +85,10 @@ namespace NormeZo.Net.OAuth2.Services
             {
                 // The failure body may not be a JSON error object; then the error and description
                 // are logged as empty and the HTTP exception is still rethrown.
-                ErrorResponseDto errorResponse = null;
-                try { errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData); } catch (Exception) { }
+                ErrorResponseDto errorResponse = ReadErrorResponse(httpException);
                 // The exception is passed as an extra format argument, so it is not rendered by
                 // the two placeholders.
-                Logger.Error("{0} : {1}", errorResponse != null ? errorResponse.Error : null, errorResponse != null ? errorResponse.Description : null, httpException);
+                Logger.Error("{0} : {1}", errorResponse?.Error, errorResponse?.Description, httpException);
                 // The original HttpFailureException is rethrown with its stack trace intact.
                 throw;
             }
@@ -113,9 +112,8 @@ namespace NormeZo.Net.OAuth2.Services
             }
             catch (HttpFailureException httpException)
             {
-                ErrorResponseDto errorResponse = null;
-                try { errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData); } catch (Exception) { }
-                Logger.Error("{0} : {1}", errorResponse != null ? errorResponse.Error : null, errorResponse != null ? errorResponse.Description : null, httpException);
+                ErrorResponseDto errorResponse = ReadErrorResponse(httpException);
+                Logger.Error("{0} : {1}", errorResponse?.Error, errorResponse?.Description, httpException);
                 throw;
             }
         }
@@ -143,8 +141,7 @@ namespace NormeZo.Net.OAuth2.Services
                 // session; every other failure is rethrown unchanged.
                 if (httpException.StatusCode == HttpStatusCode.BadRequest)
                 {
-                    ErrorResponseDto errorResponse = null;
-                    try { errorResponse = JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData); } catch (Exception) { }
+                    ErrorResponseDto errorResponse = ReadErrorResponse(httpException);
                     // Both strings are compared exactly and case-sensitively; a missing error or
                     // description does not match.
                     if (errorResponse != null && "invalid_grant".Equals(errorResponse.Error) && "grant is invalid".Equals(errorResponse.Description))
@@ -154,6 +151,22 @@ namespace NormeZo.Net.OAuth2.Services
                     throw;
                 }
                 throw;                
+            }
+        }
+
+        /// <summary>
+        /// The failure body as an OAuth2 JSON error, or null when it is not one (an HTML page, plain
+        /// text or an empty body).
+        /// </summary>
+        private static ErrorResponseDto ReadErrorResponse(HttpFailureException httpException)
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<ErrorResponseDto>(httpException.HttpData);
+            }
+            catch (Exception)
+            {
+                return null;
             }
         }
 
