@@ -220,8 +220,8 @@ namespace NormeZo.Commons.Components {
 					  (_fieldEntryTouchDownCommand = new Command (() =>
 					  {
 						  // The colours are swapped only when PressedTextColor is set.
-						  // _normalTextColor and _placeholderTextColor stay Color.Default
-						  // otherwise, so the touch-end command then restores nothing.
+						  // _hasPressedColors stays false otherwise, so the touch-end command
+						  // then restores nothing.
 						  if (PressedTextColor != Color.Default)
 						  {
 							  _normalTextColor = EntryField.TextColor;
@@ -246,9 +246,7 @@ namespace NormeZo.Commons.Components {
 	                      if (_hasPressedColors)
 	                      {
 		                      EntryField.TextColor = _normalTextColor;
-		                      _normalTextColor = Color.Default;
 		                      EntryField.PlaceholderColor = _placeholderTextColor;
-		                      _placeholderTextColor = Color.Default;
 		                      _hasPressedColors = false;
 	                      }
 
