@@ -30,10 +30,10 @@ namespace prinevio.Tests.Permissions
 			public Task<bool> ShowNotAllowedPopup(string message, string title, string ok, string cancel) { Screen.Add("not allowed popup"); return Task.FromResult(GoesToSettings); }
 			public Task ShowMessage(string title, string message) { Screen.Add("explanation " + title); return Task.CompletedTask; }
 			public Task ShowMessageWithKeys(string titleKey, string messageKey) => ShowMessage(titleKey, messageKey);
-			public Task<bool> ShowApplicationSettingsPopup(string a = null, string b = null, string c = null, string d = null) => throw new NotSupportedException();
-			public Task<bool> ShowApplicationSettingsPopupAndWaitForResult(string a = null, string b = null, string c = null, string d = null) => throw new NotSupportedException();
-			public Task<bool> ShowNotificationSettingsPopup(string a = null, string b = null, string c = null, string d = null) => throw new NotSupportedException();
-			public Task<bool> ShowNotificationSettingsPopupAndWaitForResult(string a = null, string b = null, string c = null, string d = null) => throw new NotSupportedException();
+			public Task<bool> ShowApplicationSettingsPopup(string message = null, string title = null, string ok = null, string cancel = null) => throw new NotSupportedException();
+			public Task<bool> ShowApplicationSettingsPopupAndWaitForResult(string message = null, string title = null, string ok = null, string cancel = null) => throw new NotSupportedException();
+			public Task<bool> ShowNotificationSettingsPopup(string message = null, string title = null, string ok = null, string cancel = null) => throw new NotSupportedException();
+			public Task<bool> ShowNotificationSettingsPopupAndWaitForResult(string message = null, string title = null, string ok = null, string cancel = null) => throw new NotSupportedException();
 
 			public void OpenApplicationSettings() => Screen.Add("settings");
 			public bool CanOpenApplicationSettings() => true;

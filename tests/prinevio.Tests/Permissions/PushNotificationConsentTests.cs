@@ -35,17 +35,17 @@ namespace prinevio.Tests.Permissions
 			public bool IsRegisteredForRemoteNotifications() => false;
 			public void UnregisterForRemoteNotifications() { }
 
-			public Task<bool> ShowNotificationSettingsPopupAndWaitForResult(string a = null, string b = null, string c = null, string d = null)
+			public Task<bool> ShowNotificationSettingsPopupAndWaitForResult(string message = null, string title = null, string ok = null, string cancel = null)
 			{
 				SystemEnabled = GoesToSettings && UserTurnsItOnInSettings;
 				return Task.FromResult(GoesToSettings);
 			}
-			public Task<bool> ShowNotAllowedPopup(string a, string b, string c, string d) => throw new NotSupportedException();
+			public Task<bool> ShowNotAllowedPopup(string message, string title, string ok, string cancel) => throw new NotSupportedException();
 			public Task ShowMessage(string title, string message) => throw new NotSupportedException();
 			public Task ShowMessageWithKeys(string titleKey, string messageKey) => throw new NotSupportedException();
-			public Task<bool> ShowApplicationSettingsPopup(string a = null, string b = null, string c = null, string d = null) => throw new NotSupportedException();
-			public Task<bool> ShowApplicationSettingsPopupAndWaitForResult(string a = null, string b = null, string c = null, string d = null) => throw new NotSupportedException();
-			public Task<bool> ShowNotificationSettingsPopup(string a = null, string b = null, string c = null, string d = null) => throw new NotSupportedException();
+			public Task<bool> ShowApplicationSettingsPopup(string message = null, string title = null, string ok = null, string cancel = null) => throw new NotSupportedException();
+			public Task<bool> ShowApplicationSettingsPopupAndWaitForResult(string message = null, string title = null, string ok = null, string cancel = null) => throw new NotSupportedException();
+			public Task<bool> ShowNotificationSettingsPopup(string message = null, string title = null, string ok = null, string cancel = null) => throw new NotSupportedException();
 
 			public ExplainPopupConfig ExplainPopupConfig => null;
 			public NotAllowedPopupConfig NotAllowedPopupConfig { get; } = new NotAllowedPopupConfig(null, null, null, null);
