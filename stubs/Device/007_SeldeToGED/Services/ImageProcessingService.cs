@@ -85,8 +85,7 @@ namespace SeldeTo.GED.Services {
                         if (bitmapRotated == null)
                             return null;
 
-                        IFile outputFile = await SaveToJpeg(bitmapRotated, destFilePath);
-                        return outputFile;
+                        return await SaveToJpeg(bitmapRotated, destFilePath);
                     }
                 } catch (OutOfMemoryException) {
                     outOfMemoryErrorRetry++;
