@@ -103,18 +103,18 @@ namespace SeldeTo.GED.Services {
         private async Task<IFile> SaveToJpeg(SKBitmap img, string destFilePath) {
             Logger.Debug("save to jpeg with q={0}", _maxJpegCompressionQuality);
 
-            float q = _maxJpegCompressionQuality;
+            float quality = _maxJpegCompressionQuality;
             long length = long.MaxValue;
             IFile outputFile = null;
-            while (length >= _maxFileSize && q >= MIN_JPEG_COMPRESSION_Q) {
+            while (length >= _maxFileSize && quality >= MIN_JPEG_COMPRESSION_Q) {
                 using (Stream outputStream = File.Create(destFilePath))
-                using (SKData jpeg = img.Encode(SKEncodedImageFormat.Jpeg, (int)(100 * q)))
+                using (SKData jpeg = img.Encode(SKEncodedImageFormat.Jpeg, (int)(100 * quality)))
                     jpeg.SaveTo(outputStream);
 
                 outputFile = await PCLStorage.FileSystem.Current.GetFileFromPathAsync(destFilePath);
                 using (Stream inputStream = await outputFile.OpenAsync(PCLStorage.FileAccess.Read))
                     length = inputStream.Length;
-                q -= JPEG_COMPRESSION_Q_STEP;
+                quality -= JPEG_COMPRESSION_Q_STEP;
             }
             return outputFile;
         }
