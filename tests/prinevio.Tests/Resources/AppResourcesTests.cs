@@ -9,7 +9,7 @@ using Xunit;
 
 namespace prinevio.Tests.Resources
 {
-	// The app (030) does not build yet: these read its sources and its AppResources.resx as files.
+	// These read the sources and the app's (030) AppResources.resx as files.
 	public class AppResourcesTests
 	{
 		static readonly string Root = FindRoot();

@@ -1,7 +1,7 @@
 // Stands in for Xamarin.Forms.Forms.Init on Android in tests: the platform services, device info and
 // system resources Forms needs to create Application, NavigationPage and ContentPage and to navigate.
-// Work posted to the main thread runs at once on the calling thread. Superseded later by the stand-in
-// phone in stubs/Device.
+// Work posted to the main thread runs at once on the calling thread. The tests that start the stand-in
+// phone (Support/PhoneStart.cs) get its own, stubs/Device/FormsPlatform.cs.
 using System;
 using System.IO;
 using System.Reflection;
