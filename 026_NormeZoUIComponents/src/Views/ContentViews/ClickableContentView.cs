@@ -277,10 +277,9 @@ namespace NormeZo.UIComponents.Views.ContentViews
         }
 
         /// <summary>
-        /// Milliseconds the pressed look is kept at least, measured from touch down. The 150
-        /// default matches DEFAULT_MINIMUM_DURATION.
+        /// Milliseconds the pressed look is kept at least, measured from touch down.
         /// </summary>
-        public static readonly BindableProperty MinimumClickDurationProperty = BindableProperty.Create("MinimumClickDuration", typeof(int), typeof(ClickableContentView), 150, BindingMode.TwoWay, null, null, null, null, null);
+        public static readonly BindableProperty MinimumClickDurationProperty = BindableProperty.Create("MinimumClickDuration", typeof(int), typeof(ClickableContentView), DEFAULT_MINIMUM_DURATION, BindingMode.TwoWay, null, null, null, null, null);
 
         public int MinimumClickDuration
         {
