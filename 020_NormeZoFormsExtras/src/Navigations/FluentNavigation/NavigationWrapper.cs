@@ -147,18 +147,18 @@ namespace NormeZo.Forms.Extras.Navigations.FluentNavigation
         /// </summary>
         public List<Page> ClearHistory()
         {
-            var l = new List<Page>();
-            var tmp = new List<Page>(_navigation.NavigationStack);
-            tmp.Reverse();
+            var removedPages = new List<Page>();
+            var stack = new List<Page>(_navigation.NavigationStack);
+            stack.Reverse();
 
-            for (int i = 1; i < tmp.Count; i++)
+            for (int i = 1; i < stack.Count; i++)
             {
-                var p = tmp[i];
+                var p = stack[i];
                 _navigation.RemovePage(p);
-                l.Add(p);
+                removedPages.Add(p);
             }
 
-            return l;
+            return removedPages;
         }
 
         async Task<List<Page>> PopNavigationPageWhile(System.Func<Page, bool> predicate, bool animated)
