@@ -58,8 +58,7 @@ namespace NormeZo.Forms.Extras.Navigations
 
         public bool CanGoBack()
         {
-            var canGoBack = _fluentNavigation.CanGoBack();
-            return canGoBack;
+            return _fluentNavigation.CanGoBack();
         }
 
         /// <summary>

@@ -10,14 +10,12 @@ namespace NormeZo.Forms.Extras.Extensions.Bindings
         /// </summary>
         public static Binding Clone(this Binding binding)
         {
-            var cloned = new Binding(binding.Path,
-                                     binding.Mode,
-                                     binding.Converter,
-                                     binding.ConverterParameter,
-                                     binding.StringFormat,
-                                     binding.Source);
-
-            return cloned;
+            return new Binding(binding.Path,
+                               binding.Mode,
+                               binding.Converter,
+                               binding.ConverterParameter,
+                               binding.StringFormat,
+                               binding.Source);
         }
     }
 }

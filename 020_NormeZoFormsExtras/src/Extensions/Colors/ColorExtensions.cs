@@ -12,9 +12,7 @@ namespace NormeZo.Forms.Extras.Extensions.Colors
             var red = ConvertToRGBAComponent(color.R);
             var green = ConvertToRGBAComponent(color.G);
             var blue = ConvertToRGBAComponent(color.B);
-            var rgb = (red << 16) + (green << 8) + blue;
-
-            return rgb;
+            return (red << 16) + (green << 8) + blue;
         }
 
         /// <summary>
@@ -27,9 +25,7 @@ namespace NormeZo.Forms.Extras.Extensions.Colors
             var green = ConvertToRGBAComponent(color.G);
             var blue = ConvertToRGBAComponent(color.B);
 
-            var hex = string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", alpha, red, green, blue);
-
-            return hex;
+            return string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", alpha, red, green, blue);
         }
 
         /// <summary>

@@ -30,9 +30,7 @@ namespace NormeZo.Forms.Extras.Extensions.String
 
             int count = symbol.Length > 1 && char.IsSurrogatePair(symbol, 0) ? 2 : Math.Min(symbol.Length, 1);
             utf32Encoding.GetEncoder().GetBytes(symbol.ToCharArray(), 0, count, bytesBuffer, 0, true);
-            uint result = BitConverter.ToUInt32(bytesBuffer, 0);
-
-            return result;
+            return BitConverter.ToUInt32(bytesBuffer, 0);
         }
 
         /// <summary>
