@@ -55,10 +55,10 @@ namespace NormeZo.Utils.Extensions.Strings
             {
                 return s;
             }
-            var a = s.ToCharArray();
+            var chars = s.ToCharArray();
             // Only the first char changes and the rest is left as is, unlike CapitalizeWords.
-            a[0] = char.ToUpper(a[0]);
-            return new string(a);
+            chars[0] = char.ToUpper(chars[0]);
+            return new string(chars);
         }
 
         public static string MinimizeFirst(this string s)
@@ -67,9 +67,9 @@ namespace NormeZo.Utils.Extensions.Strings
             {
                 return s;
             }
-            var a = s.ToCharArray();
-            a[0] = char.ToLower(a[0]);
-            return new string(a);
+            var chars = s.ToCharArray();
+            chars[0] = char.ToLower(chars[0]);
+            return new string(chars);
         }
 
         /// <summary>
@@ -86,26 +86,26 @@ namespace NormeZo.Utils.Extensions.Strings
                 return s;
             }
 
-            var a = new StringBuilder(s);
-            a[0] = char.ToUpper(a[0]);
+            var builder = new StringBuilder(s);
+            builder[0] = char.ToUpper(builder[0]);
 
             // A word starts after whitespace or an apostrophe, and every other letter is lowered,
             // so "McDonald" becomes "Mcdonald".
-            for (var i = 1; i < a.Length; ++i)
+            for (var i = 1; i < builder.Length; ++i)
             {
                 // Every word starts with a Capitalized letter
-                if (char.IsWhiteSpace(a[i - 1]) || (a[i - 1] == '\''))
+                if (char.IsWhiteSpace(builder[i - 1]) || (builder[i - 1] == '\''))
                 {
-                    a[i] = char.ToUpper(a[i]);
+                    builder[i] = char.ToUpper(builder[i]);
                 }
                 else
                 {
                     // Next other letters should lowercases
-                    a[i] = char.ToLower(a[i]);
+                    builder[i] = char.ToLower(builder[i]);
                 }
 
             }
-            return a.ToString();
+            return builder.ToString();
         }
 
         /// <summary>
