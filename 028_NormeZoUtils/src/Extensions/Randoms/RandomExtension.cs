@@ -12,11 +12,9 @@ namespace NormeZo.Utils.Extensions.Randoms
         /// </summary>
         public static string NextString(this Random random, int length, string characterSet = "abcdefghijklmnopqrstuvwxyz0123456789")
         {
-            var result = new string(
+            return new string(
                 Enumerable.Repeat(characterSet, length)
                           .Select(s => s[random.Next(s.Length)]).ToArray());
-
-            return result;
         }
 
         /// <summary>

@@ -54,9 +54,7 @@ namespace NormeZo.Utils.Extensions.Strings
         private static string ReplacePatternInText(string pattern, string text, string replacement)
         {
             Regex regex = new Regex(pattern);
-            string prettyText = regex.Replace(text, replacement);
-
-            return prettyText;
+            return regex.Replace(text, replacement);
         }
 
         /// <summary>

@@ -23,25 +23,21 @@ namespace NormeZo.Utils.Extensions.Tasks
 		public static async Task<TNewResult> Then<TNewResult>(this Task task, Func<Task<TNewResult>> continuation)
 		{
 			await task;
-			TNewResult result = await continuation();
-			return result;
+			return await continuation();
 		}
 
 		[Obsolete("You don't need it, use ContinueWith() for continuations")]
 		public static async Task Then<TResult>(this Task<TResult> task, Func<TResult, Task> continuation)
 		{
-			var waitContinuation = continuation;
 			var result = await task;
-			await waitContinuation(result);
+			await continuation(result);
 		}
 
 		[Obsolete("You don't need it, use ContinueWith() for continuations")]
 		public static async Task<TNewResult> Then<TResult, TNewResult>(this Task<TResult> task, Func<TResult, Task<TNewResult>> continuation)
 		{
-			var waitContinuation = continuation;
 			var result = await task;
-			var newResult = await waitContinuation(result);
-			return newResult;
+			return await continuation(result);
 		}
 	}
 }
