@@ -20,9 +20,7 @@ namespace NormeZo.Extensions.Forms.Colors
 			var blue = (uint)(color.B*255);
 
 			// Packs as 0xRRGGBB and drops alpha; R=1, G=0.5, B=0 gives 0xFF7F00.
-			uint value = (red << 16) + (green << 8) + blue;
-
-			return value;
+			return (red << 16) + (green << 8) + blue;
 		}
 	}
 }
