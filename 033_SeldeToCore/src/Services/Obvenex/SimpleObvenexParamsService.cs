@@ -29,14 +29,12 @@ namespace SeldeTo.Core.Services.Obvenex
 
         async Task<IObvenexParamsDto> IObvenexParamsService.GetAllParams()
         {
-            var result = await this._dataCache.GetValueAsync();
-            return result;
+            return await this._dataCache.GetValueAsync();
         }
 
         public async Task<TDto> GetAllParams()
         {
-            var result = await this._dataCache.GetValueAsync();
-            return result;
+            return await this._dataCache.GetValueAsync();
         }
 
         private async Task<TDto> DataProvider(AutoTimedCache<TDto> sender)

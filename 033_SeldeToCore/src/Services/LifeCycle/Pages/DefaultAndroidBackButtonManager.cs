@@ -19,8 +19,7 @@ namespace SeldeTo.Core.Services.LifeCycle.Pages
         /// </summary>
         public bool OnBackButtonPressed(Page page, IPePageViewModel pageViewModel)
         {
-            var isPopupDisplayed = _popupManager.HasPopupDisplayed();
-            return isPopupDisplayed;
+            return _popupManager.HasPopupDisplayed();
         }
     }
 }

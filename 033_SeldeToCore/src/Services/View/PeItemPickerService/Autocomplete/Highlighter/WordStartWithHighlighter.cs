@@ -23,8 +23,7 @@ namespace SeldeTo.Core.Services.View.PeItemPickerService.Autocomplete.Highlighte
 
         public List<Range> GetHighlightRanges(string item)
         {
-            List<Range> result = new List<Range>(WordStartWithRanges(AutocompletionUtils.Normalize(item)));
-            return result;
+            return new List<Range>(WordStartWithRanges(AutocompletionUtils.Normalize(item)));
         }
 
         /// <summary>
