@@ -50,8 +50,7 @@ namespace SeldeTo.DocumentScanner.CV
             {
                 // A new empty dictionary is returned, not stored, so adding to it does not change
                 // this map.
-                IDictionary<HoughLine, Point> emptyDictionary = new Dictionary<HoughLine, Point>();
-                return emptyDictionary;
+                return new Dictionary<HoughLine, Point>();
             }
             return _dict[line];
         }

@@ -406,8 +406,7 @@ namespace SeldeTo.DocumentScanner.Pages
         {
             var popup = _introPopupProvider();
             // The popup result is returned but does not change whether the camera starts.
-            var result = await _popupManager.Show<bool>(popup);
-            return result;
+            return await _popupManager.Show<bool>(popup);
         }
         #endregion
     }

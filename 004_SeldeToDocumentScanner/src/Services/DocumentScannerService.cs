@@ -91,9 +91,7 @@ namespace SeldeTo.DocumentScanner.Services
 
                 // This await lasts for the whole camera and preview flow, so orientation stays
                 // locked and the semaphore held until a callback sets the result.
-                var file = await _scanDocumentTcs.Task;
-
-                return file;
+                return await _scanDocumentTcs.Task;
             }
             finally
             {
