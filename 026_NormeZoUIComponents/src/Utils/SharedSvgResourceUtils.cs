@@ -16,9 +16,7 @@ namespace NormeZo.UIComponents.Utils
                 $"NormeZo.UIComponents.Resources.{source}.svg",
                 typeof(SharedSvgResourceUtils).GetTypeInfo().Assembly) // assembly containing current class, so svg file should be accessible from current assembly
                 .WithCustomDataResolver(new SvgDataResolver()); // default size used with constructor parameter (default = true)
-            var resourcePath = svgResourcePath.Path;
-
-            return resourcePath;
+            return svgResourcePath.Path;
         }
     }
 }
