@@ -140,8 +140,7 @@ namespace NormeZo.Permissions
                 return PermissionHandlingResult.PermissionDenied;
             }
 
-            var result = await HandlePermissionStatus(permission, permissionStatus, suggestMessageShown);
-            return result;
+            return await HandlePermissionStatus(permission, permissionStatus, suggestMessageShown);
         }
 
         internal async Task<PermissionHandlingResult> HandlePermissionStatus(Permission permission, PermissionStatus permissionStatus, bool suggestMessageShown)

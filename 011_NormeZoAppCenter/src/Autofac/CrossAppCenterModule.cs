@@ -25,8 +25,7 @@ namespace NormeZo.AppCenter.Autofac
                 ICryptoLogDataSourceService logDataSource;
                 c.TryResolve(out logDataSource);
 
-                var instance = CrossAppCenter.CreateInstance(logDataSource);
-                return instance;
+                return CrossAppCenter.CreateInstance(logDataSource);
             }).As<ICrashReporterService>().OnActivated(s =>
             {
                 // AutoActivate creates the singleton at container build, so Init runs then and

@@ -49,9 +49,7 @@ namespace SeldeTo.Core.Geodata.Services.GeographicalsData
         {
             // Returns a copy, so callers can add or remove items without changing the held list;
             // the Department objects themselves are shared.
-            var departments = new List<Department>(_departmentsList);
-
-            return departments;
+            return new List<Department>(_departmentsList);
         }
 
         #endregion
