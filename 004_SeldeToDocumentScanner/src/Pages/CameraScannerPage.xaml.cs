@@ -126,14 +126,14 @@ namespace SeldeTo.DocumentScanner.Pages
             StartCameraAtOnceIfPossible();
         }
 
-        private void HandleOnCameraFlashModeChanged(CameraFlashMode obj)
+        private void HandleOnCameraFlashModeChanged(CameraFlashMode flashMode)
         {
-            _tracker?.FlashChanged(obj);
+            _tracker?.FlashChanged(flashMode);
         }
 
-        private void HandleOnCameraCaptureModeChanged(CameraCaptureMode obj)
+        private void HandleOnCameraCaptureModeChanged(CameraCaptureMode captureMode)
         {
-            _tracker?.CaptureModeChanged(obj);
+            _tracker?.CaptureModeChanged(captureMode);
         }
 
         /// <summary>

@@ -121,27 +121,27 @@ namespace SeldeTo.DocumentScanner.Pages
             Padding = i;
         }
 
-        private void HandleOnProcessingModeChanged(ImageProcessingMode obj)
+        private void HandleOnProcessingModeChanged(ImageProcessingMode processingMode)
         {
-            _tracker?.ProcessingModeChanged(obj);
+            _tracker?.ProcessingModeChanged(processingMode);
         }
 
         /// <summary>
         /// Processing starts only once navigation has actually shown this page, not in the
         /// constructor.
         /// </summary>
-        private async void HandleOnNavigationPageChanged(NavigationChangeEventArgs obj)
+        private async void HandleOnNavigationPageChanged(NavigationChangeEventArgs args)
         {
-            if (obj.NewPage == this)
+            if (args.NewPage == this)
             {
                 await ProcessingPicture();
             }
         }
 
-        private void HandleOnNavigationPageChanging(NavigationChangeEventArgs obj)
+        private void HandleOnNavigationPageChanging(NavigationChangeEventArgs args)
         {
             // Zoom is reset when leaving the page, so the next visit starts unzoomed.
-            if (obj.OldPage == this)
+            if (args.OldPage == this)
             {
                 FilePreview.ResetZoom();
             }

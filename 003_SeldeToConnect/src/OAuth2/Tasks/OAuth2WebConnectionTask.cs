@@ -65,9 +65,9 @@ namespace SeldeTo.Connect.OAuth2.Tasks
         /// A message from the login page completes the pending task; Canceled becomes a cancelled
         /// task, not a result.
         /// </summary>
-        private void HandleOnConnectionMessage(ConnectionMessage obj)
+        private void HandleOnConnectionMessage(ConnectionMessage message)
         {
-            switch (obj.ConnectionState)
+            switch (message.ConnectionState)
             {
                 case ConnectionState.Done:
                     _connectionTaskCompletionSource.TrySetResult(ConnectionResult.SUCCEED);
