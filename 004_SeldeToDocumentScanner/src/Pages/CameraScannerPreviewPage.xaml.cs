@@ -117,8 +117,7 @@ namespace SeldeTo.DocumentScanner.Pages
 
             // Applying the iOS safe-area insets as padding keeps the preview clear of the notch
             // and home indicator.
-            var i = this.On<iOS>().SafeAreaInsets();
-            Padding = i;
+            Padding = this.On<iOS>().SafeAreaInsets();
         }
 
         private void HandleOnProcessingModeChanged(ImageProcessingMode processingMode)
