@@ -95,22 +95,22 @@ namespace NormeZo.Forms.Extras.Converters
         /// Null gives no pieces. Other objects use ToString, and an empty string still gives one
         /// empty piece.
         /// </summary>
-        private string[] ParseText(object obj)
+        private string[] ParseText(object value)
         {
-            if (obj == null)
+            if (value == null)
             {
                 return new string[0];
             }
 
             string[] arrayValue;
 
-            if (obj is string[])
+            if (value is string[])
             {
-                arrayValue = (string[])obj;
+                arrayValue = (string[])value;
             }
             else
             {
-                var stringValue = obj as string ?? obj.ToString();
+                var stringValue = value as string ?? value.ToString();
                 // StringSplitOptions.None keeps empty pieces, so "a§§b" gives three spans.
                 arrayValue = stringValue.Split(new[] { SpanSeparator }, StringSplitOptions.None);
             }
