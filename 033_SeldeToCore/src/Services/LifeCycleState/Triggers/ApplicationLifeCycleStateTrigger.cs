@@ -54,20 +54,20 @@ namespace SeldeTo.Core.Services.LifeCycleState.Triggers
             }
         }
 
-        private void HandleOnAppStart(EventArgs obj)
+        private void HandleOnAppStart(EventArgs args)
         {
             Logger.Debug("ApplicationLifeCycleStateTrigger.HandleOnAppStart");
 
             // The returned task is not awaited; the handler returns before the state change
             // finishes.
-            _stateManager.Next(new Dictionary<string, object>() { { "OnAppStartEventArgs", obj } });
+            _stateManager.Next(new Dictionary<string, object>() { { "OnAppStartEventArgs", args } });
         }
 
-        private void HandleOnAppResume(long sleepTime, EventArgs obj)
+        private void HandleOnAppResume(long sleepTime, EventArgs args)
         {
             Logger.Debug("ApplicationLifeCycleStateTrigger.HandleOnAppResume");
 
-            _stateManager.Next(new Dictionary<string, object>() { { "OnAppResumeEventArgs", obj } });
+            _stateManager.Next(new Dictionary<string, object>() { { "OnAppResumeEventArgs", args } });
         }
     }
 }

@@ -52,16 +52,16 @@ namespace SeldeTo.Core.Services.LifeCycleState.Triggers
         /// The task returned by Next is not awaited, so the page change goes on while the state
         /// changes.
         /// </summary>
-        private void HandleOnPageChanging(NavigationChangeEventArgs obj)
+        private void HandleOnPageChanging(NavigationChangeEventArgs args)
         {
-            Logger.Debug("ApplicationLifeCycleStateTrigger.HandleOnAppStart OldPageKey={0}, NewPageKey={1}", obj.OldPageKey, obj.NewPageKey);
+            Logger.Debug("ApplicationLifeCycleStateTrigger.HandleOnAppStart OldPageKey={0}, NewPageKey={1}", args.OldPageKey, args.NewPageKey);
 
             _stateManager.Next(new Dictionary<string, object>
             {
-                {"NewPageKey", obj.NewPageKey},
-                {"NewPage", obj.NewPage},
-                {"OldPageKey", obj.OldPageKey},
-                {"OldPage", obj.OldPage}
+                {"NewPageKey", args.NewPageKey},
+                {"NewPage", args.NewPage},
+                {"OldPageKey", args.OldPageKey},
+                {"OldPage", args.OldPage}
             });
         }
     }

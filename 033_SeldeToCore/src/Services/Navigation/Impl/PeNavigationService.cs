@@ -141,11 +141,11 @@ namespace SeldeTo.Core.Services.Navigation.Impl
                 var loop = false;
                 if (convertedParameters.Count > 0)
                 {
-                    var obj = convertedParameters.First();
-                    if (obj == null || methodParameters[i].ParameterType.GetTypeInfo().IsAssignableFrom(obj.GetType().GetTypeInfo()))
+                    var argument = convertedParameters.First();
+                    if (argument == null || methodParameters[i].ParameterType.GetTypeInfo().IsAssignableFrom(argument.GetType().GetTypeInfo()))
                     {
                         loop = true;
-                        paramList[i] = obj;
+                        paramList[i] = argument;
                     }
                 }
                 // A null argument that was matched sets loop, so it is taken out of the list here

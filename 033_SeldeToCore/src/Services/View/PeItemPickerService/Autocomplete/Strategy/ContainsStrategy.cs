@@ -24,14 +24,14 @@ namespace SeldeTo.Core.Services.View.PeItemPickerService.Autocomplete.Strategy
 			IList result = new List<object>();
 			keyWord = AutocompletionUtils.Normalize(keyWord);
 
-			foreach (var obj in dataSource)
+			foreach (var item in dataSource)
 			{
 				// The keyword and the item go through the same normalizing, so they are compared
 				// on equal terms.
-				var itemString = AutocompletionUtils.Normalize(stringConverter.Invoke(obj));
+				var itemString = AutocompletionUtils.Normalize(stringConverter.Invoke(item));
 				if (Contains(keyWord, itemString))
 				{
-					result.Add(obj);
+					result.Add(item);
 				}
 			}
 			return result;
