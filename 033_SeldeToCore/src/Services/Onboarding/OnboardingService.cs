@@ -91,11 +91,11 @@ namespace SeldeTo.Core.Services.Onboarding {
 		/// <param name="onboardingManager">Onboarding manager.</param>
 		/// <exception cref="SeldeTo.Core.Services.Onboarding.Exceptions.OnboardingVersionException">Onboarding manager version must be an integer greater than 0</exception>
 		public void AddOnboardingManager(IOnboardingManager onboardingManager) {
-			if (onboardingManager.Version <= 0) {
+			if (onboardingManager.Version <= DEFAULT_SAVED_KEY) {
 				throw new OnboardingVersionException($"An Onboarding version must be an integer greater than {DEFAULT_SAVED_KEY}");
 			}
 
-			if (onboardingManager.VersionToSetAsDone <= 0) {
+			if (onboardingManager.VersionToSetAsDone <= DEFAULT_SAVED_KEY) {
 				throw new OnboardingVersionException($"An Onboarding version to set as done must be an integer greater than {DEFAULT_SAVED_KEY}");
 			}
 
