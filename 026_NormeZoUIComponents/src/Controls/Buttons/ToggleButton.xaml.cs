@@ -243,7 +243,7 @@ namespace NormeZo.UIComponents.Controls.Buttons
         {
             if (!IsSelected || !SelectedBackgroundColor.HasValue)
             {
-                base.BackgroundColor = (Color)newValue;
+                base.BackgroundColor = newValue;
             }
         }
 
@@ -251,7 +251,7 @@ namespace NormeZo.UIComponents.Controls.Buttons
         {
             if (!IsSelected || !SelectedBorderColor.HasValue)
             {
-                base.BorderColor = (Color)newValue;
+                base.BorderColor = newValue;
             }
         }
 
@@ -269,7 +269,7 @@ namespace NormeZo.UIComponents.Controls.Buttons
         {
             if (!IsSelected || !SelectedPressedBackgroundColor.HasValue)
             {
-                base.PressedBackgroundColor = (Color)newValue;
+                base.PressedBackgroundColor = newValue;
             }
         }
 
@@ -277,7 +277,7 @@ namespace NormeZo.UIComponents.Controls.Buttons
         {
             if (!IsSelected || !SelectedPressedBorderColor.HasValue)
             {
-                base.PressedBorderColor = (Color)newValue;
+                base.PressedBorderColor = newValue;
             }
         }
 
@@ -285,7 +285,7 @@ namespace NormeZo.UIComponents.Controls.Buttons
         {
             if (!IsSelected || !SelectedPressedTextColor.HasValue)
             {
-                base.PressedTextColor = (Color)newValue;
+                base.PressedTextColor = newValue;
             }
         }
 
@@ -346,7 +346,7 @@ namespace NormeZo.UIComponents.Controls.Buttons
         {
             if (!IsSelected || !SelectedTextColor.HasValue)
             {
-                base.TextColor = (Color)newValue;
+                base.TextColor = newValue;
             }
         }
 

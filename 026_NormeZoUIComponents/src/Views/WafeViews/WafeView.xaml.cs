@@ -393,7 +393,7 @@ namespace NormeZo.UIComponents.Views.WafeViews
             if (invalidate)
                 CanvasView.InvalidateSurface();
 
-            TextContent.Opacity = (double)_tContent;
+            TextContent.Opacity = _tContent;
 
             // Left positions slide the text in from the left, right positions from the right. With
             // a width of 260 and _tContent = 0.5 on a left position, TranslationX is -130.

@@ -163,7 +163,7 @@ namespace NormeZo.UIComponents.Views.Popups.Internal
         /// <summary>
         /// Focus goes to the title when it is shown and to the message otherwise.
         /// </summary>
-        public View AccessibleFocusView => TitleLabel.IsVisible ? (View) TitleLabel : MessageLabel;
+        public View AccessibleFocusView => TitleLabel.IsVisible ? TitleLabel : MessageLabel;
 
     }
 }
