@@ -89,7 +89,7 @@ namespace NormeZo.Permissions.Utils
         /// The cast throws InvalidCastException if the lifecycle object does not also implement
         /// IApplicationLifeCycle.
         /// </summary>
-        private ApplicationHelper ApplicationHelper => _applicationHelper ?? (_applicationHelper = new ApplicationHelper((IApplicationLifeCycle)_applicationLifeCycle));
+        private ApplicationHelper ApplicationHelper => _applicationHelper ?? (_applicationHelper = new ApplicationHelper(_applicationLifeCycle));
 
         /// <summary>
         /// Returns as soon as settings are opened, without waiting for the user.

@@ -28,7 +28,7 @@ namespace SeldeTo.DocumentScanner.Shared.Extensions
 
         public static PointF ToPointF(this Point p)
         {
-            return new PointF((float)p.X, (float)p.Y);
+            return new PointF(p.X, p.Y);
         }
 
         public static Point Rescale(this Point point, double scaleX, double scaleY)

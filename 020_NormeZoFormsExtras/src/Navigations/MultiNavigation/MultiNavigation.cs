@@ -37,7 +37,7 @@ namespace NormeZo.Forms.Extras.Navigations.MultiNavigation
             if (last is IMultiPage lastPage && lastPage.GetType() == containerType) {
                 return lastPage.NavigateToSubPage(page);
             }
-            var newPage = (Page) _pageFactory.Instanciate(containerType, new object[] {page});
+            var newPage = _pageFactory.Instanciate(containerType, new object[] {page});
             return _baseNavigation.PushAsync(newPage, animated);
         }
 
@@ -105,7 +105,7 @@ namespace NormeZo.Forms.Extras.Navigations.MultiNavigation
                 _baseNavigation.InsertPageBefore(page, target);
                 return;
             }
-            var newPage = (Page) _pageFactory.Instanciate(containerType, new object[] {page});
+            var newPage = _pageFactory.Instanciate(containerType, new object[] {page});
             _baseNavigation.InsertPageBefore(newPage, target);
         }
 

@@ -93,7 +93,7 @@ namespace SeldeTo.Core.Component.Information
         /// default value does not fire the callback.
         /// </summary>
         public static readonly BindableProperty ButtonPaddingProperty =
-            BindableProperty.Create(nameof(ButtonPadding), typeof(Thickness), typeof(ButtonWithIconAndArrow), new Thickness((Double)15),
+            BindableProperty.Create(nameof(ButtonPadding), typeof(Thickness), typeof(ButtonWithIconAndArrow), new Thickness(15),
                                      BindingMode.TwoWay, null, propertyChanging: (bindable, oldValue, newValue) => ((ButtonWithIconAndArrow)bindable).UpdateContentPadding((Thickness)newValue));
 
         public Thickness ButtonPadding

@@ -35,7 +35,7 @@ namespace SeldeTo.Connect.OAuth2.Storage.Services
             {
                 // If the loaded model is not a V0 DTO, or nothing is returned, the empty DTO
                 // is kept and reaches ConvertFromDto.
-                dto = (_versionManager.LoadLastVersion() as OAuth2SessionDtoV0) ?? dto;
+                dto = _versionManager.LoadLastVersion() ?? dto;
                 Logger.Verbose("Session loaded : version={0}", dto?.Version);
             }
             catch (Exception ex)
