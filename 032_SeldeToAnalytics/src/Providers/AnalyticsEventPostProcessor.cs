@@ -44,20 +44,20 @@ namespace SeldeTo.Analytics.Providers
                     case EnumerableWithMetadata enumerableWithMetadata:
                         if (enumerableWithMetadata.Values != null)
                         {
-                            var list2 = ToList(enumerableWithMetadata.Values);
-                            result[kvp.Key] = string.Join(AttributeListSeparator, list2);
+                            var wrappedValues = ToList(enumerableWithMetadata.Values);
+                            result[kvp.Key] = string.Join(AttributeListSeparator, wrappedValues);
 
                             if (enumerableWithMetadata.IncludeCount)
                             {
-                                result[kvp.Key + AttributeListCountSuffix] = list2.Count.ToString();
+                                result[kvp.Key + AttributeListCountSuffix] = wrappedValues.Count.ToString();
                             }
                         }
                         break;
 
                     default:
-                        string stringValue2 = ToString(kvp.Value);
-                        if (stringValue2 != null)
-                            result[kvp.Key] = stringValue2;
+                        string formattedValue = ToString(kvp.Value);
+                        if (formattedValue != null)
+                            result[kvp.Key] = formattedValue;
                         break;
                 }
             }
