@@ -90,9 +90,9 @@ namespace SeldeTo.Analytics.Providers.AtInternet.Net
         }
 
         private string GetLabel(NormeZo.Net.Events.HttpErrorEvent e){
-            var exception1 = e.Cause as NormeZo.Net.Exceptions.HttpFailureException;
-            if(exception1 != null){
-                return string.Format(HTTP_FAILURE_PATTERN, _appName, (int)exception1.StatusCode, e.Method, GetPath(e.Uri));
+            var httpFailure = e.Cause as NormeZo.Net.Exceptions.HttpFailureException;
+            if(httpFailure != null){
+                return string.Format(HTTP_FAILURE_PATTERN, _appName, (int)httpFailure.StatusCode, e.Method, GetPath(e.Uri));
             }
             if(e.Cause is NormeZo.Net.Exceptions.HttpResponseParseException){
                 return string.Format(PARSED_EXCEPTION_PATTERN, _appName, e.Method, GetPath(e.Uri));
