@@ -202,9 +202,9 @@ namespace SeldeTo.DocumentScanner.Pages
         private Task DeleteFiles()
         {
             // Both deletions run concurrently; a missing file becomes an already completed task.
-            var task1 = _originalFile?.DeleteAsync() ?? Task.FromResult(0);
-            var task2 = _processedFile?.DeleteAsync() ?? Task.FromResult(0);
-            return Task.WhenAll(task1, task2);
+            var deleteOriginal = _originalFile?.DeleteAsync() ?? Task.FromResult(0);
+            var deleteProcessed = _processedFile?.DeleteAsync() ?? Task.FromResult(0);
+            return Task.WhenAll(deleteOriginal, deleteProcessed);
         }
 
         #region Track memory leaks
