@@ -34,7 +34,7 @@ namespace SeldeTo.DocumentScanner.Pages
         private readonly Func<bool> _isLeavingScanner;
         private readonly Func<Exception, Task> _onErrorCallback;
         private readonly INavigationService _navigationService;
-        private readonly IDeviceOrientationService _deviceOrientationSevice;
+        private readonly IDeviceOrientationService _deviceOrientationService;
         private readonly IBareApplicationLifeCycle _applicationLifeCycle;
         private readonly IDocumentScannerTracker _tracker;
         private readonly IFormsPopupManager _popupManager;
@@ -67,7 +67,7 @@ namespace SeldeTo.DocumentScanner.Pages
                 _tracker = DependencyResolver.Current.Resolve<IDocumentScannerTracker>();
             }
 
-            _deviceOrientationSevice = DependencyService.Resolve<IDeviceOrientationService>();
+            _deviceOrientationService = DependencyService.Resolve<IDeviceOrientationService>();
             _popupManager = DependencyResolver.Current.Resolve<IFormsPopupManager>();
             _settings = DependencyResolver.Current.Resolve<ISettings>();
 
@@ -230,9 +230,9 @@ namespace SeldeTo.DocumentScanner.Pages
         {
             base.OnAppearing();
 
-            _deviceOrientationSevice.RealOrientationChanged += HandleDeviceRealOrientationChanged;
-            _deviceOrientationSevice.EnableEvents();
-            MyCameraScanner.SetDeviceOrientation(_deviceOrientationSevice.CurrentOrientation, false);
+            _deviceOrientationService.RealOrientationChanged += HandleDeviceRealOrientationChanged;
+            _deviceOrientationService.EnableEvents();
+            MyCameraScanner.SetDeviceOrientation(_deviceOrientationService.CurrentOrientation, false);
 
             // The first appearance is handled by StartCameraAtOnceIfPossible or by page events;
             // while leaving, the camera must not restart.
@@ -245,8 +245,8 @@ namespace SeldeTo.DocumentScanner.Pages
         {
             base.OnDisappearing();
 
-            _deviceOrientationSevice.DisableEvents();
-            _deviceOrientationSevice.RealOrientationChanged -= HandleDeviceRealOrientationChanged;
+            _deviceOrientationService.DisableEvents();
+            _deviceOrientationService.RealOrientationChanged -= HandleDeviceRealOrientationChanged;
 
             if (MyCameraScanner.IsStart)
             {
@@ -316,8 +316,8 @@ namespace SeldeTo.DocumentScanner.Pages
                     _navigationService.PageChanging -= HandleOnNavigationPageChanging;
                     _applicationLifeCycle.OnAppSleep -= HandleOnApplicationLifeCycleOnAppSleep;
                     _applicationLifeCycle.OnAppResume -= HandleOnApplicationLifeCycleOnAppResume;
-                    _deviceOrientationSevice.DisableEvents();
-                    _deviceOrientationSevice.RealOrientationChanged -= HandleDeviceRealOrientationChanged;
+                    _deviceOrientationService.DisableEvents();
+                    _deviceOrientationService.RealOrientationChanged -= HandleDeviceRealOrientationChanged;
                     MyCameraScanner.FlashModeChanged -= HandleOnCameraFlashModeChanged;
                     MyCameraScanner.CaptureModeChanged -= HandleOnCameraCaptureModeChanged;
                     MyCameraScanner.CameraError -= HandleOnCameraError;
