@@ -423,8 +423,8 @@ namespace NormeZo.UIComponents.Views.NavigationBars
         /// least offset at which the scrolling title can appear; between the two, the bar going
         /// Down stays without a header.
         /// </summary>
-        private const double LARGE_TITLE_THRESOLD_OFFSET = 62;
-        private const double NO_TITLE_THRESOLD_OFFSET = 82;
+        private const double LARGE_TITLE_THRESHOLD_OFFSET = 62;
+        private const double NO_TITLE_THRESHOLD_OFFSET = 82;
 
         public DSNavigationBar()
         {
@@ -476,7 +476,7 @@ namespace NormeZo.UIComponents.Views.NavigationBars
             switch (_state)
             {
                 case NavigationBarState.MinimumAndLargeTitleHeaders:
-                    if (offset >= LARGE_TITLE_THRESOLD_OFFSET)
+                    if (offset >= LARGE_TITLE_THRESHOLD_OFFSET)
                     {
                         // The state switches as soon as the offset reaches 62, whatever the
                         // direction.
@@ -495,11 +495,11 @@ namespace NormeZo.UIComponents.Views.NavigationBars
                         // cleared when the direction flips to Down, so about 30 of travel is
                         // needed in all. Example: from 300 going Up, 289 flips the direction and
                         // clears the sums, and 268 (sum -21) shows the scrolling title.
-                        if (offset > NO_TITLE_THRESOLD_OFFSET && _cumulOffsetDown < -20)
+                        if (offset > NO_TITLE_THRESHOLD_OFFSET && _cumulOffsetDown < -20)
                         {
                             stateToUpdate = NavigationBarState.ScrollingTitleHeader;
                         }
-                        else if (offset < LARGE_TITLE_THRESOLD_OFFSET)
+                        else if (offset < LARGE_TITLE_THRESHOLD_OFFSET)
                         {
                             stateToUpdate = NavigationBarState.MinimumAndLargeTitleHeaders;
                         }
@@ -513,7 +513,7 @@ namespace NormeZo.UIComponents.Views.NavigationBars
                     }
                     // Going Down below 62 returns straight to the large title without passing
                     // through no header.
-                    if (_direction == NavigationBarScrollDirection.Down && offset < LARGE_TITLE_THRESOLD_OFFSET)
+                    if (_direction == NavigationBarScrollDirection.Down && offset < LARGE_TITLE_THRESHOLD_OFFSET)
                     {
                         stateToUpdate = NavigationBarState.MinimumAndLargeTitleHeaders;
                     }
