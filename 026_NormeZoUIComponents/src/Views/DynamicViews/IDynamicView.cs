@@ -54,10 +54,10 @@ namespace NormeZo.UIComponents.Views.DynamicViews
 
         /// <summary>
         /// Vertical offset from the anchored position; changes are reported through
-        /// OnOffsetYProtertyChanged.
+        /// OnOffsetYPropertyChanged.
         /// </summary>
         double OffsetY { get; set; }
-        EventHandler OnOffsetYProtertyChanged { get; set; }
+        EventHandler OnOffsetYPropertyChanged { get; set; }
 
         bool Animated { get; set; }
 

@@ -73,7 +73,7 @@ namespace NormeZo.UIComponents.Droid.Views.DynamicViews
         {
             DynamicView = dynamicView;
             InitNativeView();
-            DynamicView.OnOffsetYProtertyChanged += HandleOnOffsetYPropertyChanged;
+            DynamicView.OnOffsetYPropertyChanged += HandleOnOffsetYPropertyChanged;
         }
 
         protected void InitUI ()
@@ -96,7 +96,7 @@ namespace NormeZo.UIComponents.Droid.Views.DynamicViews
                     NativeView = null;
 
                     if (DynamicView != null)
-                        DynamicView.OnOffsetYProtertyChanged -= HandleOnOffsetYPropertyChanged;
+                        DynamicView.OnOffsetYPropertyChanged -= HandleOnOffsetYPropertyChanged;
                     DynamicView = null;
                     _isDisposed = true;
                 }

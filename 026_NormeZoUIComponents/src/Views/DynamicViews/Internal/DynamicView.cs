@@ -69,11 +69,11 @@ namespace NormeZo.UIComponents.Views.DynamicViews.Internal
 			{
 				_offsetY = value;
 				// Passes null event args to subscribers.
-				OnOffsetYProtertyChanged?.Invoke(this, null);
+				OnOffsetYPropertyChanged?.Invoke(this, null);
 			}
 		}
 
-		public EventHandler OnOffsetYProtertyChanged { get; set; }
+		public EventHandler OnOffsetYPropertyChanged { get; set; }
 
 		public async Task Show(bool modal = false, bool detectOnlyTouchDownOutside = false, Action endDismissAction = null,
 			 Action clickOutsideViewAction = null, Action displayedAction = null)
