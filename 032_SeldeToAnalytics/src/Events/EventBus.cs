@@ -124,30 +124,30 @@ namespace SeldeTo.Analytics.Events
         {
             var handlers = _eventHandlers;
             // An unknown key, or a key with no handlers, is silently ignored.
-            if (!handlers.TryGetValue(key, out var l) || l == null || l.Count == 0)
+            if (!handlers.TryGetValue(key, out var keyHandlers) || keyHandlers == null || keyHandlers.Count == 0)
             {
                 return;
             }
 
-            foreach (var h in l)
+            foreach (var handler in keyHandlers)
             {
-                var t = h.GetType();
+                var handlerType = handler.GetType();
                 // Every Action<...> delegate is a constructed generic type, and its type arguments
                 // are exactly the Invoke parameter types. That lets GetRuntimeMethod find the
                 // right overload.
-                if (t.IsConstructedGenericType)
+                if (handlerType.IsConstructedGenericType)
                 {
-                    var parameterTypes = t.GenericTypeArguments;
+                    var parameterTypes = handlerType.GenericTypeArguments;
 
-                    var methodInfo = t.GetRuntimeMethod(InvokeMethodName, parameterTypes);
+                    var methodInfo = handlerType.GetRuntimeMethod(InvokeMethodName, parameterTypes);
                     // ArgumentsResolver maps the loose args onto the handler's parameter types. An
                     // exception thrown inside the handler reaches the caller wrapped in a
                     // TargetInvocationException.
-                    methodInfo.Invoke(h, new ArgumentsResolver(args).Resolve(parameterTypes));
+                    methodInfo.Invoke(handler, new ArgumentsResolver(args).Resolve(parameterTypes));
                 }
                 else
                 {
-                    (h as Action)();
+                    (handler as Action)();
                 }
             }
         }
@@ -155,14 +155,14 @@ namespace SeldeTo.Analytics.Events
         private void InvokeRawEventHandlers(String key, params Object[] args)
         {
             var handlers = _rawEventHandlers;
-            if (!handlers.TryGetValue(key, out var l) || l == null || l.Count == 0)
+            if (!handlers.TryGetValue(key, out var keyHandlers) || keyHandlers == null || keyHandlers.Count == 0)
             {
                 return;
             }
 
-            foreach (var h in l)
+            foreach (var handler in keyHandlers)
             {
-                (h as Action<Object[]>)(args);
+                (handler as Action<Object[]>)(args);
             }
         }
     }
