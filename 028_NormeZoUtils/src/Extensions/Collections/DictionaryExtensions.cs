@@ -55,18 +55,18 @@ namespace NormeZo.Utils.Extensions.Collections
         /// </summary>
         public static IDictionary<TKey, TValue> MergeWith<TKey, TValue>(this IDictionary<TKey, TValue> source, IDictionary<TKey, TValue> other)
         {
-            var temp = new Dictionary<TKey, TValue>();
+            var merged = new Dictionary<TKey, TValue>();
 
             foreach (var entry in source.ToList())
             {
-                temp[entry.Key] = entry.Value;
+                merged[entry.Key] = entry.Value;
             }
             foreach (var entry in other.ToList())
             {
-                temp[entry.Key] = entry.Value;
+                merged[entry.Key] = entry.Value;
             }
 
-            return temp;
+            return merged;
         }
 
         public static void AddAll<TKey, TValue>(this IDictionary<TKey, TValue> source, IDictionary<TKey, TValue> other)
