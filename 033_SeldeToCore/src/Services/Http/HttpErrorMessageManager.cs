@@ -24,8 +24,8 @@ namespace SeldeTo.Core.Services.Http
             else if (ex is HttpFailureException exHttp)
             {
                 // Integer division takes the status class, e.g. 404 / 100 = 4.
-                var ret = (int)exHttp.StatusCode / 100;
-                switch (ret)
+                var statusClass = (int)exHttp.StatusCode / 100;
+                switch (statusClass)
                 {
                     case 3:
                         messageKey = "RedirectionErrorPopupMessage";

@@ -187,13 +187,13 @@ namespace SeldeTo.Core.Services.LifeCycle.StateManager.Impl
             get
             {
                 // A new list on each read, so changing it does not affect States.
-                var res = new List<Type>();
+                var stateTypes = new List<Type>();
                 foreach (var state in States)
                 {
-                    res.Add(state.Key);
+                    stateTypes.Add(state.Key);
                 }
 
-                return res;
+                return stateTypes;
             }
         }
         #endregion
