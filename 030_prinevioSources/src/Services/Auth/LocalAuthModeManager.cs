@@ -160,7 +160,7 @@ namespace prinevio.Sources.Services.Auth
             var exitAction = new AuthModeSelectionPageExitAction(
                     async (status, mode) => {
 
-                        // XVII-22 Fermeture de la popup une fois l'action async terminée
+                        // Fermeture de la popup une fois l'action async terminée
                         await _modeChangePopupService.Dismiss();
 
                         if (status == PageExitResultStatus.Canceled)
