@@ -128,7 +128,7 @@ namespace prinevio.Sources.Services.Auth.Filters
 
         #region Event Handling
 
-        private void HandleAppSleep(long obj)
+        private void HandleAppSleep(long activeTimeMs)
         {
             Logger.Debug("App Sleep");
             // The resume handler measures the sleep from this instant with the same clock. It does

@@ -36,7 +36,7 @@ namespace prinevio.Sources.Services.Auth.Fingerprint
             }
         }
 
-        private void HandleOnAppStart(EventArgs obj)
+        private void HandleOnAppStart(EventArgs evt)
         {
             // Start is handled once, then the service alternates between a sleep handler and a
             // resume handler.
@@ -46,7 +46,7 @@ namespace prinevio.Sources.Services.Auth.Fingerprint
             _taskCompletionAppResume = null;
         }
 
-        private void HandleOnAppSleep(long obj)
+        private void HandleOnAppSleep(long activeTime)
         {
             _applicationLifeCycle.OnAppResume += HandleOnAppResume;
             _applicationLifeCycle.OnAppSleep -= HandleOnAppSleep;
@@ -55,7 +55,7 @@ namespace prinevio.Sources.Services.Auth.Fingerprint
             _taskCompletionAppResume = new TaskCompletionSource<object>();
         }
 
-        private void HandleOnAppResume(long arg1, EventArgs arg2)
+        private void HandleOnAppResume(long sleepTime, EventArgs evt)
         {
             _applicationLifeCycle.OnAppResume -= HandleOnAppResume;
             _applicationLifeCycle.OnAppSleep += HandleOnAppSleep;
