@@ -74,25 +74,25 @@ namespace prinevio.Sources.Services.Pages
             _navigationRegistry.GetRegisteredPagesByKeys();
         }
 
-        private void OnBeforePageSwitch(Page p1, Page p2, bool isModal)
+        private void OnBeforePageSwitch(Page oldPage, Page newPage, bool isModal)
         {
         }
 
-        private void OnPageEnter(Page p)
+        private void OnPageEnter(Page page)
         {
             lock (_pageLock)
             {
                 // The previous page is set before the current one is overwritten, so it always
                 // holds the page entered before.
                 _previousPage = _currentPage;
-                _currentPage = p;
+                _currentPage = page;
             }
             // The timer restarts on every enter, so returning to a page measures only the latest
             // visit.
             _pageEnterTime = _clock.GetCurrentInstant();
         }
 
-        private void OnPageExit(Page p)
+        private void OnPageExit(Page page)
         {
             IsCurrentPageRunning = false;
         }
