@@ -91,14 +91,14 @@ namespace prinevio.Sources.Analytics.Login.Valteren
             // The exit action becomes "Connexion" only once the session reports changed user data
             // after the connection completes. The handler unsubscribes itself so that it runs once
             // per connection.
-            _sessionManager.UserDataChanged += _sessionManager_OnUserLoginChanged;
+            _sessionManager.UserDataChanged += HandleUserDataChanged;
         }
 
-        private void _sessionManager_OnUserLoginChanged(IPeUser obj)
+        private void HandleUserDataChanged(IPeUser user)
         {
             // Unsubscribe first so a later data change on another screen does not write to an exit
             // event that has since been replaced.
-            _sessionManager.UserDataChanged -= _sessionManager_OnUserLoginChanged;
+            _sessionManager.UserDataChanged -= HandleUserDataChanged;
             _exitEvent.ExitAction = "Connexion";
         }
 
