@@ -53,9 +53,9 @@ namespace SeldeTo.Connect.OAuth2.Tasks
             return _connectionTaskCompletionSource.Task;
         }
 
-        private void HandleOnConnectionMessage(BrasabexConnectionMessage obj)
+        private void HandleOnConnectionMessage(BrasabexConnectionMessage message)
         {
-            switch (obj.ConnectionState)
+            switch (message.ConnectionState)
             {
 
                 case BrasabexConnectionState.Done:
