@@ -113,8 +113,7 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration.Events
             bool outIsValid = true;
             foreach (T item in this) 
             {
-                var obj = (IFormModel)item;
-                if (!obj.IsValid) 
+                if (!item.IsValid) 
                 {
                     outIsValid = false; 
                     break;
