@@ -11,9 +11,9 @@ namespace prinevio.Sources.Services.Allocation
     /// </summary>
     public class CachedAllocationService : SessionAwareCachedService, IAllocationService
     {
-        private const string ELIGIBILITY_CACKE_KEY = "GetCompensationEligibility";
-        private const string ALLOCATION_CACKE_KEY = "GetAllocation";
-        private const string REVIEW_CONSENT_STATUS_CACKE_KEY = "GetCompensationReviewConsentStatus";
+        private const string ELIGIBILITY_CACHE_KEY = "GetCompensationEligibility";
+        private const string ALLOCATION_CACHE_KEY = "GetAllocation";
+        private const string REVIEW_CONSENT_STATUS_CACHE_KEY = "GetCompensationReviewConsentStatus";
 
         private readonly IAllocationService _allocationService;
         
@@ -28,26 +28,26 @@ namespace prinevio.Sources.Services.Allocation
         /// </summary>
         public override void OnSessionEnded(UserSessionDidEnd o)
         {
-            InvalidateKeysWithPrefix(ALLOCATION_CACKE_KEY);
-            InvalidateKeysWithPrefix(ELIGIBILITY_CACKE_KEY);
-            InvalidateKeysWithPrefix(REVIEW_CONSENT_STATUS_CACKE_KEY);
+            InvalidateKeysWithPrefix(ALLOCATION_CACHE_KEY);
+            InvalidateKeysWithPrefix(ELIGIBILITY_CACHE_KEY);
+            InvalidateKeysWithPrefix(REVIEW_CONSENT_STATUS_CACHE_KEY);
         }
 
         /// <summary>
         /// A failed fetch returns an empty DTO without throwing, and that empty result may be
         /// cached like a real one.
         /// </summary>
-        public Task<AllocationDto> GetAllocation() => ResolveAsyncCache(ALLOCATION_CACKE_KEY, () => _allocationService.GetAllocation());
+        public Task<AllocationDto> GetAllocation() => ResolveAsyncCache(ALLOCATION_CACHE_KEY, () => _allocationService.GetAllocation());
 
         public async Task<AllocationRequestEligibilityDto> GetEligibility()
         {
-            var result = await ResolveAsyncCache(ELIGIBILITY_CACKE_KEY, () => _allocationService.GetEligibility());
+            var result = await ResolveAsyncCache(ELIGIBILITY_CACHE_KEY, () => _allocationService.GetEligibility());
             return result;
         }
         
         public async Task<AllocationRequestReviewConsentDto> GetConsentStatus()
         {
-            var result = await ResolveAsyncCache(REVIEW_CONSENT_STATUS_CACKE_KEY, () => _allocationService.GetConsentStatus());
+            var result = await ResolveAsyncCache(REVIEW_CONSENT_STATUS_CACHE_KEY, () => _allocationService.GetConsentStatus());
             return result;
         }
 
@@ -58,7 +58,7 @@ namespace prinevio.Sources.Services.Allocation
         public async Task<AllocationRequestSetConsentOriginDto> SetConsentOrigin()
         {
             var result = await _allocationService.SetConsentOrigin();
-            InvalidateKeysWithPrefix(REVIEW_CONSENT_STATUS_CACKE_KEY);
+            InvalidateKeysWithPrefix(REVIEW_CONSENT_STATUS_CACHE_KEY);
             return result;
         }
     }
