@@ -41,14 +41,12 @@ namespace prinevio.Sources.Services.Allocation
 
         public async Task<AllocationRequestEligibilityDto> GetEligibility()
         {
-            var result = await ResolveAsyncCache(ELIGIBILITY_CACHE_KEY, () => _allocationService.GetEligibility());
-            return result;
+            return await ResolveAsyncCache(ELIGIBILITY_CACHE_KEY, () => _allocationService.GetEligibility());
         }
         
         public async Task<AllocationRequestReviewConsentDto> GetConsentStatus()
         {
-            var result = await ResolveAsyncCache(REVIEW_CONSENT_STATUS_CACHE_KEY, () => _allocationService.GetConsentStatus());
-            return result;
+            return await ResolveAsyncCache(REVIEW_CONSENT_STATUS_CACHE_KEY, () => _allocationService.GetConsentStatus());
         }
 
         /// <summary>
