@@ -81,8 +81,7 @@ namespace prinevio.Sources.Model.BackToWorkSimulator
         {
             try
             {
-                var result = await _service.BackToWorkSimulator(SimulatorData);
-                return result;
+                return await _service.BackToWorkSimulator(SimulatorData);
             }
             catch (Exception e)
             {

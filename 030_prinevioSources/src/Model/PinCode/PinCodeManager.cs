@@ -106,8 +106,7 @@ namespace prinevio.Sources.Model.PinCode
                 }
             }
             await _authFilter.Filter(null, AskPinCodeNewPinCodeCreatePageAction, false);
-            var result = await codeModifiedTcs.Task;
-            return result;
+            return await codeModifiedTcs.Task;
         }
 
         public bool IsCodeSet()

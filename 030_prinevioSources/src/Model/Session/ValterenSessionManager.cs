@@ -127,8 +127,7 @@ namespace prinevio.Sources.Model.Session
         {
             if (_accountService.HasNamedStoredAccount())
             {
-                var userChoice = await AskUserAccountChoice();
-                return userChoice;
+                return await AskUserAccountChoice();
             }
             else if (_accountService.HasStoredAccount())
             {
@@ -272,8 +271,7 @@ namespace prinevio.Sources.Model.Session
             // exists; otherwise a silent restore is attempted.
             if (_accountService.IsSessionLocked() && _accountService.HasNamedStoredAccount())
             {
-                var userChoice = await AskUserAccountChoice();
-                return userChoice;
+                return await AskUserAccountChoice();
             }
             return ValterenConnectionMethod.RestoreSessionFromAccount;
         }

@@ -54,19 +54,13 @@ namespace prinevio.Sources.Model.EnrichedActualization.Managers
         private async Task<byte[]> RegenerateAndDownloadPdf()
         {
             Logger.Debug("Renewing Proof of validation url link");
-            var dto = await _dacService.GetDeclaration();
-
-
-            var freshDeclaration = dto;
-            var pdfData = await DownloadPdfResource(freshDeclaration.ProofOfDeclarationUrl);
-
-            return pdfData;
+            var freshDeclaration = await _dacService.GetDeclaration();
+            return await DownloadPdfResource(freshDeclaration.ProofOfDeclarationUrl);
         }
 
         private async Task<byte[]> DownloadPdfResource(string resourceRelativeUrl)
         {
-            var pdfData = await _pdfDownloadService.DownloadPdf(resourceRelativeUrl);
-            return pdfData;
+            return await _pdfDownloadService.DownloadPdf(resourceRelativeUrl);
         }
 
         private string DefaultPdfNameForCurrentDeclaration()

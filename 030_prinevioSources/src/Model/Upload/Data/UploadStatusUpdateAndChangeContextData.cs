@@ -263,12 +263,10 @@ namespace prinevio.Sources.Model.Upload.Data
         {
             get
             {
-                var s = !string.IsNullOrWhiteSpace(DocumentType?.Value?.Label)
+                return !string.IsNullOrWhiteSpace(DocumentType?.Value?.Label)
                    ? string.Format(AppResources.UploadIntroductionNumberSendingItemText,
                         DocumentType.Value.Label.MinimizeFirst())
                    : string.Empty;
-
-                return s;
             }
         }
 
