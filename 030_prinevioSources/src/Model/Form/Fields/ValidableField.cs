@@ -94,8 +94,7 @@ namespace prinevio.Sources.Model.Form.Fields
         /// </summary>
         public object Clone()
         {
-            var v = (ValidableField<T>)MemberwiseClone();
-            return v;
+            return MemberwiseClone();
         }
 
         public virtual void Validate()
