@@ -95,8 +95,7 @@ namespace prinevio.Sources.Services.AppointmentMaking
                                                                       _platformConfigurationService.MakeHeaders(true,"application/json"));
                 if (response.IsSuccess)
                 {
-                    var result = _configPrdvlAssembler.To(response.Data);
-                    return result;
+                    return _configPrdvlAssembler.To(response.Data);
                 }
                 statusCode = response.StatusCode;
             }
@@ -306,8 +305,7 @@ namespace prinevio.Sources.Services.AppointmentMaking
                                                                           _platformConfigurationService.MakeHeaders(true,"application/json"));
                 if (response.IsSuccess)
                 {
-                    var result = _userContactInfoAssembler.To(response.Data);
-                    return result;
+                    return _userContactInfoAssembler.To(response.Data);
                 }
                 statusCode = response.StatusCode;
             }
@@ -365,8 +363,7 @@ namespace prinevio.Sources.Services.AppointmentMaking
                 statusCode = response.StatusCode;
                 if (response.IsSuccess)
                 {
-                    var result = _cancelReasonAssembler.To(response.Data);
-                    return result;
+                    return _cancelReasonAssembler.To(response.Data);
                 }
             }
             catch (HttpFailureException exception)

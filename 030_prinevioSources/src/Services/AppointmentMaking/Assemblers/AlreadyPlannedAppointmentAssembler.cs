@@ -19,8 +19,7 @@ namespace prinevio.Sources.Services.AppointmentMaking.Assemblers
 			{
 				return null;
 			}
-			var alreadyPlannedAppointment = new AlreadyPlannedAppointment(source.NextAppointmentDate, source.AppointmentsCount);
-			return alreadyPlannedAppointment;
+			return new AlreadyPlannedAppointment(source.NextAppointmentDate, source.AppointmentsCount);
 		}
 	}
 }

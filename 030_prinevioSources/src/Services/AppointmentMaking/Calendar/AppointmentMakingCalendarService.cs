@@ -122,8 +122,7 @@ namespace prinevio.Sources.Services.AppointmentMaking.Calendar
 			{
 				return null;
 			}
-			var calendarEvent = await GetDeviceCalendarEvent(eventId);
-			return calendarEvent;
+			return await GetDeviceCalendarEvent(eventId);
 		}
 
 		private string KeyForEvent(AppointmentRequest appointmentRequest)
