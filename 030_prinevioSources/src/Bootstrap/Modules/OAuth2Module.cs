@@ -57,8 +57,7 @@ namespace prinevio.Sources.Bootstrap.Modules
 
                 // Consumers of IOAuth2SessionManager get the filter-wrapped manager, never the raw
                 // one.
-                var filterSessionManager = new FilterProtectedOAuth2SessionManager(sessionManager, authFilter);
-                return filterSessionManager;
+                return new FilterProtectedOAuth2SessionManager(sessionManager, authFilter);
             })
             .SingleInstance()
             .As<IOAuth2SessionManager>();

@@ -106,8 +106,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
             // touch the cache.
             if (isUserEligibleToDacLight)
             {
-                var task = _baseService.GetMyJobSearchReferential(isUserEligibleToDacLight);
-                return task;
+                return _baseService.GetMyJobSearchReferential(isUserEligibleToDacLight);
 
             }
 

@@ -21,8 +21,7 @@ namespace prinevio.Sources.Utils.Json
         {
             // Left-pads to five digits, so 1000 becomes "01000". The token must be an integer,
             // because the cast from long requires it.
-            var stringized = ((long) reader.Value).ToString("D5");
-            return stringized;
+            return ((long) reader.Value).ToString("D5");
         }
 
 

@@ -23,8 +23,7 @@ namespace prinevio.Sources.Services.JobProfile.Assemblers
             // A null section list stays null rather than becoming empty; section order is kept.
             var jobProfileSectionsData = source.JobProfileSections?.Select(section =>
             {
-                var jobProfileSectionData = _sectionAssembler.To(section);
-                return jobProfileSectionData;
+                return _sectionAssembler.To(section);
             }).ToList();
 
             return new JobProfileData(isJobProfileActive, jobProfileSectionsData);

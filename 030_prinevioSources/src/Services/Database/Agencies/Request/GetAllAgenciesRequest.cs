@@ -108,8 +108,7 @@ namespace prinevio.Sources.Services.Database.Agencies.Request
                 "%" + type + "%"
             };
 
-            var results = Connection.Query<Agency>(sql, sqlArgs);
-            return results;
+            return Connection.Query<Agency>(sql, sqlArgs);
         }
 
         private List<Agency> QueryAgenciesByPostcodeAndType(string postcode, string type)
