@@ -66,21 +66,21 @@ namespace prinevio.Sources.Analytics.ReportAnIssue
 
             // The logs flag is read when the user leaves by either path, so it reflects the
             // checkbox at that moment.
-            LoadLacalyticsAttributes(vm);
+            LoadExitEventAttributes(vm);
         }
 
         public void HandleMailClicked(ReportAnIssueViewModel vm)
         {
             _exitEvent.ExitAction = "Envoyer mail";
 
-            LoadLacalyticsAttributes(vm);
+            LoadExitEventAttributes(vm);
 
             // The mail composer opening is reported to the mail tracker as well as in the exit
             // action.
             _mailTracker.ComposerMailOpened("Mail problème");
         }
 
-        private void LoadLacalyticsAttributes(ReportAnIssueViewModel vm)
+        private void LoadExitEventAttributes(ReportAnIssueViewModel vm)
         {
             // "Logs" is set only on back or mail; an exit by any other path sends the event
             // without it.
