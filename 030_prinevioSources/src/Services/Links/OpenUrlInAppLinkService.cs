@@ -25,7 +25,7 @@ namespace prinevio.Sources.Services.Links
         {
             string urlToOpen = GetUrlForOpenUrlInAppUri(uri);
             bool openInApp = GetOpenInappForOpenUrlInAppUri(uri);
-            string screenName = GetScreenNameNameForOpenUrlInAppUri(uri);
+            string screenName = GetScreenNameForOpenUrlInAppUri(uri);
 
             if (!string.IsNullOrWhiteSpace(urlToOpen))
             {
@@ -71,7 +71,7 @@ namespace prinevio.Sources.Services.Links
             return result;
         }
 
-        private string GetScreenNameNameForOpenUrlInAppUri(Uri uri)
+        private string GetScreenNameForOpenUrlInAppUri(Uri uri)
         {
             IDictionary<string, string> queryParameters = uri.ParseQueryString();
             queryParameters.TryGetValue(ScreenNameQueryParameterName, out string screenname);

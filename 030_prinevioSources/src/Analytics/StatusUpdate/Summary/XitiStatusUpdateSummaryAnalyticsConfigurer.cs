@@ -35,28 +35,28 @@ namespace prinevio.Sources.Analytics.StatusUpdate.Summary
 			{
 				// The position of each flag is what gives it meaning, so adding or reordering
 				// lines changes how every later flag is read.
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.Training.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.Training.Answer));
 				// Worked and WorkedPeriodically share one slot. For example, a NO answer and a YES
 				// answer give "1".
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.Worked.Answer, vm.CurrentDeclaration.WorkedPeriodically.Answer));
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.InternshipPeriod.Answer));
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.SickLeave.Answer));
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.MaternityLeave.Answer));
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.Retirement.Answer));
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.Disability.Answer));
-				list.Add(GetValueForanswerState(vm.CurrentDeclaration.LookingForAJob.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.Worked.Answer, vm.CurrentDeclaration.WorkedPeriodically.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.InternshipPeriod.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.SickLeave.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.MaternityLeave.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.Retirement.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.Disability.Answer));
+				list.Add(GetValueForAnswerState(vm.CurrentDeclaration.LookingForAJob.Answer));
 			}
 
 			_facade.TagPage(RECAPITULATIF_ACTU_AVEC_EVENEMENT, list, -1);
 		}
 
-		private string GetValueForanswerState(AnswerState answer)
+		private string GetValueForAnswerState(AnswerState answer)
 		{
 			// Any answer that is not YES, including an unset one, gives "0".
 			return answer == AnswerState.YES ? "1" : "0";
 		}
 
-		private string GetValueForanswerState(AnswerState answer1, AnswerState answer2)
+		private string GetValueForAnswerState(AnswerState answer1, AnswerState answer2)
 		{
 			return answer1 == AnswerState.YES || answer2 == AnswerState.YES ? "1" : "0";
 		}

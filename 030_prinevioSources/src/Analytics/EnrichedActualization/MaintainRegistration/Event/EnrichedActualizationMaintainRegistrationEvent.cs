@@ -41,7 +41,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration.
 
 	    internal ModifiedFields ModifiedFields { get; }
 
-	    private bool _initalized;
+	    private bool _initialized;
         private bool? _hasMaintainRegistration;
         private string _reason;
         private bool _isModified;
@@ -64,12 +64,12 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.MaintainRegistration.
         {
             // Guard so a second page launch does not overwrite the saved statement and prefill
             // flag.
-            if (_initalized)
+            if (_initialized)
             {
                 return;
             }
 
-            _initalized = true;
+            _initialized = true;
 
             base.InitializeEvent(viewModel,
                 enrichedActualizationModel.CurrentDeclaration);
