@@ -133,10 +133,10 @@ namespace prinevio.Sources.Services.StatusUpdate.Commons
 
             public IList<IStatusStatement> MandatoryStatements()
             {
-                return _mandatoryStatemens;
+                return _mandatoryStatements;
             }
 
-            private readonly List<IStatusStatement> _mandatoryStatemens = new List<IStatusStatement>();
+            private readonly List<IStatusStatement> _mandatoryStatements = new List<IStatusStatement>();
         }
     }
 }

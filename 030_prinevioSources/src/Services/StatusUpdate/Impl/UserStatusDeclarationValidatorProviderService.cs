@@ -29,7 +29,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Impl
 
         private class NullValidator : IUserStatusDeclarationValidator
         {
-            private List<IStatusStatement> _mandatoryStatemens = new List<IStatusStatement>();
+            private List<IStatusStatement> _mandatoryStatements = new List<IStatusStatement>();
 
             public bool MustDeclare(IStatusStatement statement)
             {
@@ -45,7 +45,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Impl
             {
                 get
                 {
-                    return _mandatoryStatemens;
+                    return _mandatoryStatements;
                 }
             }
         }
