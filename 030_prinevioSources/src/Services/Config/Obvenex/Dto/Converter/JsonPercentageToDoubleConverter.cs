@@ -26,9 +26,9 @@ namespace prinevio.Sources.Services.Config.Obvenex.Dto.Converter
                 stringValue = stringValue.Replace(".", ",");
             }
 
-            var res = Double.TryParse(stringValue, NumberStyles.Float, new CultureInfo("fr-FR"), out double value);
+            var isParsed = Double.TryParse(stringValue, NumberStyles.Float, new CultureInfo("fr-FR"), out double value);
 
-            if(res && value >= 0 && value <= 1)
+            if(isParsed && value >= 0 && value <= 1)
             {
                 return value;
             }
