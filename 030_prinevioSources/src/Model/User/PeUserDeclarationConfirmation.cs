@@ -31,7 +31,7 @@ namespace prinevio.Sources.Model.User
             messenger.Register<StatusUpdateUploadAttachmentEndedMessage>(this, HandleOnStatusUpdateUploadAttachmentEnded, false);
         }
 
-        private void HandleOnUploadDocumentConfirmed(UploadDocumentConfirmedMessage obj)
+        private void HandleOnUploadDocumentConfirmed(UploadDocumentConfirmedMessage message)
         {
             // The list is created lazily, so it is null until the first upload or after a reset.
             if (UploadedAttachmentsCodeList == null)
@@ -42,12 +42,12 @@ namespace prinevio.Sources.Model.User
             // conversion data lacks them.
             UploadedAttachmentsCodeList.Add(new StatusUpdateAttachmentData()
             {
-                Context = obj.ConversionData?.ContextData?.Context?.Value?.Code,
-                Situation = (obj.ConversionData?.ContextData as UploadStatusUpdateAndChangeContextData)?.Situation?.Value?.Code,
+                Context = message.ConversionData?.ContextData?.Context?.Value?.Code,
+                Situation = (message.ConversionData?.ContextData as UploadStatusUpdateAndChangeContextData)?.Situation?.Value?.Code,
             });
         }
 
-        private void HandleOnStatusUpdateUploadAttachmentEnded(StatusUpdateUploadAttachmentEndedMessage obj)
+        private void HandleOnStatusUpdateUploadAttachmentEnded(StatusUpdateUploadAttachmentEndedMessage message)
         {
             UploadedAttachmentsCodeList = null;
         }
