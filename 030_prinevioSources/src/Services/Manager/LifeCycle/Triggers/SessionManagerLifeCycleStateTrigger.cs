@@ -68,11 +68,11 @@ namespace prinevio.Sources.Services.Manager.LifeCycle.Triggers
 
         // ----------------------------------------------------
 
-        private void HandleOnUserLoginChanged(IPeUser obj)
+        private void HandleOnUserLoginChanged(IPeUser user)
         {
             // A null user means logout. A non-null user means login or a data change. Both call
             // Next.
-            Logger.Debug("SessionManagerLifeCycleStateTrigger.HandleOnUserLoginChanged userIsNull={0}", obj == null);
+            Logger.Debug("SessionManagerLifeCycleStateTrigger.HandleOnUserLoginChanged userIsNull={0}", user == null);
             _stateManager.Next();
         }
 
