@@ -24,7 +24,7 @@ namespace prinevio.Sources.Services
             this.Cache = cache;
         }
 
-        public virtual void OnSessionEnded(UserSessionDidEnd o)
+        public virtual void OnSessionEnded(UserSessionDidEnd message)
         {
         }
     }

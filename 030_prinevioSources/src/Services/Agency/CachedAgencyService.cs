@@ -23,7 +23,7 @@ namespace prinevio.Sources.Services.Agency {
             _baseService = baseService;
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o) {
+        public override void OnSessionEnded(UserSessionDidEnd message) {
             // Cleared on session end even though agency data is not user-specific, so a new
             // session starts with fresh lookups.
             InvalidateKeysWithPrefix(GET_AGENCY_BY_SAFIR_CODE_KEY);

@@ -20,7 +20,7 @@ namespace prinevio.Sources.Services.Agent {
             _baseService = baseService;
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o) {
+        public override void OnSessionEnded(UserSessionDidEnd message) {
             // Prefix invalidation also removes any key built by appending to this name.
             InvalidateKeysWithPrefix(GET_USER_AGENT_DATA_KEY);
         }

@@ -26,7 +26,7 @@ namespace prinevio.Sources.Services.Allocation
         /// <summary>
         /// Clears all three cached reads when the session ends, so the next user never sees them.
         /// </summary>
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             InvalidateKeysWithPrefix(ALLOCATION_CACHE_KEY);
             InvalidateKeysWithPrefix(ELIGIBILITY_CACHE_KEY);

@@ -43,7 +43,7 @@ namespace prinevio.Sources.Services.AppointmentMaking
         /// Runs when UserSessionDidEnd is received. It clears every cached answer so that the next
         /// user does not see the previous user's data.
         /// </summary>
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             InvalidateKeysWithPrefix(PREFIX_KEY);
         }

@@ -18,7 +18,7 @@ namespace prinevio.Sources.Services.BackToWorkSimulator
             _baseService = baseService;
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             InvalidateKeysWithPrefix("BackToWorkSimulator_");
         }

@@ -42,7 +42,7 @@ namespace prinevio.Sources.Services.EnrichedActualization
         /// All three cached reads are dropped at session end so no declaration data outlives the
         /// user who loaded it.
         /// </summary>
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             InvalidateKeysWithPrefix(GET_DECLARATION_CACHE_KEY);
             InvalidateKeysWithPrefix(GET_MY_JOB_SEARCH_REFERENTIAL_CACHE_KEY);

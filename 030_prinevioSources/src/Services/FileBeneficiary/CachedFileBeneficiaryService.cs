@@ -22,7 +22,7 @@ namespace prinevio.Sources.Services.FileBeneficiary
             this._baseService = baseService;
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             // Clears the cached file so the next user session fetches its own data instead of the
             // previous one's.

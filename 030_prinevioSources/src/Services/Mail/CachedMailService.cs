@@ -55,7 +55,7 @@ namespace prinevio.Sources.Services.Mail
         /// Clears all cached mail data on sign-out, so the next user never sees the previous user's
         /// letters or count.
         /// </summary>
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             InvalidateKeysWithPrefix(CACHE_KEY_UNREAD_MAIL_COUNT);
             InvalidateKeysWithPrefix(CACHE_KEY_MAIL_TEMPLATES);

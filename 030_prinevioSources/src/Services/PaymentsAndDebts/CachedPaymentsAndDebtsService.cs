@@ -22,7 +22,7 @@ namespace prinevio.Sources.Services.PaymentsAndDebts
             _baseService = baseService;
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             // The prefix matches the cache key used below, so ending a session drops the cached
             // payments and debts.

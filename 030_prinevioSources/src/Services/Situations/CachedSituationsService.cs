@@ -56,7 +56,7 @@ namespace prinevio.Sources.Services.Situations
             }
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o) => InvalidateKeysWithPrefix(CACHE_KEY);
+        public override void OnSessionEnded(UserSessionDidEnd message) => InvalidateKeysWithPrefix(CACHE_KEY);
 
         private void OnStatusUpdateDoneUpdateStatus(StatusUpdateDoneUpdateStatusMessage message) => InvalidateKeysWithPrefix(CACHE_KEY);
 

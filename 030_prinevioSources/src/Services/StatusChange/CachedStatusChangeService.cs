@@ -21,7 +21,7 @@ namespace prinevio.Sources.Services.StatusChange
             _baseService = baseService;
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             Clear();
         }

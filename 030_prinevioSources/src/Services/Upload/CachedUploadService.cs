@@ -27,7 +27,7 @@ namespace prinevio.Sources.Services.Upload
             _baseService = baseService;
         }
 
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             Clear();
         }

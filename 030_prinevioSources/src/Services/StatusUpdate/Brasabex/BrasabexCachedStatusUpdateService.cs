@@ -30,7 +30,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Brasabex
         /// Drops every cached declaration entry at sign-out so the next user never reads the
         /// previous user's answers.
         /// </summary>
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             InvalidateKeysWithPrefix("GetStatusUpdateInfoDsm_");
         }

@@ -28,7 +28,7 @@ namespace prinevio.Sources.Services.StatusUpdate.Valteren
         /// <summary>
         /// Cached details belong to the signed-in user, so they are dropped when the session ends.
         /// </summary>
-        public override void OnSessionEnded(UserSessionDidEnd o)
+        public override void OnSessionEnded(UserSessionDidEnd message)
         {
             InvalidateKeysWithPrefix(nameof(GetStatusUpdateInfoDsm));
         }
