@@ -90,14 +90,14 @@ namespace prinevio.Sources.Services.Snackbars
             }
         }
 
-        void HandleOnPinCodeSet(object sender, PinCodeFlowEventArgs a)
+        void HandleOnPinCodeSet(object sender, PinCodeFlowEventArgs args)
         {
             DeviceProxy.BeginInvokeOnMainThread(async () =>
             {
                 // Set on the main thread before awaiting, so a ShowUserConnected queued after this
                 // sees it and skips.
                 _skipNextUserConnectedBanner = true;
-                await ShowPinCodeWasDefined(a.Flow);
+                await ShowPinCodeWasDefined(args.Flow);
             });
         }
 

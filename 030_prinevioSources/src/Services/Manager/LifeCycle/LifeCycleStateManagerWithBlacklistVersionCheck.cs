@@ -178,7 +178,7 @@ namespace prinevio.Sources.Services.Manager.LifeCycle
         /// This is async void because it is an event handler. Exceptions from the re-check are not
         /// caught here.
         /// </summary>
-        private async void HandleOnConfigConfigStatusChanged(object sender, EventArgs a)
+        private async void HandleOnConfigConfigStatusChanged(object sender, EventArgs e)
         {
             if (_configurationManager.IsConfigurationAvailable())
             {

@@ -51,11 +51,11 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration.Events
 			base.OnCollectionChanged(e);
 		}
 
-		private void BroadcastChangedEvent(object sender, PropertyChangedEventArgs p)
+		private void BroadcastChangedEvent(object sender, PropertyChangedEventArgs e)
 		{
 			// Only IsValid is forwarded; other property changes of an item do not reach the
 			// collection's listeners.
-			if (p.PropertyName == "IsValid")
+			if (e.PropertyName == "IsValid")
 			{
 				OnPropertyChanged(new PropertyChangedEventArgs("IsValid"));
 			}

@@ -68,7 +68,7 @@ namespace prinevio.Sources.Services.Manager.LifeCycle.Triggers
 
         // ----------------------------------------------------
 
-        private void HandleOnConfigurationConfigStatusChanged(object sender, EventArgs a)
+        private void HandleOnConfigurationConfigStatusChanged(object sender, EventArgs e)
         {
             // Only reacts while waiting in DefaultNoConfigLifeCycleState. Its Next leads back to
             // CheckConfigLifeCycleState, which then re-reads availability.
