@@ -10,14 +10,14 @@ namespace prinevio.Sources.Utils
         /// Runs the work on the UI thread and returns a task that ends when that work ends,
         /// including its exceptions.
         /// </summary>
-        public static Task BeginInvokeOnMainThreadAsync(Func<Task> a)
+        public static Task BeginInvokeOnMainThreadAsync(Func<Task> work)
         {
             var tcs = new TaskCompletionSource<object>();
             Device.BeginInvokeOnMainThread(async () =>
             {
                 try
                 {
-                    await a();
+                    await work();
                     // TrySet is used because the continuation runs on the UI thread after the
                     // caller has already received the task.
                     tcs.TrySetResult(null);
@@ -33,14 +33,14 @@ namespace prinevio.Sources.Utils
         /// <summary>
         /// Same as the async overload, for synchronous work.
         /// </summary>
-        public static Task BeginInvokeOnMainThreadAsync(Action a)
+        public static Task BeginInvokeOnMainThreadAsync(Action action)
         {
             var tcs = new TaskCompletionSource<object>();
             Device.BeginInvokeOnMainThread(() =>
             {
                 try
                 {
-                    a();
+                    action();
                     tcs.TrySetResult(null);
                 }
                 catch (Exception e)
