@@ -132,11 +132,11 @@ namespace prinevio.Sources.Services.Database.Agencies.Request
             return results;
         }
 
-        private bool StringStartsWithPostcode(string s)
+        private bool StringStartsWithPostcode(string place)
         {
             // Only the first character needs to be a digit, so "75 Paris" also takes the postcode
             // path.
-            return Regex.IsMatch(s, "^[0-9]+");
+            return Regex.IsMatch(place, "^[0-9]+");
         }
     }
 }
