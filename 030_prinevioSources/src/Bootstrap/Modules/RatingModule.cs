@@ -1,5 +1,4 @@
 using Autofac;
-using SeldeTo.Rating.Services.Message.Popup.Configuration;
 using SeldeTo.Rating.Services.Message.Popup.Display;
 using prinevio.Sources.Services.Popups.Rating;
 using prinevio.Sources.Services.Popups.Rating.Popup;
@@ -15,7 +14,7 @@ namespace prinevio.Sources.Bootstrap.Modules
         public RatingModule()
         {
             //Custom services
-            RatingMailComposerConfiguration = new Services.Popups.Rating.Popup.RatingMailComposerConfiguration() as IRatingMailComposerConfiguration;
+            RatingMailComposerConfiguration = new Services.Popups.Rating.Popup.RatingMailComposerConfiguration();
         }
 
         protected override void Load(ContainerBuilder builder)
