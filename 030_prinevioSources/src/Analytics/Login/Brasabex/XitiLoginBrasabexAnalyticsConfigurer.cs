@@ -1,3 +1,4 @@
+using prinevio.Sources.Analytics.Constants;
 using prinevio.Sources.Pages.Login.Brasabex;
 using SeldeTo.Analytics.Providers.AtInternet;
 
@@ -50,8 +51,8 @@ namespace prinevio.Sources.Analytics.Login.Brasabex
         /// <summary>
         /// Both error pages pass no extra data and use the level value 10.
         /// </summary>
-        public void HandleAuthentificationErrorLoaded(LoginBrasabexViewModel vm) => _facade.TagPage(ERREUR_AUTHENTIFICATION, null, 10);
+        public void HandleAuthentificationErrorLoaded(LoginBrasabexViewModel vm) => _facade.TagPage(ERREUR_AUTHENTIFICATION, null, XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
 
-        public void HandleTechnicalErrorLoaded(LoginBrasabexViewModel vm) => _facade.TagPage(ERREUR_TECHNIQUE, null, 10);
+        public void HandleTechnicalErrorLoaded(LoginBrasabexViewModel vm) => _facade.TagPage(ERREUR_TECHNIQUE, null, XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
     }
 }

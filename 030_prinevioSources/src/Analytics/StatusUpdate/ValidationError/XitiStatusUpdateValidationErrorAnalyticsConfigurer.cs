@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SeldeTo.Analytics.Providers.AtInternet;
+using prinevio.Sources.Analytics.Constants;
 using prinevio.Sources.Pages.StatusUpdate.ValidationError;
 
 namespace prinevio.Sources.Analytics.StatusUpdate.ValidationError
@@ -32,19 +33,19 @@ namespace prinevio.Sources.Analytics.StatusUpdate.ValidationError
 
 		public void HandlePageLaunched(StatusUpdateValidationErrorsViewModel vm)
 		{
-			// The null list means no custom indicators are sent. The 10 is passed the same way
-			// with every tag in this class.
-			_facade.TagPage(ERREUR_DONNEES, (List<string>)null, 10);
+			// The null list means no custom indicators are sent. The error pages' sub-site id is
+			// passed the same way with every tag in this class.
+			_facade.TagPage(ERREUR_DONNEES, (List<string>)null, XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
 		}
 
 		public void HandleEditButtonClicked(StatusUpdateValidationErrorsViewModel vm)
 		{
-			_facade.TagAction(CLIC_ERREUR_DONNEES_MODIFICATION_ACTUALISATION, 10);
+			_facade.TagAction(CLIC_ERREUR_DONNEES_MODIFICATION_ACTUALISATION, XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
 		}
 
 		public void HandleCancelButtonClicked(StatusUpdateValidationErrorsViewModel vm)
 		{
-			_facade.TagAction(CLIC_ERREUR_DONNEES_ABANDON_ACTUALISATION, 10);
+			_facade.TagAction(CLIC_ERREUR_DONNEES_ABANDON_ACTUALISATION, XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using prinevio.Sources.Analytics.Constants;
 using SeldeTo.Analytics.Providers.AtInternet;
 using SeldeTo.DocumentScanner.Components;
 
@@ -67,7 +68,7 @@ namespace prinevio.Sources.Analytics.Upload.DocumentScanner
         private void HandleStopProcessingPicture(bool isCropped, string errorMessage)
         {
             if (errorMessage != null)
-                _facade.TagAction(PreviewPictureTag(errorMessage).Click(), 10);
+                _facade.TagAction(PreviewPictureTag(errorMessage).Click(), XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
         }
 
         private void HandleProcessingModeChanged(ImageProcessingMode mode)
