@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using SeldeTo.Analytics.Providers.AtInternet;
 using prinevio.Sources.Analytics.Constants;
 using prinevio.Sources.Pages.StatusUpdate.ValidationError;
@@ -35,7 +34,7 @@ namespace prinevio.Sources.Analytics.StatusUpdate.ValidationError
 		{
 			// The null list means no custom indicators are sent. The error pages' sub-site id is
 			// passed the same way with every tag in this class.
-			_facade.TagPage(ERREUR_DONNEES, (List<string>)null, XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
+			_facade.TagPage(ERREUR_DONNEES, null, XitiConstants.XITI_PAGES_ERREURS_SUB_SITE_ID);
 		}
 
 		public void HandleEditButtonClicked(StatusUpdateValidationErrorsViewModel vm)
