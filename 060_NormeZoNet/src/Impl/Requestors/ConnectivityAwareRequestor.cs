@@ -51,8 +51,7 @@ namespace NormeZo.Net.Impl.Requestors
                 throw new NoNetworkAvailableException();
             }
 
-            IHttpResponse<T> response = await NextRequestor.DoRequest<T>(request, cancellationToken, onHttpError, onHttpSuccess);
-            return response;
+            return await NextRequestor.DoRequest<T>(request, cancellationToken, onHttpError, onHttpSuccess);
         }
     }
 }

@@ -31,8 +31,7 @@ namespace NormeZo.Net.Impl.Requestors
 
             try
             {
-                IHttpResponse<T> response = await NextRequestor.DoRequest(request, cancellationToken, onHttpError, onHttpSuccess);
-                return response;
+                return await NextRequestor.DoRequest(request, cancellationToken, onHttpError, onHttpSuccess);
             }
             finally
             {

@@ -39,8 +39,7 @@ namespace NormeZo.Net.Impl.Requestors
             }
             using (linkedCts)
             {
-                IHttpResponse<T> response = await NextRequestor.DoRequest<T>(request, linkedCts.Token, onHttpError, onHttpSuccess);
-                return response;
+                return await NextRequestor.DoRequest<T>(request, linkedCts.Token, onHttpError, onHttpSuccess);
             }
         }
 

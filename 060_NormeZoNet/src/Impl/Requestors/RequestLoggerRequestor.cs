@@ -41,8 +41,7 @@ namespace NormeZo.Net.Impl.Requestors
         {
             await LogRequest(request, _httpClient);
             
-            IHttpResponse<T> response = await NextRequestor.DoRequest(request, cancellationToken, onHttpError, onHttpSuccess);
-            return response;
+            return await NextRequestor.DoRequest(request, cancellationToken, onHttpError, onHttpSuccess);
         }
 
         private async Task LogRequest(HttpRequest request, HttpClient httpClient)
