@@ -93,8 +93,7 @@ namespace NormeZo.CrossDevice
 		/// </summary>
 		static T Instance<T>(Lazy<T> lazy) where T : class
 		{
-			var instance = lazy.Value;
-			return instance;
+			return lazy.Value;
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace NormeZo.Localization
         {
             try
             {
-                var str = ResourceManager.GetString(key);
-                return str;
+                return ResourceManager.GetString(key);
             }
             catch (Exception)
             {

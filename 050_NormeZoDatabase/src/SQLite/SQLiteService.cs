@@ -148,8 +148,7 @@ namespace NormeZo.Database.SQLite
 
     public SQLiteConnection GetConnection(string dbPath)
     {
-      var conn = new SQLiteConnection(_sqlitePlatformService.SQLitePlatform, dbPath);
-      return conn;
+      return new SQLiteConnection(_sqlitePlatformService.SQLitePlatform, dbPath);
     }
 
 

@@ -38,8 +38,7 @@ namespace NormeZo.DI.Autofac
     {
       try
       {
-        var assembly = Assembly.Load(new AssemblyName(name));
-        return assembly;
+        return Assembly.Load(new AssemblyName(name));
       }
       catch
       {
