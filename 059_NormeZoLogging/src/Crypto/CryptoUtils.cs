@@ -8,8 +8,7 @@ namespace NormeZo.Logging.Crypto
 		public static string GenerateHexRandomBuffer(int lengthInBytes)
 		{
 			byte[] randomBuf = WinRTCrypto.CryptographicBuffer.GenerateRandom(lengthInBytes);
-			string hex = WinRTCrypto.CryptographicBuffer.EncodeToHexString(randomBuf);
-			return hex;
+			return WinRTCrypto.CryptographicBuffer.EncodeToHexString(randomBuf);
 		}
 
 		/// <summary>
@@ -21,8 +20,7 @@ namespace NormeZo.Logging.Crypto
 			byte[] saltBytes = WinRTCrypto.CryptographicBuffer.DecodeFromHexString(hexSalt);
 			byte[] keyBytes = NetFxCrypto.DeriveBytes.GetBytes(password, saltBytes, iterations, keyLengthInBytes);
 
-			string hexKey = WinRTCrypto.CryptographicBuffer.EncodeToHexString(keyBytes);
-			return hexKey;
+			return WinRTCrypto.CryptographicBuffer.EncodeToHexString(keyBytes);
 		}
 	}
 }

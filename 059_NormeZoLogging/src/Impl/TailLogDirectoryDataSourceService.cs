@@ -48,8 +48,7 @@ namespace NormeZo.Logging.Impl
 				// Flush first so entries still buffered by the sink are on disk before the tail is
 				// read.
 				_logDirService.Flush();
-				var rt = tailRenderer.Render();
-				return rt;
+				return tailRenderer.Render();
 			}
 			catch (Exception e)
 			{
