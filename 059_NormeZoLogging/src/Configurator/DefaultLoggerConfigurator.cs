@@ -25,11 +25,11 @@ namespace NormeZo.Logging.Configurator
 		{
 			LevelSwitch.MinimumLevel = minLevel;
 
-			var c = new LoggerConfiguration();
+			var configuration = new LoggerConfiguration();
 
-			c.WriteTo.Console(outputTemplate: SerilogDefaults.DefaultConsoleOutputTemplate).MinimumLevel.ControlledBy(LevelSwitch);
+			configuration.WriteTo.Console(outputTemplate: SerilogDefaults.DefaultConsoleOutputTemplate).MinimumLevel.ControlledBy(LevelSwitch);
 
-			Log.Logger = c.CreateLogger();
+			Log.Logger = configuration.CreateLogger();
 		}
 	}
 }

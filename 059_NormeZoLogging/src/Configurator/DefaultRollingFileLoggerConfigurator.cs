@@ -75,23 +75,23 @@ namespace NormeZo.Logging.Configurator
 			// to it.
 			LogDirectoryService = sink;
 
-			var c = new global::Serilog.LoggerConfiguration();
+			var configuration = new global::Serilog.LoggerConfiguration();
 
 			if (!silent)
 			{
-				c.MinimumLevel.ControlledBy(LevelSwitch)
+				configuration.MinimumLevel.ControlledBy(LevelSwitch)
 					.WriteTo.Sink(sink).WriteTo.Console(outputTemplate: SerilogDefaults.DefaultConsoleOutputTemplate);
 
 			}
 			else
 			{
 				// Silent mode keeps only Fatal and writes nowhere, which discards all output.
-				c.MinimumLevel.Fatal().WriteTo.None();
+				configuration.MinimumLevel.Fatal().WriteTo.None();
 			}
 
 			// This replaces the global logger. Loggers created earlier with ForContext may still
 			// point at the previous one.
-			global::Serilog.Log.Logger = c.CreateLogger();
+			global::Serilog.Log.Logger = configuration.CreateLogger();
 
 			_initialized = true;
 
