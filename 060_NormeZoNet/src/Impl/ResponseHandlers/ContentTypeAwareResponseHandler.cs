@@ -33,8 +33,8 @@ namespace NormeZo.Net.Impl.ResponseHandlers
             if (parser != null)
             {
                 var stringResponseContent = await response.Content.ReadAsStringAsync();
-                var t = await parser(stringResponseContent);
-                return new DefaultHttpResponse<T>(t, response.StatusCode, response.AllHeaders());
+                var parsed = await parser(stringResponseContent);
+                return new DefaultHttpResponse<T>(parsed, response.StatusCode, response.AllHeaders());
             }
            
             var data = await Parse<T>(response);
