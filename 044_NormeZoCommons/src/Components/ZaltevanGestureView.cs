@@ -57,7 +57,7 @@ namespace NormeZo.Commons.Components
 
         public object TouchUpCommandParameter
         {
-            get => (object)GetValue(TouchUpCommandParameterProperty);
+            get => GetValue(TouchUpCommandParameterProperty);
             set => SetValue(TouchUpCommandParameterProperty, value);
         }
 

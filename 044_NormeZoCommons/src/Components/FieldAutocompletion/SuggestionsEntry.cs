@@ -224,7 +224,7 @@ namespace NormeZo.Commons.Components.FieldAutocompletion
             set { SetValue(SuggestionsListHeaderProperty, value); }
         }
 
-        public static readonly BindableProperty SuggestionsListHeaderBindingContextProperty = BindableProperty.Create("SuggestionsListHeaderBindingContext", typeof(object), typeof(SuggestionsEntry), (object)null, BindingMode.OneWay, propertyChanging: (bindable, oldValue, newValue) =>
+        public static readonly BindableProperty SuggestionsListHeaderBindingContextProperty = BindableProperty.Create("SuggestionsListHeaderBindingContext", typeof(object), typeof(SuggestionsEntry), null, BindingMode.OneWay, propertyChanging: (bindable, oldValue, newValue) =>
         {
             ((SuggestionsEntry)bindable).AutoCompletionListView.HeaderViewBindingContext = newValue;
         });
