@@ -95,8 +95,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleBackgroundColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleBackgroundColorChange ();
 				});
 		/// <summary>
 		/// Each colour change repaints every button, using SelectedIndex to choose the selected or
@@ -117,8 +117,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleBackgroundColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleBackgroundColorChange ();
 				});
 		public Color SelectedPressedBackgroundColor {
 			get { return (Color)GetValue (SelectedPressedBackgroundColorProperty); }
@@ -135,8 +135,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleBackgroundColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleBackgroundColorChange ();
 				});
 		public Color UnselectedBackgroundColor {
 			get { return (Color)GetValue (UnselectedBackgroundColorProperty); }
@@ -153,8 +153,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleBackgroundColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleBackgroundColorChange ();
 				});
 		public Color UnselectedPressedBackgroundColor {
 			get { return (Color)GetValue (UnselectedPressedBackgroundColorProperty); }
@@ -171,8 +171,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleTextColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleTextColorChange ();
 				});
 		public Color SelectedTextColor {
 			get { return (Color)GetValue (SelectedTextColorProperty); }
@@ -189,8 +189,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleTextColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleTextColorChange ();
 				});
 		public Color SelectedPressedTextColor {
 			get { return (Color)GetValue (SelectedPressedTextColorProperty); }
@@ -207,8 +207,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleTextColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleTextColorChange ();
 				});
 		public Color UnselectedTextColor {
 			get { return (Color)GetValue (UnselectedTextColorProperty); }
@@ -225,8 +225,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleTextColorChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleTextColorChange ();
 				});
 		public Color UnselectedPressedTextColor {
 			get { return (Color)GetValue (UnselectedPressedTextColorProperty); }
@@ -244,8 +244,8 @@ namespace NormeZo.Commons.Components
 				defaultBindingMode: BindingMode.OneWay,
 				defaultValue: 0d,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleTextFontSizeChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleTextFontSizeChange ();
 				});
 		public double TextFontSize {
 			get { return (double)GetValue (TextFontSizeProperty); }
@@ -263,8 +263,8 @@ namespace NormeZo.Commons.Components
 				defaultBindingMode: BindingMode.OneWay,
 				defaultValue: null,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleTextFontFamilyChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleTextFontFamilyChange ();
 				});
 		public string TextFontFamily {
 			get { return (string)GetValue (TextFontFamilyProperty); }
@@ -283,15 +283,15 @@ namespace NormeZo.Commons.Components
 				defaultBindingMode: BindingMode.TwoWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
 					if (oldValue != newValue) {
-						var obj = (ZaltevanSegmentedButton)bindable;
+						var segmentedButton = (ZaltevanSegmentedButton)bindable;
 
 						// A value set through a binding bypasses the setter. Assigning it back
 						// finds it already equal and does nothing, so the two repaints below are
 						// what update the buttons.
-						obj.SelectedIndex = (int)newValue;
-						obj.HandleSelectedIndexChange ();
-						obj.HandleBackgroundColorChange ();
-						obj.HandleTextColorChange ();
+						segmentedButton.SelectedIndex = (int)newValue;
+						segmentedButton.HandleSelectedIndexChange ();
+						segmentedButton.HandleBackgroundColorChange ();
+						segmentedButton.HandleTextColorChange ();
 					}
 				});
 		public int SelectedIndex {
@@ -325,12 +325,12 @@ namespace NormeZo.Commons.Components
 				defaultBindingMode: BindingMode.TwoWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
 					if (oldValue != newValue) {
-						var obj = (ZaltevanSegmentedButton)bindable;
+						var segmentedButton = (ZaltevanSegmentedButton)bindable;
 
-						obj.SelectedItem = newValue;
-						obj.HandleSelectedItemChange ();
-						obj.HandleBackgroundColorChange ();
-						obj.HandleTextColorChange ();
+						segmentedButton.SelectedItem = newValue;
+						segmentedButton.HandleSelectedItemChange ();
+						segmentedButton.HandleBackgroundColorChange ();
+						segmentedButton.HandleTextColorChange ();
 					}
 				});
 		public object SelectedItem {
@@ -362,10 +362,10 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanged: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.HandleSegmentsChange ();
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.HandleSegmentsChange ();
 					// New buttons need their widths shared out once they have been added.
-					obj.UpdateWidth ();
+					segmentedButton.UpdateWidth ();
 				});
 		public IList Segments {
 			get { return (IList)GetValue (SegmentsProperty); }
@@ -382,8 +382,8 @@ namespace NormeZo.Commons.Components
 				declaringType: typeof (ZaltevanSegmentedButton),
 				defaultBindingMode: BindingMode.OneWay,
 				propertyChanging: (bindable, oldValue, newValue) => {
-					var obj = (ZaltevanSegmentedButton)bindable;
-					obj.ItemConverter = (IObjectToStringConverter)newValue;
+					var segmentedButton = (ZaltevanSegmentedButton)bindable;
+					segmentedButton.ItemConverter = (IObjectToStringConverter)newValue;
 				});
 		/// <summary>
 		/// Labels are produced only when Segments is rebuilt, so a new converter takes effect on
