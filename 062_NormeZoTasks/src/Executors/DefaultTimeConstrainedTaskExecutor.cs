@@ -92,9 +92,7 @@ namespace NormeZo.Tasks.Executors
             // The lambda ignores the result, so every outcome gets the same fixed minimum.
             var minDurationFunc = minDuration > 0 ? (TResult r) => minDuration : (Func<TResult, int>)null;
 
-            var res = await ExecuteWithMinDuration(startTime, task, minDurationFunc, cancellationToken);
-
-            return res;
+            return await ExecuteWithMinDuration(startTime, task, minDurationFunc, cancellationToken);
         }
 
         /// <summary>
@@ -228,9 +226,7 @@ namespace NormeZo.Tasks.Executors
             // The post-action delay ignores the result, so it stays fixed for every outcome.
             var delayPostActionFunc = delayPostAction > 0 ? (TResult r) => delayPostAction : (Func<TResult, int>)null;
 
-            var res = await ExecuteWithExtraDelay(function, delayBeforeActionFunc, delayPostActionFunc, cancellationToken);
-
-            return res;
+            return await ExecuteWithExtraDelay(function, delayBeforeActionFunc, delayPostActionFunc, cancellationToken);
         }
 
         async Task<TResult> ExecuteWithExtraDelay<TResult>(Func<Task<TResult>> function, int delayBeforeAction, int delayPostAction, CancellationToken cancellationToken)
@@ -238,9 +234,7 @@ namespace NormeZo.Tasks.Executors
             var delayBeforeActionFunc = delayBeforeAction > 0 ? () => delayBeforeAction : (Func<int>)null;
             var delayPostActionFunc = delayPostAction > 0 ? (TResult r) => delayPostAction : (Func<TResult, int>)null;
 
-            var res = await ExecuteWithExtraDelay(function, delayBeforeActionFunc, delayPostActionFunc, cancellationToken);
-
-            return res;
+            return await ExecuteWithExtraDelay(function, delayBeforeActionFunc, delayPostActionFunc, cancellationToken);
         }
 
         /// <summary>
