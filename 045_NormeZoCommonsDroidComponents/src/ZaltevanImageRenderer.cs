@@ -24,8 +24,7 @@ namespace NormeZo.Commons.Droid.Components
 		protected override bool DrawChild(Canvas canvas, global::Android.Views.View child, long drawingTime)
 		{
 			// Every child draw goes through the rounding and border step.
-			var result = AddRoundAndThicknessEffect(canvas, child, drawingTime);
-			return result;
+			return AddRoundAndThicknessEffect(canvas, child, drawingTime);
 		}
 
 		/// <summary>

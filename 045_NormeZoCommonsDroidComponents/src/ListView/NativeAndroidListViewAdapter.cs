@@ -256,9 +256,7 @@ namespace NormeZo.Commons.Droid.Components.ListView
 			{
 				// is cell
 				object itemAtSpecifiedPosition = GetItemAsObject(position);
-				View cellView = (View)_cellViews.AndroidGetCellView(itemAtSpecifiedPosition, convertView);
-
-				return cellView;
+				return (View)_cellViews.AndroidGetCellView(itemAtSpecifiedPosition, convertView);
 			}
 	        
 			Logger.Warning("Create/Update cell view impossible because his type is unknown (cell position:{0})", position);

@@ -186,8 +186,7 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView
             {
                 // Get the item
                 var item = _androidData.Items.ElementAt(position);
-                var resultView = (global::Android.Views.View)_androidCells.GetCellView(item as IZaltevanListViewDataItem, convertView);
-                return resultView;
+                return (global::Android.Views.View)_androidCells.GetCellView(item as IZaltevanListViewDataItem, convertView);
             }
 
             Logger.Warning("Create/Update cell view impossible because his type is unknown (cell position:{0})", position);
