@@ -152,16 +152,12 @@ namespace NormeZo.CrossDevice.AppShortcuts
                 builder.SetLongLabel(appShortcut.LongTitle);
             }
 
-            var shortcutInfo = builder.Build();
-
-            return shortcutInfo;
+            return builder.Build();
         }
 
         private AppShortcutInfo ToAppShortcutInfo(Android.Content.PM.ShortcutInfo shortcut)
         {
-            var appShortcut = new AppShortcutInfo(shortcut.Id, shortcut.ShortLabel, shortcut.LongLabel);
-
-            return appShortcut;
+            return new AppShortcutInfo(shortcut.Id, shortcut.ShortLabel, shortcut.LongLabel);
         }
 
         private bool AppendOrdered(System.Collections.Generic.IList<AppShortcutInfo> appShortcuts)

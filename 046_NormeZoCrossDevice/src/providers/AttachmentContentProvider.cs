@@ -87,8 +87,7 @@ namespace normezo.crossdevice.providers
 				var extension = uri.LastPathSegment;
 				// Everything after the last dot is used as the extension, e.g. "report.v2.pdf"
 				// gives "pdf"; a name with no dot passes the whole name.
-				var mimeType = MimeTypeMap.Singleton.GetMimeTypeFromExtension(extension.Substring(extension.LastIndexOf(".", StringComparison.CurrentCultureIgnoreCase) + 1));
-				return mimeType;
+				return MimeTypeMap.Singleton.GetMimeTypeFromExtension(extension.Substring(extension.LastIndexOf(".", StringComparison.CurrentCultureIgnoreCase) + 1));
 			}
 
 			return null;
