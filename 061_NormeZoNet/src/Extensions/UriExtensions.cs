@@ -64,11 +64,11 @@ namespace NormeZo.Net.Extensions
 
 		public static Uri AddQueryString(this Uri uri, Dictionary<string, string> parameters)
 		{
-			var b = uri.AbsoluteUri;
+			var startUri = uri.AbsoluteUri;
 			var sb = new StringBuilder();
 			if (parameters != null && parameters.Count > 0)
 			{
-				if (!b.Contains("?"))
+				if (!startUri.Contains("?"))
 					sb.Append("?");
 				else
 					sb.Append("&");
@@ -84,7 +84,7 @@ namespace NormeZo.Net.Extensions
 			}
 
 			var buffer = new StringBuilder();
-			buffer.Append(b);
+			buffer.Append(startUri);
 			buffer.Append(sb.ToString().TrimEnd('&'));
 
 			return new Uri(buffer.ToString());
