@@ -83,7 +83,7 @@ namespace NormeZo.Database.SQLite
     /// <summary>
     /// Sets the schema version number for the SQLite database managed by this library
     /// </summary>
-    void SetSchemaVersion(int num);
+    void SetSchemaVersion(int schemaVersion);
 
 
     /// <summary>

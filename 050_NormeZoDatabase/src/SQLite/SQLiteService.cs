@@ -161,9 +161,9 @@ namespace NormeZo.Database.SQLite
     }
 
 
-    public void SetSchemaVersion(int num)
+    public void SetSchemaVersion(int schemaVersion)
     {
-      _settings.AddOrUpdateValue(_schemaVersionSettingsKey, num);
+      _settings.AddOrUpdateValue(_schemaVersionSettingsKey, schemaVersion);
     }
 
 
