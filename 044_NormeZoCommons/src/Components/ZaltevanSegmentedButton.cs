@@ -460,11 +460,11 @@ namespace NormeZo.Commons.Components
 		/// rebuild. It sets the index first, then the matching item, and reports only the values
 		/// that actually changed.
 		/// </summary>
-		void SetSelectedSegment (object o)
+		void SetSelectedSegment (object position)
 		{
 			var oldIndex = SelectedIndex;
 			var oldItem = SelectedItem;
-			var newIndex = (int)o;
+			var newIndex = (int)position;
 
 			SelectedIndex = newIndex;
 
