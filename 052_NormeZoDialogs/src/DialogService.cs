@@ -135,9 +135,9 @@ namespace NormeZo.Dialogs
         /// Order is fixed: the button's own OnClick, then component callbacks, then the complete
         /// handlers.
         /// </summary>
-        private static void ExecuteAction(DialogButton b, List<Action> completeHandlers, List<Action> sucessCompleteHandlers = null)
+        private static void ExecuteAction(DialogButton button, List<Action> completeHandlers, List<Action> sucessCompleteHandlers = null)
         {
-            if (b != null && b.OnClick != null) b.OnClick();
+            if (button != null && button.OnClick != null) button.OnClick();
             if (sucessCompleteHandlers != null && sucessCompleteHandlers.Count > 0)
             {
                 foreach (var h in sucessCompleteHandlers)
