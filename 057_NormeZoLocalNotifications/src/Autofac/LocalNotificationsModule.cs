@@ -33,7 +33,7 @@ namespace NormeZo.LocalNotifications.Autofac
 
         }
 
-        private ISettings ResolveSettingsService(IComponentContext c)
+        private ISettings ResolveSettingsService(IComponentContext context)
         {
             ISettings settingsService = null;
             // A configured name must match a named ISettings registration, otherwise resolution
@@ -41,7 +41,7 @@ namespace NormeZo.LocalNotifications.Autofac
             if (!string.IsNullOrEmpty(SettingsServiceName))
             {
                 object settingsServiceObject = null;
-                var registered = c.TryResolveNamed(SettingsServiceName, typeof(ISettings), out settingsServiceObject);
+                var registered = context.TryResolveNamed(SettingsServiceName, typeof(ISettings), out settingsServiceObject);
                 if (!registered)
                 {
                     throw new Exception("Can't find Setting service with name " + SettingsServiceName);
@@ -54,7 +54,7 @@ namespace NormeZo.LocalNotifications.Autofac
             {
                 // Without a name, an unnamed ISettings in the container wins;
                 // CrossSettings.Current is the fallback.
-                c.TryResolve<ISettings>(out settingsService);
+                context.TryResolve<ISettings>(out settingsService);
                 if (settingsService == null)	
                 {
                     settingsService = CrossSettings.Current;
