@@ -103,32 +103,32 @@ namespace NormeZo.Net.Ssl
 		/// Gets the host name from the sender of the validation callback. Returns null for unknown
 		/// sender types or unparsable URIs, and the caller then rejects the certificate.
 		/// </summary>
-		private string DecodeHost(object o)
+		private string DecodeHost(object sender)
 		{
-			if (o == null)
+			if (sender == null)
 			{
 				return null;
             }
 
             System.Uri uri;
 			string host = null;
-			if (o is HttpRequestMessage)
+			if (sender is HttpRequestMessage)
 			{
-				host = (o as HttpRequestMessage).RequestUri.Host;
+				host = (sender as HttpRequestMessage).RequestUri.Host;
 			}
-			else if (o is HttpWebRequest)
+			else if (sender is HttpWebRequest)
 			{
-				host = (o as HttpWebRequest).Host;
+				host = (sender as HttpWebRequest).Host;
 			}
-			else if (o is string)
+			else if (sender is string)
 			{
-                var uriStr = o as string;
+                var uriStr = sender as string;
                 // A string without a scheme is treated as a bare host name.
                 if (uriStr.Contains("://"))
                 {
                     try
                     {
-                        uri = new Uri(o as string);
+                        uri = new Uri(sender as string);
                         host = uri.Host;
                     }
                     catch
