@@ -26,10 +26,10 @@ namespace NormeZo.Geolocation.Services.Geolocating
                 return lastKnown;
 
             var request = new GeolocationRequest(enableHighAccuracy ? GeolocationAccuracy.High : GeolocationAccuracy.Medium, timeout);
-            var location = _geolocatorUtils.GetLocation(request);
-            if (await Task.WhenAny(location, Task.Delay(timeout)) != location)
+            var locationTask = _geolocatorUtils.GetLocation(request);
+            if (await Task.WhenAny(locationTask, Task.Delay(timeout)) != locationTask)
                 throw new TimeoutException("No position within " + timeout);
-            return await location;
+            return await locationTask;
         }
     }
 }
