@@ -6,7 +6,7 @@ namespace NormeZo.Localization
     {
         public const string DEFAULT_LOCALE = "fr";
         
-        private CultureInfo _ci;
+        private CultureInfo _cultureInfo;
         private readonly string _locale;
         /// <summary>
         /// Defaults to "fr". The culture is built here, so an unknown culture name throws from the
@@ -22,7 +22,7 @@ namespace NormeZo.Localization
 
         public CultureInfo GetCurrentCultureInfo()
         {
-            return _ci;
+            return _cultureInfo;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace NormeZo.Localization
         /// </summary>
         public void SetLocale()
         {
-            _ci = new CultureInfo(_locale);
+            _cultureInfo = new CultureInfo(_locale);
         }
 
     }
