@@ -53,12 +53,8 @@ namespace NormeZo.Net.OAuth2.Services
             // provider is set.
             var state = (currentConfig.StateProvider != null) ? currentConfig.StateProvider() : NextSecureString(64, RandomStringCharacters);
             var nonce = currentConfig.NonceProvider != null ? currentConfig.NonceProvider() : NextSecureString(64, RandomStringCharacters);
-            OAuth2Config config = currentConfig;
-            string state1 = state;
-            string nonce1 = nonce;
             Uri authorizeUrl = await GetAuthorizeUri(state, nonce);
-            OAuth2AuthorizationRequest oAuth2AuthorizationRequest = new OAuth2AuthorizationRequest(config, state1, nonce1, authorizeUrl);
-            return oAuth2AuthorizationRequest;
+            return new OAuth2AuthorizationRequest(currentConfig, state, nonce, authorizeUrl);
         }
 
         public async Task EndSession(OAuth2IdToken idToken)
