@@ -330,9 +330,9 @@ namespace NormeZo.Commons.Droid.Components.ZaltevanListView.Data
 
         private long GetUniqueIdentifier()
         {
-            var i = _nextUniqueIdentifiers;
+            var identifier = _nextUniqueIdentifiers;
             _nextUniqueIdentifiers ++;
-            return i;
+            return identifier;
         }
 
         private static readonly ILogger Logger = Log.ForContext<ZaltevanListViewAndroidData>();
