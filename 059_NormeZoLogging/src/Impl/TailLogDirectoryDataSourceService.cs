@@ -16,7 +16,7 @@ namespace NormeZo.Logging.Impl
 		private readonly ILogDirectoryService _logDirService;
 		private readonly IDeviceFileSystem _fs;
 
-		public int DefaultMaxLines { get; set; } = 1000;
+		public int DefaultMaxLines { get; set; } = TailFileSetRenderer.DEFAULT_MAX_LINES;
 
 		public int DefaultMaxLength { get; set; } = -1;
 
