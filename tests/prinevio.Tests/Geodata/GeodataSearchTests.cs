@@ -94,7 +94,7 @@ namespace prinevio.Tests.Geodata
 			public SQLite.Net.SQLiteConnection GetConnection() => GetConnection(_path);
 			public string AttachDatabase(SQLite.Net.SQLiteConnection conn, string dbFilename, string alias) => throw new NotSupportedException();
 			public void ResetDatabase(string dbFilename) => throw new NotSupportedException();
-			public void SetSchemaVersion(int num) => throw new NotSupportedException();
+			public void SetSchemaVersion(int schemaVersion) => throw new NotSupportedException();
 			public int GetSchemaVersion() => throw new NotSupportedException();
 		}
 	}
