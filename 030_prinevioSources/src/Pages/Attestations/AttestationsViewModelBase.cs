@@ -181,8 +181,7 @@ namespace prinevio.Sources.Pages.Attestations
                 {
                     if (Session.IsSessionValid() && IsLoggedIn)
                     {
-                        AttestationByPostResponseDto responseDto = await _model.SendAttestationByPost(Attestation);
-                        return responseDto;
+                        return await _model.SendAttestationByPost(Attestation);
                     }
                     return null;
                 }, AppResources.Loading);

@@ -206,16 +206,12 @@ namespace prinevio.Sources.Pages.Informations
 
         private async Task<bool> ShowLogoutMessageBeforeChangeUser()
         {
-            bool shouldExecute = await Session.AskUserDisconnectDuringChangeUser();
-
-            return shouldExecute;
+            return await Session.AskUserDisconnectDuringChangeUser();
         }
 
         private async Task<bool> ShowLogoutMessage()
         {
-            bool shouldExecute = await Session.AskUserDisconnection();
-
-            return shouldExecute;
+            return await Session.AskUserDisconnection();
         }
 
         private void UpdateIsPushNotificationEnabled()

@@ -105,8 +105,7 @@ namespace prinevio.Sources.Pages.Upload.Detail
             {
                 try
                 {
-                    var success = await _uploadModel.ArchiveDocument(Data.IdDocument);
-                    return success;
+                    return await _uploadModel.ArchiveDocument(Data.IdDocument);
                 }
                 catch (OperationCanceledException)
                 {

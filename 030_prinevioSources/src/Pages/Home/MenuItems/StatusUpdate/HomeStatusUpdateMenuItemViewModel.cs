@@ -263,8 +263,7 @@ namespace prinevio.Sources.Pages.Home.MenuItems.StatusUpdate
 
         private async System.Threading.Tasks.Task<bool> StartStatusUpdateFlow()
         {
-            var retour = await _flowManager.StartStatusUpdateFlow();
-            return retour;
+            return await _flowManager.StartStatusUpdateFlow();
         }
 
         private async System.Threading.Tasks.Task GoToLogin()

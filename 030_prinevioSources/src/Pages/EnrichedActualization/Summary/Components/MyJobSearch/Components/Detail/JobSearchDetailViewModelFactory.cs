@@ -29,8 +29,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components.MyJobS
 		{
 			if (detail.Attributes.IsNullOrEmpty())
 			{
-				IList<IJobSearchAttributeViewModel> list = new List<IJobSearchAttributeViewModel>();
-				return list;
+				return new List<IJobSearchAttributeViewModel>();
 			}
 			// Attribute definitions come from the detail's own referential entry, not from the
 			// parent question's.

@@ -75,8 +75,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components.MyJobS
 			// view model's Any() call is always valid.
 			if (question.Attributes.IsNullOrEmpty())
 			{
-				IList<IJobSearchAttributeViewModel> list = new List<IJobSearchAttributeViewModel>();
-				return list;
+				return new List<IJobSearchAttributeViewModel>();
 			}
 			return _attributeViewModelFactory.CreateAll(question.Attributes, questionReferential.Attribute);
 		}
