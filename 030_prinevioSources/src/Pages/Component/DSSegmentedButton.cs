@@ -248,12 +248,12 @@ namespace prinevio.Sources.Pages.Component
                 }
                 // With no bound item, the previous index is kept, capped at the new count. A bound
                 // item is looked up with IndexOf instead.
-                var index2 = Math.Min(SelectedIndex, Segments.Count);
+                var selectedSegmentIndex = Math.Min(SelectedIndex, Segments.Count);
                 if (SelectedItem != null)
                 {
-                    index2 = Segments.IndexOf(SelectedItem);
+                    selectedSegmentIndex = Segments.IndexOf(SelectedItem);
                 }
-                SetSelectedSegment(index2);
+                SetSelectedSegment(selectedSegmentIndex);
             }
             else
             {

@@ -21,14 +21,14 @@ namespace prinevio.Sources.Pages.StatusUpdate.Components
 
         public override bool Equals(object obj)
         {
-            var obj1 = obj as StatusUpdatePeriodVisibilityEventArgs;
+            var other = obj as StatusUpdatePeriodVisibilityEventArgs;
             // Null and objects of any other type both fail the cast and compare unequal.
-            if (obj1 == null)
+            if (other == null)
             {
                 return false;
             }
 
-            return Equals(IsVisible, obj1.IsVisible);
+            return Equals(IsVisible, other.IsVisible);
         }
 
         public override int GetHashCode()
