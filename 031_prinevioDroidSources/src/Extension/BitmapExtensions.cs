@@ -27,8 +27,7 @@ namespace prinevio.Droid.Sources.Extension
 
             Matrix matrix = new Matrix();
             matrix.PostRotate(degrees);
-            Bitmap rotatedBitmap = Bitmap.CreateBitmap(image, 0, 0, image.Width, image.Height, matrix, true); 
-            return rotatedBitmap;
+            return Bitmap.CreateBitmap(image, 0, 0, image.Width, image.Height, matrix, true);
         }
 	}
 }

@@ -148,9 +148,7 @@ namespace prinevio.Droid.Sources.Services.Media
             {
                 // The result wraps a file URI to the temp copy, so later reads, size and delete
                 // work on the copy and not the source.
-                var fOut = new AndroidMediaFileEx(Android.Net.Uri.Parse(file.ToURI().ToString()));
-
-                return fOut;
+                return new AndroidMediaFileEx(Android.Net.Uri.Parse(file.ToURI().ToString()));
             }
         }
 
