@@ -231,7 +231,7 @@ namespace prinevio.Droid.Sources.Component.Timeline
         private void SetBackgroundColor(LinearLayout layout, Color normalColor,
             Func<GradientDrawable> baseBackground)
         {
-            if ((int) Build.VERSION.SdkInt >= (int) BuildVersionCodes.Lollipop)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 var backgroundColor = baseBackground();
                 backgroundColor.SetColor(BuildBackgroundColor(normalColor));

@@ -100,7 +100,7 @@ namespace prinevio.Droid.Sources.Services.Media
 
                 // A result other than Ok or Canceled, or Ok without data, completes with null
                 // rather than failing.
-                if ((int)resultCode == (int)Result.Ok && data != null)
+                if (resultCode == Result.Ok && data != null)
                 {
                     fileEx = await CopyToTemp(data.Data);
                     _tcs.SetResult(fileEx);
