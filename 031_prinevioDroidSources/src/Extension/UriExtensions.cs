@@ -52,11 +52,11 @@ namespace prinevio.Droid.Sources.Extension
 			string result = context.ContentResolver.GetType(uri);
             if (result == null)
             {
-                MimeTypeMap type = MimeTypeMap.Singleton;
+                MimeTypeMap mimeTypeMap = MimeTypeMap.Singleton;
                 // Used when the resolver reports no type: the extension without its dot, such as
                 // "pdf", is looked up in the system map.
                 var extension = Path.GetExtension(GetFileName(uri))?.TrimStart('.');
-                result = type.GetMimeTypeFromExtension(extension);
+                result = mimeTypeMap.GetMimeTypeFromExtension(extension);
             }
             return result;
         }
@@ -94,12 +94,12 @@ namespace prinevio.Droid.Sources.Extension
         {
             var context = CrossCurrentActivity.Current.Activity;
 			var resolver = context.ContentResolver;
-			var proj = new[] { "_data" };
-			using (var cursor = resolver.Query(contentUri, proj, null, null, null))
+			var projection = new[] { "_data" };
+			using (var cursor = resolver.Query(contentUri, projection, null, null, null))
 			{
-				var column_index = cursor.GetColumnIndexOrThrow(proj[0]);
+				var columnIndex = cursor.GetColumnIndexOrThrow(projection[0]);
 				cursor.MoveToFirst();
-				return cursor.GetString(column_index);
+				return cursor.GetString(columnIndex);
 			}
         }
     }

@@ -67,15 +67,15 @@ namespace prinevio.Droid.Sources.Pdf
         /// </summary>
         public async void OpenPdf(string path, string name, Action completionHandler = null)
         {
-            Java.IO.File filepath = new Java.IO.File(path);
-            if (!filepath.Exists())
+            Java.IO.File file = new Java.IO.File(path);
+            if (!file.Exists())
             {
                 return;
             }
             
             // Android Operating system Getting Pdf Path
-            filepath = EnsureGetTempFile(filepath);
-            var intent = MakeOpenPdfIntent(filepath);
+            file = EnsureGetTempFile(file);
+            var intent = MakeOpenPdfIntent(file);
 
 			var context = CrossCurrentActivity.Current.Activity;
 			var manager = context.PackageManager;
@@ -147,9 +147,9 @@ namespace prinevio.Droid.Sources.Pdf
 			var ctx = Android.App.Application.Context;
 			// The authority must match the provider declared in the manifest, as package name plus
 			// ".fileprovider", or GetUriForFile throws.
-			Android.Net.Uri pdfPath = FileProvider.GetUriForFile(ctx, ctx.PackageName + ".fileprovider", file);
+			Android.Net.Uri pdfUri = FileProvider.GetUriForFile(ctx, ctx.PackageName + ".fileprovider", file);
 
-			pdfIntent.SetDataAndType(pdfPath, "application/pdf");
+			pdfIntent.SetDataAndType(pdfUri, "application/pdf");
             pdfIntent.SetFlags(ActivityFlags.ClearTop); // To Remove all previous acitivites BackStack
 			pdfIntent.AddFlags(ActivityFlags.GrantReadUriPermission); // Grant permission to read uri
 
