@@ -51,14 +51,12 @@ namespace prinevio.Droid.Sources.Pdf
 
             // we can define different fonts for our document which we will use later
             BaseFont helvetica = BaseFont.CreateFont("Helvetica", "Cp1252", false);
-            // The field names do not give the size: each Font carries the size and weight passed
-            // to it.
-            Font helvetica_10 = new Font(helvetica, 10, Font.BOLD);
-            Font helvetica_9 = new Font(helvetica, 10, Font.NORMAL);
-            Font helvetica_14 = new Font(helvetica, 16, Font.NORMAL);
-            Font helvetica_12 = new Font(helvetica, 12, Font.BOLD);
-            Font helvetica_11 = new Font(helvetica, 15, Font.BOLD);
-            Font helvetica_8 = new Font(helvetica, 8, Font.NORMAL);
+            Font helvetica10Bold = new Font(helvetica, 10, Font.BOLD);
+            Font helvetica10 = new Font(helvetica, 10, Font.NORMAL);
+            Font helvetica16 = new Font(helvetica, 16, Font.NORMAL);
+            Font helvetica12Bold = new Font(helvetica, 12, Font.BOLD);
+            Font helvetica15Bold = new Font(helvetica, 15, Font.BOLD);
+            Font helvetica8 = new Font(helvetica, 8, Font.NORMAL);
 
             // Logo
             Image logoImg = Image.GetInstance(_logoFileStream);
@@ -69,16 +67,16 @@ namespace prinevio.Droid.Sources.Pdf
             logoImg.SpacingAfter = 0;
             doc.Add(logoImg);
 
-            var header = new Paragraph(Localize("SummaryPdfDocumentHeader"), helvetica_14);
+            var header = new Paragraph(Localize("SummaryPdfDocumentHeader"), helvetica16);
             header.Alignment = Element.ALIGN_CENTER;
             doc.Add(header);
 
-            var title = new Paragraph(Localize("SummaryPdfDocumentTitle"), helvetica_12);
+            var title = new Paragraph(Localize("SummaryPdfDocumentTitle"), helvetica12Bold);
             title.Alignment = Element.ALIGN_CENTER;
             doc.Add(title);
 
             // Family name comes before first name.
-            var paragrapheId = new Paragraph($"{_user.UserInfo.Name} {_user.UserInfo.FirstName}", helvetica_11);
+            var paragrapheId = new Paragraph($"{_user.UserInfo.Name} {_user.UserInfo.FirstName}", helvetica15Bold);
             paragrapheId.Alignment = Element.ALIGN_CENTER;
             paragrapheId.SpacingBefore = 20;
             doc.Add(paragrapheId);
@@ -86,19 +84,19 @@ namespace prinevio.Droid.Sources.Pdf
             // The profile code depends only on IsPeriodicShowbizWorker and is passed as the second
             // argument to the localized format.
             var profile = (_user.UserInfo.IsPeriodicShowbizWorker ? "IS" : "AC");
-            var paragrapheIdUser = new Paragraph(string.Format(Localize("SummaryPdfUserIdText"), _user.UserInfo.Rsin, profile), helvetica_8);
+            var paragrapheIdUser = new Paragraph(string.Format(Localize("SummaryPdfUserIdText"), _user.UserInfo.Rsin, profile), helvetica8);
             paragrapheIdUser.Alignment = Element.ALIGN_LEFT;
             paragrapheIdUser.SpacingBefore = 25;
             doc.Add(paragrapheIdUser);
 
-            var declarationDate = new Paragraph(_data.DeclarationDate, helvetica_10);
+            var declarationDate = new Paragraph(_data.DeclarationDate, helvetica10Bold);
             declarationDate.SpacingBefore = 10;
             doc.Add(declarationDate);
 
             // Completed events
             if (_data.Events != null && _data.Events.Count > 0)
             {
-                var paragrapheEvent = new Paragraph(Localize("SummaryPdfDeclarationTitle"), helvetica_10);
+                var paragrapheEvent = new Paragraph(Localize("SummaryPdfDeclarationTitle"), helvetica10Bold);
                 paragrapheEvent.SpacingBefore = 20;
                 doc.Add(paragrapheEvent);
 
@@ -109,81 +107,81 @@ namespace prinevio.Droid.Sources.Pdf
                 };
                 foreach (string declaration in _data.Events)
                 {
-                    listEvents.Add(new ListItem(declaration, helvetica_9));
+                    listEvents.Add(new ListItem(declaration, helvetica10));
                 }
                 doc.Add(listEvents);
             }
 
-            var paragrapheInscription = new Paragraph(_data.InscriptionInfo, helvetica_9);
+            var paragrapheInscription = new Paragraph(_data.InscriptionInfo, helvetica10);
             paragrapheInscription.SpacingBefore = 25;
             doc.Add(paragrapheInscription);
 
-            var paragraphePaiement = new Paragraph(_data.PaymentInfo, helvetica_10);
+            var paragraphePaiement = new Paragraph(_data.PaymentInfo, helvetica10Bold);
             paragraphePaiement.SpacingBefore = 5;
             doc.Add(paragraphePaiement);
 
             // Attachment 1
             if (_data.JustificatoryCodes1 != null && _data.JustificatoryCodes1.Count > 0)
             {
-                var paliste1 = new Paragraph(Localize("StatusUpdateConfirmationWarningAttachment1Label"), helvetica_10);
-                paliste1.SpacingBefore = 25;
-                doc.Add(paliste1);
+                var attachment1Title = new Paragraph(Localize("StatusUpdateConfirmationWarningAttachment1Label"), helvetica10Bold);
+                attachment1Title.SpacingBefore = 25;
+                doc.Add(attachment1Title);
 
-                var liste1 = new List(false, false) 
+                var attachment1List = new List(false, false) 
                 {
                     ListSymbol = new Chunk("• "), IndentationLeft = 10
                 };
                 foreach (StatusUpdateAttachmentData justificatif in _data.JustificatoryCodes1)
                 {
-                    liste1.Add(new ListItem(StatusUpdateAttachmentHelper.ConvertCodeToText(justificatif.Code), helvetica_9));
+                    attachment1List.Add(new ListItem(StatusUpdateAttachmentHelper.ConvertCodeToText(justificatif.Code), helvetica10));
                 }
-                doc.Add(liste1);
+                doc.Add(attachment1List);
                 
-				var addrtitle1 = new Paragraph(Localize("StatusUpdateConfirmationAddressLabel"), helvetica_10);
-				doc.Add(addrtitle1);
+				var address1Title = new Paragraph(Localize("StatusUpdateConfirmationAddressLabel"), helvetica10Bold);
+				doc.Add(address1Title);
 
-				var addr1 = _data.JustificatoryAddress1;
+				var address1Lines = _data.JustificatoryAddress1;
                 // The address list is read only inside the block whose code list is non-empty.
-                foreach (string address in addr1)
+                foreach (string address in address1Lines)
                 {
-                    var paliste1addr = new Paragraph(address, helvetica_9) { Alignment = Element.ALIGN_CENTER };
-                    doc.Add(paliste1addr);
+                    var addressParagraph = new Paragraph(address, helvetica10) { Alignment = Element.ALIGN_CENTER };
+                    doc.Add(addressParagraph);
                 }
             }
 
             // Attachment 2
             if (_data.JustificatoryCodes2 != null && _data.JustificatoryCodes2.Count > 0)
             {
-                var paliste2 = new Paragraph(Localize("StatusUpdateConfirmationWarningAttachment2Label"), helvetica_10);
-                paliste2.SpacingBefore = 10;
-                doc.Add(paliste2);
+                var attachment2Title = new Paragraph(Localize("StatusUpdateConfirmationWarningAttachment2Label"), helvetica10Bold);
+                attachment2Title.SpacingBefore = 10;
+                doc.Add(attachment2Title);
 
-                var liste2 = new List(false, false) 
+                var attachment2List = new List(false, false) 
                 { 
                     ListSymbol = new Chunk("• "), IndentationLeft = 10 
                 };
                 foreach (StatusUpdateAttachmentData justificatif in _data.JustificatoryCodes2)
                 {
-                    liste2.Add(new ListItem(StatusUpdateAttachmentHelper.ConvertCodeToText(justificatif.Code), helvetica_9));
+                    attachment2List.Add(new ListItem(StatusUpdateAttachmentHelper.ConvertCodeToText(justificatif.Code), helvetica10));
                 }
-                doc.Add(liste2);
+                doc.Add(attachment2List);
 
-                var addrtitle2 = new Paragraph(Localize("StatusUpdateConfirmationAddressLabel"), helvetica_10);
-                doc.Add(addrtitle2);
+                var address2Title = new Paragraph(Localize("StatusUpdateConfirmationAddressLabel"), helvetica10Bold);
+                doc.Add(address2Title);
 
-                var addr2 = _data.JustificatoryAddress2;
-                foreach (string address in addr2)
+                var address2Lines = _data.JustificatoryAddress2;
+                foreach (string address in address2Lines)
                 {
-                    var liste2addr = new Paragraph(address, helvetica_9) { Alignment = Element.ALIGN_CENTER };
-                    doc.Add(liste2addr);
+                    var addressParagraph = new Paragraph(address, helvetica10) { Alignment = Element.ALIGN_CENTER };
+                    doc.Add(addressParagraph);
                 }
             }
 
-            var endParagraphe = new Paragraph(_data.JustificatoryInfo, helvetica_10);
+            var endParagraphe = new Paragraph(_data.JustificatoryInfo, helvetica10Bold);
             endParagraphe.SpacingBefore = 20;
             doc.Add(endParagraphe);
 
-            var paragrapheFinal = new Paragraph(_data.JustificatoryComplementaryInfo, helvetica_9);
+            var paragrapheFinal = new Paragraph(_data.JustificatoryComplementaryInfo, helvetica10);
             paragrapheFinal.SpacingBefore = 10;
             doc.Add(paragrapheFinal);
 
