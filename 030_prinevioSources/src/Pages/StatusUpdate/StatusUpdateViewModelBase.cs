@@ -65,22 +65,20 @@ namespace prinevio.Sources.Pages.StatusUpdate
                 // OperationCanceledException, handled below.
                 var evtResponse = await _modalActionsManager.ExecuteModalAction(() => UserStatusDeclarationManager.UpdateStatus(forceIncoherence), AppResources.Loading);
 
-                var res = evtResponse;
-
                 // Validation and incoherence results open correction pages with their errors;
                 // every other failure shows a dialog that leads back to root or to logout.
-                switch (res.Status)
+                switch (evtResponse.Status)
                 {
                     case StatusUpdateSaveState.OK:
                         await NavigationService.NavigateTo("StatusUpdateConfirmationCommonsPage", true);
                         break;
 
                     case StatusUpdateSaveState.ERR_DATA_INCOHERENCE:
-                        await ManageIncoherenceError(res);
+                        await ManageIncoherenceError(evtResponse);
                         break;
 
                     case StatusUpdateSaveState.ERR_DATA_VALIDATION:
-                        await ManageValidationError(res);
+                        await ManageValidationError(evtResponse);
                         break;
 
                     case StatusUpdateSaveState.ERR_UPDATE_ALREADY_DONE:
