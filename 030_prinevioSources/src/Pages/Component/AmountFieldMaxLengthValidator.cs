@@ -27,16 +27,16 @@ namespace prinevio.Sources.Pages.Component
         {
             // Length and pattern are checked on the unformatted amount, so grouping characters
             // added for display are not counted.
-            var str = AmountFieldUtils.UnformatAmount(e.NewTextValue);
-            if (str != null)
+            var unformattedAmount = AmountFieldUtils.UnformatAmount(e.NewTextValue);
+            if (unformattedAmount != null)
             {
                 // Digits with an optional '.' or ',' followed by up to two decimals. For example,
                 // "12,5" passes but "12,345" is rejected. An empty string passes.
-                bool isValid = Regex.Match(str, @"^[0-9]*([.,][0-9]{0,2})?$").Success;
+                bool isValid = Regex.Match(unformattedAmount, @"^[0-9]*([.,][0-9]{0,2})?$").Success;
 
                 // && binds tighter than ||. With MaxLength left at its default 0, any non-empty
                 // text is reverted.
-                if (str.Length > 0 && str.Length > MaxLength || isValid == false)
+                if (unformattedAmount.Length > 0 && unformattedAmount.Length > MaxLength || isValid == false)
                     // Over max length or not a valid amount: restore the previous text
                     ((Entry)sender).Text = e.OldTextValue;
             }

@@ -19,8 +19,8 @@ namespace prinevio.Sources.Pages.Auth.Utils
 			{
 				// Over arg 0 to 1 this gives SHAKE_VELOCITY full sine cycles, 2 swings each way of
 				// up to 8 units across 250 ms.
-				var c = Math.Sin(2.0 * SHAKE_VELOCITY * Math.PI * arg);
-				view.TranslationX = c * SHAKE_AMPLITUDE;
+				var sine = Math.Sin(2.0 * SHAKE_VELOCITY * Math.PI * arg);
+				view.TranslationX = sine * SHAKE_AMPLITUDE;
 			}),
 			length: ANIM_LENGTH,
 			rate: ANIM_RATE,
