@@ -98,7 +98,7 @@ namespace prinevio.Sources.Pages.PromotePartnerApp
             SendEvent();
         }
 
-        private void RefreshGoToAppButtonText(long obj)
+        private void RefreshGoToAppButtonText(long sleepTime)
         {
             RaisePropertyChanged(() => GoToAppText);
         }

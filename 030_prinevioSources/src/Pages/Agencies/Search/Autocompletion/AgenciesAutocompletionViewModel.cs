@@ -254,7 +254,7 @@ namespace prinevio.Sources.Pages.Agencies.Search.Autocompletion
                 }, Permission.Location, AppResources.PermissionGPSAgencyExplainMessage, AppResources.PermissionGPSAgencyExplainTitle);
         }
 
-        private async void AutoRefreshSearchNearMe(long obj)
+        private async void AutoRefreshSearchNearMe(long sleepTime)
         {
             // Unsubscribing before retrying makes each subscription fire only once, so handlers do
             // not pile up across failed attempts.

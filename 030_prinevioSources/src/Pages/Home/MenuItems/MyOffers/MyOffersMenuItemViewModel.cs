@@ -84,8 +84,8 @@ namespace prinevio.Sources.Pages.Home.MenuItems.MyOffers
         /// <summary>
         /// after resume, update the action of the menu item
         /// </summary>
-        /// <param name="obj">parameter not used</param>
-        private void RefreshAction(long obj)
+        /// <param name="sleepTime">parameter not used</param>
+        private void RefreshAction(long sleepTime)
         {
             // Installation state is read live from the device, so only change notifications are
             // needed.
