@@ -328,12 +328,12 @@ namespace prinevio.Sources.Pages.Component
                 isSelected ? AccessibleTrait.Button | AccessibleTrait.Selected : AccessibleTrait.Button);
         }
 
-        private void SetSelectedSegment(object o)
+        private void SetSelectedSegment(object boxedIndex)
         {
             var previousIndex = SelectedIndex;
             var previousItem = SelectedItem;
             // The command parameter is the boxed int index set in AddSegment.
-            var index = (int)o;
+            var index = (int)boxedIndex;
             // SelectedIndex must be set before SelectedItem. Assigning SelectedItem re-enters
             // HandleSelectedItemChange, which then finds the index already matching and does not
             // call back in here.
