@@ -49,7 +49,7 @@ namespace prinevio.Sources.Pages.Upload.List.NotificationsConsent
 		/// Focus moves to the title only after the animation ends, so the screen reader does not
 		/// announce views that are still transparent.
 		/// </summary>
-		private void OnAnimationFinished(double d, bool b)
+		private void OnAnimationFinished(double finalValue, bool cancelled)
 		{
 			AccessibilityUtils.FocusOnElement(TitleLabel);
 		}
