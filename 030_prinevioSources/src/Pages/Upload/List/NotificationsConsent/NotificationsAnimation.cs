@@ -39,8 +39,8 @@ namespace prinevio.Sources.Pages.Upload.List.NotificationsConsent
             for(int i=0; i<otherViews.Length; i++)
             {
                 detailList.Add(
-                    (double) i * 0.1,
-                    0.5 + (double) i * 0.1,
+                    i * 0.1,
+                    0.5 + i * 0.1,
                     Animations.SlideAndFadeInAnimation( otherViews[i], Animations.Entry.Bottom));
             }
             // The staggered group runs only in the second half of the 2000 ms, starting at 1000
