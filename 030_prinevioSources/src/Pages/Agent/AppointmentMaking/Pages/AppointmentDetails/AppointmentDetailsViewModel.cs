@@ -133,14 +133,14 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.AppointmentDetail
 
             // Handlers are added on every appearance and removed on every disappearance, so these
             // two blocks must stay paired or the handlers would run twice.
-            _applicationLifeCycle.OnAppResume += ApplicationLifeCycleOnOnAppResume;
+            _applicationLifeCycle.OnAppResume += ApplicationLifeCycleOnAppResume;
             _refreshVisioLinkTimer.Elapsed += OnVisioLinkNeedRefresh;
         }
 
         public override void OnDisappearing()
         {
             _refreshVisioLinkTimer.Stop();
-            _applicationLifeCycle.OnAppResume -= ApplicationLifeCycleOnOnAppResume;
+            _applicationLifeCycle.OnAppResume -= ApplicationLifeCycleOnAppResume;
             _refreshVisioLinkTimer.Elapsed -= OnVisioLinkNeedRefresh;
 
             base.OnDisappearing();
@@ -165,7 +165,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.AppointmentDetail
         /// <summary>
         /// async void because it is an event handler; RefreshAppointment catches its own errors.
         /// </summary>
-        private async void ApplicationLifeCycleOnOnAppResume(long elapsedMilliseconds, EventArgs eventArgs)
+        private async void ApplicationLifeCycleOnAppResume(long elapsedMilliseconds, EventArgs eventArgs)
         {
             await RefreshAppointment();
         }

@@ -59,7 +59,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.CheckUserContactI
 			UserContactInfo = _appointmentMakingManager.UserContactInfo;
 		}
 
-		private void ApplicationLifeCycleOnOnAppResume(long _, System.EventArgs __)
+		private void ApplicationLifeCycleOnAppResume(long _, System.EventArgs __)
 		{
 			_appointmentMakingManager.StartRefreshUserContactInfo();
 		}
@@ -125,7 +125,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.CheckUserContactI
 		{
 			// Handlers are attached here and detached in OnDisappearing, so resume refreshes and
 			// closing on invalid data only happen while the page is visible.
-			_applicationLifeCycle.OnAppResume += ApplicationLifeCycleOnOnAppResume;
+			_applicationLifeCycle.OnAppResume += ApplicationLifeCycleOnAppResume;
 			_appointmentMakingManager.RefreshAppointmentMakingBackdropStarted += AppointmentMakingManagerOnRefreshUserContactInfoStarted;
 			_appointmentMakingManager.UserContactInfoChanged += AppointmentMakingManagerOnUserContactInfoChanged;
 			
@@ -136,7 +136,7 @@ namespace prinevio.Sources.Pages.Agent.AppointmentMaking.Pages.CheckUserContactI
 
 		public override void OnDisappearing()
 		{
-			_applicationLifeCycle.OnAppResume -= ApplicationLifeCycleOnOnAppResume;
+			_applicationLifeCycle.OnAppResume -= ApplicationLifeCycleOnAppResume;
 			_appointmentMakingManager.RefreshAppointmentMakingBackdropStarted -= AppointmentMakingManagerOnRefreshUserContactInfoStarted;
 			_appointmentMakingManager.UserContactInfoChanged -= AppointmentMakingManagerOnUserContactInfoChanged;
 			
