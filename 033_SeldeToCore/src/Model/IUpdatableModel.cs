@@ -1,10 +1,13 @@
+using System.ComponentModel;
 using System.Threading.Tasks;
 
-namespace SeldeTo.Core.Model {
+namespace SeldeTo.Core.Model
+{
     /// <summary>
-    /// Ready gives a task that callers await before they use the model.
+    /// Adds a readiness wait on top of IUpdatable for models that refresh themselves.
     /// </summary>
-    public interface IUpdatableModel<TStatus> : IBasicModel<TStatus>, IUpdatable {
-        Task Ready ();
+    public interface IUpdatableModel : IBasicModel, INotifyPropertyChanged, IUpdatable
+    {
+        Task Ready();
     }
 }
