@@ -1,5 +1,5 @@
 // Stand-in for the phone's hardware behind the stand-ins of the app's libraries: the camera the
-// document scanner's CameraLiveViewRenderer (stubs/Device/004_SeldeToDocumentScanner) takes pictures
+// document scanner's CameraLiveViewRenderer (stubs/Device/SeldeTo.DocumentScanner) takes pictures
 // with - a dialog asking for the path of an image file - and the position the location services give
 // (NormeZo.Geolocation's GeolocatorUtilsPlatformService: the place the command line names, else off).
 // As Android makes a renderer for each CameraLiveView it shows, the phone makes one for a camera view

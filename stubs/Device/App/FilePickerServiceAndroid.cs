@@ -1,4 +1,4 @@
-// Stand-in phone class for 031's FilePickerServiceAndroid (Services/Media/FilePickerServiceAndroid.cs),
+// Stand-in phone class for prinevio.Droid's FilePickerServiceAndroid (Services/Media/FilePickerServiceAndroid.cs),
 // the IFilePickerService behind the app's CrossFilePicker (PlatformServiceProxy): the phone's file
 // chooser is a dialog asking the person at the phone for the path of a file on this machine (as the
 // gallery in Hardware.cs); the file is copied into the app's temporary folder and the copy is the

@@ -1,4 +1,4 @@
-// Stand-in phone class for 031's MainActivity (Activities/MainActivity.cs): the app's start on the
+// Stand-in phone class for prinevio.Droid's MainActivity (Activities/MainActivity.cs): the app's start on the
 // stand-in phone, in MainActivity's order with the platform work done on this machine - the Forms
 // platform in place of Forms.Init, the neutral initialisers, the storage key, AppInit, new App(), the
 // native life cycle told of each step, back to the page then App.OnBackPressed(), a link to

@@ -1,6 +1,6 @@
 // Stand-in phone classes for the Android overlay managers the shared code resolves from Forms'
-// DependencyService: 027's NativeDynamicViewManager (dynamic views: sheets, tooltips, snackbars of
-// NormeZo.UIComponents) and 034's NativeSnackbarManager (SeldeTo.Core's snackbar). Each view shows over
+// DependencyService: NormeZo.UIComponents.Droid's NativeDynamicViewManager (dynamic views: sheets, tooltips, snackbars of
+// NormeZo.UIComponents) and SeldeTo.Core.Droid's NativeSnackbarManager (SeldeTo.Core's snackbar). Each view shows over
 // the page on top of the phone's screen; a touch under it is reported as a touch outside.
 using System;
 using SeldeTo.Core.Services.Messages;

@@ -1,4 +1,4 @@
-// Stand-in phone class for 031's PdfGeneratorServiceAndroid (Pdf/PdfGeneratorServiceAndroid.cs), the
+// Stand-in phone class for prinevio.Droid's PdfGeneratorServiceAndroid (Pdf/PdfGeneratorServiceAndroid.cs), the
 // IPdfGenerator the app's container gets from Forms' DependencyService - the summary of a status
 // declaration written by SummaryPdfGenerator in the app's temporary PDF folder - and the
 // INativePdfHelper that NativePdfHelper (PlatformServiceProxy) hands out: a PDF given as bytes is

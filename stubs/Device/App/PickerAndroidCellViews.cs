@@ -1,4 +1,4 @@
-// Stand-in phone class for 034's PickerAndroidCellViews (Picker/PickerAndroidCellViews.cs), the
+// Stand-in phone class for SeldeTo.Core.Droid's PickerAndroidCellViews (Picker/PickerAndroidCellViews.cs), the
 // IPickerAndroidCellViews that SeldeTo.Core's PickerCellViews gets from Forms' DependencyService:
 // instead of the Android picker rows, Forms views the phone's screen shows - an item's text and a
 // section's title, a touch on either calling Selected or SelectedSection with it. The styles and

@@ -1,4 +1,4 @@
-// Stand-in phone class for 027's PlatformAccessibilityService_Android
+// Stand-in phone class for NormeZo.UIComponents.Droid's PlatformAccessibilityService_Android
 // (Utils/Accessibility/PlatformAccessibilityService_Android.cs), the IPlatformAccessibility that
 // NormeZo.UIComponents' AccessibilityUtils gets from Forms' DependencyService: as the Android class,
 // it moves no focus (the phone runs no screen reader).

@@ -1,5 +1,5 @@
 // Stand-in phone class for the app's Android PopupPlatform (prinevio.Droid.Sources.Pages.Component.
-// PopupPages, missing from 031), which MainActivity registers for IPopupPlatform: a popup page is shown
+// PopupPages, missing from prinevio.Droid), which MainActivity registers for IPopupPlatform: a popup page is shown
 // over the page on top of the phone's screen, and taken away again.
 using System.Threading.Tasks;
 using prinevio.Sources.Pages.Component.PopupPages;

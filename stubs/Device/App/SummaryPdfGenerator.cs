@@ -1,4 +1,4 @@
-// Stand-in phone class for 031's SummaryPdfGenerator (Pdf/SummaryPdfGenerator.cs), which
+// Stand-in phone class for prinevio.Droid's SummaryPdfGenerator (Pdf/SummaryPdfGenerator.cs), which
 // PdfGeneratorServiceAndroid uses to write the summary of a status declaration: the same document
 // with the same library (iTextSharp, here its served .NET port), written to the given path. The
 // Android app's logo asset is not in the repo, so the page starts with its header.

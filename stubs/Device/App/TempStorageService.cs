@@ -1,4 +1,4 @@
-// Stand-in phone class for the app's Android ITempStorageService (missing from 031), which
+// Stand-in phone class for the app's Android ITempStorageService (missing from prinevio.Droid), which
 // CrossTempStorageService (PlatformServiceProxy) hands out and AppInit initialises first: the app's
 // temporary files, one folder per category, in the phone's cache under its data folder - handed on
 // to NormeZo.IO's DeviceTempStorage (an instance of its own, under the folder "prinevio").

@@ -1,4 +1,4 @@
-// Stand-in phone class for 031's TimelineAndroidCellViews (Component/Timeline/TimelineAndroidCellViews.cs),
+// Stand-in phone class for prinevio.Droid's TimelineAndroidCellViews (Component/Timeline/TimelineAndroidCellViews.cs),
 // the ITimelineAndroidCellViews that TimelineCellViews gets from Forms' DependencyService (a new one
 // for each list): instead of the inflated Android rows, Forms views the phone's screen shows - an
 // entry's date, title (bold while unread) and subtitle, a touch on it selecting the entry, and a

@@ -9,16 +9,16 @@ using Xunit;
 
 namespace prinevio.Tests.Resources
 {
-	// These read the sources and the app's (030) AppResources.resx as files.
+	// These read the sources and the app's (prinevio) AppResources.resx as files.
 	public class AppResourcesTests
 	{
 		static readonly string Root = FindRoot();
-		static readonly string ResDir = Path.Combine(Root, "030_prinevioSources", "src", "Res");
+		static readonly string ResDir = Path.Combine(Root, "prinevio", "src", "Res");
 
 		static string FindRoot()
 		{
 			var dir = new DirectoryInfo(AppContext.BaseDirectory);
-			while (!Directory.Exists(Path.Combine(dir.FullName, "030_prinevioSources")))
+			while (!Directory.Exists(Path.Combine(dir.FullName, "prinevio")))
 			{
 				dir = dir.Parent;
 			}

@@ -1,8 +1,0 @@
-// Stand-in phone class for the Android CalendarEventComposerService that 046's CrossDeviceService
-// creates (not in the repo): the same class, name and namespace.
-namespace NormeZo.CrossDevice.Composers
-{
-    public class CalendarEventComposerService : ICalendarEventComposerService
-    {
-    }
-}
