@@ -27,7 +27,7 @@ namespace prinevio.Sources.Services.Upload.Dto
         public long Size { get; set; }
 
         [JsonProperty(PropertyName = "dateEnvoi")]
-        [JsonConverter(typeof(JsonDateConverterYyyymmddhHmmss))]
+        [JsonConverter(typeof(JsonDateConverterYYYYMMDDHHmmss))]
         public DateTime SentDate { get; set; }
 
         [JsonProperty(PropertyName = "dateLu")]
