@@ -1,6 +1,7 @@
 using System.Collections.Specialized;
 using NormeZo.Normalization;
 using NormeZo.Utils.Collections;
+using NormeZo.Utils.Extensions.Collections;
 using NormeZo.Utils.Formaters;
 using Xunit;
 
@@ -54,6 +55,14 @@ namespace prinevio.Tests.Utils
 			Assert.Equal(new[] { NotifyCollectionChangedAction.Replace }, actions);
 			Assert.False(absent.Disposed);
 			Assert.False(kept.Disposed);
+		}
+
+		[Fact]
+		public void ANegativeCountStopsTheSliceThatManyItemsBeforeTheEnd()
+		{
+			System.Collections.Generic.IList<string> pages = new[] { "a", "b", "c", "d", "e" };
+
+			Assert.Equal(new[] { "b", "c" }, pages.Slice(1, -2));
 		}
 
 		class Item : System.IDisposable

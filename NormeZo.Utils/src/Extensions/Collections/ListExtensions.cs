@@ -31,7 +31,7 @@ namespace NormeZo.Utils.Extensions.Collections
         public static IList<T> Slice<T>(this IList<T> source, int startIndex, int count)
         {
             // A negative count is measured from the end of the list. For 10 items with count -2,
-            // Take(8) is used. That limit counts from startIndex, not from index 0.
+            // the slice ends before index 8, so Take(8 - startIndex) is used.
             var list = new List<T>();
 
             if (count >= 0)
@@ -41,7 +41,7 @@ namespace NormeZo.Utils.Extensions.Collections
             {
                 int endIndex = source.Count + count;
 
-                list.AddRange(source.Skip(startIndex).Take(endIndex));
+                list.AddRange(source.Skip(startIndex).Take(endIndex - startIndex));
             }
 
             return list;
