@@ -94,7 +94,7 @@ namespace NormeZo.SecureStorage
         {
             try
             {
-                // False means either the key was absent or the delete failed.
+                // False means the delete failed; an absent key counts as deleted.
                 return _repository.Delete(key);
             }
             catch (Exception ex)

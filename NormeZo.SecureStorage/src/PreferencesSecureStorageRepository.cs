@@ -92,7 +92,7 @@ namespace NormeZo.SecureStorage
                 }
             }
 
-            return false;
+            return true;
         }
 
         public void Clear()

@@ -52,7 +52,7 @@ namespace NormeZo.SecureStorage
                 return true;
             }
 
-            return false;
+            return true;
         }
 
         public void Clear()
