@@ -104,7 +104,7 @@ namespace prinevio.Sources.Bootstrap.Modules
 	        builder.RegisterType<InMemoryCache>()
 	            .As<ICache>()
                 .WithParameter(new NamedParameter("ttl", Duration.FromSeconds(60)))
-	                .WithParameter(new NamedParameter("capacity", 20))
+	                .WithParameter(new NamedParameter("maxCacheSize", 20))
 	                .InstancePerDependency();
 
 	        builder.RegisterType<DeviceConnectivityInfoService>().As<IConnectivityInfoService>().SingleInstance();
