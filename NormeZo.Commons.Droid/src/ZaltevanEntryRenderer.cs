@@ -498,8 +498,8 @@ namespace NormeZo.Commons.Droid.Components
 			public override void SendAccessibilityEvent(A.Views.View host, Android.Views.Accessibility.EventTypes eventType)
 			{
 				// When the entry gets accessibility focus, include the Entry's text or placeholder in the
-				// AccessibilityEvent so that screen readers will read it out, also for password entries
-				// whose text is visually obscured.
+				// AccessibilityEvent so that screen readers will read it out; a password entry gives
+				// only its placeholder, so the password is never read out.
 
 				if (eventType != EventTypes.ViewAccessibilityFocused)
 				{
@@ -512,7 +512,7 @@ namespace NormeZo.Commons.Droid.Components
 				// on screen stays the same.
 				if (host is AEditText hostEditText)
 				{
-					var text = !string.IsNullOrEmpty(_formsElement?.Text) ?
+					var text = !string.IsNullOrEmpty(_formsElement?.Text) && !_formsElement.IsPassword ?
 					        _formsElement.Text :
 					        _formsElement.AccessiblePlaceholder ?? _formsElement.Placeholder ?? string.Empty;
 
