@@ -93,7 +93,7 @@ namespace SeldeTo.DocumentScanner.Android.Utils
 
         private void HandleOnDisplayOrientationChanged(object sender, OrientationChangedEventArgs args)
         {
-            DisplayOrientationChanged?.Invoke(this, args);
+            OnDisplayOrientationChanged(args.DisplayOrientation, args.DeviceOrientation);
         }
     }
 }
