@@ -105,13 +105,14 @@ namespace NormeZo.Dialogs
                 Logger.Information("DialogManager->ShowMessage(config,priority) : title={0} priority={1}", config.Title, priority);
                 // Disabled before showing, so the indicator is hidden before the dialog appears.
                 _loadingIndicatorManager.Disable();
-                // The close callback re-enables the indicator and clears the tracked dialog. If it
-                // fires after Dismiss, both Dismiss and the callback call Enable, and the clamp in
-                // Enable keeps the count from going negative.
-                _currentDialog = _dialogService.ShowMessage(config, () =>
+                // The close callback re-enables the indicator and clears the tracked dialog if it is
+                // still this one. If it fires after Dismiss, both Dismiss and the callback call
+                // Enable, and the clamp in Enable keeps the count from going negative.
+                IDialog dialog = null;
+                _currentDialog = dialog = _dialogService.ShowMessage(config, () =>
                 {
                     _loadingIndicatorManager.Enable();
-                    _currentDialog = null;
+                    if (_currentDialog == dialog) _currentDialog = null;
                 });
                 return _currentDialog;
             }
@@ -187,13 +188,14 @@ namespace NormeZo.Dialogs
                 Logger.Information("DialogManager->ShowMessageAsync(config,priority) : title={0} priority={1}", config.Title, priority);
                 _loadingIndicatorManager.Disable();
                 var tcs = new TaskCompletionSource<object>();
-                _currentDialog = _dialogService.ShowMessage(config, () =>
+                IDialog dialog = null;
+                _currentDialog = dialog = _dialogService.ShowMessage(config, () =>
                 {
                     // The task is completed before the indicator is re-enabled, so continuations
                     // that run synchronously see the indicator still disabled.
                     tcs.TrySetResult(null);
                     _loadingIndicatorManager.Enable();
-                    _currentDialog = null;
+                    if (_currentDialog == dialog) _currentDialog = null;
                 });
                 return tcs.Task;
             }

@@ -53,6 +53,20 @@ namespace prinevio.Tests.Dialogs
 			Assert.Equal("Loading", indicator.Shown);
 		}
 
+		[Fact]
+		public void DismissClosesTheNewerDialogAfterAnOlderOneClosed()
+		{
+			var dialogs = new OpenDialogs();
+			var manager = new DialogManager(dialogs, new LoadingIndicatorManager(new RecordingIndicator()));
+			var older = (OpenDialog)manager.ShowMessage("Older");
+			var newer = (OpenDialog)manager.ShowMessage("Newer");
+
+			older.Close();
+			manager.Dismiss();
+
+			Assert.True(newer.Dismissed);
+		}
+
 		class RecordingIndicator : ILoadingIndicator
 		{
 			public string Shown { get; private set; }
@@ -74,6 +88,27 @@ namespace prinevio.Tests.Dialogs
 				_onClosed = completeHandler;
 				return null;
 			}
+
+			public void Close() => _onClosed();
+		}
+
+		/// <summary>
+		/// Keeps each dialog open until the test closes or dismisses it.
+		/// </summary>
+		class OpenDialogs : AbstractDialogService
+		{
+			public override IDialog ShowMessage(DialogConfig config, Action completeHandler = null) => new OpenDialog(completeHandler);
+		}
+
+		class OpenDialog : IDialog
+		{
+			readonly Action _onClosed;
+
+			public OpenDialog(Action onClosed) => _onClosed = onClosed;
+
+			public bool Dismissed { get; private set; }
+
+			public void Dismiss(bool animated = false) => Dismissed = true;
 
 			public void Close() => _onClosed();
 		}
