@@ -224,15 +224,24 @@ namespace NormeZo.Dialogs
         }
 
         /// <summary>
-        /// Dismisses the current dialog
+        /// Dismisses the given dialog
         /// </summary>
         /// <param name="dialog">Dialog.</param>
         /// <param name="animated">If set to <c>true</c> animated.</param>
         public void Dismiss(IDialog dialog, bool animated = false)
         {
             Logger.Information("DialogManager->Dismiss(dialog,animated) : animated={0}", animated);
-            // Always dismisses the tracked dialog. The dialog argument is not used.
-            Dismiss(animated);
+            // The tracked dialog goes through Dismiss(animated). An older one is dismissed here and
+            // re-enables the indicator the same way, since its close callback may not run.
+            if (dialog == _currentDialog)
+            {
+                Dismiss(animated);
+            }
+            else if (dialog != null)
+            {
+                dialog.Dismiss(animated);
+                _loadingIndicatorManager.Enable();
+            }
         }
 
 

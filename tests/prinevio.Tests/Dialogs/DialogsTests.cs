@@ -67,6 +67,20 @@ namespace prinevio.Tests.Dialogs
 			Assert.True(newer.Dismissed);
 		}
 
+		[Fact]
+		public void DismissingAnOlderDialogLeavesTheNewerOneOpen()
+		{
+			var dialogs = new OpenDialogs();
+			var manager = new DialogManager(dialogs, new LoadingIndicatorManager(new RecordingIndicator()));
+			var older = (OpenDialog)manager.ShowMessage("Older");
+			var newer = (OpenDialog)manager.ShowMessage("Newer");
+
+			manager.Dismiss(older);
+
+			Assert.True(older.Dismissed);
+			Assert.False(newer.Dismissed);
+		}
+
 		class RecordingIndicator : ILoadingIndicator
 		{
 			public string Shown { get; private set; }
