@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text;
 using iTextSharp.text.pdf;
@@ -45,6 +46,34 @@ namespace prinevio.Tests.Phone
 				var proof = PdfText(phone.Do("tap Obtenir le récapitulatif PDF"));
 				Assert.Contains($"Librairie Le Failler : du {month.AddDays(4):yyyy-MM-dd} au {month.AddDays(19):yyyy-MM-dd}, 20 h, 250,00 EUR", proof);
 				Assert.Contains(@"Mes démarches : 1 catégorie\(s\)", proof);
+			}
+		}
+
+		/// <summary>
+		/// A training the job seeker entered, known to the declaration (declaration.json's special situations
+		/// given one at start), opened and left by back: the back action is tagged under the page's chapters.
+		/// </summary>
+		[Fact]
+		public void KnownTrainingBackTaggedUnderItsChapters()
+		{
+			var seed = Path.Combine(AppContext.BaseDirectory, "Data", "declaration.json");
+			var declaration = File.ReadAllText(seed);
+			File.WriteAllText(seed, declaration.Replace("\"situationsParticulieres\": {}", "\"situationsParticulieres\": { \"formationsDemarches\": [ "
+				+ "{ \"intitule\": \"Formation CACES\", \"periode\": { \"debut\": \"@A+0/5\", \"fin\": \"@A+0/20\" }, \"type\": \"FORMATION\" } ] }"));
+			PhoneStart start;
+			try { start = new PhoneStart("training"); }
+			finally { File.WriteAllText(seed, declaration); }
+			using (start)
+			{
+				var phone = start.Phone;
+				start.SignIn();
+				Do(phone, "tap M'actualiser", "tap Je certifie et je valide", "tap étape 1", "tap Avez-vous exercé d'autres activités pendant le mois ? Non",
+					"tap Continuer", "tap Commencer", "tap Valider", "tap J'ai postulé à des offres d'emploi", "tap J'ai répondu à des offres",
+					"type Indiquer un nombre 3", "tap Valider", "tap Valider", "tap Continuer",
+					"tap Plutôt confiant", "tap Avez-vous réalisé d'autres actions pour votre retour à l'emploi ? Non", "tap Continuer",
+					"tap Commencer", "tap Formation : Formation CACES", "back");
+				var sent = ((NormeZo.Atinternet.AtInternetService)NormeZo.Atinternet.CrossAtInternet.Current).Sent;
+				Assert.Contains("action DAC::Situations_particulieres::Ajout_formation::Back type=Navigation subsite=-1", sent);
 			}
 		}
 

@@ -17,11 +17,7 @@ namespace prinevio.Sources.Analytics.EnrichedActualization.SpecialSituations.Edi
 
         #region Event
 
-        /// <summary>
-        /// These three segments are concatenated into one name part, unlike the comma-separated
-        /// parts used for the screen, so the tag name is built from two parts only.
-        /// </summary>
-        internal static readonly ActionTag CLICK_TRAINING_ON_BACK = Tags.Name("DAC" + "Situations_particulieres" + "Ajout_formation", "Back").Navigation();
+        internal static readonly ActionTag CLICK_TRAINING_ON_BACK = Tags.Name("DAC", "Situations_particulieres", "Ajout_formation", "Back").Navigation();
 
         #endregion
 
