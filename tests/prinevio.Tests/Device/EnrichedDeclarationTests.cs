@@ -50,6 +50,29 @@ namespace prinevio.Tests.Phone
 		}
 
 		/// <summary>
+		/// For an entertainment worker (declaration.json's declarant made intermittent at start), the known
+		/// activity with its hours and salary but no fee count is complete: hours and fees stand in for each other.
+		/// </summary>
+		[Fact]
+		public void EntertainmentWorkerKnownActivityWithHoursIsComplete()
+		{
+			var seed = Path.Combine(AppContext.BaseDirectory, "Data", "declaration.json");
+			var declaration = File.ReadAllText(seed);
+			File.WriteAllText(seed, declaration.Replace("\"intermittent\": false", "\"intermittent\": true"));
+			PhoneStart start;
+			try { start = new PhoneStart("intermittent"); }
+			finally { File.WriteAllText(seed, declaration); }
+			using (start)
+			{
+				var phone = start.Phone;
+				start.SignIn();
+				Do(phone, "tap M'actualiser", "tap Je certifie et je valide");
+				var screen = phone.Do("tap étape 1");
+				Assert.True(screen.Contains("[Déclaration préalable à l'embauche | Boulangerie du Thabor | Salariée - 48 h - 612 €"), screen);
+			}
+		}
+
+		/// <summary>
 		/// A training the job seeker entered, known to the declaration (declaration.json's special situations
 		/// given one at start), opened and left by back: the back action is tagged under the page's chapters.
 		/// </summary>

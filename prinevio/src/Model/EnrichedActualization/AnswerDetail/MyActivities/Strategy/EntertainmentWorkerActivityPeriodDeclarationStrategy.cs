@@ -49,13 +49,21 @@ namespace prinevio.Sources.Model.EnrichedActualization.AnswerDetail.MyActivities
         /// <param name="answerDetail">Answer detail.</param>
         public override bool HasAnyEmptyField(IActivityPeriodAnswerDetail answerDetail)
         {
-            // For an employed activity, a blank fee count is not treated as a missing field here,
-            // because hours or fees can stand in for each other.
-            var forOnlyEmployedNotContainsValue = answerDetail.ActivityType.Value == MyActivitiesType.EMPLOYED &&
-                                            string.IsNullOrWhiteSpace(answerDetail.FeeCount.Value);
-            // When the employed fee count is blank, this short-circuits to false and the base
-            // empty-field check is skipped entirely.
-            return !forOnlyEmployedNotContainsValue && base.HasAnyEmptyField(answerDetail);
+            // For an employed activity, hours or fees can stand in for each other: with blank hours,
+            // a filled fee count takes their place and every other field is still required.
+            var feeCountStandsInForHours = answerDetail.ActivityType.Value == MyActivitiesType.EMPLOYED &&
+                                            string.IsNullOrWhiteSpace(answerDetail.WorkTimeHours.Value);
+            if (feeCountStandsInForHours)
+            {
+                return !string.IsNullOrWhiteSpace(answerDetail.FeeCount.Value) &&
+                    !string.IsNullOrWhiteSpace(answerDetail.Employer.Value) &&
+                    answerDetail.IsStartDateDefined &&
+                    answerDetail.StartDate.Value != default &&
+                    answerDetail.IsEndDateDefined &&
+                    answerDetail.EndDate.Value != default &&
+                    !string.IsNullOrWhiteSpace(answerDetail.Salary.Value);
+            }
+            return base.HasAnyEmptyField(answerDetail);
         }
 
         /// <summary>
