@@ -47,5 +47,21 @@ namespace prinevio.Tests.Phone
 				Assert.True(screen.Contains("\nBrest\n- 1: Vos agences\n- 2: [Agence de Brest Europe | 2 Rue De Gascogne | 29200 Brest | Agence conventionnée | 0,9 km]"), screen);
 			}
 		}
+
+		/// <summary>
+		/// From the user's agency, the list around the phone's place, its map, then a town: the list
+		/// already open is shown again with that town's agencies. The phone runs as its own program, so
+		/// the place it found stays unknown to the other test's phone.
+		/// </summary>
+		[Fact]
+		public void PlaceSearchedAgainFromTheMapNamesItsNearAgencies()
+		{
+			var data = PhoneStart.SkipOnboarding("agencies-again");
+			var screens = PhoneStart.ColdStart(data, "wait 2\ntap Se connecter\nwait 3\ntap Utiliser mon empreinte\nwait 3\ntap Mon agence\ntap GeoSearchButton\nwait 1"
+				+ "\ntap ButtonClickableContainer\ntap Rechercher une agence\ntype Ville ou code postal Saint-M\nwait 1\ntap Saint-Malo | 35400\nwait 1",
+				"--location 48.39,-4.49").Split("\n> ");
+			Assert.True(screens[^2].Contains("> AgencyListPage") && screens[^2].Contains("\nSaint-Malo\n")
+				&& screens[^2].Contains("- 4: Agences proches de Saint-Malo\n- 5: [Agence de Rennes Cleunay |"), screens[^2]);
+		}
 	}
 }

@@ -111,9 +111,9 @@ namespace prinevio.Sources.Pages.Agency.AgencyList
             {
                 var searchResult = await _agencyManager.SearchAgencies();
 
-                UpdateViewModels(searchResult);
                 // A null or empty place name sets the loading title again.
                 PageTitle = BuildPageTitle(searchResult.SearchedPlaceName);
+                UpdateViewModels(searchResult);
                 _totalAgencies = searchResult.TotalAgenciesCount;
                 _tracker.UpdateAgencyCount(_totalAgencies);
             }
