@@ -16,21 +16,19 @@ namespace prinevio.Sources.Services.Navigation
         }
         
         /// <summary>
-        /// The check runs on the main thread asynchronously, so the returned value reflects
-        /// hasPopupShown as it stands when Invoke returns, which may be before the popup lookup
-        /// completes.
+        /// Whether a popup is shown is read at once, so the returned value never waits for the
+        /// popup lookup, which runs on the main thread asynchronously.
         /// </summary>
         public bool OnBackButtonPressed(Page page, IPePageViewModel pageViewModel)
         {
-            var hasPopupShown = false;
+            var hasPopupShown = _popupManager.HasPopupDisplayed();
             MainThread.Invoke(async () =>
             {
                 var popup = await _popupManager.GetLastPopupShown();
 
-                hasPopupShown = popup != null;
                 // A shown popup that cannot be dismissed by the back button still counts as shown,
                 // so the press is reported as handled without closing it.
-                if (hasPopupShown && popup.CanBeDismissedWithAndroidBackButton)
+                if (popup != null && popup.CanBeDismissedWithAndroidBackButton)
                 {
                     await _popupManager.Dismiss(popup);
                 }
