@@ -13,6 +13,8 @@ namespace prinevio.Sources.Services.Links
         const string UrlQueryParameterName = "url";
         const string OpenInAppQueryParameterName = "openinapp";
         const string ScreenNameQueryParameterName = "screenname";
+        // The agency's web site (AppConstants.WEB_SITE_*), the only one its links open.
+        const string WebSiteDomain = "employment-agency.example";
         private readonly Analytics.OpenUrlInApp.OpenUrlTracker _openUrlViaInApptracker ;
         static ILogger Logger = Log.ForContext<OpenUrlInAppLinkService>();
 
@@ -58,9 +60,13 @@ namespace prinevio.Sources.Services.Links
             IDictionary<string, string> queryParameters = uri.ParseQueryString();
             queryParameters.TryGetValue(UrlQueryParameterName, out string encodedUrl);
 
-            return encodedUrl == null
-                ? null
-                : Uri.UnescapeDataString(encodedUrl);
+            // Only an http(s) address on the agency's web site is opened; any other gives null.
+            return encodedUrl != null
+                && Uri.TryCreate(Uri.UnescapeDataString(encodedUrl), UriKind.Absolute, out Uri url)
+                && (url.Scheme == Uri.UriSchemeHttps || url.Scheme == Uri.UriSchemeHttp)
+                && (url.Host == WebSiteDomain || url.Host.EndsWith("." + WebSiteDomain, StringComparison.Ordinal))
+                ? url.AbsoluteUri
+                : null;
         }
 
         private bool GetOpenInappForOpenUrlInAppUri(Uri uri)
