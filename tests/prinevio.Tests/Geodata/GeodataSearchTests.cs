@@ -77,6 +77,29 @@ namespace prinevio.Tests.Geodata
 		}
 
 		/// <summary>
+		/// Saint-Étienne has two postcodes, so Sainte-Foy-lès-Lyon (city 2) is the third postcode-city link.
+		/// </summary>
+		[Fact]
+		public void TheAgenciesOfACityAreFoundByItsId()
+		{
+			var connection = _repository.OpenConnection();
+			connection.CreateTable<Postcode>();
+			connection.CreateTable<PostcodeCityRelation>();
+			connection.InsertAll(new[] { new Postcode("42000"), new Postcode("42100"), new Postcode("69110") });
+			connection.InsertAll(new[] { new PostcodeCityRelation(1, 1), new PostcodeCityRelation(2, 1), new PostcodeCityRelation(3, 2) });
+			connection.Insert(new Department { Code = "69", Postcode = "69", Name = "Rhône" });
+			connection.CreateTable<prinevio.Sources.Services.Database.Models.Agency>();
+			connection.CreateTable<prinevio.Sources.Services.Database.Models.AgencyType>();
+			connection.Insert(new prinevio.Sources.Services.Database.Models.Agency { Id = "69001", Name = "Agence de Sainte-Foy", City = "Sainte-Foy-lès-Lyon", PostCode = "69110" });
+			connection.Insert(new prinevio.Sources.Services.Database.Models.AgencyType { AgencyId = "69001", Type = "ALE" });
+
+			var found = new prinevio.Sources.Services.Database.Agencies.Request.GetAgenciesFromCityAndTypeRequest(connection, "2", "ALE").DoRequest();
+
+			Assert.Equal(new[] { "Agence de Sainte-Foy" }, found.ConvertAll(a => a.Name));
+			_repository.CloseConnection();
+		}
+
+		/// <summary>
 		/// The database file the repository opens, at a path of the test's.
 		/// </summary>
 		class FileDatabase : ISQLiteService
