@@ -35,7 +35,7 @@ namespace prinevio.Sources.Services.Database.Locations.Request
 						+ "\"{C.TABLE_NAME}\" as {L.TYPE_COLUMN_NAME} "
 						+ "from {C.TABLE_NAME} as c, {PC.TABLE_NAME} as pc, {P.TABLE_NAME} as p "
 						+ "where p.{P.COL_CODE} LIKE ? "
-						+ "and c.{C.COL_ID} = pc.{PC.COL_ID} "
+						+ "and c.{C.COL_ID} = pc.{PC.COL_CITY_ID} "
 						+ "and p.{P.COL_ID} = pc.{PC.COL_POSTCODE_ID} "
 						+ "ORDER BY {L.NAME_COLUMN_NAME} COLLATE NOCASE, {L.POSTCODE_COLUMN_NAME} "
 						+ "LIMIT ?"
