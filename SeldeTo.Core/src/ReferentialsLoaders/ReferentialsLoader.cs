@@ -51,10 +51,10 @@ namespace SeldeTo.Core.ReferentialsLoaders {
 						do {
 								var result = await _loadReferentials();
 								if (result.IsLoaded()) {
-										// Completed before the result is stored, so code resuming
-										// on the task may still see the previous value of _result.
-										_tcs.TrySetResult(true);
+										// Stored before the task completes, so code resuming on
+										// the task already sees the loaded result.
 										_result = result;
+										_tcs.TrySetResult(true);
 										return _result;
 								}
 						} while (await _referentialDisplayPopup.ShowRetryMessage(_retryPopupConfig.Title, _retryPopupConfig.Message));
