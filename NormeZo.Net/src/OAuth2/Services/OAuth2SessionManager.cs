@@ -46,7 +46,7 @@ namespace NormeZo.Net.OAuth2.Services
             _currentSession = new NotAuthenticatedOAuth2Session(null);
         }
 
-        public OAuth2SessionManager(IOAuth2Service apiService) : this(apiService, null, null)
+        public OAuth2SessionManager(IOAuth2Service apiService) : this(apiService, new NullSessionStorageService(), new AccessTokenResponseValidator(SystemClock.Instance))
         {
         }
 
