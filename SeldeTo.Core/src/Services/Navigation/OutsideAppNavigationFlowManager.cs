@@ -49,6 +49,13 @@ namespace SeldeTo.Core.Services.Navigation
                 if (disposing)
                 {
                     _navigationService.PageChanged -= HandleOnPageChanged;
+                    _nativeAndroidLifeCycleService.OnResume -= HandleOnResumeForAndroid;
+                    _applicationLifeCycle.OnAppResume -= HandleOnAppResumeForIos;
+                    if (_navigationService.Current?.Page != null)
+                    {
+                        _navigationService.Current.Page.Appearing -= HandleOnPageAppearingForIos;
+                        _navigationService.Current.Page.Disappearing -= HandleOnPageDisappearingForIos;
+                    }
                 }
             }
         }
