@@ -18,7 +18,7 @@ namespace prinevio.Sources.Model.Session
 
         public async Task<bool> Ask()
         {
-            // The dialog is given a one second timeout; the returned flag is passed through
+            // The priority is the dialog's, not a time; the returned flag is passed through
             // unchanged.
             var result = await _dialogManager.ShowMessageAsync(
                 message: AppResources.PopupLogOutMessage,
