@@ -73,7 +73,7 @@ namespace prinevio.Sources.Model.StatusUpdate.Declaration
         }
 
         /// <summary>
-        /// A required statement with Answer NONE fails validation. The extra training check repeats
+        /// A required statement with Answer NOT_ANSWERED fails validation. The extra training check repeats
         /// the rule in MandatoryStatements, where a NO to training makes LookingForAJob required.
         /// </summary>
         public bool Validate()

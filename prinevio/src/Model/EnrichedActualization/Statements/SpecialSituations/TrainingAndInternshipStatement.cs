@@ -128,7 +128,7 @@ namespace prinevio.Sources.Model.EnrichedActualization.Statements.SpecialSituati
 
         public bool HasData()
         {
-            // Any answer other than UNKNOWN counts as data, including NO.
+            // Any answer other than NOT_ANSWERED counts as data, including NO.
             return Answer != AnswerState.NOT_ANSWERED;
         }
 
