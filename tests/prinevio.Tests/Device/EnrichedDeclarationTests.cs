@@ -56,13 +56,7 @@ namespace prinevio.Tests.Phone
 		[Fact]
 		public void EntertainmentWorkerKnownActivityWithHoursIsComplete()
 		{
-			var seed = Path.Combine(AppContext.BaseDirectory, "Data", "declaration.json");
-			var declaration = File.ReadAllText(seed);
-			File.WriteAllText(seed, declaration.Replace("\"intermittent\": false", "\"intermittent\": true"));
-			PhoneStart start;
-			try { start = new PhoneStart("intermittent"); }
-			finally { File.WriteAllText(seed, declaration); }
-			using (start)
+			using (var start = StartWithSeedChanged("intermittent", "declaration.json", "\"intermittent\": false", "\"intermittent\": true"))
 			{
 				var phone = start.Phone;
 				start.SignIn();
@@ -79,14 +73,8 @@ namespace prinevio.Tests.Phone
 		[Fact]
 		public void KnownTrainingBackTaggedUnderItsChapters()
 		{
-			var seed = Path.Combine(AppContext.BaseDirectory, "Data", "declaration.json");
-			var declaration = File.ReadAllText(seed);
-			File.WriteAllText(seed, declaration.Replace("\"situationsParticulieres\": {}", "\"situationsParticulieres\": { \"formationsDemarches\": [ "
-				+ "{ \"intitule\": \"Formation CACES\", \"periode\": { \"debut\": \"@A+0/5\", \"fin\": \"@A+0/20\" }, \"type\": \"FORMATION\" } ] }"));
-			PhoneStart start;
-			try { start = new PhoneStart("training"); }
-			finally { File.WriteAllText(seed, declaration); }
-			using (start)
+			using (var start = StartWithSeedChanged("training", "declaration.json", "\"situationsParticulieres\": {}", "\"situationsParticulieres\": { \"formationsDemarches\": [ "
+				+ "{ \"intitule\": \"Formation CACES\", \"periode\": { \"debut\": \"@A+0/5\", \"fin\": \"@A+0/20\" }, \"type\": \"FORMATION\" } ] }"))
 			{
 				var phone = start.Phone;
 				start.SignIn();
@@ -103,6 +91,19 @@ namespace prinevio.Tests.Phone
 		/// <summary>
 		/// The month declared: the one before the current period's end (declaration.json: today + 12 days).
 		/// </summary>
+		/// <summary>
+		/// A phone started with one of the stand-in servers' data files (stubs/Backend/Data, copied beside
+		/// the tests) changed, the file given back as it was once the phone has read it.
+		/// </summary>
+		internal static PhoneStart StartWithSeedChanged(string name, string file, string oldText, string newText)
+		{
+			var seed = Path.Combine(AppContext.BaseDirectory, "Data", file);
+			var text = File.ReadAllText(seed);
+			File.WriteAllText(seed, text.Replace(oldText, newText));
+			try { return new PhoneStart(name); }
+			finally { File.WriteAllText(seed, text); }
+		}
+
 		internal static DateTime DeclaredMonth()
 		{
 			var end = DateTime.Today.AddDays(12);

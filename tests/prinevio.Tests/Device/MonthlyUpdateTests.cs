@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using prinevio.Tests.Support;
 using Xunit;
 using static prinevio.Tests.Phone.EnrichedDeclarationTests;
@@ -19,13 +18,7 @@ namespace prinevio.Tests.Phone
 		public void QuestionnaireSubmittedInTheSummaryPdf()
 		{
 			var month = DeclaredMonth();
-			var seed = Path.Combine(AppContext.BaseDirectory, "Data", "profile.json");
-			var profile = File.ReadAllText(seed);
-			File.WriteAllText(seed, profile.Replace("\"topEligibleActuEnrichie\": true", "\"topEligibleActuEnrichie\": false"));
-			PhoneStart start;
-			try { start = new PhoneStart("monthly"); }
-			finally { File.WriteAllText(seed, profile); }
-			using (start)
+			using (var start = StartWithSeedChanged("monthly", "profile.json", "\"topEligibleActuEnrichie\": true", "\"topEligibleActuEnrichie\": false"))
 			{
 				var phone = start.Phone;
 				start.SignIn();

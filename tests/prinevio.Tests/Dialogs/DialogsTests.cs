@@ -56,7 +56,7 @@ namespace prinevio.Tests.Dialogs
 		[Fact]
 		public void DismissClosesTheNewerDialogAfterAnOlderOneClosed()
 		{
-			var dialogs = new OpenDialogs();
+			var dialogs = new PendingDialogs();
 			var manager = new DialogManager(dialogs, new LoadingIndicatorManager(new RecordingIndicator()));
 			var older = (OpenDialog)manager.ShowMessage("Older");
 			var newer = (OpenDialog)manager.ShowMessage("Newer");
@@ -70,7 +70,7 @@ namespace prinevio.Tests.Dialogs
 		[Fact]
 		public void DismissingAnOlderDialogLeavesTheNewerOneOpen()
 		{
-			var dialogs = new OpenDialogs();
+			var dialogs = new PendingDialogs();
 			var manager = new DialogManager(dialogs, new LoadingIndicatorManager(new RecordingIndicator()));
 			var older = (OpenDialog)manager.ShowMessage("Older");
 			var newer = (OpenDialog)manager.ShowMessage("Newer");
@@ -91,7 +91,7 @@ namespace prinevio.Tests.Dialogs
 		}
 
 		/// <summary>
-		/// Keeps the dialog open until the test closes it.
+		/// Keeps each dialog open until the test closes or dismisses it (Close: the last one shown).
 		/// </summary>
 		class PendingDialogs : AbstractDialogService
 		{
@@ -100,18 +100,10 @@ namespace prinevio.Tests.Dialogs
 			public override IDialog ShowMessage(DialogConfig config, Action completeHandler = null)
 			{
 				_onClosed = completeHandler;
-				return null;
+				return new OpenDialog(completeHandler);
 			}
 
 			public void Close() => _onClosed();
-		}
-
-		/// <summary>
-		/// Keeps each dialog open until the test closes or dismisses it.
-		/// </summary>
-		class OpenDialogs : AbstractDialogService
-		{
-			public override IDialog ShowMessage(DialogConfig config, Action completeHandler = null) => new OpenDialog(completeHandler);
 		}
 
 		class OpenDialog : IDialog
