@@ -57,7 +57,7 @@ namespace prinevio.Sources.Services.Compensation
             }
 
             // Button2 can only come from the not-concerned popup, so any other result, including a
-            // dismissal, maps to Close.
+            // dismissal, maps to Closed.
             return result == PopupResult.Button2
                 ? WithholdingTaxHelpResult.GoToAttestationRequested
                 : WithholdingTaxHelpResult.Closed;

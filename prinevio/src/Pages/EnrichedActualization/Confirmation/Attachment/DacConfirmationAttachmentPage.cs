@@ -41,7 +41,7 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Confirmation.Attachment
 			}
 
 			// Any index other than 0, including -1 when the selection is not found, is stored as
-			// Autres.
+			// POST.
 			Vm.LastTab = index == 0 ? DacJustificatoryTab.APP : DacJustificatoryTab.POST;
 		}
 
