@@ -3,8 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using iTextSharp.text.pdf;
+using prinevio.Sources.Pages.EnrichedActualization.Summary.Components;
 using prinevio.Tests.Support;
 using StandIn.Phone;
+using Xamarin.Forms;
 using Xunit;
 
 namespace prinevio.Tests.Phone
@@ -86,6 +88,19 @@ namespace prinevio.Tests.Phone
 				var sent = ((NormeZo.Atinternet.AtInternetService)NormeZo.Atinternet.CrossAtInternet.Current).Sent;
 				Assert.Contains("action DAC::Situations_particulieres::Ajout_formation::Back type=Navigation subsite=-1", sent);
 			}
+		}
+
+		/// <summary>
+		/// A pre-filled answer card with only dates carries its tag on the date row; once it gets details, the
+		/// tag moves to them and the date row gets back its calendar icon.
+		/// </summary>
+		[Fact]
+		public void PreloadedCardGivenDetailsGetsBackItsCalendarIcon()
+		{
+			Support.FormsPlatform.Init();
+			var card = new AnswerDetailView { IsPreloaded = true, DateText = "du 05/03 au 20/03" };
+			card.DetailText = "x";
+			Assert.Equal("enriched_actualization_period_calendar_icon", ((FileImageSource)card.FindByName<Image>("DateImage").Source).File);
 		}
 
 		/// <summary>

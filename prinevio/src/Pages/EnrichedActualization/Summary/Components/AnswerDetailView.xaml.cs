@@ -164,11 +164,14 @@ namespace prinevio.Sources.Pages.EnrichedActualization.Summary.Components {
                 } else {
                     DetailsPreloadedTag.IsVisible = true;
                     DetailsPreloadedTag.Source = GetIconSource();
+                    DateImage.Source = UIConstants.ENRICHED_ACTUALIZATION_PERIOD_CALENDAR_ICON;
                 }
             } else {
                 // When there is a title, or the answer is not pre-filled, the details tag stays
-                // hidden so that only the title row can show one.
+                // hidden and the date row shows its calendar icon, so that only the title row can
+                // show one.
                 DetailsPreloadedTag.IsVisible = false;
+                DateImage.Source = UIConstants.ENRICHED_ACTUALIZATION_PERIOD_CALENDAR_ICON;
                 // Hidden, not cleared, when the answer is not pre-filled; the source is still set
                 // so the icon is ready if IsPreloaded turns on later.
                 TitlePreloadedTag.IsVisible = IsPreloaded;
