@@ -10,7 +10,9 @@ namespace NormeZo.Dialogs
     /// <summary>
     /// Shows dialogs through IDialogService and disables the loading indicator while each dialog is
     /// open. Every Disable must be balanced by exactly one Enable, either from the close callback
-    /// or from Dismiss. Only the most recently shown dialog is tracked in _currentDialog.
+    /// or from Dismiss. Only the most recently shown dialog is tracked in _currentDialog, and
+    /// _currentClosed holds its task's completion when it was shown through ShowMessageAsync, so
+    /// that Dismiss can complete that task.
     /// </summary>
     public class DialogManager : IDialogManager
     {
@@ -20,6 +22,7 @@ namespace NormeZo.Dialogs
         private readonly IDialogService _dialogService;
         private readonly ILoadingIndicatorManager _loadingIndicatorManager;
         private IDialog _currentDialog;
+        private TaskCompletionSource<object> _currentClosed;
 
         public DialogManager(IDialogService dialogService, ILoadingIndicatorManager loadingIndicatorManager)
         {
@@ -109,6 +112,7 @@ namespace NormeZo.Dialogs
                 // still this one. If it fires after Dismiss, both Dismiss and the callback call
                 // Enable, and the clamp in Enable keeps the count from going negative.
                 IDialog dialog = null;
+                _currentClosed = null;
                 _currentDialog = dialog = _dialogService.ShowMessage(config, () =>
                 {
                     _loadingIndicatorManager.Enable();
@@ -167,19 +171,20 @@ namespace NormeZo.Dialogs
         {
             Logger.Information("DialogManager->ShowMessageAsync(message,title,okButtonText,cancelButtonText,priority) : title={0} priority={1}", title, priority);
             // The task completes with true when OK is clicked and false when cancel is clicked.
-            // TrySetResult keeps only the first outcome. If the dialog closes without either
-            // button being clicked, the task never completes.
+            // TrySetResult keeps only the first outcome. A button's click runs before the dialog
+            // closes, so false is set on closing only when the dialog closes without a click
+            // (Dismiss).
             var tcs = new TaskCompletionSource<bool>();
             var config = new DialogConfig(title, message)
                 .WithOkButton(okButtonText, () => tcs.TrySetResult(true))
                 .WithCancelButton(cancelButtonText, () => tcs.TrySetResult(false));
-            ShowMessage(config, priority);
+            ShowMessageAsync(config, priority).ContinueWith(_ => tcs.TrySetResult(false));
             return tcs.Task;
         }
 
         /// <summary>
         /// Same flow as ShowMessage(config), but returns a task that completes when the dialog
-        /// closes.
+        /// closes or is dismissed through Dismiss.
         /// </summary>
         public Task ShowMessageAsync(DialogConfig config, int priority = 1000)
         {
@@ -187,7 +192,7 @@ namespace NormeZo.Dialogs
             {
                 Logger.Information("DialogManager->ShowMessageAsync(config,priority) : title={0} priority={1}", config.Title, priority);
                 _loadingIndicatorManager.Disable();
-                var tcs = new TaskCompletionSource<object>();
+                var tcs = _currentClosed = new TaskCompletionSource<object>();
                 IDialog dialog = null;
                 _currentDialog = dialog = _dialogService.ShowMessage(config, () =>
                 {
@@ -207,6 +212,7 @@ namespace NormeZo.Dialogs
         /// <param name="animated">If set to <c>true</c> animated.</param>
         public void Dismiss(bool animated = false)
         {
+            TaskCompletionSource<object> closed = null;
             using (_lock.Lock())
             {
                 Logger.Information("DialogManager->Dismiss(animated) : animated={0}", animated);
@@ -216,11 +222,16 @@ namespace NormeZo.Dialogs
                 {
                     _currentDialog.Dismiss(animated);
                     _currentDialog = null;
+                    closed = _currentClosed;
                     // Re-enables the indicator here as well, since a dismissed dialog may not call
                     // its close callback.
                     _loadingIndicatorManager.Enable();
                 }
             }
+            // The task of a dialog shown through ShowMessageAsync is completed here for the same
+            // reason. That is done after the lock, since its continuations may run at once and
+            // show another dialog.
+            closed?.TrySetResult(null);
         }
 
         /// <summary>

@@ -81,6 +81,18 @@ namespace prinevio.Tests.Dialogs
 			Assert.False(newer.Dismissed);
 		}
 
+		[Fact]
+		public void DismissingAnOkCancelDialogAnswersFalse()
+		{
+			var manager = new DialogManager(new PendingDialogs(), new LoadingIndicatorManager(new RecordingIndicator()));
+			var answer = manager.ShowMessageAsync("Message", "Title", "Ok", "Cancel");
+
+			manager.Dismiss();
+
+			Assert.True(answer.Wait(TimeSpan.FromSeconds(5)));
+			Assert.False(answer.Result);
+		}
+
 		class RecordingIndicator : ILoadingIndicator
 		{
 			public string Shown { get; private set; }
