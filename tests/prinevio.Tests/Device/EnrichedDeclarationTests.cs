@@ -104,9 +104,6 @@ namespace prinevio.Tests.Phone
 		}
 
 		/// <summary>
-		/// The month declared: the one before the current period's end (declaration.json: today + 12 days).
-		/// </summary>
-		/// <summary>
 		/// A phone started with one of the stand-in servers' data files (stubs/Backend/Data, copied beside
 		/// the tests) changed, the file given back as it was once the phone has read it.
 		/// </summary>
@@ -119,6 +116,9 @@ namespace prinevio.Tests.Phone
 			finally { File.WriteAllText(seed, text); }
 		}
 
+		/// <summary>
+		/// The month declared: the one before the current period's end (declaration.json: today + 12 days).
+		/// </summary>
 		internal static DateTime DeclaredMonth()
 		{
 			var end = DateTime.Today.AddDays(12);
